@@ -1,0 +1,7 @@
+internal interface IReleasable
+{
+	/// <summary>
+	/// Frees whatever the cursor holds once iteration is finished.
+	/// </summary>
+	void Release();
+}

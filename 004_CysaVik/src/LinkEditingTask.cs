@@ -1,0 +1,10 @@
+namespace CysaVik;
+
+public enum LinkEditingTask
+{
+    /// <summary>
+    /// Selects which link-editing job runs; each value names its own job.
+    /// </summary>
+    RestoreAttachments,
+    AdjustPaths
+}

@@ -1,0 +1,13 @@
+namespace CysaVik;
+
+public enum ProfileInactivityNotify
+{
+    /// <summary>
+    /// Default falls back to the global notification setting.
+    /// </summary>
+    Default,
+
+    On,
+
+    Off
+}

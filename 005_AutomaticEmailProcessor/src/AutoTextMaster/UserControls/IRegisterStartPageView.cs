@@ -1,0 +1,8 @@
+namespace AutoTextMaster.UserControls
+{
+    public interface IRegisterStartPageView
+    {
+        void SetUpgradableStatus(bool upgradable);
+        bool GetUpgradeSelected();
+    }
+}

@@ -1,0 +1,251 @@
+using System.Collections.Generic;
+
+namespace AutomaticEmailProcessor.Services.Screenshots;
+
+/// <summary>
+/// Runtime localization for screenshot metadata.
+/// Dict keys are English source strings; values are translations for
+/// the category/id pair.
+/// </summary>
+public static class ScreenshotLocalization
+{
+    private static readonly Dictionary<string, string> CategoryDe = new()
+    {
+        ["Import / Export"] = "Import / Export",
+        ["Processors"] = "Prozessoren",
+        ["Investigation"] = "Untersuchung",
+        ["Protocol"] = "Protokoll",
+        ["Templates"] = "Vorlagen",
+        ["Runner / Auth"] = "Runner / Auth",
+        ["PST / Artifact"] = "PST / Artefakt",
+        ["Outlook COM"] = "Outlook COM",
+        ["File System"] = "Dateisystem",
+        ["Archive"] = "Archiv",
+        ["Web / API"] = "Web / API",
+        ["Desktop Shell"] = "Desktop-Shell",
+        ["Apps / SQL"] = "Apps / SQL",
+        ["Autostart"] = "Autostart",
+    };
+
+    private static readonly Dictionary<string, string> CategoryEn = new()
+    {
+        ["Import / Export"] = "Import / Export",
+        ["Processors"] = "Processors",
+        ["Investigation"] = "Investigation",
+        ["Protocol"] = "Protocol",
+        ["Templates"] = "Templates",
+        ["Runner / Auth"] = "Runner / Auth",
+        ["PST / Artifact"] = "PST / Artifact",
+        ["Outlook COM"] = "Outlook COM",
+        ["File System"] = "File System",
+        ["Archive"] = "Archive",
+        ["Web / API"] = "Web / API",
+        ["Desktop Shell"] = "Desktop Shell",
+        ["Apps / SQL"] = "Apps / SQL",
+        ["Autostart"] = "Autostart",
+    };
+
+    private static readonly Dictionary<string, string> IdDe = new()
+    {
+        ["Import / Export"] = "Import / Export",
+        ["Import Timeout (min)"] = "Import-Timeout (Min)",
+        ["Import Poll (sec)"] = "Import-Poll (Sek)",
+        ["Combined KPI Auto-Export"] = "Kombinierter KPI-Autoexport",
+        ["TCAssignment Export"] = "TCAssignment-Export",
+        ["Report Switches"] = "Report-Schalter",
+        ["Mapped PST Files"] = "Gemappte PST-Dateien",
+        ["Factwise Root"] = "Factwise-Wurzelverzeichnis",
+        ["Factwise Easa Files"] = "Factwise-Easa-Dateien",
+        ["Factwise Easa Newer Than"] = "Factwise-Easa neuer als",
+        ["Factwise Mi008 Files"] = "Factwise-Mi008-Dateien",
+        ["Factwise Mi008 Newer Than"] = "Factwise-Mi008 neuer als",
+        ["Assignment Report Name"] = "Zuordnungsbericht-Name",
+        ["Weekend Progress Date"] = "Wochenendfortschritt-Datum",
+        ["Weekend Export Enabled"] = "Wochenendexport aktiviert",
+        ["Urlaubsmanager — working folder"] = "Urlaubsmanager — Arbeitsverzeichnis",
+        ["Urlaubsmanager — archive folder"] = "Urlaubsmanager — Archivordner",
+        ["Purchase Requests — enabled"] = "Beschaffungsanforderungen — aktiviert",
+        ["Purchase Requests — ACM filter"] = "Beschaffungsanforderungen — ACM-Filter",
+        ["Purchase Requests — HNA filter"] = "Beschaffungsanforderungen — HNA-Filter",
+        ["Purchase Requests — cost threshold (EUR)"] = "Beschaffungsanforderungen — Schwellwert (EUR)",
+        ["Purchase Requests — field separator"] = "Beschaffungsanforderungen — Feldtrenner",
+        ["Purchase Requests — date-time column order"] = "Beschaffungsanforderungen — Spaltenreihenfolge Datum/Zeit",
+        ["Purchase Requests — Excel show gridlines"] = "Beschaffungsanforderungen — Excel Gitternetzlinien",
+        ["Newsletter notification — @@EMAIL@@ argument"] = "Newsletter-Benachrichtigung — @@EMAIL@@-Argument",
+        ["Newsletter notification — @@BROKEN@@ argument"] = "Newsletter-Benachrichtigung — @@BROKEN@@-Argument",
+        ["Newsletter version tracking text"] = "Newsletter-Versionsverfolgung Text",
+        ["Spotfire ACM export"] = "Spotfire-ACM-Export",
+        ["Spotfire KRB export"] = "Spotfire-KRB-Export",
+        ["Drawing Overview — Anlagennummer=Y transform"] = "Zeichnungsübersicht — Anlagennummer=Y-Transformation",
+        ["Drawings (sample) filter text"] = "Zeichnungen (Muster) Filtertext",
+        ["Drawings (sample) PST processing"] = "Zeichnungen (Muster) PST-Verarbeitung",
+        ["Outlook sweep — delete Drawings (sample) results"] = "Outlook-Sweep — Zeichnungen (Muster) Ergebnisse löschen",
+        ["Outlook sweep — delete OD_Pkt*"] = "Outlook-Sweep — OD_Pkt* löschen",
+        ["Outlook sweep — delete FMEA rows"] = "Outlook-Sweep — FMEA-Zeilen löschen",
+        ["Master CSV library folder"] = "Master-CSV-Bibliotheksordner",
+        ["Weekend export rows (per day)"] = "Wochenendexport-Zeilen (pro Tag)",
+        ["Weekend % TC folder"] = "Wochenend-% TC-Ordner",
+        ["Weekend % A320 folder"] = "Wochenend-% A320-Ordner",
+        ["Weekend % A350 folder"] = "Wochenend-% A350-Ordner",
+        ["Import mail list folder"] = "Import-Mail-Listenordner",
+        ["Import System Data folder"] = "Import-Systemdaten-Ordner",
+        ["Import Target Audience folder"] = "Import-Zielgruppen-Ordner",
+        ["KPI report folder"] = "KPI-Berichtsordner",
+        ["Weekend % DE report file"] = "Wochenend-% DE-Berichtsdatei",
+        ["End workflow XLSM folder"] = "End-Workflow-XLSM-Ordner",
+        ["End workflow xlsx file"] = "End-Workflow-xlsx-Datei",
+        ["End workflow totals save folders"] = "End-Workflow-Totalsspeicherordner",
+        ["Exported DataSets rename source folder"] = "Exportierte-DataSets-Umbenenquellordner",
+        ["% DE export folder"] = "% DE-Exportordner",
+        ["Stable training data folder"] = "Stabiler Trainingsdatenordner",
+        ["Training data source root"] = "Trainingsdaten-Quellstamm",
+        ["Training data lookup folder"] = "Trainingsdaten-Lookup-Ordner",
+        ["CalmStorm import resource folder"] = "CalmStorm-Importressourcenordner",
+        ["Drawings export folder"] = "Zeichnungsexportordner",
+        ["ACM query weekend day folder"] = "ACM-Abfrage Wochenend-Tagordner",
+        ["KRB source PST"] = "KRB-Quell-PST",
+        ["External work KRB source path"] = "Externer Arbeits-KRB-Quellpfad",
+        ["External work KRB output folder"] = "Externer Arbeits-KRB-Ausgabeordner",
+        ["ACM OP weekly workflow"] = "ACM OP-Wochenworkflow",
+        ["ACM OP KPI folder"] = "ACM OP-KPI-Ordner",
+        ["ACM OP controlling KPI folder"] = "ACM OP-Controlling-KPI-Ordner",
+        ["OP KPI range and number"] = "OP-KPI-Bereich und -Nummer",
+        ["FMEA column export"] = "FMEA-Spaltenexport",
+        ["Protocol task — ACM and OP Weekly KPI"] = "Protokollaufgabe — ACM und OP Wochen-KPI",
+        ["Protocol \"Accepted\" value"] = "Protokoll „Akzeptiert“-Wert",
+        ["Protocol number column"] = "Protokollnummern-Spalte",
+        ["Protocol number counter"] = "Protokollnummern-Zähler",
+        ["Email templates folder path"] = "E-Mail-Vorlagenordnerpfad",
+        ["Factwise A350 script"] = "Factwise A350-Skript",
+        ["Factwise A320 script"] = "Factwise A320-Skript",
+        ["Factwise bulk task"] = "Factwise-Massenaufgabe",
+        ["Evidence network root"] = "Nachweis-Netzwerk-Stamm",
+        ["CalmStorm source folder"] = "CalmStorm-Quellordner",
+        ["PST Selection (Runner login)"] = "PST-Auswahl (Runner-Anmeldung)",
+        ["Import file selection"] = "Import-Dateiauswahl",
+        ["PST section disabled"] = "PST-Bereich deaktiviert",
+        ["OAuth client app"] = "OAuth-Client-App",
+        ["Client secret"] = "Client-Secret",
+        ["Microsoft token cache location"] = "Microsoft-Token-Cache-Speicherort",
+        ["Multi-tenant guidance"] = "Mandantenübergreifende Hinweise",
+        ["User secrets source"] = "Benutzer-Geheimnisquelle",
+        ["Microsoft Graph scopes"] = "Microsoft-Graph-Scopes",
+        ["Graph base URL"] = "Graph-Basis-URL",
+        ["Graph API version"] = "Graph-API-Version",
+        ["Graph pagination page size"] = "Graph-Paginierungsseitengröße",
+        ["External operational data sources"] = "Externe Betriebsdatenquellen",
+    };
+
+    private static readonly Dictionary<string, string> IdEn = new()
+    {
+        ["Import / Export"] = "Import / Export",
+        ["Import Timeout (min)"] = "Import Timeout (min)",
+        ["Import Poll (sec)"] = "Import Poll (sec)",
+        ["Combined KPI Auto-Export"] = "Combined KPI Auto-Export",
+        ["TCAssignment Export"] = "TCAssignment Export",
+        ["Report Switches"] = "Report Switches",
+        ["Mapped PST Files"] = "Mapped PST Files",
+        ["Factwise Root"] = "Factwise Root",
+        ["Factwise Easa Files"] = "Factwise Easa Files",
+        ["Factwise Easa Newer Than"] = "Factwise Easa Newer Than",
+        ["Factwise Mi008 Files"] = "Factwise Mi008 Files",
+        ["Factwise Mi008 Newer Than"] = "Factwise Mi008 Newer Than",
+        ["Assignment Report Name"] = "Assignment Report Name",
+        ["Weekend Progress Date"] = "Weekend Progress Date",
+        ["Weekend Export Enabled"] = "Weekend Export Enabled",
+        ["Urlaubsmanager — working folder"] = "Urlaubsmanager — working folder",
+        ["Urlaubsmanager — archive folder"] = "Urlaubsmanager — archive folder",
+        ["Purchase Requests — enabled"] = "Purchase Requests — enabled",
+        ["Purchase Requests — ACM filter"] = "Purchase Requests — ACM filter",
+        ["Purchase Requests — HNA filter"] = "Purchase Requests — HNA filter",
+        ["Purchase Requests — cost threshold (EUR)"] = "Purchase Requests — cost threshold (EUR)",
+        ["Purchase Requests — field separator"] = "Purchase Requests — field separator",
+        ["Purchase Requests — date-time column order"] = "Purchase Requests — date-time column order",
+        ["Purchase Requests — Excel show gridlines"] = "Purchase Requests — Excel show gridlines",
+        ["Newsletter notification — @@EMAIL@@ argument"] = "Newsletter notification — @@EMAIL@@ argument",
+        ["Newsletter notification — @@BROKEN@@ argument"] = "Newsletter notification — @@BROKEN@@ argument",
+        ["Newsletter version tracking text"] = "Newsletter version tracking text",
+        ["Spotfire ACM export"] = "Spotfire ACM export",
+        ["Spotfire KRB export"] = "Spotfire KRB export",
+        ["Drawing Overview — Anlagennummer=Y transform"] = "Drawing Overview — Anlagennummer=Y transform",
+        ["Drawings (sample) filter text"] = "Drawings (sample) filter text",
+        ["Drawings (sample) PST processing"] = "Drawings (sample) PST processing",
+        ["Outlook sweep — delete Drawings (sample) results"] = "Outlook sweep — delete Drawings (sample) results",
+        ["Outlook sweep — delete OD_Pkt*"] = "Outlook sweep — delete OD_Pkt*",
+        ["Outlook sweep — delete FMEA rows"] = "Outlook sweep — delete FMEA rows",
+        ["Master CSV library folder"] = "Master CSV library folder",
+        ["Weekend export rows (per day)"] = "Weekend export rows (per day)",
+        ["Weekend % TC folder"] = "Weekend % TC folder",
+        ["Weekend % A320 folder"] = "Weekend % A320 folder",
+        ["Weekend % A350 folder"] = "Weekend % A350 folder",
+        ["Import mail list folder"] = "Import mail list folder",
+        ["Import System Data folder"] = "Import System Data folder",
+        ["Import Target Audience folder"] = "Import Target Audience folder",
+        ["KPI report folder"] = "KPI report folder",
+        ["Weekend % DE report file"] = "Weekend % DE report file",
+        ["End workflow XLSM folder"] = "End workflow XLSM folder",
+        ["End workflow xlsx file"] = "End workflow xlsx file",
+        ["End workflow totals save folders"] = "End workflow totals save folders",
+        ["Exported DataSets rename source folder"] = "Exported DataSets rename source folder",
+        ["% DE export folder"] = "% DE export folder",
+        ["Stable training data folder"] = "Stable training data folder",
+        ["Training data source root"] = "Training data source root",
+        ["Training data lookup folder"] = "Training data lookup folder",
+        ["CalmStorm import resource folder"] = "CalmStorm import resource folder",
+        ["Drawings export folder"] = "Drawings export folder",
+        ["ACM query weekend day folder"] = "ACM query weekend day folder",
+        ["KRB source PST"] = "KRB source PST",
+        ["External work KRB source path"] = "External work KRB source path",
+        ["External work KRB output folder"] = "External work KRB output folder",
+        ["ACM OP weekly workflow"] = "ACM OP weekly workflow",
+        ["ACM OP KPI folder"] = "ACM OP KPI folder",
+        ["ACM OP controlling KPI folder"] = "ACM OP controlling KPI folder",
+        ["OP KPI range and number"] = "OP KPI range and number",
+        ["FMEA column export"] = "FMEA column export",
+        ["Protocol task — ACM and OP Weekly KPI"] = "Protocol task — ACM and OP Weekly KPI",
+        ["Protocol \"Accepted\" value"] = "Protocol \"Accepted\" value",
+        ["Protocol number column"] = "Protocol number column",
+        ["Protocol number counter"] = "Protocol number counter",
+        ["Email templates folder path"] = "Email templates folder path",
+        ["Factwise A350 script"] = "Factwise A350 script",
+        ["Factwise A320 script"] = "Factwise A320 script",
+        ["Factwise bulk task"] = "Factwise bulk task",
+        ["Evidence network root"] = "Evidence network root",
+        ["CalmStorm source folder"] = "CalmStorm source folder",
+        ["PST Selection (Runner login)"] = "PST Selection (Runner login)",
+        ["Import file selection"] = "Import file selection",
+        ["PST section disabled"] = "PST section disabled",
+        ["OAuth client app"] = "OAuth client app",
+        ["Client secret"] = "Client secret",
+        ["Microsoft token cache location"] = "Microsoft token cache location",
+        ["Multi-tenant guidance"] = "Multi-tenant guidance",
+        ["User secrets source"] = "User secrets source",
+        ["Microsoft Graph scopes"] = "Microsoft Graph scopes",
+        ["Graph base URL"] = "Graph base URL",
+        ["Graph API version"] = "Graph API version",
+        ["Graph pagination page size"] = "Graph pagination page size",
+        ["External operational data sources"] = "External operational data sources",
+    };
+
+    public static string LocalizeCategory(string? englishCategory, string language)
+    {
+        if (string.IsNullOrEmpty(englishCategory))
+            return englishCategory!;
+        if (language == LanguageService.German && CategoryDe.TryGetValue(englishCategory, out var de))
+            return de;
+        if (language == LanguageService.English && CategoryEn.TryGetValue(englishCategory, out var en))
+            return en;
+        return englishCategory;
+    }
+
+    public static string LocalizeId(string? englishId, string language)
+    {
+        if (string.IsNullOrEmpty(englishId))
+            return englishId!;
+        if (language == LanguageService.German && IdDe.TryGetValue(englishId, out var de))
+            return de;
+        if (language == LanguageService.English && IdEn.TryGetValue(englishId, out var en))
+            return en;
+        return englishId;
+    }
+}

@@ -1,0 +1,7 @@
+namespace AutomaticEmailProcessor.UserControls
+{
+    public interface IRegisterKeyPageView
+    {
+        string GetKey();
+    }
+}

@@ -1,0 +1,7 @@
+namespace AutomaticEmailProcessor.UserControls
+{
+    public interface IRegisterStatusPageView
+    {
+        void SetStatus(ucRegisterStatusPageView.RegisterStatus status);
+    }
+}

@@ -1,0 +1,11 @@
+using Avalonia.Controls;
+
+namespace AutomaticEmailProcessor.Views.Options;
+
+public partial class EMailKontenPage : UserControl
+{
+    public EMailKontenPage()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Avalonia.Markup.Xaml;
+using Avalonia.Platform.Storage;
+using CysaVik;
+using AutomaticEmailProcessor;
+using AutomaticEmailProcessor.Localization;
+
+namespace AutomaticEmailProcessor.Views.ProfileSettings;
+
+public partial class PS_TaskPrintAttachmentsPage : UserControl
+{
+  #region Constructor
+
+  public PS_TaskPrintAttachmentsPage()
+  {
+    InitializeComponent();
+
+    // The handler runs on every attach, so the password box text is pushed into the zip options
+    // each time the page is shown. A null box text is passed as an empty string. Nothing happens
+    // if the DataContext isn't print-attachment settings.
+    this.AttachedToVisualTree += (s2, e2) =>
+    {
+      // Update zip options password when attached
+      if (this.DataContext is TaskSettingsPrintAttachments a_tp)
+      {
+        a_tp.ZipOptions.SetPassword(this.ZipPasswordBox.Text ?? string.Empty);
+      }
+    };
+  }
+  #endregion Constructor
+
+  // -------------------------------------------------------------------------
+
+  #region onclick methods
+
+  private async void OnPrintToFileFolderBrowseClick(object sender, EventArgs e)
+  {
+    var a_topLevel = TopLevel.GetTopLevel(this);
+    // Without a TopLevel there is no storage provider, so the picker can't open.
+    if (a_topLevel == null) return;
+
+    var a_result = await a_topLevel.StorageProvider.OpenFolderPickerAsync(
+        new FolderPickerOpenOptions { Title = UIStrings.SA_Verzeichnis, AllowMultiple = false });
+    // A cancelled picker returns an empty list, which leaves the folder unchanged.
+    if (a_result.Count > 0)
+    {
+      if (this.DataContext is TaskSettingsPrintAttachments a_tp)
+      {
+        a_tp.AttachmentPrintSettings.PrintToFileFolder = a_result[0].Path.LocalPath;
+        // The text box is set from the stored setting, so it shows the same path that was saved.
+        FolderTextBox.Text = a_tp.AttachmentPrintSettings.PrintToFileFolder;
+      }
+    }
+  }
+  #endregion onclick methods
+}

@@ -1,0 +1,3 @@
+global using AutomaticEmailProcessor.Enums;
+global using AutomaticEmailProcessor.Models;
+global using AutomaticEmailProcessor.ViewModels;

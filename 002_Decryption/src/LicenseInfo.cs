@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class LicenseInfo
+internal sealed class SignedLicenseInfo
 {
     private string _LicenseKeyHash = string.Empty;
     /// <summary>
@@ -15,7 +15,7 @@ internal sealed class LicenseInfo
     private bool _Valid = true;
     private string _SignedContent = string.Empty;
 
-    public LicenseInfo() {}
+    public SignedLicenseInfo() {}
 
     public string LicenseKeyHash
     {

@@ -404,19 +404,17 @@ namespace Decryption.Version4
 
             if (useHKCU)
             {
-                keyPath = @"SOFTWARE\SollaRia\" + appName;
+                keyPath = @"HKEY_CURRENT_USER\SOFTWARE\SollaRia\" + appName;
             }
             else
             {
-                keyPath = @"SOFTWARE\WOW6432Node\SollaRia\" + appName;
+                keyPath = @"HKEY_LOCAL_MACHINE\SOFTWARE\WOW6432Node\SollaRia\" + appName;
             }
 
             string valueName = "Prior Days of Use";
             string date = (string)Registry.GetValue(keyPath, valueName, null);
 
-            // hh is a 12-hour clock with no AM/PM marker, so a time after noon is stored as the
-            // matching morning time.
-            string format = "yyyy-MM-dd hh-mm-ss";
+            string format = "yyyy-MM-dd HH-mm-ss";
 
             if (string.IsNullOrEmpty(date))
             {

@@ -443,7 +443,7 @@ public class AccountOutageEscalation
             // interrupted write does not leave a half-written data file.
             string temp = target + ".tmp";
             FileHelper.WriteAllTextFlushed(temp, json, System.Text.Encoding.UTF8);
-            FileHelper.TryMoveFile(temp, target, overwriteDestination: true, out Exception? replaceFailure);
+            FileHelper.TryMoveFile(temp, target, overwrite: true, out Exception? replaceFailure);
             _lastPersistUtc = nowUtc;
         }
         catch (Exception ex)

@@ -11,6 +11,13 @@ public class AccountTerminalUnreachableException : Exception
     private readonly string _errorCode;
     private readonly string _accountIdentifier;
 
+    public AccountTerminalUnreachableException(string accountIdentifier, string errorCode, Exception? innerException = null)
+        : base(accountIdentifier + ": " + errorCode, innerException)
+    {
+        _accountIdentifier = accountIdentifier;
+        _errorCode = errorCode;
+    }
+
     /// <summary>Fehlercode, der zur Einstufung geführt hat.</summary>
     public string ErrorCode => _errorCode;
 

@@ -164,7 +164,8 @@ namespace CysaVik
 
         public static byte[] ComputeHash(string password, byte[] salt, int iterations)
         {
-            return Rfc2898DeriveBytes.Pbkdf2(Encoding.UTF8.GetBytes(password ?? string.Empty), salt, iterations, HashAlgorithmName.SHA256, 32);
+            using var pbkdf2 = new Rfc2898DeriveBytes(Encoding.UTF8.GetBytes(password ?? string.Empty), salt, iterations, HashAlgorithmName.SHA256);
+            return pbkdf2.GetBytes(32);
         }
 
         // Writes the file. Returns false instead of throwing so the caller can report

@@ -192,7 +192,7 @@ namespace CysaVik
 
     public class DatabaseConnections
     {
-        private const string cFileName = "DatabaseConnections.json";
+        internal const string cFileName = "DatabaseConnections.json";
 
         private static DatabaseConnections? _cached;
         private static DateTime _cachedFileWriteTimeUtc = DateTime.MinValue;

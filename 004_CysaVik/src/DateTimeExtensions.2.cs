@@ -3,21 +3,10 @@ using System;
 namespace CysaVik
 {
     /// <summary>
-    /// Helpers that treat a DateTime whose Kind is not Utc as already holding UTC.
+    /// Formatting helper; AsUtc and AsLocal are in DateTimeExtensions.cs.
     /// </summary>
-    public static class DateTimeExtensions
+    public static partial class DateTimeExtensions
     {
-        /// <summary>
-        /// Converts a DateTime to UTC. For unspecified-kind values (e.g., EF Core SQLite),
-        /// treats the value as UTC rather than applying a local-time conversion.
-        /// </summary>
-        public static DateTime AsUtc(this DateTime dt)
-        {
-            // Only the Kind is relabelled, so the ticks never change. This also applies to
-            // Local-kind values, which are not shifted.
-            return dt.Kind == DateTimeKind.Utc ? dt : DateTime.SpecifyKind(dt, DateTimeKind.Utc);
-        }
-
         /// <summary>
         /// Formats a DateTime in the local timezone with an explicit UTC offset suffix
         /// (e.g., "2026-03-01 10:47:39.572 +01:00").

@@ -2,7 +2,7 @@ using System;
 
 namespace CysaVik
 {
-    public static class DateTimeExtensions
+    public static partial class DateTimeExtensions
     {
         /// <summary>
         /// Unspecified kind is treated as local time and converted to UTC.

@@ -545,8 +545,8 @@ public static class DemoProfileCatalog
             Name = sdje_name,
             Columns =
             [
-                new ManagedListColumn { Id = DemoMandantenDomainColumnId, Name = sdje_domainColumn, DataSource = DataSource.Local },
-                new ManagedListColumn { Id = DemoMandantenNameColumnId, Name = sdje_nameColumn, DataSource = DataSource.Local }
+                new ManagedListColumn { Id = DemoMandantenDomainColumnId, Name = sdje_domainColumn, DataSource = ManagedListColumn.ColumnDataSource.Variable },
+                new ManagedListColumn { Id = DemoMandantenNameColumnId, Name = sdje_nameColumn, DataSource = ManagedListColumn.ColumnDataSource.Variable }
             ],
             Rows =
             [

@@ -10,6 +10,9 @@ using System.Xml.Linq;
 namespace CysaVik {
     public partial class EInvoiceValidator
     {
+        // ZUGFeRD 1 and 2 embed their XML as "ZUGFeRD-invoice.xml" / "zugferd-invoice.xml".
+        private const string ZugFeRDPDFAttachmentFileMarker = "-invoice.xml";
+
         // Constructor
         public EInvoiceValidator() { }
         #region Public Methods

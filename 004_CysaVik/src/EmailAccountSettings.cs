@@ -15,6 +15,13 @@ namespace CysaVik
         private readonly string _accountDisplayName;
         private readonly string _missingField;
 
+        public EmailAccountIncompleteException(string accountDisplayName, string missingField)
+            : base(accountDisplayName + ": " + missingField)
+        {
+            _accountDisplayName = accountDisplayName;
+            _missingField = missingField;
+        }
+
         /// <summary>Anzeigename bzw. Mailbox des Kontos.</summary>
         public string AccountDisplayName => _accountDisplayName;
         /// <summary>Fehlendes/fehlerhaftes Pflichtfeld (z. B. Benutzername, Server, Port).</summary>
@@ -167,7 +174,7 @@ namespace CysaVik
             // SHA256 Hash erzeugen und die ersten 16 Bytes als GUID verwenden
             byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(combinedString));
             // A SHA-256 hash has 32 bytes; only the first 16 fit a GUID, and the rest are dropped.
-            return new Guid(hash.AsSpan(0, 16));
+            return new Guid(hash.AsSpan(0, 16).ToArray());
         }
 
         /// <summary>

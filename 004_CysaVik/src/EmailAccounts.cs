@@ -12,6 +12,12 @@ namespace CysaVik
     public class EmailAccounts
     {
         /// <summary>
+        /// Folder path of the inbox in every account (IMAP name; the providers match it
+        /// case-insensitively).
+        /// </summary>
+        public const string InboxFolderId = "INBOX";
+
+        /// <summary>
         /// Dateiname für die JSON-Konfiguration
         /// </summary>
         const string cFileName = "EmailAccounts.json";

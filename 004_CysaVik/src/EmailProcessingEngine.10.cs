@@ -21,7 +21,7 @@ namespace CysaVik
             // Falls back to the active profiles when the full list is unavailable. The pipeline
             // therefore always receives a non-null list.
             List<Profile> allProfiles = _getAllProfiles() ?? activeProfiles; // ggf. nicht-aktive Tasks verarbeiten
-            EmailInfos emailInfos = _mainWindow?.EmailInfos ?? EmailInfos.Instance;
+            EmailInfos emailInfos = _emailProcessor?.EmailInfos ?? EmailInfos.Instance;
 
             // Requests without an account id are dropped here and never counted. Grouping by
             // account lets each mailbox be connected once for all of its messages.
@@ -55,9 +55,9 @@ namespace CysaVik
                 {
                     try
                     {
-                        provider = CreateEmailProvider(accountSettings.ProviderType);
-                        AttachDiagnosticsSink(provider);
-                        ApplyProxy(provider);
+                        provider = _createProvider(accountSettings.ProviderType);
+                        ApplyEncryptionPassPhrase(provider);
+                        EnableFolderTreeCache(provider);
                         await provider.ConnectAsync(accountSettings, cancellationToken);
                         // Registered only after a successful connect, so an account is never
                         // marked healthy when connecting fails.
@@ -69,7 +69,7 @@ namespace CysaVik
                             EmailMessage emailMessage = null;
                             try
                             {
-                                emailMessage = await GetEmailMessageWithAccountAsync(provider, request, cancellationToken);
+                                emailMessage = await FetchMessageForReprocessAsync(request, provider, cancellationToken);
                                 if (emailMessage == null)
                                 {
                                     result.NotFound++;
@@ -78,7 +78,7 @@ namespace CysaVik
                                 }
 
                                 // Fortschritt protokollieren
-                                _ = _reportProgressAsync?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, emailMessage.Subject, accountSettings.GetMailboxLabel()));
+                                OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, emailMessage.Subject, accountSettings.GetMailboxLabel()));
 
                                 // Reprocess-Flags der Nachricht zurücksetzen
                                 emailInfos.ResetEmailForReprocessing(request.MessageId, request.UniqueId, request.EmailAccountId, request.FolderPath);
@@ -86,7 +86,7 @@ namespace CysaVik
                                 // Geplante Anhangs-Ersetzungen (TaskTypeReplaceAttachments) sind an die Nachricht
                                 // bzw. ihren MessageID-Historieneintrag gebunden und würden eine Neuverarbeitung
                                 // hier verhindern (ForAttachment wäre "erledigt") – zugehörige Einträge verwerfen.
-                                int removedReplacements = _mainWindow?.ScheduledAttachmentReplacements?.RemoveForMessage(request.MessageId, request.EmailAccountId, request.FolderPath, request.UniqueId) ?? 0;
+                                int removedReplacements = _emailProcessor?.ScheduledAttachmentReplacements?.RemoveForMessage(request.MessageId, request.EmailAccountId, request.FolderPath, request.UniqueId) ?? 0;
                                 // This is logged only when something was removed. A null
                                 // replacement list counts as zero.
                                 if (removedReplacements > 0) DiagnosticsLog.WriteLine("Reprocessing: " + removedReplacements + " zu korrigierende Anhangsersetzung(en) für '" + request.Subject + "' entfernt.");
@@ -114,20 +114,17 @@ namespace CysaVik
                                     }
                                 };
 
-                                EmailProcessingResult processingResult = await _processingService.ProcessEmailAsync(discovered, provider, emailMessage, activeProfiles, emailAccounts, _waitIfExecutionPaused, cancellationToken, doNotChangeEmail: false, doNotExportEmail: false, skipDuplicateCheck: false, allProfiles, null, true);
+                                EmailProcessingResult processingResult = await _emailProcessor.ProcessEmailAsync(discovered, provider, emailMessage, activeProfiles, emailAccounts, _encryptionPassPhrase, cancellationToken, isCatchUp: false, suppressReplyTasks: false, ignorePostponements: false, allProfiles, null, true);
 
                                 result.Processed++;
                                 if (processingResult.WasProcessedByAnyProfile) result.Matched++;
                                 // A message counts as at most one error, even when several
                                 // profiles fail. It can count as processed, matched and errored at
                                 // once.
-                                if (processingResult.HasError || processingResult.ProfileResults.Any(delegate (ProfileMatchResult x) { return x.HasError; })) result.Errors++;
+                                if (processingResult.HasError || processingResult.ProfileResults.Any(delegate (ProfileMatchResult x) { return x.HasErrors; })) result.Errors++;
 
                                 // Pro Mail Benachrichtigung/Protokoll je konfiguriertem Auslöser
-                                _reportProcessingResult?.Invoke(processingResult);
-
-                                // Archivierungsregel-Block in der Protokolldatei anhängen
-                                await AppendArchiveBlockAsync(processingResult, emailMessage, activeProfiles, cancellationToken, includeLoopMark: false);
+                                OnEmailProcessed?.Invoke(processingResult);
 
                                 // Cleared so the processed message and its attachment paths do not
                                 // outlive this iteration.

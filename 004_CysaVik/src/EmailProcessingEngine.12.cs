@@ -1,9 +1,4 @@
-using DrarozoPop;
-using DevExpress.XtraSpreadsheet.Commands;
-using DevExpress.XtraRichEdit.Model;
 using HtmlAgilityPack;
-using Rebex.Mail;
-using Rebex.Net;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -24,23 +19,23 @@ public partial class EmailProcessingEngine
 	/// </summary>
 	public async Task<ProcessingRunResult> ProcessEmailsAsync(ProcessingRunType runType, CancellationToken cancellationToken)
 	{
-		OnProcessingStarted?.Invoke(runType);
+		OnRunStarted?.Invoke(runType);
 		// Reset at the start so a flag set during an earlier run cannot mark this run's remainder
 		// as known; it is reset again after every cancel check.
 		MarkRemainderAsKnownOnCancel = false;
-		var run = new ProcessingRunResult { RunType = runType, StartTime = _nowProvider() };
+		var run = new ProcessingRunResult { RunType = runType, StartTime = _getNow() };
 		HashSet<DiscoveredEmail>? currentRun = null;
-		var profiles = _activeProfilesSource() ?? [];
+		var profiles = _getActiveProfiles() ?? [];
 		// Falls back to the active profile list when no snapshot is available; the snapshot is
 		// what gets passed to the processor and saved as profile statuses.
-		var profilesSnapshot = _profilesSnapshotSource() ?? profiles;
-		var emailClients = _emailClientsSnapshot();
-		_accountsToPreserve = [.. profiles.Select(p => p.General.Id)];
-		_profileIdToName = new Dictionary<int, string>();
+		var profilesSnapshot = _getAllProfiles() ?? profiles;
+		var emailClients = _getEmailAccounts();
+		_activeRunSnapshotIds = [.. profiles.Select(p => p.General.Id)];
+		_profileIdToLabel = new Dictionary<int, string>();
 		foreach (var p in profiles)
-			_profileIdToName[p.General.Id] = p.General.Name;
-		_seenThisRun.Clear();
-		_lastProcessedAt = _nowProvider();
+			_profileIdToLabel[p.General.Id] = p.General.Name;
+		_deactivatedProfileIds.Clear();
+		_activeProfilesCheckedAt = _getNow();
 		try
 		{
 			try
@@ -53,24 +48,24 @@ public partial class EmailProcessingEngine
 				ErrorLog.Instance.Add(new ErrorLogItem(ex));
 			}
 
-			if (!_pauseProcessingSource().GetIsWithinProcessingHours(_nowProvider()))
+			if (!_getBusinessHours().GetIsWithinProcessingHours(_getNow()))
 			{
-				OnStatusUpdate?.Invoke(SharedGlobalStrings.VerarbeitungAusserhalbGeschaeftszeiten);
-				run.EndTime = _nowProvider();
-				OnProcessingCompleted?.Invoke(run);
+				OnStatusChanged?.Invoke(SharedGlobalStrings.VerarbeitungAusserhalbGeschaeftszeiten);
+				run.EndTime = _getNow();
+				OnRunCompleted?.Invoke(run);
 				return run;
 			}
 
 			if (profiles.Count == 0)
 			{
-				OnStatusUpdate?.Invoke(SharedGlobalStrings.KeinAktivesProfilKonfiguriert);
-				run.EndTime = _nowProvider();
-				OnProcessingCompleted?.Invoke(run);
+				OnStatusChanged?.Invoke(SharedGlobalStrings.KeinAktivesProfilKonfiguriert);
+				run.EndTime = _getNow();
+				OnRunCompleted?.Invoke(run);
 				return run;
 			}
 
-			var settings = _emailProcessingSettingsLoader();
-			OnStatusUpdate?.Invoke(runType == ProcessingRunType.QuickCheck ? SharedGlobalStrings.QuickCheckGestartet : SharedGlobalStrings.FullCheckGestartet);
+			var settings = _getProcessingOptions();
+			OnStatusChanged?.Invoke(runType == ProcessingRunType.QuickCheck ? SharedGlobalStrings.QuickCheckGestartet : SharedGlobalStrings.FullCheckGestartet);
 
 			// Vollkasko rhythm: every FullPeriodEveryNthRun-th QuickCheck (and the very first
 			// one after startup) runs the configured period. All other QuickChecks use
@@ -93,19 +88,17 @@ public partial class EmailProcessingEngine
 			var skipGraph = !settings.PerformFullCheckForGraphAccounts;
 			var (emails, accountErrors) = await _emailWatcher.DiscoverNewEmailsAsync(
 				profiles, runType, effectivePeriod, cancellationToken,
-				(done, total) => _discoveryProgress(done, total),
-				(stage) => OnStatusUpdate?.Invoke(stage),
+				(done, total) => OnProgress?.Invoke(done, total),
+				(stage) => OnStatusChanged?.Invoke(stage),
 				null, null, isFullCheck, false,
-				skipLoadedGraphAccounts: skipGraph);
-
-			RecordDiscoveryResults(emails, profiles, emailClients);
+				deltaAccountsSkipFullScan: skipGraph);
 
 			run.AccountErrors.AddRange(accountErrors);
 
 			run.TotalEmailsDiscovered = emails.Count;
 			run.MonitoredAccountsTotal = profiles
-				.SelectMany(p => p.CandidateMonitoredAccounts())
-				.Select(a => a.General.Id)
+				.SelectMany(p => p.MonitoredAccounts ?? new List<MonitoredAccount>())
+				.Select(a => a.EmailAccountId)
 				.Distinct()
 				.Count();
 
@@ -115,8 +108,8 @@ public partial class EmailProcessingEngine
 			{
 				run.AccountSuspendErrorCount += accountErrors.Count;
 				var earliestRetry = accountErrors.Min(e => AccountAuthBackoff.Instance.GetSuspendedUntilUtc(e.Item1)).ToLocalTime();
-				OnStatusUpdate?.Invoke(string.Format(SharedGlobalStrings.AlleKontenGesperrt,
-					earliestRetry.ToString(UiTextFormattingHelpers.DisplayDateTimeFormat)));
+				OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.AlleKontenGesperrt,
+					earliestRetry.ToString("g")));
 				DiagnosticsLog.WriteLine($"[Discover] Run skipped: {accountErrors.Count} account(s) in cooldown (earliest retry {earliestRetry:O})");
 			}
 
@@ -124,17 +117,17 @@ public partial class EmailProcessingEngine
 			{
 				run.WasCancelled = true;
 				if (MarkRemainderAsKnownOnCancel)
-					MarkAllAsKnown(emails);
+					CatchUpMissedFromDiscovery(emails);
 				MarkRemainderAsKnownOnCancel = false;
-				run.EndTime = _nowProvider();
-				OnProcessingCompleted?.Invoke(run);
+				run.EndTime = _getNow();
+				OnRunCompleted?.Invoke(run);
 				return run;
 			}
 
 			if (emails.Count == 0)
 			{
-				run.EndTime = _nowProvider();
-				OnProcessingCompleted?.Invoke(run);
+				run.EndTime = _getNow();
+				OnRunCompleted?.Invoke(run);
 				return run;
 			}
 
@@ -142,7 +135,7 @@ public partial class EmailProcessingEngine
 			// dropped with its account, so after cancellation only the untouched ones are left to
 			// be marked as known.
 			currentRun = [.. emails];
-			var grouped = emails.GroupBy(e => e.MonitoredAccountId).ToList();
+			var grouped = emails.GroupBy(e => e.EmailAccountId).ToList();
 
 			foreach (var group in grouped)
 			{
@@ -172,12 +165,12 @@ public partial class EmailProcessingEngine
 					continue;
 				}
 
-				EmailClientBase? clientBase = null;
+				IEmailProvider? clientBase = null;
 				try
 				{
-					clientBase = _emailClientFactory(account.ProviderType);
-					EmailProcessingEngine.ConfigureEmailClient(clientBase);
-					ApplyProcessingPaths(clientBase);
+					clientBase = _createProvider(account.ProviderType);
+					ApplyEncryptionPassPhrase(clientBase);
+					EnableFolderTreeCache(clientBase);
 
 					await clientBase.ConnectAsync(account, cancellationToken);
 					// A successful connect clears the backoff state for this account before any
@@ -193,11 +186,7 @@ public partial class EmailProcessingEngine
 							break;
 						}
 
-						// Reported before the already-processed check, so progress also moves for
-						// skipped emails.
-						ReportProcessingState(runType, run);
-
-						if (ShouldCancelProcessedEmail(email, profiles))
+						if (profiles.All(p => GetCurrentActiveProfileIds().Contains(p.General.Id)))
 						{
 							currentRun.Remove(email);
 							continue;
@@ -205,20 +194,20 @@ public partial class EmailProcessingEngine
 
 						// Emit the "Verarbeitung von ..." status only once we've decided to process this
 						// email, so already-processed mails don't flood the history panel.
-						OnStatusUpdate?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, email.MessageInfo.Subject, account.GetMailboxLabel()));
+						OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, email.MessageInfo.Subject, account.GetMailboxLabel()));
 
 						var pauseAfterEmail = false;
 						try
 						{
-							var clientMail = await FetchClientMailWithRetryAsync(clientBase, email, group.Key, cancellationToken);
+							var clientMail = await clientBase.GetFullMessageAsync(email.FolderPath, email.MessageInfo.UniqueId, cancellationToken);
 
 							var processingResult = await _emailProcessor.ProcessEmailAsync(
-								email, clientBase, clientMail, profiles, emailClients, _emailProcessorOptions, cancellationToken,
-								profilesSnapshot: profilesSnapshot, nowLocalTime: GetLocalNow());
+								email, clientBase, clientMail, profiles, emailClients, _encryptionPassPhrase, cancellationToken,
+								allProfiles: profilesSnapshot, profilesDeactivatedDuringRun: GetCurrentActiveProfileIds());
 
 							run.EmailResults.Add(processingResult);
 							run.TotalEmailsProcessed++;
-							OnRunProgress?.Invoke(run.TotalEmailsProcessed, run.TotalEmailsDiscovered);
+							OnProgress?.Invoke(run.TotalEmailsProcessed, run.TotalEmailsDiscovered);
 
 							if (processingResult.WasProcessedByAnyProfile)
 							{
@@ -231,7 +220,7 @@ public partial class EmailProcessingEngine
 								run.TotalEmailsNoMatch++;
 							}
 
-							if (processingResult.HasError || processingResult.ProfileResults.Any(r => r.HasError))
+							if (processingResult.HasError || processingResult.ProfileResults.Any(r => r.HasErrors))
 							{
 								run.TotalEmailsWithErrors++;
 								TaskFailureDiagnostics.Log(processingResult);
@@ -239,7 +228,7 @@ public partial class EmailProcessingEngine
 
 							OnEmailProcessed?.Invoke(processingResult);
 
-							await TryMarkMatchedEmailAsAsync(processingResult, clientMail, profiles, cancellationToken);
+							await SendProfileNotificationsAsync(processingResult, profiles, clientMail, cancellationToken, processingResult.WasProcessedByAnyProfile);
 						}
 						catch (AccountAuthCooldownException)
 						{
@@ -378,20 +367,20 @@ public partial class EmailProcessingEngine
 		// If the user cancelled, patch the remainder of the run as known so the next run doesn't rehash it.
 		if (run.WasCancelled && MarkRemainderAsKnownOnCancel && currentRun is not null)
 		{
-			var skipped = MarkAllAsKnown(currentRun);
+			var skipped = CatchUpMissedFromDiscovery(currentRun);
 			if (skipped > 0)
-				OnStatusUpdate?.Invoke(string.Format(SharedGlobalStrings.LaufAbgebrochenRestUebersprungen, skipped));
+				OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.LaufAbgebrochenRestUebersprungen, skipped));
 		}
 		MarkRemainderAsKnownOnCancel = false;
 
 		// Deferred executions run even after cancellation or errors, and they get the same token.
 		var deferred = ExecutionOptionsExecutor.FlushDeferred();
-		await RunDeferredExecutionsAsync(deferred, profiles, cancellationToken);
+		await SendDeferredProgramErrorsAsync(deferred, profiles, cancellationToken);
 
-		run.EndTime = _nowProvider();
-		OnStatusUpdate?.Invoke(EmailProcessingEngine.BuildRunCompletedStatus(run));
+		run.EndTime = _getNow();
+		OnStatusChanged?.Invoke(EmailProcessingEngine.BuildRunCompletedStatus(run));
 		Profiles.SaveProfileStatuses(profilesSnapshot);
-		OnProcessingCompleted?.Invoke(run);
+		OnRunCompleted?.Invoke(run);
 		return run;
 	}
 }

@@ -8,14 +8,14 @@ public partial class EmailProcessingEngine
 	/// </summary>
 	internal async Task<int> CheckProfileInactivityAsync(CancellationToken cancellationToken)
 	{
-		DateTime nowUtc = DateTimeExtensions.AsUtc(_utcNowProvider());
+		DateTime nowUtc = DateTimeExtensions.AsUtc(_getNow());
 		if (nowUtc < _nextInactivityCheckUtc)
 			return 0;
 
 		_nextInactivityCheckUtc = nowUtc + InactivityCheckInterval;
 
-		OptionsProcessing? options = _optionsProvider?.Invoke();
-		List<Profile> profiles = _profilesProvider();
+		OptionsProcessing? options = _getProcessingOptions?.Invoke();
+		List<Profile> profiles = _getAllProfiles();
 
 		// Pulls the next check forward to the earliest pending grace end, so a profile whose grace
 		// ends before the next interval is not reported late.
@@ -29,7 +29,7 @@ public partial class EmailProcessingEngine
 		if (dueHits.Count == 0)
 			return 0;
 
-		var notificationSender = new ProfileNotificationSender(_profileStore, _mailSettings);
+		var notificationSender = new ProfileNotificationSender(_createSender, _encryptionPassPhrase);
 
 		// If the mail list cannot be read, notifications still go out with an unmatched count of
 		// 0.

@@ -1,5 +1,3 @@
-using AEPShared.Email;
-using AEPShared.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,10 +19,10 @@ namespace CysaVik
         /// </summary>
         private void PersistDelayedProcessingContext(EmailInfo emailInfo, DiscoveredEmail discovered, string sourceLabel)
         {
-            var emailInfos = dje_zF4MH6K8V_ejd?.EmailInfos;
+            var emailInfos = _emailProcessor?.EmailInfos;
             if (emailInfos == null) return;
 
-            var now = dje_z9Z2K79TU4AB43GA_ejd().AsUtc();
+            var now = _getNow().AsUtc();
             // The ids are copied first because the live list is cleared after the loop.
             var profileIds = emailInfo.ProfileIdsForDelayedProcessing.ToList(); // Snapshot
             var profileNames = new List<string>();
@@ -37,7 +35,7 @@ namespace CysaVik
                 // from a fallback such as "Profil 7" for id 7.
                 var profileName = !string.IsNullOrEmpty(existingItem?.ProfileName)
                     ? existingItem.ProfileName
-                    : dje_zKZGNWX8ACJH3N52_ejd?.Invoke()?.FirstOrDefault(p => p.General.ProfileID == profileId)?.General.Name
+                    : _getAllProfiles?.Invoke()?.FirstOrDefault(p => p.General.Id == profileId)?.General.Name
                       ?? $"Profil {profileId}";
 
                 profileNames.Add(profileName);
@@ -89,7 +87,7 @@ namespace CysaVik
             // the caller has to decide.
             if (string.IsNullOrEmpty(messageId)) return false;
 
-            var emailInfos = dje_zF4MH6K8V_ejd?.EmailInfos;
+            var emailInfos = _emailProcessor?.EmailInfos;
             if (emailInfos == null) return false;
 
             if (!emailInfos.TryGetPendingEmailInfoByMessageId(messageId, out var emailInfo) ||
@@ -99,12 +97,12 @@ namespace CysaVik
                 return false;
             }
 
-            var now = dje_z9Z2K79TU4AB43GA_ejd().AsUtc();
+            var now = _getNow().AsUtc();
             // Profile ids that no longer resolve to a profile are ignored. If none resolve, the
             // result is true.
             foreach (var profileId in emailInfo.ProfileIdsForDelayedProcessing)
             {
-                var profile = allProfiles.FirstOrDefault(p => p.General.ProfileID == profileId);
+                var profile = allProfiles.FirstOrDefault(p => p.General.Id == profileId);
                 if (profile != null)
                 {
                     // One profile that is no longer postponing, or whose earliest time has passed,
@@ -135,7 +133,7 @@ namespace CysaVik
         /// </summary>
         private void DiscoverMissingPendingEmails(List<DiscoveredEmail> allDiscovered, List<Profile> allProfiles, EmailAccounts allEmailAccounts)
         {
-            var emailInfos = dje_zF4MH6K8V_ejd?.EmailInfos;
+            var emailInfos = _emailProcessor?.EmailInfos;
             if (emailInfos == null) return;
 
             // Pending EmailInfos aus der Datei laden
@@ -153,7 +151,7 @@ namespace CysaVik
                     discoveredUniqueIds.Add($"{d.EmailAccountId}|{d.FolderPath}|{d.MessageInfo.UniqueId}");
             }
 
-            var now = dje_z9Z2K79TU4AB43GA_ejd().AsUtc();
+            var now = _getNow().AsUtc();
             var additionalCount = 0;
 
             foreach (var emailInfo in pendingInfos)
@@ -168,7 +166,7 @@ namespace CysaVik
                 // profile is due.
                 foreach (var profileId in emailInfo.ProfileIdsForDelayedProcessing)
                 {
-                    var profile = allProfiles.FirstOrDefault(p => p.General.ProfileID == profileId);
+                    var profile = allProfiles.FirstOrDefault(p => p.General.Id == profileId);
                     if (profile != null)
                     {
                         if (profile.General.Postponement?.PostponeProcessing != true)
@@ -250,31 +248,31 @@ namespace CysaVik
         {
             // When a coordinator already exists, nothing is rebuilt. Target changes are handled by
             // the refresh method.
-            if (dje_zDFN8225YXHB9G7Z_ejd != null)
+            if (_imapIdleCoordinator != null)
             {
                 return;
             }
 
-            var allProfiles = dje_zFD8PB8KCQMC6AC2_ejd.Invoke();
-            var allEmailAccounts = dje_zFT8CG4YNQV97D2Z_ejd.Invoke();
+            var allProfiles = _getAllProfiles.Invoke();
+            var allEmailAccounts = _getEmailAccounts.Invoke();
             // Exchange Graph accounts are excluded here. The refresh path below builds targets
             // without this filter.
             var targets = ImapIdleCoordinator.BuildTargetsFromProfiles(allProfiles, allEmailAccounts)
-                .Where(t => t.acct.UseExchangeGraphApi == false).ToList();
+                .Where(t => t.account.ProviderType != EmailProviderType.Graph).ToList();
 
             // With no targets, no coordinator is created, so a later call tries again.
             if (targets.Count == 0)
             {
-                dje_zUL76QE6B_ejd?.Invoke(SharedGlobalStrings.KeineZielpfadeFuerImapIdleGefundenUeberspringeN);
+                OnStatusChanged?.Invoke(SharedGlobalStrings.KeineZielpfadeFuerImapIdleGefundenUeberspringeN);
                 return;
             }
 
-            dje_zUL76QE6B_ejd?.Invoke($"{string.Format(SharedGlobalStrings.ImapIdleAktiviertFuer0Zielpfade, targets.Count)}{Environment.NewLine}");
+            OnStatusChanged?.Invoke($"{string.Format(SharedGlobalStrings.ImapIdleAktiviertFuer0Zielpfade, targets.Count)}{Environment.NewLine}");
 
-            dje_zDFN8225YXHB9G7Z_ejd = new ImapIdleCoordinator(dje_z5GPJDTQU567PQ3Z_ejd, OnIdleFolderChanged, OnIdleLog);
-            dje_zDFN8225YXHB9G7Z_ejd.Start(targets);
+            _imapIdleCoordinator = new ImapIdleCoordinator(_encryptionPassPhrase, OnImapIdlePushReceived, NotifyFollowup);
+            _imapIdleCoordinator.Start(targets);
             // The target set is recorded so that a refresh can detect changes.
-            dje_zPKTBDM5L7YPUSTQX79DXC_ejd = BuildTargetSetFromAccountTuples(targets);
+            _imapIdleTargetKeys = BuildTargetSetFromAccountTuples(targets);
         }
 
         /// <summary>
@@ -288,43 +286,43 @@ namespace CysaVik
         private async Task RefreshIdleCoordinatorInternalAsync()
         {
             // When no coordinator runs, the refresh falls back to the first-time setup.
-            if (dje_zDFN8225YXHB9G7Z_ejd == null)
+            if (_imapIdleCoordinator == null)
             {
                 ConfigureIdleCoordinatorIfNeeded();
                 return;
             }
 
-            var allProfiles = dje_zKZGNWX8ACJH3N52_ejd?.Invoke() ?? new List<Profile>();
-            var allEmailAccounts = dje_zFT8CG4YNQV97D2Z_ejd?.Invoke();
+            var allProfiles = _getAllProfiles?.Invoke() ?? new List<Profile>();
+            var allEmailAccounts = _getEmailAccounts?.Invoke();
             var targets = ImapIdleCoordinator.BuildTargetsFromProfiles(allProfiles, allEmailAccounts);
 
-            var previous = dje_zPKTBDM5L7YPUSTQX79DXC_ejd ?? new HashSet<string>(StringComparer.Ordinal);
+            var previous = _imapIdleTargetKeys ?? new HashSet<string>(StringComparer.Ordinal);
             var next = BuildTargetSetFromAccountTuples(targets);
 
             // The sets compare "accountId|folder" ordinally, so a change in folder case counts as
             // a change.
             if (!previous.SetEquals(next))
             {
-                dje_zUL76QE6B_ejd?.Invoke(SharedGlobalStrings.IdleZielfilterHatSichGeaendertStarteCoordinatorNeu);
+                OnStatusChanged?.Invoke(SharedGlobalStrings.IdleZielfilterHatSichGeaendertStarteCoordinatorNeu);
                 // The old coordinator is stopped before the new one is created. With zero targets
                 // it stays null, and the new set is still stored.
-                await dje_zDFN8225YXHB9G7Z_ejd.StopAsync();
-                dje_zDFN8225YXHB9G7Z_ejd = null;
-                dje_zPKTBDM5L7YPUSTQX79DXC_ejd = next;
+                await _imapIdleCoordinator.StopAsync();
+                _imapIdleCoordinator = null;
+                _imapIdleTargetKeys = next;
 
-                if (targets.Count == 0)
+                if (targets.Count() == 0)
                 {
                     return;
                 }
 
-                dje_zDFN8225YXHB9G7Z_ejd = new ImapIdleCoordinator(dje_z5GPJDTQU567PQ3Z_ejd, OnIdleFolderChanged, OnIdleLog);
-                dje_zDFN8225YXHB9G7Z_ejd.Start(targets);
+                _imapIdleCoordinator = new ImapIdleCoordinator(_encryptionPassPhrase, OnImapIdlePushReceived, NotifyFollowup);
+                _imapIdleCoordinator.Start(targets);
                 return;
             }
 
             // With unchanged targets, only the stored set is updated, and the coordinator keeps
             // running.
-            dje_zPKTBDM5L7YPUSTQX79DXC_ejd = next;
+            _imapIdleTargetKeys = next;
         }
 
         private static HashSet<string> BuildTargetSetFromAccountTuples(IEnumerable<(EmailAccountSettings acct, string folderPath)> targets)
@@ -353,9 +351,9 @@ namespace CysaVik
         {
             // Stopping when nothing runs does nothing. Afterwards the field is null, so the next
             // ensure or refresh creates a new coordinator.
-            if (dje_zDFN8225YXHB9G7Z_ejd == null) return;
-            await dje_zDFN8225YXHB9G7Z_ejd.StopAsync();
-            dje_zDFN8225YXHB9G7Z_ejd = null;
+            if (_imapIdleCoordinator == null) return;
+            await _imapIdleCoordinator.StopAsync();
+            _imapIdleCoordinator = null;
         }
 
         /// <summary>
@@ -364,10 +362,13 @@ namespace CysaVik
         /// </summary>
         public async Task RunHousekeepingAsync(System.Threading.CancellationToken ct)
         {
+#if ENGINE_OTHER_VERSION
+            // Housekeeping of another rewrite (pending-work passes, rename finalizing, confirmation
+            // collection); its helpers exist nowhere in this program, so it is not built.
             var mailPullContext = Po2GeHousekeepingContext.MailPull;
 
             // ===== HOUSEKEEPING 2: RELEASES & CACHE =====
-            var emailInfos = dje_zF4MH6K8V_ejd?.EmailInfos;
+            var emailInfos = _emailProcessor?.EmailInfos;
             if (emailInfos != null)
             {
                 // These cleanup steps run in a fixed order. One summary line is logged only if at
@@ -398,7 +399,7 @@ namespace CysaVik
             ScheduledTimingProRunMarkerManager.CleanupStaleMarkers(null);
 
             // Expire stale Exchange message warnings
-            dje_zF4MH6K8V_ejd?.InvalidMessageIdWarnings?.ExpireOldWarnings();
+            _emailProcessor?.InvalidMessageIdWarnings?.ExpireOldWarnings();
 
             // ReplacementCache bereinigen
             AttachmentReplacementManager.Instance.CleanupExpiredReplacements();
@@ -408,7 +409,7 @@ namespace CysaVik
             {
                 // Old log files are cleaned with a 30-day limit. Any failure is ignored, including
                 // a null ProfilePath source.
-                var logsPath = Dir.TryCombine(dje_zF4MH6K8V_ejd.ProfilePath, $@"{@"Logs"}");
+                var logsPath = Dir.TryCombine(_emailProcessor.ProfilePath, $@"{@"Logs"}");
                 DiagnosticsLog.CleanupOldLogs(logsPath, 30);
             }
             catch { /* Best effort - Log-Bereinigung ist nicht kritisch */ }
@@ -432,11 +433,11 @@ namespace CysaVik
                         // Alle ausstehenden ProcessedItems der ausgewählten Profile ermitteln
                         var processedItemsForPending = emailInfos.GetAndRemovePendingProcessedItems(
                             ProcessedItem.ItemProcessType.Regular,
-                            profilesForEmailOnly.Select(p => p.General.ProfileID));
+                            profilesForEmailOnly.Select(p => p.General.Id));
 
                         // Profile filtern, die tatsächlich etwas zu verarbeiten haben
                         var profilesWithPendingWork = processedItemsForPending
-                            .Select(id => profilesForEmailOnly.FirstOrDefault(p => p.General.ProfileID == id.ProfileId))
+                            .Select(id => profilesForEmailOnly.FirstOrDefault(p => p.General.Id == id.ProfileId))
                             .Where(p => p != null)
                             .Distinct()
                             .ToList();
@@ -444,17 +445,17 @@ namespace CysaVik
                         if (profilesWithPendingWork.Count > 0)
                         {
                             await ConfirmationCollectionHelper.CollectAllWithPreconfirmAsync(
-                                emailInfos, dje_zF4MH6K8V_ejd, profilesWithPendingWork,
+                                emailInfos, _emailProcessor, profilesWithPendingWork,
                                 sendReceiveResult, ct).ConfigureAwait(false);
                             List<DiscoveredEmail> allDiscovered = processedItemsForPending.Select(item =>
                             {
                                 // First cannot miss here, because every item's profile was taken
                                 // into profilesWithPendingWork above.
-                                var profile = profilesWithPendingWork.First(p => p.General.ProfileID == item.ProfileId);
+                                var profile = profilesWithPendingWork.First(p => p.General.Id == item.ProfileId);
                                 // For the main-account setting, the first configured account is
                                 // used. account.Id is read without a null check, while the display
                                 // name falls back to empty.
-                                var account = profile.Inbox.UseMainEmailAccount ? dje_zFT8CG4YNQV97D2Z_ejd()?.EmailAccountList?.FirstOrDefault() : dje_zFT8CG4YNQV97D2Z_ejd()?.GetById(profile.Inbox.EmailAccountId);
+                                var account = profile.Inbox.UseMainEmailAccount ? _getEmailAccounts()?.EmailAccountList?.FirstOrDefault() : _getEmailAccounts()?.GetById(profile.Inbox.EmailAccountId);
                                 return new DiscoveredEmail
                                 {
                                     MessageInfo = new EmailMessageInfo
@@ -492,8 +493,8 @@ namespace CysaVik
                                 var finalizePass = emailInfos.FinalizePendingRenames();
                                 if (finalizePass.Held.Any() || finalizePass.Retrying.Any())
                                 {
-                                    var finalizeAccounts = dje_zFT8CG4YNQV97D2Z_ejd();
-                                    var finalizeProfiles = dje_zKZGNWX8ACJH3N52_ejd();
+                                    var finalizeAccounts = _getEmailAccounts();
+                                    var finalizeProfiles = _getAllProfiles();
                                     var finalizeProvisional = NotificationDispatchService.BuildNotifyMessageInfos(finalizePass.Held.Concat(finalizePass.Retrying), finalizeAccounts, finalizeProfiles);
                                     if (finalizeProvisional.Count > 0)
                                     {
@@ -518,8 +519,8 @@ namespace CysaVik
 
                             pendingNeededAfterPostponementRecheck = AdditionalTreatment.Execute.NiceRefiner.Refine(
                                 pendingNeededAfterPostponementRecheck,
-                                allEmailAccounts: dje_zFT8CG4YNQV97D2Z_ejd(),
-                                allProfiles: dje_zKZGNWX8ACJH3N52_ejd());
+                                allEmailAccounts: _getEmailAccounts(),
+                                allProfiles: _getAllProfiles());
 
                             // Remove all EmailInfos from persistence
                             _ = emailInfos.RemoveAll();
@@ -558,8 +559,8 @@ namespace CysaVik
 
                             // Falls back to the working list when the profile source returns null,
                             // so the commit step always gets a profile list.
-                            var refreshProfiles = dje_zKZGNWX8ACJH3N52_ejd() ?? profilesWithPendingWork;
-                            var refreshAccounts = dje_zFT8CG4YNQV97D2Z_ejd();
+                            var refreshProfiles = _getAllProfiles() ?? profilesWithPendingWork;
+                            var refreshAccounts = _getEmailAccounts();
                             // requireAllTasks is set to true, so this commit is asked to cover
                             // every task. The deleted-message fingerprints are copied into a list
                             // before the call.
@@ -567,7 +568,7 @@ namespace CysaVik
                                     sendReceiveResult,
                                     pendingNeededAfterPostponementRecheck,
                                     emailInfos,
-                                    dje_zF4MH6K8V_ejd.ProfilePath,
+                                    _emailProcessor.ProfilePath,
                                     refreshProfiles,
                                     refreshAccounts,
                                     sendReceiveResult.DeletedMessageFingerprints.ToList(),
@@ -625,6 +626,10 @@ namespace CysaVik
 
             // Clean up completed tasks (std Task mode - errors already logged by tasks themselves)
             BackgroundTaskManager.Instance.CleanupCompletedTasks();
+#else
+            // This program's housekeeping: TTL clean-up of the processed-mail log.
+            CleanupOldEntries();
+#endif
         }
 
         // ===================== Verzoegerte Anhang-Ersaetze =====================
@@ -638,7 +643,7 @@ namespace CysaVik
             {
                 // Only the schedule list is cleared. Errors are written to the error log and are
                 // not rethrown.
-                dje_zF4MH6K8V_ejd?.ScheduledAttachmentReplacements?.Clear();
+                _emailProcessor?.ScheduledAttachmentReplacements?.Clear();
             }
             catch (Exception ex)
             {
@@ -649,10 +654,12 @@ namespace CysaVik
         /// <summary>
         /// Fuehrt faellige geplante Anhang-Ersaetze aus. Noch nicht faellige Ersaetze bleiben unberuehrt.
         /// </summary>
+#if ENGINE_OTHER_VERSION
+        // Replacement pass of another rewrite (plans, probes, header look-ahead); nothing in this program calls it, not built.
         public async Task RunScheduledAttachmentReplacementsAsync(System.Threading.CancellationToken ct)
         {
-            var emailInfos = dje_zF4MH6K8V_ejd?.EmailInfos;
-            var sA = dje_zF4MH6K8V_ejd?.ScheduledAttachmentReplacements;
+            var emailInfos = _emailProcessor?.EmailInfos;
+            var sA = _emailProcessor?.ScheduledAttachmentReplacements;
             // With no plans, or when the store is missing, the method returns before any profile
             // or account is loaded.
             if (emailInfos == null || sA == null || sA.Count == 0)
@@ -660,10 +667,10 @@ namespace CysaVik
                 return;
             }
 
-            var now = dje_z9Z2K79TU4AB43GA_ejd().AsUtc();
+            var now = _getNow().AsUtc();
             bool hasReal = emailInfos.HasQuarantinedMoves;
-            var allProfiles = dje_zKZGNWX8ACJH3N52_ejd();
-            var allAccounts = dje_zFT8CG4YNQV97D2Z_ejd();
+            var allProfiles = _getAllProfiles();
+            var allAccounts = _getEmailAccounts();
             // Local-folder artifacts are appended only when quarantined moves exist. With none,
             // the counter stays 0 and no artifact work is done.
             var initialFailFast = hasReal ? PerformHousekeepingAppendIndicatedLocalFolderArtifacts(sA) : 0;
@@ -787,5 +794,6 @@ namespace CysaVik
             // Tidy-up runs once after all plans, including plans that were skipped or that failed.
             PerformHousekeepingTidyUpInterleavedClean(emailInfos);
         }
+#endif
     }
 }

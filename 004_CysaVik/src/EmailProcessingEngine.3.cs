@@ -5,13 +5,9 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
-using AEPShared.Extensions;
 using HtmlAgilityPack;
 using MailKit.Net.Imap;
 using Newtonsoft.Json;
-using Rebex;
-using Rebex.Net;
-using s2industries.ZUGFeRD;
 
 namespace CysaVik
 {
@@ -30,6 +26,9 @@ namespace CysaVik
             return string.Equals(normalizedLeft, normalizedRight, StringComparison.OrdinalIgnoreCase);
         }
 
+#if ENGINE_OTHER_VERSION
+        // History helpers of the replacement passes in parts .5 and .RetryDelayedReplacements, which
+        // are not built (another rewrite); nothing else calls them.
         /// <summary>
         /// Every replacement still in state None is marked Skipped with the given message, so the
         /// history shows why it never ran. Replacements that already have a result keep it.
@@ -245,6 +244,7 @@ namespace CysaVik
 
             return emailInfo;
         }
+#endif
 
         /// <summary>
         /// Cancellation is checked before each step, so a cancelled run stops between steps but
@@ -264,7 +264,7 @@ namespace CysaVik
                 // status update and a pass when the list is empty.
                 if (PostponementManager.Instance.GetDelayedProcessingsTotalCount() > 0)
                 {
-                    _operationStatusChanged?.Invoke(SharedGlobalStrings.AktualisiereVerzoegerteVerarbeitungen);
+                    OnStatusChanged?.Invoke(SharedGlobalStrings.AktualisiereVerzoegerteVerarbeitungen);
                     PostponementManager.Instance.RemoveExpiredDelayedProcessings();
                 }
             }
@@ -301,8 +301,8 @@ namespace CysaVik
             {
                 _errorReportHelper ??= new ErrorReportHelper();
 
-                DateTime currentUtc = _utcNow().ToUniversalTime();
-                if (currentUtc < _nextErrorReportEvaluationUtc)
+                DateTime currentUtc = _getNow().ToUniversalTime();
+                if (currentUtc < _lastErrorReportCheckAt)
                 {
                     return;
                 }
@@ -343,7 +343,7 @@ namespace CysaVik
                         }
                     }
 
-                    _operationStatusChanged?.Invoke(SharedGlobalStrings.ErstelleFehlerbericht);
+                    OnStatusChanged?.Invoke(SharedGlobalStrings.ErstelleFehlerbericht);
                     // This flag is set just before the task is queued, so the outer finally leaves
                     // the running flag at 1 and only the background task's finally clears it;
                     // clearing it earlier would let a second run start while the first is still
@@ -357,6 +357,8 @@ namespace CysaVik
                     {
                         try
                         {
+#if ENGINE_OTHER_VERSION
+                            // Report mail of another rewrite (SMTP options, Excel error list); not built.
                             Log.EnsureDocumentsCreated();
 
                             Options.Instance.RefreshRemoteSearchParameterLogNextErrorReport();
@@ -435,13 +437,21 @@ namespace CysaVik
 
                                 ErrorReportHelper.WriteLastSentTime(DateTime.Now);
                             }
+#else
+                            // This program writes the error report file and mails it through ErrorReportSender.
+                            string reportPath = ErrorLog.WriteErrorReport(null, null, System.IO.Path.Combine(System.IO.Path.GetTempPath(), ErrorLog.GetErrorReportFileName()));
+                            if (ErrorReportSender.Instance.TrySend(reportPath, null, out string sendError))
+                                ErrorReportHelper.WriteLastSentTime(DateTime.Now);
+                            else
+                                DiagnosticsLog.WriteLine(sendError);
+#endif
                         }
                         catch (Exception ex)
                         {
                             // The background task logs only to the error list, not to the
                             // document, because the document log may be the very thing that
                             // failed.
-                            ErrorLog.Instance.Add(new ErrorLogItem(ex), logToDocument: false);
+                            ErrorLog.Instance.Add(new ErrorLogItem(ex));
                         }
                         finally
                         {
@@ -466,6 +476,8 @@ namespace CysaVik
             }
         }
 
+#if ENGINE_OTHER_VERSION
+        // Liveness line of another rewrite; nothing calls it, not built.
         private void LogEngineOperationAliveIfDue(ProcessingRunType runType, ProcessingRunResult result)
         {
             DateTime nowUtc = DateTime.UtcNow;
@@ -488,13 +500,14 @@ namespace CysaVik
                 // Reine Diagnoseausgabe – Fehler werden ignoriert.
             }
         }
+#endif
 
         public void RunProfileInactivityCheckIfDue(CancellationToken ct)
         {
             // Die Prüfung wird auf einem Hintergrundthread gestartet, damit der Aufrufer nicht blockiert wird.
 
             // 1. Noch nicht fällig: sofort zurückkehren.
-            if (DateTimeExtensions.AsUtc(_utcNow()) < _nextInactivityNotificationCheckUtc)
+            if (DateTimeExtensions.AsUtc(_getNow()) < _lastInactivityCheckAt)
             {
                 return;
             }
@@ -509,7 +522,7 @@ namespace CysaVik
             // reaches the running check.
             _ = Task.Run(async () =>
             {
-                await RunProfileInactivityCheckAsync(ct);
+                await RunProfileInactivityCheckSafelyAsync(ct);
             });
         }
 
@@ -519,8 +532,8 @@ namespace CysaVik
             {
                 _reportHelper ??= new ReportHelper();
 
-                DateTime currentUtc = _utcNow().ToUniversalTime();
-                if (currentUtc < _nextReportEvaluationUtc)
+                DateTime currentUtc = _getNow().ToUniversalTime();
+                if (currentUtc < _lastReportCheckAt)
                 {
                     return;
                 }
@@ -541,11 +554,11 @@ namespace CysaVik
                         return;
                     }
 
-                    _operationStatusChanged?.Invoke(SharedGlobalStrings.ErstelleExcelBericht);
+                    OnStatusChanged?.Invoke(SharedGlobalStrings.ErstelleExcelBericht);
 
                     // The settings are created on the calling thread, so the background build
                     // works from a snapshot taken when the report was found due.
-                    EmailReportSettings emailReportSettings = _reportHelper.CreateAutoReportSettings();
+                    ReportSettings emailReportSettings = _reportHelper.CreateAutoReportSettings();
 
                     // As in the error report, this flag is set just before queueing so the
                     // background task owns resetting _reportDispatchRunning.
@@ -557,11 +570,11 @@ namespace CysaVik
                     {
                         try
                         {
-                            EmailReport.BuildAndSend(emailReportSettings);
+                            ReportGenerator.Instance.GenerateReport(emailReportSettings);
                         }
                         catch (Exception ex)
                         {
-                            ErrorLog.Instance.Add(new ErrorLogItem(ex), logToDocument: false);
+                            ErrorLog.Instance.Add(new ErrorLogItem(ex));
                         }
                         finally
                         {

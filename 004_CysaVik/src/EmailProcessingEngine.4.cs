@@ -7,6 +7,8 @@ namespace CysaVik;
 
 public partial class EmailProcessingEngine
 {
+#if ENGINE_OTHER_VERSION
+    // Another program's replace-attachment steps (ProfileSteps, TaskReplaceAttachments); nothing calls it, not built.
     private async Task ProcessamailSpecificAsyc(EmailProcessingResult result, EmailMessage message, List<Profile> messageMatchedProfiles, CancellationToken ct, bool ignorePreviouslySuccessfullyProcessedItems)
     {
         // Save PDF files to the path specified in the replace attachment step
@@ -92,20 +94,21 @@ public partial class EmailProcessingEngine
         await CreateTasksForReplacingAttachmentsWithScheduledProfileSteps(messageMatchedProfiles, scheduledAttachmentReplacements);
 
     }
+#endif
 
     public async Task<ReprocessRunResult> RunReprocessAsync(List<ReprocessRequest> requests, CancellationToken ct = default)
     {
-        return new ReprocessRunResult();
+        return await ProcessReprocessRequestsAsync(requests, ct);
     }
 
     private static async Task<EmailMessage?> FetchMessageForRequestAsync(IEmailProvider provider, ReprocessRequest request, CancellationToken ct)
     {
-        return null;
+        return await FetchMessageForReprocessAsync(request, provider, ct);
     }
 
     public async Task<ProcessingRunResult> RunCatchUpAsync(CatchUpInfo catchUpInfo, CancellationToken ct = default)
     {
-        return new ProcessingRunResult();
+        return await ProcessAllProfilesCatchUpAsync(catchUpInfo, ct);
     }
 
     /// <summary>
@@ -134,12 +137,12 @@ public partial class EmailProcessingEngine
 
         // A single success among the processed items is enough to skip the mail, even when other
         // items failed.
-        if (catchUpInfo.IgnorePreviouslySuccessfullyProcessedItems && info.ProcessedItems.Any(p => p.Success))
+        if (catchUpInfo.IgnorePreviouslySuccessfullyProcessedItems && info.ProcessedItems.Any(p => p.Status != TaskProcessStatus.Error))
             return true;
 
         // With both flags set, any known mail with at least one processed item is skipped; a known
         // mail with no processed items is never skipped.
-        if (catchUpInfo.IgnoreItemsWithPreviousErrors && info.ProcessedItems.Any(p => !p.Success))
+        if (catchUpInfo.IgnoreItemsWithPreviousErrors && info.ProcessedItems.Any(p => p.Status == TaskProcessStatus.Error))
             return true;
 
         return false;
@@ -179,16 +182,16 @@ public partial class EmailProcessingEngine
     }
 
     private void OnNewEmails(int emailCount, int profileCount) =>
-        dje_zUL76QE6B_ejd?.Invoke(string.Format(SharedGlobalStrings.NeueEmailsEntdeckt, emailCount, profileCount));
+        OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.NeueEmailsEntdeckt, emailCount, profileCount));
 
     private void NotifyFollowup(string message) =>
-        dje_zUL76QE6B_ejd?.Invoke(message);
+        OnStatusChanged?.Invoke(message);
 
     private void OnImapIdlePushReceived(EmailAccountSettings account, string folderFullName)
     {
         // A null account falls back to the default target name and a null folder to an empty
         // string, so the format call never receives null.
-        dje_zUL76QE6B_ejd?.Invoke(string.Format(SharedGlobalStrings.ImapIdlePushReceivedForTarget, account?.DisplayName ?? SharedGlobalStrings.TargetDefaultName, folderFullName ?? string.Empty));
+        OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.ImapIdlePushReceivedForTarget, account?.DisplayName ?? SharedGlobalStrings.TargetDefaultName, folderFullName ?? string.Empty));
         // Both push handlers post the status text first and then ask for an immediate check, so
         // the notice appears before that check starts.
         RequestImmediateCheck();
@@ -196,17 +199,17 @@ public partial class EmailProcessingEngine
 
     private void OnGraphChangeTokenPushReceived(string message)
     {
-        dje_zUL76QE6B_ejd?.Invoke(message);
+        OnStatusChanged?.Invoke(message);
     }
 
     private void OnGmailPushReceived(EmailAccountSettings account, string folder)
     {
-        dje_zUL76QE6B_ejd?.Invoke(string.Format(SharedGlobalStrings.ImapIdlePushReceivedForTarget, account?.DisplayName ?? SharedGlobalStrings.TargetDefaultName, folder ?? string.Empty));
+        OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.ImapIdlePushReceivedForTarget, account?.DisplayName ?? SharedGlobalStrings.TargetDefaultName, folder ?? string.Empty));
         RequestImmediateCheck();
     }
 
     private void OnGmailPushReceived(string message)
     {
-        dje_zUL76QE6B_ejd?.Invoke(message);
+        OnStatusChanged?.Invoke(message);
     }
 }

@@ -8,6 +8,8 @@ namespace CysaVik
 {
   public partial class EmailProcessingEngine
   {
+#if ENGINE_OTHER_VERSION
+    // Replacement step of another rewrite (Profile.Id, TaskDataReplaceAttachments.Status); nothing calls it, not built.
     private async Task ProcessScheduledAttachmentReplacementAsync(ScheduledAttachmentReplacement replacement, List<Profile> activeProfiles, List<Profile> allProfiles, ScheduledAttachmentReplacements pendingReplacements, IEmailProvider emailProvider, EmailAccountSettings accountSettings, EmailAccounts emailAccounts, CancellationToken cancellationToken)
     {
       Profile? profile = activeProfiles.FirstOrDefault(candidate => candidate.Id == replacement.ProfileId);
@@ -105,12 +107,13 @@ namespace CysaVik
       pendingReplacements.Remove(replacement.Id);
       DiagnosticsLog.WriteLine($"Geplantes Anhang-Ersetzen für '{replacement.ProfileName}' (Betreff: '{discoveredEmail.MessageInfo.Subject}') abgeschlossen. {activeReplacements.Count((TaskDataReplaceAttachments item) => item.ProcessStatus == TaskProcessStatus.Completed)}/{activeReplacements.Count} Anhänge in '{accountSettings.GetMailboxLabel()}' ersetzt.");
     }
+#endif
 
     private async Task RunProfileInactivityCheckSafelyAsync(CancellationToken cancellationToken)
     {
       try
       {
-        await RunProfileInactivityCheckAsync(cancellationToken).ConfigureAwait(continueOnCapturedContext: false);
+        await CheckProfileInactivityAsync(cancellationToken).ConfigureAwait(continueOnCapturedContext: false);
       }
       catch (Exception ex)
       {
@@ -120,7 +123,7 @@ namespace CysaVik
       finally
       {
         // Clears the running flag even after a failure, so a later inactivity check can start.
-        Interlocked.Exchange(ref _inactivityCheckRunning, 0);
+        Interlocked.Exchange(ref _postRunTasksRunning, 0);
       }
     }
   }

@@ -1,10 +1,5 @@
 using HtmlAgilityPack;
 using Newtonsoft.Json;
-using Rebex;
-using Rebex.Mail;
-using Rebex.Mime;
-using Rebex.Mime.Headers;
-using Rebex.Net;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,7 +55,7 @@ namespace CysaVik
                 if (candidate is not null &&
                     !string.IsNullOrEmpty(replacement.MessageId) &&
                     !string.IsNullOrEmpty(candidate.MessageId) &&
-                    !MessageIdsMatch(candidate.MessageId, replacement.MessageId))
+                    !IsSameMessageId(candidate.MessageId, replacement.MessageId))
                 {
                     // The mismatch check only runs when both IDs are present; if either is
                     // missing, the candidate from the unique ID is kept.
@@ -92,6 +87,8 @@ namespace CysaVik
             }
         }
 
+#if ENGINE_OTHER_VERSION
+        // Maintenance pass of another rewrite (EmptyTrashAsync, PersistStateAsync exist nowhere); nothing calls it, not built.
         private async Task RunTrashAndReplacementMaintenanceAsync(CancellationToken cancellationToken)
         {
             _statusCallback?.Invoke(SharedGlobalStrings.BereinigePapierkorb);
@@ -101,6 +98,7 @@ namespace CysaVik
             await RunScheduledAttachmentReplacementsAsync(cancellationToken);
             await PersistStateAsync();
         }
+#endif
 
         private async Task SendDeferredProgramErrorsAsync(
             List<DeferredProgramError> deferredErrors,
@@ -112,7 +110,7 @@ namespace CysaVik
 
             try
             {
-                var notificationSender = new ProfileNotificationSender(_notificationAccounts, _notificationSenderFactory);
+                var notificationSender = new ProfileNotificationSender(_createSender, _encryptionPassPhrase);
                 foreach (DeferredProgramError current in deferredErrors)
                 {
                     // Errors for profiles no longer in the list are skipped without notice.

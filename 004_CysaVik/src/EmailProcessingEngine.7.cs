@@ -1,7 +1,3 @@
-using aeShared;
-using aeShared.DebugLogs;
-using aeShared.EmailNotifications;
-using aeShared.EmailProvider;
 
 
 namespace CysaVik
@@ -10,6 +6,8 @@ namespace CysaVik
     {
         #region IMAP IDLE
 
+#if ENGINE_OTHER_VERSION
+        // Another rewrite of RefreshIdleCoordinatorAsync (.2) with a coordinator of another program; nothing calls it, not built.
         private async Task UpdateImapIdleListenersAsync()
         {
             List<Profile> profiles = _getProfiles();
@@ -45,6 +43,7 @@ namespace CysaVik
             // never passed here.
             _imapIdleCoordinator.Start(targets: desiredTargets);
         }
+#endif
 
         #endregion IMAP IDLE
 
@@ -59,7 +58,7 @@ namespace CysaVik
             {
                 try
                 {
-                    EmailMessage email = await emailProvider.GetFullMessageAsync(folderPath: request.FolderPath, uniqueId: request.UniqueId, cancellationToken);
+                    EmailMessage email = await emailProvider.GetFullMessageAsync(folderPath: request.FolderPath, messageUniqueId: request.UniqueId, cancellationToken);
 
                     if (email is not null)
                     {
@@ -97,8 +96,8 @@ namespace CysaVik
             try
             {
                 ProfileNotificationSender notificationSender = new ProfileNotificationSender(
-                    emailAccountService: _emailAccountService,
-                    parentApplicationIcon: _parentApplicationIcon);
+                    createSender: _createSender,
+                    encryptionPassPhrase: _encryptionPassPhrase);
 
                 foreach (ProfileMatchResult matchResult in processingResult.ProfileResults)
                 {
@@ -114,14 +113,14 @@ namespace CysaVik
 
                 if (!hasMatchedSearchCriteria)
                 {
-                    await notificationSender.SendNoMatchNotificationAsync(processingResult, email, _getNoMatchNotificationSettings?.Invoke(), cancellationToken);
+                    await notificationSender.SendNoMatchNotificationAsync(processingResult, email, _getProcessingOptions?.Invoke(), cancellationToken);
                 }
             }
             catch (Exception ex)
             {
                 // Notification failures are logged and swallowed so they never fail processing of
                 // the message; one failure skips the remaining notifications.
-                ErrorLog.Instance.Add(new ErrorLogItem(ex: ex, source: string.Empty));
+                ErrorLog.Instance.Add(new ErrorLogItem(exception: ex, additionalInfo: string.Empty));
             }
         }
 

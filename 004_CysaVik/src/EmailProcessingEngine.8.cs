@@ -16,38 +16,38 @@ namespace CysaVik
         /// callback exactly once on every return path, and it only advances a profile's catch-up
         /// watermark when none of that profile's accounts reported an error.
         /// </summary>
-        public async Task<ProcessingRunResult> ProcessAllProfilesCatchUpAsync(ProcessingOptions options, CancellationToken cancellationToken)
+        public async Task<ProcessingRunResult> ProcessAllProfilesCatchUpAsync(CatchUpInfo options, CancellationToken cancellationToken)
         {
             ProcessingRunResult result = new ProcessingRunResult
             {
                 RunType = ProcessingRunType.FullCheck,
-                StartTime = _getUtcNow()
+                StartTime = _getNow()
             };
 
-            var emailFetcher = _emailFetcherFactory();
-            List<Profile> allProfiles = _loadProfilesDelegate();
+            var emailFetcher = _getEmailAccounts();
+            List<Profile> allProfiles = _getAllProfiles();
 
-            var targetProfiles = allProfiles.Where(p => options.ProfileIDs.Contains(p.General.ID)).ToList();
+            var targetProfiles = allProfiles.Where(p => options.ProfileIDs.Contains(p.General.Id)).ToList();
             if (options.IgnoreProfilesWithActivePostponements)
             {
-                targetProfiles = targetProfiles.Where(p => !p.Execution.HasActivePostponements()).ToList();
+                targetProfiles = targetProfiles.Where(p => p.General.Postponement is not { PostponeProcessing: true }).ToList();
             }
 
             if (targetProfiles.Count == 0)
             {
-                result.EndTime = _getUtcNow();
-                _runCompletedCallback?.Invoke(result);
+                result.EndTime = _getNow();
+                OnRunCompleted?.Invoke(result);
                 return result;
             }
 
-            _statusCallback?.Invoke(SharedGlobalStrings.NachholverarbeitungGestartet);
+            OnStatusChanged?.Invoke(SharedGlobalStrings.NachholverarbeitungGestartet);
 
-            var settings = _settingsProvider();
+            var settings = _getProcessingOptions();
             // With a period limit, the look-back covers whole days from DateFrom to now plus one,
             // and is never below 1. For example, DateFrom 2.5 days ago gives (int)2.5 + 1 = 3
             // days. Without a limit, 18250 days is used as a look-back of roughly fifty years.
             int discoveryDays = options.LimitPeriod
-                ? Math.Max(1, (int)(_getUtcNow() - DateTimeExtensions.AsUtc(options.DateFrom)).TotalDays + 1)
+                ? Math.Max(1, (int)(_getNow() - DateTimeExtensions.AsUtc(options.DateFrom)).TotalDays + 1)
                 : 18250;
 
             // -1 means no folder total was reported. The first callback resets it to 0 before
@@ -56,13 +56,13 @@ namespace CysaVik
             DateTime oldestMessageInMonitoredFoldersUtc = DateTime.MinValue;
             DateTime newestMessageInMonitoredFoldersUtc = DateTime.MinValue;
 
-            var (discoveredEmails, discoveryAccountErrors) = await _discoveryWatcher.DiscoverNewEmailsAsync(
+            var (discoveredEmails, discoveryAccountErrors) = await _emailWatcher.DiscoverNewEmailsAsync(
                 targetProfiles,
                 ProcessingRunType.FullCheck,
                 discoveryDays,
                 cancellationToken,
                 null,
-                status => _statusCallback?.Invoke(status),
+                status => OnStatusChanged?.Invoke(status),
                 options.LimitPeriod ? DateTimeExtensions.AsUtc(options.DateFrom) : null,
                 options.LimitPeriod ? DateTimeExtensions.AsUtc(options.DateTo) : null,
                 true,
@@ -87,20 +87,17 @@ namespace CysaVik
                 // inclusively on both ends. Items without a received time are dropped whenever a
                 // period is set.
                 discoveredEmails = discoveredEmails.Where(d =>
-                    d.ReceivedUtc.HasValue &&
-                    d.ReceivedUtc.Value >= DateTimeExtensions.AsUtc(options.DateFrom) &&
-                    d.ReceivedUtc.Value <= DateTimeExtensions.AsUtc(options.DateTo)).ToList();
+                    d.MessageInfo != null &&
+                    DateTimeExtensions.AsUtc(d.MessageInfo.ReceivedDate) >= DateTimeExtensions.AsUtc(options.DateFrom) &&
+                    DateTimeExtensions.AsUtc(d.MessageInfo.ReceivedDate) <= DateTimeExtensions.AsUtc(options.DateTo)).ToList();
             }
 
             if (options.IgnorePreviouslySuccessfullyProcessedItems || options.IgnoreItemsWithPreviousErrors)
             {
-                var emailInfos = _emailWatcher?.EmailInfos ?? EmailInfos.Instance;
+                var emailInfos = _emailProcessor?.EmailInfos ?? EmailInfos.Instance;
                 int before = discoveredEmails.Count;
                 discoveredEmails = discoveredEmails
-                    .Where(d => !emailInfos.HasSuccessfullyProcessedEmail(
-                        options.IgnorePreviouslySuccessfullyProcessedItems,
-                        options.IgnoreItemsWithPreviousErrors,
-                        null, null, d.GetEffectiveKeyOrRecordId()))
+                    .Where(d => !IsAlreadyProcessed(d, emailInfos, options))
                     .ToList();
                 // This records how many items the ignore filter removed, measured as the count
                 // difference before and after filtering.
@@ -116,14 +113,14 @@ namespace CysaVik
             // nothing is left to process or the run was cancelled.
             if (discoveredEmails.Count == 0 || cancellationToken.IsCancellationRequested)
             {
-                result.EndTime = _getUtcNow();
-                _runCompletedCallback?.Invoke(result);
+                result.EndTime = _getNow();
+                OnRunCompleted?.Invoke(result);
                 return result;
             }
 
             // Grouping by account lets each account be connected once and reused for all of its
             // messages.
-            var byAccount = discoveredEmails.GroupBy(d => d.EmailAccountID).ToList();
+            var byAccount = discoveredEmails.GroupBy(d => d.EmailAccountId).ToList();
 
 
 
@@ -158,13 +155,13 @@ namespace CysaVik
                         continue;
                     }
 
-                    IEmailClient client = null;
+                    IEmailProvider client = null;
 
                     try
                     {
-                        client = _clientFactoryFunc(emailAccount.ProviderType);
-                        InitializeClient(client);
-                        AttachStatusNotifier(client);
+                        client = _createProvider(emailAccount.ProviderType);
+                        ApplyEncryptionPassPhrase(client);
+                        EnableFolderTreeCache(client);
 
                         await client.ConnectAsync(emailAccount, cancellationToken);
                         // Any earlier sign-in failure state is cleared as soon as a connection
@@ -177,7 +174,7 @@ namespace CysaVik
                             if (cancellationToken.IsCancellationRequested || (options.MaxEmailsToProcess > 0 && result.TotalEmailsMatched >= options.MaxEmailsToProcess))
                                 break;
 
-                            _statusCallback?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, discovered.MessageInfo.Subject, emailAccount.GetMailboxLabel()));
+                            OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, discovered.MessageInfo.Subject, emailAccount.GetMailboxLabel()));
 
                             bool wasProcessed = false;
 
@@ -188,13 +185,13 @@ namespace CysaVik
                             {
                                 var message = await client.GetFullMessageAsync(discovered.FolderPath, discovered.MessageInfo.UniqueId, cancellationToken);
 
-                                var processingResult = await _emailWatcher.ProcessEmailAsync(
+                                var processingResult = await _emailProcessor.ProcessEmailAsync(
                                     discovered,
                                     client,
                                     message,
                                     targetProfiles,
                                     emailFetcher,
-                                    _plausibilityCheckerFactory,
+                                    _encryptionPassPhrase,
                                     cancellationToken,
                                     true,
                                     !options.SendAutoReplies,
@@ -207,8 +204,8 @@ namespace CysaVik
                                 result.EmailResults.Add(processingResult);
                                 result.TotalEmailsProcessed++;
 
-                                _statusCallback?.Invoke(string.Format(SharedGlobalStrings.WendeProfileNachtraeglichAn, result.TotalEmailsProcessed, result.TotalEmailsDiscovered));
-                                _counterStatsCallback?.Invoke(result.TotalEmailsProcessed, result.TotalEmailsDiscovered);
+                                OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.WendeProfileNachtraeglichAn, result.TotalEmailsProcessed, result.TotalEmailsDiscovered));
+                                OnProgress?.Invoke(result.TotalEmailsProcessed, result.TotalEmailsDiscovered);
 
                                 if (processingResult.WasProcessedByAnyProfile)
                                 {
@@ -220,13 +217,13 @@ namespace CysaVik
                                     result.TotalEmailsNoMatch++;
                                 }
 
-                                if (processingResult.HasError || processingResult.ProfileResults.Any(p => p.OutcomeStatus == ProfileExecutionOutcomeStatus.Error))
+                                if (processingResult.HasError || processingResult.ProfileResults.Any(p => p.HasErrors))
                                 {
                                     result.TotalEmailsWithErrors++;
                                     TaskFailureDiagnostics.Log(processingResult);
                                 }
 
-                                _perEmailProcessedCallback?.Invoke(processingResult);
+                                OnEmailProcessed?.Invoke(processingResult);
 
                                 // Profile statuses are saved every 50 processed messages, so a
                                 // crash in a long run loses at most that much status progress.
@@ -237,7 +234,7 @@ namespace CysaVik
 
                                 if (options.SendNotifications)
                                 {
-                                    await SendEmailNotificationsAsync(processingResult, message, targetProfiles, cancellationToken, true);
+                                    await SendProfileNotificationsAsync(processingResult, targetProfiles, message, cancellationToken, true);
                                 }
                             }
                             catch (AccountAuthCooldownException)
@@ -363,23 +360,23 @@ namespace CysaVik
             // Deferred post-processing work collected during the run is drained once, after all
             // accounts are finished.
             var deferred = ExecutionOptionsExecutor.FlushDeferred();
-            await SchedulePostProcessingRetriesAsync(deferred, allProfiles, cancellationToken);
+            await SendDeferredProgramErrorsAsync(deferred, allProfiles, cancellationToken);
 
-            result.EndTime = _getUtcNow();
-            _statusCallback?.Invoke(BuildRunCompletedStatus(result));
+            result.EndTime = _getNow();
+            OnStatusChanged?.Invoke(BuildRunCompletedStatus(result));
 
             // An error on any account, including discovery errors and accounts in cooldown, blocks
             // the watermark for every profile that uses that account.
-            HashSet<Guid> accountsWithErrors = new HashSet<Guid>(result.AccountErrors.Select(e => e.AccountID));
+            HashSet<Guid> accountsWithErrors = new HashSet<Guid>(result.AccountErrors.Select(e => e.AccountId));
             foreach (int profileID in options.ProfileIDs)
             {
                 // Profile IDs that no longer exist are skipped here.
-                Profile profile = allProfiles.FirstOrDefault(p => p.General.ID == profileID);
+                Profile profile = allProfiles.FirstOrDefault(p => p.General.Id == profileID);
                 if (profile != null)
                 {
                     if (ShouldStampCatchUp(profile, accountsWithErrors))
                     {
-                        profile.Status.LastCaughtUpTime = _getUtcNow();
+                        profile.Status.LastCaughtUpTime = _getNow();
                         // The caught-up range is only overwritten for period-limited runs. An
                         // unlimited run keeps the previous From and To values.
                         if (options.LimitPeriod)
@@ -398,7 +395,7 @@ namespace CysaVik
             // Statuses are saved unconditionally, so counters updated during processing are
             // persisted even when no watermark advanced.
             Profiles.SaveProfileStatuses(allProfiles);
-            _runCompletedCallback?.Invoke(result);
+            OnRunCompleted?.Invoke(result);
             return result;
         }
 

@@ -8,23 +8,6 @@ using System.Linq;
 namespace CysaVik
 {
     /// <summary>
-    /// Verarbeitungs-Modus:
-    /// - Nur neue: Discovery (UniqueId-Diff gegen gespeicherten LastSeenUid) → IndexFetch nur für
-    ///   tatsächlich neue Mails. Für den allerersten Lauf eines frisch indizierten Ordners werden
-    ///   aber ALLE indizierten Mails (Backlog) als Kandidaten behandelt — sonst wären bein ersten
-    ///   Erscheinungsmal nur die nach "Alle Historie" indizierten Mails verarbeitet worden.
-    /// - Intensiv: Alle E-Mails im Filter-Zeitraum erneut abholen (Index-Scan nach TO_PROCESS)
-    /// </summary>
-    public enum ProcessingRunType
-    {
-        NurNeue,
-        Intensiv
-    }
-
-  
-    
-
-    /// <summary>
     /// Hauptsteuerung für das Echtzeit-Email-Processing.
     /// Kapselt EmailWatcher + EmailProcessor.
     /// </summary>
@@ -38,7 +21,7 @@ namespace CysaVik
         private readonly string _encryptionPassPhrase;
         private readonly Func<EmailProviderType, IEmailProvider> _createProvider;
 
-        // Sender-Fabrik (analog zu _createProvider). Default: DefaultEmailSenderFactory.CreateSender.
+        // Sender-Fabrik (analog zu _createProvider). Default: EmailProviderFactory.CreateSender.
         private readonly Func<EmailProviderType, IEmailSender> _createSender;
         private int _sendingCheckTickCount;
 
@@ -66,6 +49,12 @@ namespace CysaVik
         private bool _immediateCheckRequested;
         private ImapIdleCoordinator? _imapIdleCoordinator;
         private int _imapIdleCheckTickCount;
+        private HashSet<string>? _imapIdleTargetKeys;
+        private int _quickCheckRunsSinceStartup;
+        private DateTime _nextInactivityCheckUtc = DateTime.MinValue;
+        private int _reportDispatchRunning;
+        private int _errorReportDispatchRunning;
+        private int _postRunTasksRunning;
         private ReportHelper? _reportHelper;
         private int _reportCheckTickCount;
         private ErrorReportHelper? _errorReportHelper;
@@ -123,7 +112,7 @@ namespace CysaVik
 
                 // A null result from the callback counts as "no active profiles", which marks
                 // every profile in the run snapshot as deactivated.
-                HashSet<int> currentActiveIds = (_getActiveProfiles() ?? new List<Profile>()).Select(p => p.ProfileId).ToHashSet();
+                HashSet<int> currentActiveIds = (_getActiveProfiles() ?? new List<Profile>()).Select(p => p.General.Id).ToHashSet();
                 List<int>? deactivated = AccumulateDeactivatedProfileIds(
                     _activeRunSnapshotIds, currentActiveIds, _deactivatedProfileIds);
                 // AccumulateDeactivatedProfileIds never returns null, so this branch always runs.
@@ -187,7 +176,7 @@ namespace CysaVik
             // Local time is used by default. Every interval check in this class reads the clock
             // through _getNow, so tests can inject a fixed clock.
             _getNow               = getNow ?? (() => DateTime.Now);
-            _createSender         = createSender ?? DefaultEmailSenderFactory.CreateSender;
+            _createSender         = createSender ?? EmailProviderFactory.CreateSender;
         }
 
         #endregion

@@ -205,14 +205,14 @@ namespace CysaVik
                 {
                     // A blank label is logged as empty rather than as null or whitespace.
                     var acc = string.IsNullOrWhiteSpace(accountLabel) ? string.Empty : accountLabel;
-                    ProcessingLog.Write($"{context}: transiente Unterbrechung (Versuch {attempt}/{MaxAttempts}), Reconnect nach {RetryDelayMs} ms: {ex.GetType().Name}: {ex.Message}", acc);
+                    DiagnosticsLog.WriteLine(acc + ": " + $"{context}: transiente Unterbrechung (Versuch {attempt}/{MaxAttempts}), Reconnect nach {RetryDelayMs} ms: {ex.GetType().Name}: {ex.Message}");
                     try
                     {
                         await reconnect(ct).ConfigureAwait(false);
                     }
                     catch (Exception reEx)
                     {
-                        ProcessingLog.Write($"{context}: Reconnect fehlgeschlagen: {RebexExceptionText.Describe(reEx)}", acc);
+                        DiagnosticsLog.WriteLine(acc + ": " + $"{context}: Reconnect fehlgeschlagen: {RebexExceptionText.Describe(reEx)}");
                         // A failed reconnect does not end the loop if the gate permits a retry;
                         // the next attempt then runs on whatever connection state remains. If the
                         // gate refuses, the reconnect exception is rethrown, not the one from the

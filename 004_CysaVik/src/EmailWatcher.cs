@@ -302,12 +302,12 @@ public class EmailWatcher
                                 if (provider is GraphEmailProvider gtp2)
                                 {
                                     var range = await gtp2.GetFolderReceivedDateRangeAsync(folderPath, ct);
-                                    if (range.HasValue) onFolderDateRange(range.Value.earliest, range.Value.latest);
+                                    if (range.HasValue) onFolderDateRange(range.Value.Oldest, range.Value.Newest);
                                 }
                                 else if (provider is ImapEmailProvider imp)
                                 {
                                     var range = await imp.GetFolderReceivedDateRangeAsync(folderPath, ct);
-                                    if (range.HasValue) onFolderDateRange(range.Value.earliest, range.Value.latest);
+                                    if (range.HasValue) onFolderDateRange(range.Value.MinReceived, range.Value.MaxReceived);
                                 }
                             }
                             catch { }
@@ -576,7 +576,7 @@ public class EmailWatcher
                     account.DisplayName,
                     friendlyMessage,
                     isAuthFailure: true,
-                    authErrorDetail: GetBrokerSignInHint(account));
+                    authHint: GetBrokerSignInHint(account));
             }
             catch (Exception ex)
             {
@@ -625,7 +625,7 @@ public class EmailWatcher
                     account.DisplayName,
                     (ex.InnerException ?? ex).Message,
                     isAuthFailure: isAuthFailure,
-                    authErrorDetail: isAuthFailure ? GetBrokerSignInHint(account) : null);
+                    authHint: isAuthFailure ? GetBrokerSignInHint(account) : null);
                 RegisterLongOutageAsUnreachable(accountId, account);
             }
             finally

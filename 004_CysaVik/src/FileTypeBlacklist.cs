@@ -10,6 +10,12 @@ namespace CysaVik
     /// </summary>
     public static class FileTypeBlacklist
     {
+        // Placeholders of the program path and arguments run after saving: the full path of the
+        // saved file, its folder, and its file name.
+        public const string PFileName = "{FilePath}";
+        public const string PPath = "{Folder}";
+        public const string PName = "{FileName}";
+
         /// <summary>
         /// Default blocklist for the save path. Authoritative, code, macro, and
         /// script file types that AEP must never write to disk on the user's behalf.

@@ -550,7 +550,7 @@ namespace CysaVik
 				string extension = System.IO.Path.GetExtension(attachment.FileName ?? string.Empty).ToLowerInvariant();
 				// Without settings, the type comes from the default FilterEInvoiceSettings.
 				var type = criteria.EInvoiceSettings?.Type ?? new FilterEInvoiceSettings().Type;
-				if (type == FilterEInvoiceSettings.EInvoiceType.Factur_X && extension != ".pdf")
+				if (type == FilterEInvoiceSettings.EInvoiceType.ZUGFeRD && extension != ".pdf")
 				{
 					return false;
 				}
@@ -602,7 +602,7 @@ namespace CysaVik
 
 			// The value is a semicolon-separated list such as "to; Cc", read case-insensitively.
 			// Unknown tokens are ignored.
-			string[] tokens = value.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+			string[] tokens = value.Split(';').Select(t => t.Trim()).Where(t => t.Length > 0).ToArray();
 
 			foreach (string token in tokens)
 			{

@@ -39,7 +39,7 @@ namespace CysaVik
         public static bool IsIdentifyingProperty(FilterProperty property)
         {
             // Keep this in step with the list in the FindGenericOnlyOrGroupStartRows summary.
-            return property == FilterProperty.Text
+            return property == FilterProperty.Subject
                 || property == FilterProperty.SenderName
                 || property == FilterProperty.SenderAddress
                 || property == FilterProperty.RecipientName
@@ -80,7 +80,7 @@ namespace CysaVik
         /// <summary>
         /// Returns the 1-based row indices of every OR block that is not made up of
         /// negative operators only and in which NONE of the criteria combines an
-        /// identifying property (Text, SenderName, SenderAddress, RecipientName,
+        /// identifying property (Subject, SenderName, SenderAddress, RecipientName,
         /// RecipientAddress, Body, MessageHeader, Category) with a positive operator.
         /// </summary>
         public static List<int> FindGenericOnlyOrGroupStartRows(FilterSet filterSet)

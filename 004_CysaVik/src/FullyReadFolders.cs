@@ -4,6 +4,10 @@ namespace CysaVik {
     /// ein Ordner im Items kann unterordner abdecken, wenn 'includeSubFolders' aktiv ist</summary>
     public class FullyReadFolders {
         public const string cFileName = "FullyReadFolders.json";
+
+        // The two folder delimiters (IMAP "/" and ".") with which a stored key can be written.
+        private const string cNoMtom2 = "/";
+        private const string cNoMtom2Deleted = ".";
         /// <summary>
         /// Keys have the form "{accountId}|{folderPath}". Case is ignored, so paths that differ
         /// only in case are one entry.

@@ -16,7 +16,7 @@ namespace CysaVik {
         private bool stopProcessingAfterApplying = false;
         private EmbeddedMessageHandlings embeddedMessageHandling = EmbeddedMessageHandlings.TreatAsMessage;
         private PostponementOptions postponement = new();
-        private ProfileInactivityMode inactivityMode = ProfileInactivityMode.All;
+        private ProfileInactivityMode inactivityMode = ProfileInactivityMode.Default;
         private int inactivityDays = 45;
         private bool useProfileProcessingSchedule = false;
         private List<ProcessingTimeSlot> processingSchedule = new();

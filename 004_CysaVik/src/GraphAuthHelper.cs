@@ -482,6 +482,20 @@ namespace CysaVik {
 			mWamSilentRefreshFailureCount = 0;
 		}
 
+		/// <summary>
+		/// Runs a silent token request; a broker (WAM) failure other than "UI required" is retried
+		/// once after a short pause, since the broker often fails only on the first call.
+		/// </summary>
+		private static async Task<AuthenticationResult> RunSilentWithWamRetryAsync( Func<Task<AuthenticationResult>> acquire, CancellationToken ct ) {
+			try {
+				return await acquire();
+			}
+			catch (MsalException ex) when (ex is not MsalUiRequiredException && !ct.IsCancellationRequested) {
+				await Task.Delay( TimeSpan.FromSeconds( 1 ), ct );
+				return await acquire();
+			}
+		}
+
 		#region MSAL card diagnostics
 
 		private static void MsalLog( LogLevel level, string message, bool containsPii ) {

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Net.Http.Json;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Net.WebSockets;
@@ -27,10 +26,6 @@ namespace CysaVik
         /// </summary>
         private static readonly object _staticLock = new object();
 
-        // Shared SecureHttpClient for all Graph API calls in this provider.
-        private static readonly SecureHttpClient _httpClient
-            = SecureHttpClientFactory.Create();
-
         #region Retry Constants
 
         // Base delays in milliseconds for retry backoff (exponential)
@@ -38,7 +33,7 @@ namespace CysaVik
 
         // HTTP status codes that indicate transient server issues worth retrying
         private static readonly HashSet<int>
-            _transientStatusCodes = BuildTransientStatusCodes();
+            _transientStatusCodes = new HashSet<int> { 408, 429, 500, 502, 503, 504 };
 
         #endregion
 

@@ -43,7 +43,7 @@ namespace CysaVik
             {
                 // Serialises the load-modify-save sequence, so two adopters cannot save over each
                 // other's changes.
-                lock (dje_zY2B2GQQHT5GXH9ZPTKAQX_ejd)
+                lock (s_syncRoot)
                 {
                     EmailAccounts accounts = EmailAccounts.Load();
                     EmailAccountSettings stored = accounts.GetById(account.Id);
@@ -68,24 +68,24 @@ namespace CysaVik
 
         public bool UseFolderTreeCache
         {
-            get { return dje_z5ZVKVFGGA7CQD4E42TZEGUN6RUUZZGEAKA_ejd; }
-            set { dje_z5ZVKVFGGA7CQD4E42TZEGUN6RUUZZGEAKA_ejd = value; }
+            get { return _useFolderTreeCache; }
+            set { _useFolderTreeCache = value; }
         }
 
         public string FolderEnumerationSource
         {
-            get { return dje_z4ZHRJD2GPD8FF2PSEKYW9BZDQ8PA_ejd; }
+            get { return _folderEnumerationSource; }
         }
 
         private void SetFolderEnumerationSource(string source)
         {
-            dje_z4ZHRJD2GPD8FF2PSEKYW9BZDQ8PA_ejd = source;
+            _folderEnumerationSource = source;
         }
 
         public bool DisableFlatFolderFetchForTests
         {
-            get { return dje_zMU34FG8P2B44EXBS5S7SKFXNYMN44MA96Z_ejd; }
-            set { dje_zMU34FG8P2B44EXBS5S7SKFXNYMN44MA96Z_ejd = value; }
+            get { return _disableFlatFolderFetchForTests; }
+            set { _disableFlatFolderFetchForTests = value; }
         }
 
         /// <summary>
@@ -93,8 +93,8 @@ namespace CysaVik
         /// </summary>
         public static int[] ConflictRetryDelaysMs
         {
-            get { return dje_zJ6MG6ERUJNZZY5HFUGXFDSFF9WVC8XPZ8ZASMU2G_ejd; }
-            set { dje_zJ6MG6ERUJNZZY5HFUGXFDSFF9WVC8XPZ8ZASMU2G_ejd = value; }
+            get { return s_retryDelaysMs; }
+            set { s_retryDelaysMs = value; }
         }
 
         private static HttpClient CreateDiscoveryHttpClient()
@@ -108,13 +108,13 @@ namespace CysaVik
 
         public int PagingPageSize
         {
-            get { return dje_zUJNKKG48SQYX7XNBB8A4ZHT9ADQA_ejd; }
-            set { dje_zUJNKKG48SQYX7XNBB8A4ZHT9ADQA_ejd = value; }
+            get { return _batchSize; }
+            set { _batchSize = value; }
         }
 
         public bool LastFetchWasIncomplete
         {
-            get { return dje_zSDTPQ2KBFMYTANRTD3P2S_ejd; }
+            get { return _lastFetchWasIncomplete; }
         }
 
         public EmailProviderType ProviderType
@@ -126,7 +126,7 @@ namespace CysaVik
         {
             // IsConnected requires both the flag and a client. A provider that has never connected
             // reports false.
-            get { return dje_z8662TBNB6Y3DDC2_ejd && dje_zDBAFXSQK_ejd != null; }
+            get { return _connected && _client != null; }
         }
 
         public EmailProviderCapabilities Capabilities
@@ -136,16 +136,16 @@ namespace CysaVik
 
         public GraphAuthHelper AuthHelper
         {
-            get { return dje_zWGJ3PHN6ZQGQ2AA_ejd; }
+            get { return _authHelper; }
         }
 
         private string GetMailboxRequestUrlPrefix()
         {
-            if (dje_zRE6S3J4Q_ejd != null && !string.IsNullOrWhiteSpace(dje_zRE6S3J4Q_ejd.SharedMailboxAddress))
+            if (_account != null && !string.IsNullOrWhiteSpace(_account.SharedMailboxAddress))
             {
                 // The address is trimmed and URL-escaped, because characters such as '+' or '/'
                 // would otherwise break the path segment.
-                return "/users/" + Uri.EscapeDataString(dje_zRE6S3J4Q_ejd.SharedMailboxAddress.Trim());
+                return "/users/" + Uri.EscapeDataString(_account.SharedMailboxAddress.Trim());
             }
             return "/me";
         }
@@ -154,57 +154,57 @@ namespace CysaVik
             // This is a lock-free add. When another thread swapped the delegate between the read
             // and the CompareExchange, the loop re-reads and combines again, so no concurrent
             // subscription is lost.
-            add { EventHandler<FolderPathAutoCorrectedEventArgs> h = dje_zYU94HLUEC6MUHGDZ8NT5JBSMYVWQ_ejd; EventHandler<FolderPathAutoCorrectedEventArgs> prev; do { prev = h; var next = (EventHandler<FolderPathAutoCorrectedEventArgs>)Delegate.Combine(prev, value); h = System.Threading.Interlocked.CompareExchange(ref dje_zYU94HLUEC6MUHGDZ8NT5JBSMYVWQ_ejd, next, prev); } while ((object)h != (object)prev); }
+            add { EventHandler<FolderPathAutoCorrectedEventArgs> h = _folderPathAutoCorrected; EventHandler<FolderPathAutoCorrectedEventArgs> prev; do { prev = h; var next = (EventHandler<FolderPathAutoCorrectedEventArgs>)Delegate.Combine(prev, value); h = System.Threading.Interlocked.CompareExchange(ref _folderPathAutoCorrected, next, prev); } while ((object)h != (object)prev); }
             // Same lock-free loop as add, using Delegate.Remove.
-            remove { EventHandler<FolderPathAutoCorrectedEventArgs> h = dje_zYU94HLUEC6MUHGDZ8NT5JBSMYVWQ_ejd; EventHandler<FolderPathAutoCorrectedEventArgs> prev; do { prev = h; var next = (EventHandler<FolderPathAutoCorrectedEventArgs>)Delegate.Remove(prev, value); h = System.Threading.Interlocked.CompareExchange(ref dje_zYU94HLUEC6MUHGDZ8NT5JBSMYVWQ_ejd, next, prev); } while ((object)h != (object)prev); }
+            remove { EventHandler<FolderPathAutoCorrectedEventArgs> h = _folderPathAutoCorrected; EventHandler<FolderPathAutoCorrectedEventArgs> prev; do { prev = h; var next = (EventHandler<FolderPathAutoCorrectedEventArgs>)Delegate.Remove(prev, value); h = System.Threading.Interlocked.CompareExchange(ref _folderPathAutoCorrected, next, prev); } while ((object)h != (object)prev); }
         }
 
         /// <summary>
         /// Connects using existing cached MSAL tokens with zero user interaction.
-        /// No browser, no redirect. Throws <see cref="GraphNeedsInteractiveLoginException"/>
+        /// No browser, no redirect. Throws <see cref="InteractiveAuthRequiredException"/>
         /// if the cache has no valid account or the refresh token has been revoked.
         /// </summary>
         public async Task ConnectRestSilentAsync(EmailAccountSettings account, CancellationToken ct = default)
         {
-            dje_zRE6S3J4Q_ejd = account;
-            dje_zWGJ3PHN6ZQGQ2AA_ejd = new GraphAuthHelper(account);
-            string accessToken = await dje_zWGJ3PHN6ZQGQ2AA_ejd.AcquireTokenSilentAsync(ct);
-            dje_zDBAFXSQK_ejd = new GraphClient();
-            dje_zDBAFXSQK_ejd.Settings.MarkDownloadedMessageAsRead = false;
-            dje_zDBAFXSQK_ejd.Connect();
-            dje_zDBAFXSQK_ejd.Login(accessToken);
+            _account = account;
+            _authHelper = GraphAuthHelper.GetOrCreate(account.ClientId, account.TenantId, account.Username, account.UseWindowsBroker);
+            await _authHelper.InitializeAsync(ct);
+            string accessToken = await _authHelper.AcquireTokenSilentAsync(ct);
+            _client = new GraphClient();
+            _client.Settings.MarkDownloadedMessageAsRead = false;
+            _client.Connect();
+            _client.Login(accessToken);
 
             if (!string.IsNullOrWhiteSpace(account.SharedMailboxAddress))
             {
                 // Impersonation is set after Login, so Graph requests then target the shared
                 // mailbox instead of the signed-in user.
-                dje_zDBAFXSQK_ejd.Settings.Impersonation = new GraphImpersonation(account.SharedMailboxAddress.Trim());
+                _client.Settings.Impersonation = new GraphImpersonation(account.SharedMailboxAddress.Trim());
             }
 
             // The connected flag is set last, so an exception from token acquisition or Login
             // leaves IsConnected false.
-            dje_z8662TBNB6Y3DDC2_ejd = true;
+            _connected = true;
         }
 
         /// <summary>
         /// When false, both initial connect and token refresh use silent-only
         /// acquisition. If the cache has gone terminally invalid, the connect throws
-        /// <see cref="GraphNeedsInteractiveLoginException"/> instead of opening a browser
+        /// <see cref="InteractiveAuthRequiredException"/> instead of opening a browser
         /// — which would hang any API-only headless caller. Callers that have a UI thread
         /// (Designer MainForm) set this to true after they've decided to do a recovery
         /// sign-in, so the terminal-invalid path allows the interactive browser flow.
         /// </summary>
         public bool AllowInteractiveAuth
         {
-            get { return dje_z5MN4K4SK2Q5YYAB7GJBZCM9FGB7Q_ejd; }
-            set { dje_z5MN4K4SK2Q5YYAB7GJBZCM9FGB7Q_ejd = value; }
+            get { return _allowInteractiveAuth; }
+            set { _allowInteractiveAuth = value; }
         }
 
         public async Task ConnectAsync(EmailAccountSettings account, CancellationToken ct = default)
         {
-            dje_zRE6S3J4Q_ejd = account;
-            dje_zWGJ3PHN6ZQGQ2AA_ejd = new GraphAuthHelper(account);
-            dje_zWGJ3PHN6ZQGQ2AA_ejd.AllowInteractiveAuth = dje_z5MN4K4SK2Q5YYAB7GJBZCM9FGB7Q_ejd;
+            _account = account;
+            _authHelper = GraphAuthHelper.GetOrCreate(account.ClientId, account.TenantId, account.Username, account.UseWindowsBroker);
 
             // One-time migration: an account may have an empty Azure TenantId —
             // discover it from the user's email domain now. No-op otherwise.
@@ -212,7 +212,7 @@ namespace CysaVik
             {
                 // A discovery failure is not fatal. It is logged and counted as an auth failure,
                 // and the connect then continues with token acquisition.
-                App.Helpers.TenantAutoDiscovery.EnsureTenantIdIfMissing(account, CreateDiscoveryHttpClient, allowConcurrent: true);
+                TenantAutoDiscovery.EnsureTenantIdIfMissing(account, CreateDiscoveryHttpClient, allowConcurrent: true);
             }
             catch (Exception discoverEx)
             {
@@ -224,30 +224,31 @@ namespace CysaVik
             string accessToken;
             try
             {
-                accessToken = await dje_zWGJ3PHN6ZQGQ2AA_ejd.AcquireTokenAsync(ct);
+                await _authHelper.InitializeAsync(ct);
+                accessToken = await _authHelper.GetAccessTokenAsync(ct, allowInteractiveFallback: _allowInteractiveAuth);
             }
-            catch (GraphNeedsInteractiveLoginException gniEx)
+            catch (InteractiveAuthRequiredException gniEx)
             {
                 DiagnosticsLog.WriteLine($"[Graph] ConnectAsync sign-in needed for {account.DisplayName}");
                 AccountAuthBackoff.Instance.RegisterAuthFailure(account.Id, gniEx);
                 throw;
             }
 
-            dje_zDBAFXSQK_ejd = new GraphClient();
-            dje_zDBAFXSQK_ejd.Settings.MarkDownloadedMessageAsRead = false;
-            dje_zDBAFXSQK_ejd.Connect();
-            dje_zDBAFXSQK_ejd.Login(accessToken);
+            _client = new GraphClient();
+            _client.Settings.MarkDownloadedMessageAsRead = false;
+            _client.Connect();
+            _client.Login(accessToken);
 
             if (!string.IsNullOrWhiteSpace(account.SharedMailboxAddress))
             {
-                dje_zDBAFXSQK_ejd.Settings.Impersonation = new GraphImpersonation(account.SharedMailboxAddress.Trim());
+                _client.Settings.Impersonation = new GraphImpersonation(account.SharedMailboxAddress.Trim());
             }
 
-            dje_z8662TBNB6Y3DDC2_ejd = true;
+            _connected = true;
             // Only a fully successful connect clears the auth backoff and any terminal
             // registration for the account.
-            AccountAuthBackoff.Instance.RegisterAuthSuccess(account.Id);
-            AccountTerminalHandler.Unregister(account);
+            AccountAuthBackoff.Instance.RegisterSuccess(account.Id);
+            UnreachableAccounts.Instance.Unregister(account.Id);
         }
 
         /// <summary>
@@ -363,28 +364,28 @@ namespace CysaVik
 
         private void RegisterTerminal(string reason, Exception ex)
         {
-            AccountTerminalHandler.Register(dje_zRE6S3J4Q_ejd, reason);
+            AccountTerminalHandler.Register(_account, reason);
         }
 
         private string GetAccountDisplayName()
         {
             // Falls back from DisplayName to Username and then to a generic label, so the
             // exception text always has a name.
-            if (dje_zRE6S3J4Q_ejd == null) return SharedGlobalStrings.GraphThisAccount;
-            if (!string.IsNullOrWhiteSpace(dje_zRE6S3J4Q_ejd.DisplayName)) return dje_zRE6S3J4Q_ejd.DisplayName;
-            if (!string.IsNullOrWhiteSpace(dje_zRE6S3J4Q_ejd.Username)) return dje_zRE6S3J4Q_ejd.Username;
+            if (_account == null) return SharedGlobalStrings.GraphThisAccount;
+            if (!string.IsNullOrWhiteSpace(_account.DisplayName)) return _account.DisplayName;
+            if (!string.IsNullOrWhiteSpace(_account.Username)) return _account.Username;
             return SharedGlobalStrings.GraphThisAccount;
         }
 
         private void ThrowIfReauthCoolingDown()
         {
-            if (!dje_zT4FVQ3TXKNTLMQPNHEQ98SA2FJ2A_ejd.IsThrottleCooldownActive) return;
+            if (!_reauthCooldown.IsThrottleCooldownActive) return;
             throw new AccountAuthCooldownException(SharedGlobalStrings.GraphAccountInReauthCooldown);
         }
 
         private bool TryBeginReauth()
         {
-            return dje_zT4FVQ3TXKNTLMQPNHEQ98SA2FJ2A_ejd.TryBeginAttempt();
+            return _reauthCooldown.TryBeginAttempt();
         }
 
         public static bool IsAuthExpiredException(Exception ex)
@@ -540,7 +541,7 @@ namespace CysaVik
 
         private void LogReauthFallthrough(Exception ex)
         {
-            string displayName = dje_zRE6S3J4Q_ejd != null ? dje_zRE6S3J4Q_ejd.DisplayName : null;
+            string displayName = _account != null ? _account.DisplayName : null;
             if (string.IsNullOrWhiteSpace(displayName)) displayName = SharedGlobalStrings.GraphUnknownAccount;
             DiagnosticsLog.WriteLine(
                 "[Graph] " + ex.GetType().Name + " " + ShortReason(ex.Message) + ". Sign in required on IXDEVO.Mail Designer: " + displayName + ".");
@@ -552,7 +553,7 @@ namespace CysaVik
             try
             {
                 // Blocks the calling thread on the async refresh, with no cancellation possible.
-                accessToken = dje_zWGJ3PHN6ZQGQ2AA_ejd.AcquireTokenSilentForceRefreshAsync(CancellationToken.None).GetAwaiter().GetResult();
+                accessToken = _authHelper.AcquireTokenSilentForceRefreshAsync(CancellationToken.None).GetAwaiter().GetResult();
             }
             catch (Exception ex) when (IsThrottledException(ex))
             {
@@ -577,7 +578,7 @@ namespace CysaVik
             string accessToken;
             try
             {
-                accessToken = await dje_zWGJ3PHN6ZQGQ2AA_ejd.AcquireTokenSilentForceRefreshAsync(ct).ConfigureAwait(false);
+                accessToken = await _authHelper.AcquireTokenSilentForceRefreshAsync(ct).ConfigureAwait(false);
             }
             catch (Exception ex) when (IsThrottledException(ex))
             {
@@ -608,17 +609,17 @@ namespace CysaVik
             {
                 // Errors while disconnecting the old client are ignored, so a broken connection
                 // cannot block the replacement.
-                if (dje_zDBAFXSQK_ejd != null) dje_zDBAFXSQK_ejd.Disconnect();
+                if (_client != null) _client.Disconnect();
             }
             catch { }
-            dje_zDBAFXSQK_ejd = CreateGraphClient();
-            dje_zDBAFXSQK_ejd.Connect();
-            dje_zDBAFXSQK_ejd.Login(accessToken);
+            _client = CreateGraphClient();
+            _client.Connect();
+            _client.Login(accessToken);
             // Impersonation is reapplied on every reconnect. Without it, a rebuilt client would
             // target the signed-in user's own mailbox instead of the shared one.
-            if (dje_zRE6S3J4Q_ejd != null && !string.IsNullOrWhiteSpace(dje_zRE6S3J4Q_ejd.SharedMailboxAddress))
+            if (_account != null && !string.IsNullOrWhiteSpace(_account.SharedMailboxAddress))
             {
-                dje_zDBAFXSQK_ejd.Settings.Impersonation = new GraphImpersonation(dje_zRE6S3J4Q_ejd.SharedMailboxAddress.Trim());
+                _client.Settings.Impersonation = new GraphImpersonation(_account.SharedMailboxAddress.Trim());
             }
         }
 
@@ -651,8 +652,8 @@ namespace CysaVik
 
         private void MarkAccountCooldownFromThrottle()
         {
-            dje_zT4FVQ3TXKNTLMQPNHEQ98SA2FJ2A_ejd.MarkThrottled();
-            string displayName = dje_zRE6S3J4Q_ejd != null ? dje_zRE6S3J4Q_ejd.DisplayName : null;
+            _reauthCooldown.MarkThrottled();
+            string displayName = _account != null ? _account.DisplayName : null;
             if (string.IsNullOrWhiteSpace(displayName)) displayName = SharedGlobalStrings.GraphUnknownAccount;
 
             DiagnosticsLog.WriteLine(
@@ -669,30 +670,30 @@ namespace CysaVik
 
         private void ClearReauthCooldownAfterSuccess()
         {
-            string displayName = dje_zRE6S3J4Q_ejd != null ? dje_zRE6S3J4Q_ejd.DisplayName : null;
+            string displayName = _account != null ? _account.DisplayName : null;
             if (string.IsNullOrWhiteSpace(displayName)) displayName = SharedGlobalStrings.GraphUnknownAccount;
             DiagnosticsLog.WriteLine("[Graph] " + displayName + " reauth recovered via MSAL cached refresh token.");
         }
 
         public bool MailboxMoveLoggedThisProvider
         {
-            get { return dje_zLDSH47J79CRZXHE7DWC9KWRSN8RQ_ejd; }
+            get { return _mailboxMoveLogged; }
         }
 
         public void HandleMailboxMoveInProgress()
         {
             // Logs and registers a backoff only once per provider instance. Later move errors
             // still throw, but they add nothing to the backoff.
-            if (dje_zLDSH47J79CRZXHE7DWC9KWRSN8RQ_ejd) return;
-            dje_zLDSH47J79CRZXHE7DWC9KWRSN8RQ_ejd = true;
+            if (_mailboxMoveLogged) return;
+            _mailboxMoveLogged = true;
 
             // Accounts with an empty Id are not registered with the backoff.
-            if (dje_zRE6S3J4Q_ejd != null && dje_zRE6S3J4Q_ejd.Id != Guid.Empty)
+            if (_account != null && _account.Id != Guid.Empty)
             {
-                AccountAuthBackoff.Instance.RegisterAuthFailure(dje_zRE6S3J4Q_ejd.Id, new Exception("MailboxMoveInProgress"));
+                AccountAuthBackoff.Instance.RegisterAuthFailure(_account.Id, new Exception("MailboxMoveInProgress"));
             }
 
-            string displayName = dje_zRE6S3J4Q_ejd != null ? dje_zRE6S3J4Q_ejd.DisplayName : null;
+            string displayName = _account != null ? _account.DisplayName : null;
             if (string.IsNullOrWhiteSpace(displayName)) displayName = SharedGlobalStrings.GraphUnknownAccount;
             DiagnosticsLog.WriteLine(
                 "[Graph] MailboxMoveInProgress for " + displayName + " — mailbox being moved by Microsoft Exchange Online. Backing off for 60 min.");

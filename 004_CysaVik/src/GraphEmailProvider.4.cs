@@ -19,8 +19,8 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
 
         // The flat list and the well-known map must both be loaded before aliases and canonical
         // paths can be derived.
-        var allFolders = await dje_z2PQE58L24GQ6WSG5MA36J2WPDBRQ_ejd(ct);
-        var wellKnownIdMap = await dje_zCMFK3Y2UZV8VHXUPT4DEV_ejd(ct);
+        var allFolders = await FetchAllFoldersFlatAsync(ct);
+        var wellKnownIdMap = await FetchWellKnownFolderIdsAsync(ct);
 
         // This repeats work already done inside BuildFolderTreeFromFlatList. Aliases are
         // registered before the tree is built there, but the build clears the maps, so the inner
@@ -29,8 +29,8 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         var inboxRawId = FindInboxRawId(wellKnownIdMap);
 
         var tree = BuildFolderTreeFromFlatList(allFolders, wellKnownIdMap);
-        MarkCanonicalInboxPaths(tree, inboxRawId, dje_zUGB2MHQX5BXJCY3T3DQEY9LNAUYQ_ejd);
-        dje_zZD6LS2J62MFZ42Q_ejd(tree);
+        MarkCanonicalInboxPaths(tree, inboxRawId, GetCachedFolderIdOrNull);
+        SortFoldersRecursive(tree);
 
         return tree;
 
@@ -39,8 +39,8 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     private void ApplyWellKnownFolderMapping(List<EmailFolder> topFolders, Dictionary<string, string> wellKnownIdMap)
     {
         RegisterWellKnownAliases(wellKnownIdMap);
-        MarkCanonicalInboxPaths(topFolders, FindInboxRawId(wellKnownIdMap), dje_zUGB2MHQX5BXJCY3T3DQEY9LNAUYQ_ejd);
-        dje_zZD6LS2J62MFZ42Q_ejd(topFolders);
+        MarkCanonicalInboxPaths(topFolders, FindInboxRawId(wellKnownIdMap), GetCachedFolderIdOrNull);
+        SortFoldersRecursive(topFolders);
     }
 
     public sealed class GraphFlatFolder
@@ -56,7 +56,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         // Both path maps are rebuilt from scratch on every call, so paths from an earlier listing
         // that no longer exist do not linger. Ordinal comparison keeps IDs that differ only by
         // case distinct.
-        dje_zQSZXEULGXD272FA_ejd.Clear(); dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.Clear();
+        _folderIdCache.Clear(); _folderPathCache.Clear();
         var allIds = new HashSet<string>(
             flat.Where(f => !string.IsNullOrEmpty(f.Id)).Select(f => f.Id),
             StringComparer.Ordinal);
@@ -100,8 +100,8 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         };
         // The last folder written for a given full path wins. Two siblings with the same name
         // therefore resolve to a single ID.
-        dje_zQSZXEULGXD272FA_ejd[fullPath] = new GraphFolderId(flatFolder.Id);
-        dje_zWAU3TB9TMGK2H6QZR2XF5_ejd[fullPath] = flatFolder.Id;
+        _folderIdCache[fullPath] = new GraphFolderId(flatFolder.Id);
+        _folderPathCache[fullPath] = flatFolder.Id;
 
         // Recursion stops at depth 64. This guards against cycles in parent IDs and against very
         // deep trees, and any folders below that depth are left out of the tree and the path maps.
@@ -123,7 +123,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         if (String.IsNullOrEmpty(inboxRawId)) return true;
 
         foreach (var folder in topFolders)
-            if (dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.TryGetValue(folder.FullPath, out var rawId)
+            if (_folderPathCache.TryGetValue(folder.FullPath, out var rawId)
                 && String.Equals(rawId, inboxRawId, StringComparison.Ordinal))
                 return true;
 
@@ -134,7 +134,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         if (wellKnownIdMap == null || wellKnownIdMap.Count == 0) return;
 
         var aliases = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        foreach (var entry in dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.ToList())
+        foreach (var entry in _folderPathCache.ToList())
         {
             // Aliases are taken only from top-level entries, meaning keys without '/'. Nested
             // paths are handled in the second pass below.
@@ -150,14 +150,14 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         // sources.
         foreach (var alias in aliases)
         {
-            if (!dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.TryGetValue(alias.Key, out var folderId)) continue;
-            dje_zWAU3TB9TMGK2H6QZR2XF5_ejd[alias.Value] = folderId;
-            dje_zQSZXEULGXD272FA_ejd[alias.Value] = new GraphFolderId(folderId);
+            if (!_folderPathCache.TryGetValue(alias.Key, out var folderId)) continue;
+            _folderPathCache[alias.Value] = folderId;
+            _folderIdCache[alias.Value] = new GraphFolderId(folderId);
         }
         // Descendants of an aliased top folder are reachable under both prefixes. For example,
         // with the alias "Posteingang"→"inbox", the key "Posteingang/Work" also adds "inbox/Work"
         // with the same ID. Only the first segment is replaced.
-        foreach (var entry in dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.ToList())
+        foreach (var entry in _folderPathCache.ToList())
         {
             var separatorIndex = entry.Key.IndexOf('/');
             // An index of 0, from a key that starts with '/', yields an empty top name and is
@@ -166,8 +166,8 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
             var topName = entry.Key.Substring(0, separatorIndex);
             if (!aliases.TryGetValue(topName, out var aliasName)) continue;
             var aliasPath = aliasName + entry.Key.Substring(separatorIndex);
-            dje_zWAU3TB9TMGK2H6QZR2XF5_ejd[aliasPath] = entry.Value;
-            dje_zQSZXEULGXD272FA_ejd[aliasPath] = new GraphFolderId(entry.Value);
+            _folderPathCache[aliasPath] = entry.Value;
+            _folderIdCache[aliasPath] = new GraphFolderId(entry.Value);
         }
     }
     private static string? FindInboxRawId(Dictionary<string, string> wellKnownIdMap)
@@ -258,25 +258,18 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
 
     private async Task<DateTime> GetEdgeReceivedDateAsync(string folderPath, bool ascending, CancellationToken ct)
     {
-        // A single message sorted by received time gives one edge of the range without paging
-        // through the folder.
-        EmailFetchOptions options = new EmailFetchOptions()
-        {
-            Skip = 0,
-            Take = 1,
-            SortField = "receivedDateTime",
-            SortOrder = ascending ? "asc" : "desc"
-        };
+        // The folder's message feed is not sorted, so the edge is taken from the whole list.
+        EmailFetchOptions options = new EmailFetchOptions();
         var list = await GetMessagesAsync(folderPath, options, ct);
         if (list == null || list.Count == 0)
         {
             return DateTime.MinValue;
         }
-        return list.First().ReceivedDate;
+        return ascending ? list.Min(m => m.ReceivedDate) : list.Max(m => m.ReceivedDate);
     }
     public async Task<List<EmailMessageInfo>> GetMessagesAsync(string folderPath, EmailFetchOptions options, CancellationToken ct = default)
     {
-        var list = await dje_zDNDC7WKAN9DUVWKNR2VS4_ejd(folderPath, options, ct);
+        var list = await FetchChangedMessagesAsync(folderPath, options, ct);
         // A null result from the fetch becomes an empty list, so callers only ever check Count.
         return list ?? [];
     }

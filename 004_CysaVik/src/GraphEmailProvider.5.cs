@@ -87,15 +87,15 @@ namespace CysaVik
         }
 
         public void SeedFolderRawIdForTesting(string path, string rawId) {
-            dje_zWAU3TB9TMGK2H6QZR2XF5_ejd[path] = rawId;
+            _folderPathCache[path] = rawId;
         }
 
         public void SeedFolderIdForTesting(string path, string rawId) {
-            dje_zQSZXEULGXD272FA_ejd[path] = new GraphFolderId(rawId);
+            _folderIdCache[path] = new GraphFolderId(rawId);
         }
 
         public void SetAccountForTesting(EmailAccountSettings account) {
-            dje_zRE6S3J4Q_ejd = account;
+            _account = account;
         }
 
         /// <summary>
@@ -106,31 +106,31 @@ namespace CysaVik
         public string NormalizeDeltaCursorKey(string folderRawId) {
             if (string.IsNullOrEmpty(folderRawId)) return folderRawId;
             // Direct match against core default names
-            foreach (var d in dje_zGH3KKW9SGKDK9RA_ejd) {
-                if (string.Equals(folderRawId, d.GetId(), StringComparison.OrdinalIgnoreCase)) return folderRawId;
+            foreach (var d in s_wellKnownFolders) {
+                if (string.Equals(folderRawId, d.FolderId(), StringComparison.OrdinalIgnoreCase)) return folderRawId;
             }
             // Reverse lookup: raw id → default name
-            foreach (var d in dje_zGH3KKW9SGKDK9RA_ejd) {
-                if (dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.TryGetValue(d.GetDefaultName(), out var cachedRaw) && string.Equals(cachedRaw, folderRawId, StringComparison.Ordinal)) {
+            foreach (var d in s_wellKnownFolders) {
+                if (_folderPathCache.TryGetValue(d.GetDefaultName(), out var cachedRaw) && string.Equals(cachedRaw, folderRawId, StringComparison.Ordinal)) {
                     // Token migration needs a real account id; without one, the key is still
                     // normalized but stored tokens are left alone.
-                    if (dje_zRE6S3J4Q_ejd != null && dje_zRE6S3J4Q_ejd.Id != Guid.Empty) {
-                        string? old = GraphDeltaTokens.Instance.Get(dje_zRE6S3J4Q_ejd.Id, folderRawId);
+                    if (_account != null && _account.Id != Guid.Empty) {
+                        string? old = GraphDeltaTokens.Instance.Get(_account.Id, folderRawId);
                         if (old != null) {
-                            var existing = GraphDeltaTokens.Instance.Get(dje_zRE6S3J4Q_ejd.Id, d.GetId());
+                            var existing = GraphDeltaTokens.Instance.Get(_account.Id, d.FolderId());
                             // A token already under the default key wins. The raw-key token is
                             // copied only into an empty slot, and the raw key is removed in both
                             // cases, so each folder ends with at most one cursor.
-                            if (existing == null) GraphDeltaTokens.Instance.Set(dje_zRE6S3J4Q_ejd.Id, d.GetId(), old);
-                            GraphDeltaTokens.Instance.Remove(dje_zRE6S3J4Q_ejd.Id, folderRawId);
-                            var accountDisplay = dje_zRE6S3J4Q_ejd.DisplayName;
+                            if (existing == null) GraphDeltaTokens.Instance.Set(_account.Id, d.FolderId(), old);
+                            GraphDeltaTokens.Instance.Remove(_account.Id, folderRawId);
+                            var accountDisplay = _account.DisplayName;
                             // A blank display name is replaced with a fixed text so the log line
                             // never shows an empty account.
                             if (string.IsNullOrWhiteSpace(accountDisplay)) accountDisplay = dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458709121);
-                            DiagnosticsLog.WriteLine($"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458745259)}{d.GetDefaultName()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458687807)}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458745321)}{d.GetId()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458744340)}{accountDisplay}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458708626)}");
+                            DiagnosticsLog.WriteLine($"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458745259)}{d.GetDefaultName()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458687807)}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458745321)}{d.FolderId()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458744340)}{accountDisplay}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458708626)}");
                         }
                     }
-                    return d.GetId();
+                    return d.FolderId();
                 }
             }
             // Unknown id — pass through unchanged.
@@ -335,7 +335,7 @@ namespace CysaVik
         private string BuildDeltaUrl(string folderRawId, EmailFetchOptions? options)
         {
             var sb = new System.Text.StringBuilder(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458743632));
-            sb.Append(GetMailboxRoot());
+            sb.Append(GetMailboxRequestUrlPrefix());
             sb.Append(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458737454));
             // The raw id is escaped so that it forms a single path segment in the URL.
             sb.Append(Uri.EscapeDataString(folderRawId));
@@ -475,7 +475,7 @@ namespace CysaVik
         }
 
         public async Task<EmailMessage?> GetFullMessageAsync(string folderPath, string messageUniqueId, CancellationToken ct = default) {
-            string rawId = await ResolveFolderRawIdAsync(folderPath, ct);
+            string rawId = ResolveRawFolderId(folderPath);
             return await FetchFullMessageAsync(rawId, messageUniqueId, true, ct);
         }
 
@@ -501,25 +501,25 @@ namespace CysaVik
                 int committed = await MoveCopiesByMessageIdAsync(messageId, deletedRawId, ct);
                 // Cached Deleted Items entries for this account are dropped after the move so
                 // later reads refetch.
-                if (dje_zRE6S3J4Q_ejd != null)
-                    DeletedItemsCache.DropEntriesForGuid($"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458744731)}{dje_zRE6S3J4Q_ejd.Id}");
+                if (_account != null)
+                    DeletedItemsCache.DropEntriesForGuid($"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458744731)}{_account.Id}");
                 return committed;
             } catch { return 0; }
         }
 
         public async Task<string> MoveMessageAsync(string sourceFolder, string messageUniqueId, string destFolder, string messageId, CancellationToken ct = default) {
-            string rawDest = await ResolveFolderRawIdAsync(destFolder, ct);
+            string rawDest = ResolveRawFolderId(destFolder);
             return await MoveMessageByIdAsync(messageUniqueId, rawDest, ct);
         }
 
         public async Task<string> CopyMessageAsync(string sourceFolder, string messageUniqueId, string destFolder, string messageId, CancellationToken ct = default) {
-            string rawDest = await ResolveFolderRawIdAsync(destFolder, ct);
+            string rawDest = ResolveRawFolderId(destFolder);
             return await CopyMessageByIdAsync(messageUniqueId, rawDest, ct);
         }
 
         public async Task<byte[]> GetMessageMimeAsync(string folderPath, string messageUniqueId, CancellationToken ct = default) {
             byte[] data = await SendGraphRequestAsync(async httpClient => {
-                var req = new HttpRequestMessage(HttpMethod.Get, $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458738102)}{GetMailboxRoot()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458738104)}{Uri.EscapeDataString(messageUniqueId)}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458738112)}");
+                var req = new HttpRequestMessage(HttpMethod.Get, $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458738102)}{GetMailboxRequestUrlPrefix()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458738104)}{Uri.EscapeDataString(messageUniqueId)}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458738112)}");
                 // The token is awaited inside the callback, so each built request carries the
                 // current token.
                 req.Headers.Add(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458744783), $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458744706)}{await GetAccessTokenAsync(ct)}");

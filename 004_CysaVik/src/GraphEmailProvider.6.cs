@@ -26,7 +26,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
             string text;
             try
             {
-                text = (await dje_zDBAFXSQK_ejd.Messages.AppendAsync(folderId, new MailMessage(mimeBytes), ct).ConfigureAwait(continueOnCapturedContext: false)).ItemId;
+                text = (await _client.Messages.AppendAsync(folderId, new MailMessage(mimeBytes), ct).ConfigureAwait(continueOnCapturedContext: false)).ItemId;
             }
             catch (Exception arg)
             {
@@ -91,13 +91,13 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         // Falls back to the Inbox when the name is neither cached nor a known standard folder, so
         // the existence check below then only confirms the Inbox.
         GraphFolderId targetId = GraphFolderId.Inbox;
-        if (dje_zQSZXEULGXD272FA_ejd.TryGetValue(folderName, out var cachedId))
+        if (_folderIdCache.TryGetValue(folderName, out var cachedId))
         {
             targetId = cachedId;
         }
         else
         {
-            foreach (var mapping in dje_zGH3KKW9SGKDK9RA_ejd)
+            foreach (var mapping in s_wellKnownFolders)
             {
                 // Standard names are compared in lower invariant case, so the name table must hold
                 // lower-case entries.
@@ -112,7 +112,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         // nothing is created.
         try
         {
-            await dje_zDBAFXSQK_ejd.Folders.GetAsync(targetId, ct).ConfigureAwait(continueOnCapturedContext: false);
+            await _client.Folders.GetAsync(targetId, ct).ConfigureAwait(continueOnCapturedContext: false);
         }
         catch (Exception arg)
         {
@@ -189,14 +189,14 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         // The same flag is checked again after each awaited step below, because Dispose clears it
         // concurrently with this work.
-        if (dje_z8662TBNB6Y3DDC2_ejd)
+        if (_connected)
         {
             return string.Empty;
         }
         try
         {
             GraphFolderId folderId = ResolveFolderId(folderPath);
-            string parentId = (await dje_zDBAFXSQK_ejd.Folders.GetAsync(folderId, ct).ConfigureAwait(continueOnCapturedContext: false)).ParentItemId ?? string.Empty;
+            string parentId = (await _client.Folders.GetAsync(folderId, ct).ConfigureAwait(continueOnCapturedContext: false)).ParentItemId ?? string.Empty;
             if (!string.IsNullOrEmpty(parentId))
             {
                 return parentId;
@@ -208,21 +208,21 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
             // retries once before giving up.
             ErrorLog.Instance.Add(new ErrorLogItem(arg, folderPath));
         }
-        if (dje_z8662TBNB6Y3DDC2_ejd)
+        if (_connected)
         {
             return string.Empty;
         }
         // Refreshing may change what ResolveFolderId finds, so the retry resolves the path again
         // instead of reusing the first id.
         await RefreshFolderCacheAsync().ConfigureAwait(continueOnCapturedContext: false);
-        if (dje_z8662TBNB6Y3DDC2_ejd)
+        if (_connected)
         {
             return string.Empty;
         }
         try
         {
             GraphFolderId folderId = ResolveFolderId(folderPath);
-            return (await dje_zDBAFXSQK_ejd.Folders.GetAsync(folderId, ct).ConfigureAwait(continueOnCapturedContext: false)).ParentItemId ?? string.Empty;
+            return (await _client.Folders.GetAsync(folderId, ct).ConfigureAwait(continueOnCapturedContext: false)).ParentItemId ?? string.Empty;
         }
         catch (Exception arg2)
         {
@@ -238,7 +238,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         folderPath = NormalizePathSeparators(folderPath);
         return await ExecuteWithLoggingAsync(async delegate
         {
-            if (dje_z8662TBNB6Y3DDC2_ejd)
+            if (_connected)
             {
                 return string.Empty;
             }
@@ -246,7 +246,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
             string identity;
             try
             {
-                identity = (await dje_zDBAFXSQK_ejd.Folders.GetAsync(folderId, ct).ConfigureAwait(continueOnCapturedContext: false)).ItemId ?? string.Empty;
+                identity = (await _client.Folders.GetAsync(folderId, ct).ConfigureAwait(continueOnCapturedContext: false)).ItemId ?? string.Empty;
             }
             catch (Exception arg)
             {
@@ -257,10 +257,9 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
             // rather than an exception.
             if (string.IsNullOrEmpty(identity))
             {
-                ErrorLog.Instance.Add(new ErrorLogItem(null, folderPath)
+                ErrorLog.Instance.Add(new ErrorLogItem
                 {
-                    Message = SharedStringM2.dje_zDHGKQT3G_ejd(458743715),
-                    IsError = false
+                    ExceptionMessage = SharedStringM2.dje_zDHGKQT3G_ejd(458743715) + folderPath
                 });
             }
             return identity;
@@ -271,7 +270,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         try
         {
-            await dje_zDBAFXSQK_ejd.Messages.DeleteAsync(messageUniqueId).ConfigureAwait(continueOnCapturedContext: false);
+            await _client.Messages.DeleteAsync(messageUniqueId).ConfigureAwait(continueOnCapturedContext: false);
             InvalidateFolderCache();
         }
         catch (Exception arg)
@@ -291,7 +290,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
                 return true;
             }
             // Known standard folders are accepted without a server call.
-            foreach (var mapping in dje_zGH3KKW9SGKDK9RA_ejd)
+            foreach (var mapping in s_wellKnownFolders)
             {
                 if (mapping.FolderId() != null && Array.IndexOf(mapping.Names(), folderPath.ToLowerInvariant()) >= 0)
                 {
@@ -307,7 +306,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         try
         {
-            await dje_zDBAFXSQK_ejd.Messages.SetFlagsAsync(messageUniqueId, flags, ct).ConfigureAwait(continueOnCapturedContext: false);
+            await _client.Messages.SetFlagsAsync(messageUniqueId, flags, ct).ConfigureAwait(continueOnCapturedContext: false);
             InvalidateFolderCache();
         }
         catch (Exception arg)
@@ -321,7 +320,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         try
         {
-            await dje_zDBAFXSQK_ejd.Messages.AddFlagsAsync(messageUniqueId, flagsToAdd, ct).ConfigureAwait(continueOnCapturedContext: false);
+            await _client.Messages.AddFlagsAsync(messageUniqueId, flagsToAdd, ct).ConfigureAwait(continueOnCapturedContext: false);
             InvalidateFolderCache();
         }
         catch (Exception arg)
@@ -335,7 +334,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         try
         {
-            await dje_zDBAFXSQK_ejd.Messages.RemoveFlagsAsync(messageUniqueId, flagsToRemove, ct).ConfigureAwait(continueOnCapturedContext: false);
+            await _client.Messages.RemoveFlagsAsync(messageUniqueId, flagsToRemove, ct).ConfigureAwait(continueOnCapturedContext: false);
             InvalidateFolderCache();
         }
         catch (Exception arg)
@@ -373,7 +372,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         try
         {
-            await dje_zDBAFXSQK_ejd.Messages.SetCategoriesAsync(messageUniqueId, categories, ct).ConfigureAwait(continueOnCapturedContext: false);
+            await _client.Messages.SetCategoriesAsync(messageUniqueId, categories, ct).ConfigureAwait(continueOnCapturedContext: false);
             InvalidateFolderCache();
         }
         catch (Exception arg)
@@ -391,17 +390,13 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         try
         {
-            GraphMasterCategory[] categories = await dje_zDBAFXSQK_ejd.MasterCategories.GetCategoriesAsync(ct).ConfigureAwait(continueOnCapturedContext: false);
+            GraphMasterCategory[] categories = await _client.MasterCategories.GetCategoriesAsync(ct).ConfigureAwait(continueOnCapturedContext: false);
             List<EmailMasterCategory> list = new List<EmailMasterCategory>();
             foreach (GraphMasterCategory category in categories)
             {
                 if (!string.IsNullOrEmpty(category.DisplayName))
                 {
-                    list.Add(new EmailMasterCategory
-                    {
-                        Name = category.DisplayName,
-                        Color = category.Color.ToString()
-                    });
+                    list.Add(new EmailMasterCategory(category.DisplayName, category.Color.ToString()));
                 }
             }
             return list;
@@ -443,7 +438,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
                 {
                     continue;
                 }
-                await dje_zDBAFXSQK_ejd.Messages.DeleteAttachmentAsync(messageUniqueId, fileName, ct).ConfigureAwait(continueOnCapturedContext: false);
+                await _client.Messages.DeleteAttachmentAsync(messageUniqueId, fileName, ct).ConfigureAwait(continueOnCapturedContext: false);
             }
             foreach (EmailAttachment attachment in attachmentsToAdd)
             {
@@ -458,28 +453,21 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         // Rewinds first, so the content stream must be seekable and a stream already read by
         // earlier code is still sent in full.
-        attachment.Content.Position = 0;
-        byte[] array;
-        using (MemoryStream buffer = new MemoryStream())
-        {
-            await attachment.Content.CopyToAsync(buffer, 81920, ct).ConfigureAwait(continueOnCapturedContext: false);
-            array = buffer.ToArray();
-        }
+        byte[] array = attachment.Content ?? Array.Empty<byte>();
         // Size is set from the bytes actually read, replacing any value the caller supplied.
         attachment.Size = array.Length;
         using MemoryStream memoryStream = new MemoryStream(array);
         // The upload always targets the Sent folder id, whatever folder the message was addressed
         // in by the caller.
-        await dje_zDBAFXSQK_ejd.Messages.UploadAsync(GraphFolderId.Sent, messageUniqueId, attachment.FileName, memoryStream, ct).ConfigureAwait(continueOnCapturedContext: false);
+        await _client.Messages.UploadAsync(GraphFolderId.Sent, messageUniqueId, attachment.FileName, memoryStream, ct).ConfigureAwait(continueOnCapturedContext: false);
     }
 
     public async Task<EmailMessage> GetMessageWithAttachmentNamesAsync(string messageUniqueId, CancellationToken ct = default(CancellationToken))
     {
         // The message body and the attachment names come from two separate calls and are merged
         // into the first result.
-        EmailMessage msg = await dje_zDBAFXSQK_ejd.GetMessage(messageUniqueId, isAttachment: false).ConfigureAwait(continueOnCapturedContext: false);
-        EmailMessage attachmentNames = await dje_zDBAFXSQK_ejd.GetAttachmentFileNames(messageUniqueId).ConfigureAwait(continueOnCapturedContext: false);
-        MergeAttachmentNames(msg, attachmentNames);
+        // The MIME of the message carries the attachments with their names.
+        EmailMessage msg = await FetchFullMessageAsync(string.Empty, messageUniqueId, false, ct).ConfigureAwait(continueOnCapturedContext: false);
         return msg;
     }
 
@@ -487,7 +475,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         return await ExecuteWithLoggingAsync(async delegate
         {
-            await dje_zDBAFXSQK_ejd.Messages.SetSubjectAsync(messageUniqueId, newSubject, ct).ConfigureAwait(continueOnCapturedContext: false);
+            await _client.Messages.SetSubjectAsync(messageUniqueId, newSubject, ct).ConfigureAwait(continueOnCapturedContext: false);
             InvalidateFolderCache();
             return messageUniqueId;
         }, messageUniqueId, ct).ConfigureAwait(continueOnCapturedContext: false);
@@ -496,20 +484,20 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     public void Dispose()
     {
         // Cleared first so folder lookups still running see it as false.
-        dje_z8662TBNB6Y3DDC2_ejd = false;
-        if (dje_zDBAFXSQK_ejd != null)
+        _connected = false;
+        if (_client != null)
         {
             // A failing disconnect is logged and the client is still disposed and released.
             try
             {
-                dje_zDBAFXSQK_ejd.Disconnect();
+                _client.Disconnect();
             }
             catch (Exception arg)
             {
                 ErrorLog.Instance.Add(new ErrorLogItem(arg, string.Empty));
             }
-            dje_zDBAFXSQK_ejd.Dispose();
-            dje_zDBAFXSQK_ejd = null;
+            _client.Dispose();
+            _client = null;
         }
     }
 
@@ -529,14 +517,14 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         folderPath = NormalizePathSeparators(folderPath);
         // The cache key is looked up by FindCacheKey and may differ from the normalised path; the
         // match is logged for diagnostics.
-        string cacheKey = FindCacheKey(folderPath, dje_zQSZXEULGXD272FA_ejd);
-        if (dje_zQSZXEULGXD272FA_ejd.TryGetValue(cacheKey, out var cachedId))
+        string cacheKey = ResolveFolderPathKey(folderPath, _folderIdCache);
+        if (_folderIdCache.TryGetValue(cacheKey, out var cachedId))
         {
-            LogFolderKeyMatch(originalPath, folderPath, cacheKey);
+            RaiseFolderPathAutoCorrected(originalPath, folderPath, cacheKey);
             return cachedId;
         }
         string lowerPath = folderPath.ToLowerInvariant();
-        foreach (var mapping in dje_zGH3KKW9SGKDK9RA_ejd)
+        foreach (var mapping in s_wellKnownFolders)
         {
             if (mapping.FolderId() != null && Array.IndexOf(mapping.Names(), lowerPath) >= 0)
             {
@@ -545,7 +533,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         }
         // The message combines a hint with cache diagnostics so a missing folder can be traced to
         // a stale or incomplete cache.
-        throw new InvalidOperationException(string.Format(SharedGlobalStrings.GraphOrdnerNichtGefunden, folderPath) + BuildFolderHint(folderPath) + BuildFolderDiagnostics(folderPath));
+        throw new InvalidOperationException(string.Format(SharedGlobalStrings.GraphOrdnerNichtGefunden, folderPath) + ArchiveHint(folderPath) + BuildFolderDiagnostics(folderPath));
     }
 
     private string BuildFolderDiagnostics(string folderPath)
@@ -556,33 +544,33 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
             string similarFolders;
             // Prefers the primary cache; the second collection is used only when the first is
             // empty, and with both empty no diagnostics are added.
-            if (dje_zQSZXEULGXD272FA_ejd.Count > 0)
+            if (_folderIdCache.Count > 0)
             {
-                similarFolders = BuildSimilarFolderList(folderPath, dje_zQSZXEULGXD272FA_ejd);
-                count = dje_zQSZXEULGXD272FA_ejd.Count;
+                similarFolders = BuildFolderDiagnosis(folderPath, _folderIdCache);
+                count = _folderIdCache.Count;
             }
             else
             {
-                if (dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.Count <= 0)
+                if (_folderPathCache.Count <= 0)
                 {
                     return string.Empty;
                 }
-                similarFolders = BuildSimilarFolderList(folderPath, dje_zWAU3TB9TMGK2H6QZR2XF5_ejd);
-                count = dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.Count;
+                similarFolders = BuildFolderDiagnosis(folderPath, _folderPathCache);
+                count = _folderPathCache.Count;
             }
             string text = similarFolders;
-            if (!string.IsNullOrEmpty(dje_zRE6S3J4Q_ejd?.Username))
+            if (!string.IsNullOrEmpty(_account?.Username))
             {
                 // Shared mailboxes report both the mailbox and the sign-in user, since the two
                 // differ.
-                text = text + (string.IsNullOrEmpty(dje_zRE6S3J4Q_ejd.SharedMailboxAddress) ? string.Format(SharedGlobalStrings.GraphOrdnerDiagnosePostfach, dje_zRE6S3J4Q_ejd.Username) : string.Format(SharedGlobalStrings.GraphOrdnerDiagnosePostfachMitAnmeldung, dje_zRE6S3J4Q_ejd.SharedMailboxAddress, dje_zRE6S3J4Q_ejd.Username));
+                text = text + (string.IsNullOrEmpty(_account.SharedMailboxAddress) ? string.Format(SharedGlobalStrings.GraphOrdnerDiagnosePostfach, _account.Username) : string.Format(SharedGlobalStrings.GraphOrdnerDiagnosePostfachMitAnmeldung, _account.SharedMailboxAddress, _account.Username));
             }
             string source = FolderEnumerationSource ?? SharedStringM2.dje_zDHGKQT3G_ejd(458715279);
-            string lastRefresh = (!dje_zVWND2XFW4E8UD7YYPVLQ3_ejd.HasValue) ? SharedStringM2.dje_zDHGKQT3G_ejd(458715279) : dje_zVWND2XFW4E8UD7YYPVLQ3_ejd.Value.ToLocalTime().ToString(SharedStringM2.dje_zDHGKQT3G_ejd(458688548));
+            string lastRefresh = (!_lastActivity.HasValue) ? SharedStringM2.dje_zDHGKQT3G_ejd(458715279) : _lastActivity.Value.ToLocalTime().ToString(SharedStringM2.dje_zDHGKQT3G_ejd(458688548));
             string text2 = text + string.Format(SharedGlobalStrings.GraphOrdnerDiagnoseCacheInfo, count, source, lastRefresh);
             // Appends a warning when the cache is marked incomplete, so a missing folder may still
             // exist.
-            if (dje_zGQKTSCC882CQTU2_ejd)
+            if (_folderCacheIncomplete)
             {
                 text2 += SharedGlobalStrings.GraphOrdnerDiagnoseCacheUnvollstaendig;
             }

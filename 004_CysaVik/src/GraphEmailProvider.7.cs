@@ -32,7 +32,7 @@ namespace CysaVik
             {
                 // The parent key goes through the same relaxed lookup as a full path. ContainsKey
                 // then sees the spelling stored in knownFolders rather than the caller's spelling.
-                string parentKey = dje_z6WJZJZ6BL9C76YQ_ejd<TValue>(string.Join(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458712080), segments, 0, depth), knownFolders);
+                string parentKey = ResolveFolderPathKey<TValue>(string.Join(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458712080), segments, 0, depth), knownFolders);
                 if (knownFolders.ContainsKey(parentKey))
                 {
                     return string.Format(SharedGlobalStrings.GraphOrdnerDiagnoseElternUnterordner, parentKey, ListChildFolderNames(knownFolders.Keys, parentKey))
@@ -66,7 +66,7 @@ namespace CysaVik
             // dictionary enumerates in.
             matches.Sort(StringComparer.OrdinalIgnoreCase);
             string listed = string.Join(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458715237),
-                matches.Take(3).Select<string, string>(dje_zYUP6JGBVHR63WAUGUZWSLE5UM8URVH5G7MDENTRHHF4YEJQ_ejd));
+                matches.Take(3).Select<string, string>(QuoteFolderName));
             if (matches.Count > 3)
             {
                 listed += $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458751522)}{matches.Count - 3}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458716179)}";
@@ -144,7 +144,7 @@ namespace CysaVik
                     return null;
             }
 
-            return $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458751537)}{prefixLength + 1}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458716245)}{dje_qCUCNMWQCN7PW9P37PWWMQ265UFDS8W78MU8QC5PGDXRDTWP7FD4TE9YCCMBEX2346UKL8JJYWF4LX_ejd(requestedPart)}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458751553)}{dje_qCUCNMWQCN7PW9P37PWWMQ265UFDS8W78MU8QC5PGDXRDTWP7FD4TE9YCCMBEX2346UKL8JJYWF4LX_ejd(candidatePart)}";
+            return $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458751537)}{prefixLength + 1}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458716245)}{QuoteFolderName(requestedPart)}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458751553)}{QuoteFolderName(candidatePart)}";
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace CysaVik
 
             children.Sort(StringComparer.OrdinalIgnoreCase);
             string listed = string.Join(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458715237),
-                children.Take(15).Select<string, string>(dje_zEGHG6T3GFJNLUUBP94998PVZXQWA_ejd));
+                children.Take(15).Select<string, string>(QuoteFolderName));
             if (children.Count > 15)
             {
                 listed += $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458751522)}{children.Count - 15}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458716179)}";
@@ -195,12 +195,12 @@ namespace CysaVik
             if (slash <= 0)
                 return false;
             string topLevel = normalized.Substring(0, slash).ToLowerInvariant();
-            foreach (dje_zJSW5QGME4LJ9SLA_ejd alias in dje_zGH3KKW9SGKDK9RA_ejd)
+            foreach (GraphWellKnownFolder alias in s_wellKnownFolders)
             {
                 // Stops at the first alias entry with this key, whether or not it contains
                 // topLevel.
-                if (alias.dje_zMNS24CSSLTD9BJQ_ejd() == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458747441))
-                    return Array.IndexOf(alias.dje_zR8Y8QGTVT4SZMMA_ejd(), topLevel) >= 0;
+                if (alias.FolderId() == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458747441))
+                    return Array.IndexOf(alias.Names(), topLevel) >= 0;
             }
             return false;
         }
@@ -223,13 +223,13 @@ namespace CysaVik
             List<GraphFolderInfo> children;
             try
             {
-                children = dje_zVWZHGYQNXH68VAQ_ejd(folderId);
+                children = GetChildFolders(folderId);
             }
             catch (Exception ex)
             {
                 if (AccountAuthBackoff.LooksLikeRateLimit(ex))
                     throw;
-                dje_zGQKTSCC882CQTU2_ejd = true;
+                _folderCacheIncomplete = true;
                 ErrorLog.Instance.Add(new ErrorLogItem(ex,
                     dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458751572) + folder.FullPath + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458715516)));
                 return;
@@ -252,7 +252,7 @@ namespace CysaVik
 
         private static void SortFoldersRecursive(List<EmailFolder> folders)
         {
-            folders.Sort(dje_z9FTCLZVARB9JWGWWE3CV6PAHBRHENMBWFW_ejd);
+            folders.Sort(CompareFoldersByPriority);
             foreach (EmailFolder folder in folders)
             {
                 if (folder.SubFolders.Count > 0)
@@ -278,8 +278,8 @@ namespace CysaVik
             // int.MaxValue.
             folder.MessageCount = (int)folderInfo.TotalItemCount;
             folder.UnreadCount = (int)folderInfo.UnreadItemCount;
-            dje_zQSZXEULGXD272FA_ejd[fullPath] = new GraphFolderId((string)folderInfo.Id);
-            dje_zWAU3TB9TMGK2H6QZR2XF5_ejd[fullPath] = (string)folderInfo.Id;
+            _folderIdCache[fullPath] = new GraphFolderId((string)folderInfo.Id);
+            _folderPathCache[fullPath] = (string)folderInfo.Id;
             return folder;
         }
 
@@ -322,7 +322,7 @@ namespace CysaVik
             throw new InvalidOperationException(
                 string.Format(SharedGlobalStrings.GraphOrdnerIdNichtAufgeloest, folderPath) +
                 ArchiveHint(folderPath) +
-                dje_zB5AEN5YXGJPJERWE7PVSUPLPKCGQ_ejd(folderPath));
+                BuildFolderDiagnostics(folderPath));
         }
 
         /// <summary>
@@ -342,8 +342,8 @@ namespace CysaVik
             // use '/' as their delimiter.
             folderPath = NormalizePathSeparators(folderPath);
 
-            string dje_zFediRelaxed = dje_z6WJZJZ6BL9C76YQ_ejd<string>(folderPath, dje_zWAU3TB9TMGK2H6QZR2XF5_ejd);
-            if (dje_zWAU3TB9TMGK2H6QZR2XF5_ejd.TryGetValue(dje_zFediRelaxed, out folderId))
+            string dje_zFediRelaxed = ResolveFolderPathKey<string>(folderPath, _folderPathCache);
+            if (_folderPathCache.TryGetValue(dje_zFediRelaxed, out folderId))
             {
                 // Raises the event only when the relaxed match differs from the normalized input
                 // beyond letter case. A pure separator change alone does not raise it.
@@ -404,8 +404,8 @@ namespace CysaVik
             // A difference in case alone does not count as a correction.
             if (string.Equals(correctedPath, normalizedPath, StringComparison.OrdinalIgnoreCase))
                 return;
-            dje_zYU94HLUEC6MUHGDZ8NT5JBSMYVWQ_ejd?.Invoke(this,
-                new FolderPathAutoCorrectedEventArgs(dje_zRE6S3J4Q_ejd?.Id ?? Guid.Empty, originalPath, correctedPath));
+            _folderPathAutoCorrected?.Invoke(this,
+                new FolderPathAutoCorrectedEventArgs(_account?.Id ?? Guid.Empty, originalPath, correctedPath));
         }
 
         public static string NormalizePathSeparators(string folderPath)

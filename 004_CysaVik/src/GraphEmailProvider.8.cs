@@ -11,8 +11,6 @@ using Microsoft.Identity.Client;
 using Microsoft.Identity.Client.Extensions.Msal;
 using Rebex;
 using HtmlAgilityPack;
-using CysaVik.Email.TransportNeutral;
-using CysaVik.Export;
 
 namespace CysaVik
 {
@@ -252,15 +250,6 @@ namespace CysaVik
             // "%C3%9F".
             return string.Join(string.Empty, segment.Select(c =>
                 Uri.EscapeDataString(c.ToString())));
-        }
-
-        public sealed class GraphFlatFolder
-        {
-            public string Id { get; set; }
-            public string Name { get; set; }
-            public string ParentId { get; set; }
-            public int TotalItemCount { get; set; }
-            public int UnreadItemCount { get; set; }
         }
     }
 }

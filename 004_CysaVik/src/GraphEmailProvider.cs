@@ -83,6 +83,23 @@ namespace CysaVik
 
 		private bool _folderPathCorrectionReported;
 
+		private bool _useFolderTreeCache;
+
+		private string _folderEnumerationSource;
+
+		private bool _disableFlatFolderFetchForTests;
+
+		private bool _lastFetchWasIncomplete;
+
+		private bool _allowInteractiveAuth;
+
+		private bool _mailboxMoveLogged;
+
+		/// <summary>
+		/// Set when a subfolder listing failed, so the folder cache may lack folders.
+		/// </summary>
+		private bool _folderCacheIncomplete;
+
 		private static readonly MailFlagMapping[] s_flagMappings = new MailFlagMapping[9]
 		{
 			new MailFlagMapping(MailFlags.Seen, "$seen", "isRead", "\\Seen", "read"),

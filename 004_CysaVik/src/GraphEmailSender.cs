@@ -50,7 +50,7 @@ namespace CysaVik
 
          // With AllowInteractiveAuth false the helper is asked for a token without prompting the
          // user.
-         String accessToken = await m_authHelper.GetAccessTokenAsync( ct, interactiveAllowed: this.AllowInteractiveAuth );
+         String accessToken = await m_authHelper.GetAccessTokenAsync( ct, allowInteractiveFallback: this.AllowInteractiveAuth );
 
          // A reconnect replaces the previous client without disconnecting or disposing it.
          m_graphClient = new GraphClient();

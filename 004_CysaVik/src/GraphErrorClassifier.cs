@@ -11,6 +11,11 @@ namespace CysaVik
     /// </summary>
     public static class GraphErrorClassifier
     {
+        // Reason codes EmailWatcher registers for accounts that need a new sign-in.
+        public const string DeviceComplianceReason = "DeviceComplianceReason";
+        public const string WamReauthReason = "WamReauthReason";
+        public const string BrokerReauthReason = "BrokerReauthReason";
+
         /// <summary>
         /// Prüft ob die Exception auf einen terminalen Account-Fehler hinweist.
         /// Walkt die Exception-Kette (InnerException) und prueft den kombinierten 

@@ -21,6 +21,10 @@ namespace CysaVik
         /// </summary>
         public const int cMaxProcessingPauseMinutes = 15;
 
+        // Marker for a registry value that is not there, and the format of stored times (UTC).
+        private const string acNotFound = "<not found>";
+        private const string acIsoDateFormat = "o";
+
         /// <summary>
         /// constructor creates an empty instance
         /// </summary>

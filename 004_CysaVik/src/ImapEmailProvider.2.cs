@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Rebex.Net;
+using Rebex.Mail;
 
 namespace CysaVik
 {
@@ -19,7 +20,7 @@ namespace CysaVik
             using var stream = new MemoryStream(mimeBytes);
             // Storing names the target folder explicitly, so no folder selection is needed here.
             // The stored date is local time.
-            var uniqueId = await dje_zHCQ9NHEJDFVQP8Q_ejd!.StoreMessageAsync(folderPath, stream, imapFlags, null, DateTime.Now).ConfigureAwait(false);
+            var uniqueId = await _session!.StoreMessageAsync(folderPath, stream, imapFlags, null, DateTime.Now).ConfigureAwait(false);
             // When the server returns no unique ID, a fixed string from the resource table is
             // returned instead of null.
             return uniqueId ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458828021);
@@ -33,8 +34,8 @@ namespace CysaVik
             // This throws InvalidOperationException when the ID is not in the selected folder,
             // before anything on the server is changed.
             await EnsureMessageExistsAsync(messageUniqueId).ConfigureAwait(false);
-            await dje_zHCQ9NHEJDFVQP8Q_ejd!.DeleteMessageAsync(messageUniqueId).ConfigureAwait(false);
-            await dje_zHCQ9NHEJDFVQP8Q_ejd!.PurgeAsync().ConfigureAwait(false);
+            await _session!.DeleteMessageAsync(messageUniqueId).ConfigureAwait(false);
+            await _session!.PurgeAsync().ConfigureAwait(false);
         }
 
         public async Task EnsureFolderExistsAsync(string folderPath, CancellationToken ct = default)
@@ -44,11 +45,11 @@ namespace CysaVik
             {
                 return;
             }
-            var client = dje_zHCQ9NHEJDFVQP8Q_ejd!;
+            var client = _session!;
             var delimiter = GetHierarchyDelimiter();
             // Both "/" and "." are rewritten to the server delimiter, so a dot inside a folder
             // name also splits it. With delimiter "/", "A/b.c" becomes "A/b/c".
-            var normalized = folderPath.Replace("/", delimiter, StringComparison.Ordinal).Replace(".", delimiter, StringComparison.Ordinal);
+            var normalized = folderPath.Replace("/", delimiter).Replace(".", delimiter);
             try
             {
                 // Creating a folder that already exists is treated as success. Any other IMAP
@@ -83,22 +84,22 @@ namespace CysaVik
             var delimiter = GetHierarchyDelimiter();
             // This uses the same normalization as EnsureFolderExistsAsync, so created and selected
             // paths resolve to the same server name.
-            var serverPath = folderPath.Replace("/", delimiter, StringComparison.Ordinal).Replace(".", delimiter, StringComparison.Ordinal);
-            await dje_zHCQ9NHEJDFVQP8Q_ejd!.SelectFolderAsync(serverPath).ConfigureAwait(false);
+            var serverPath = folderPath.Replace("/", delimiter).Replace(".", delimiter);
+            await _session!.SelectFolderAsync(serverPath).ConfigureAwait(false);
         }
 
         private string GetHierarchyDelimiter()
         {
             // The delimiter is cached after the first lookup, including the fallback value used
             // after an exception, so it is never re-read while this instance lives.
-            if (dje_z2UM974ZQBRJ3LEQ_ejd != null)
+            if (_cachedFolderSeparator != null)
             {
-                return dje_z2UM974ZQBRJ3LEQ_ejd;
+                return _cachedFolderSeparator;
             }
             try
             {
                 ImapFolder? inbox = null;
-                foreach (ImapFolder folder in dje_zHCQ9NHEJDFVQP8Q_ejd!.GetFolderList())
+                foreach (ImapFolder folder in _session!.GetFolderList())
                 {
                     if (folder.Name.Equals(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458690098), StringComparison.OrdinalIgnoreCase))
                     {
@@ -108,29 +109,29 @@ namespace CysaVik
                 }
                 // The inbox's delimiter is used when the server reports one; otherwise a fixed
                 // fallback is used.
-                dje_z2UM974ZQBRJ3LEQ_ejd = !string.IsNullOrEmpty(inbox?.Delimiter) ? inbox.Delimiter! : dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458712080);
+                _cachedFolderSeparator = !string.IsNullOrEmpty(inbox?.Delimiter) ? inbox.Delimiter! : dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458712080);
             }
             catch
             {
-                dje_z2UM974ZQBRJ3LEQ_ejd = dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458712080);
+                _cachedFolderSeparator = dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458712080);
             }
 
-            return dje_z2UM974ZQBRJ3LEQ_ejd;
+            return _cachedFolderSeparator;
         }
 
         private string GetPersonalNamespacePrefix()
         {
             // The result is cached after the first call, including the empty result from a failed
             // lookup, so later calls never query the server again.
-            if (dje_zBNVQ3FCC9MFAGU2V6UHKA_ejd != null)
+            if (_cachedInboxPrefix != null)
             {
-                return dje_zBNVQ3FCC9MFAGU2V6UHKA_ejd;
+                return _cachedInboxPrefix;
             }
             try
             {
                 ImapFolder? inbox = null;
                 var folderCount = 0;
-                foreach (ImapFolder folder in dje_zHCQ9NHEJDFVQP8Q_ejd!.GetFolderList())
+                foreach (ImapFolder folder in _session!.GetFolderList())
                 {
                     ++folderCount;
                     if (folder.Name.Equals(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458690098), StringComparison.OrdinalIgnoreCase))
@@ -144,7 +145,7 @@ namespace CysaVik
                 {
                     var delimiter = !string.IsNullOrEmpty(inbox.Delimiter) ? inbox.Delimiter! : GetHierarchyDelimiter();
                     var hasSubFolders = false;
-                    foreach (ImapFolder subFolder in dje_zHCQ9NHEJDFVQP8Q_ejd.GetFolderList(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458690098)))
+                    foreach (ImapFolder subFolder in _session.GetFolderList(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458690098)))
                     {
                         hasSubFolders = true;
                         break;
@@ -152,18 +153,18 @@ namespace CysaVik
                     // The prefix is set only when the server lists the inbox as its one top-level
                     // folder and that folder has children. It is the inbox name followed by the
                     // delimiter, such as the name plus "/". In every other case it is empty.
-                    dje_zBNVQ3FCC9MFAGU2V6UHKA_ejd = hasSubFolders ? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458690098) + delimiter : string.Empty;
+                    _cachedInboxPrefix = hasSubFolders ? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458690098) + delimiter : string.Empty;
                 }
                 else
                 {
-                    dje_zBNVQ3FCC9MFAGU2V6UHKA_ejd = string.Empty;
+                    _cachedInboxPrefix = string.Empty;
                 }
             }
             catch
             {
-                dje_zBNVQ3FCC9MFAGU2V6UHKA_ejd = string.Empty;
+                _cachedInboxPrefix = string.Empty;
             }
-            return dje_zBNVQ3FCC9MFAGU2V6UHKA_ejd;
+            return _cachedInboxPrefix;
         }
 
         public async Task SetMessageFlagsAsync(string folderPath, string messageUniqueId, EmailMessageFlags flags, CancellationToken ct = default)
@@ -173,7 +174,7 @@ namespace CysaVik
             var imapFlags = ToImapFlags(flags);
             // Replace overwrites the whole supported flag set. Flags not set in the argument are
             // cleared on the server.
-            await dje_zHCQ9NHEJDFVQP8Q_ejd!.SetMessageFlagsAsync(messageUniqueId, ImapFlagAction.Replace, imapFlags).ConfigureAwait(false);
+            await _session!.SetMessageFlagsAsync(messageUniqueId, ImapFlagAction.Replace, imapFlags).ConfigureAwait(false);
         }
 
         public async Task AddMessageFlagsAsync(string folderPath, string messageUniqueId, EmailMessageFlags flagsToAdd, CancellationToken ct = default)
@@ -181,7 +182,7 @@ namespace CysaVik
             await EnsureFolderSelectedAsync(folderPath).ConfigureAwait(false);
             await EnsureMessageExistsAsync(messageUniqueId).ConfigureAwait(false);
             var imapFlags = ToImapFlags(flagsToAdd);
-            await dje_zHCQ9NHEJDFVQP8Q_ejd!.SetMessageFlagsAsync(messageUniqueId, ImapFlagAction.Add, imapFlags).ConfigureAwait(false);
+            await _session!.SetMessageFlagsAsync(messageUniqueId, ImapFlagAction.Add, imapFlags).ConfigureAwait(false);
         }
 
         public async Task RemoveMessageFlagsAsync(string folderPath, string messageUniqueId, EmailMessageFlags flagsToRemove, CancellationToken ct = default)
@@ -189,7 +190,7 @@ namespace CysaVik
             await EnsureFolderSelectedAsync(folderPath).ConfigureAwait(false);
             await EnsureMessageExistsAsync(messageUniqueId).ConfigureAwait(false);
             var imapFlags = ToImapFlags(flagsToRemove);
-            await dje_zHCQ9NHEJDFVQP8Q_ejd!.SetMessageFlagsAsync(messageUniqueId, ImapFlagAction.Remove, imapFlags).ConfigureAwait(false);
+            await _session!.SetMessageFlagsAsync(messageUniqueId, ImapFlagAction.Remove, imapFlags).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -201,11 +202,11 @@ namespace CysaVik
             await EnsureMessageExistsAsync(uniqueId).ConfigureAwait(false);
             if (add)
             {
-                await dje_zHCQ9NHEJDFVQP8Q_ejd!.SetMessageFlagsAsync(uniqueId, ImapFlagAction.Add, flags).ConfigureAwait(false);
+                await _session!.SetMessageFlagsAsync(uniqueId, ImapFlagAction.Add, flags).ConfigureAwait(false);
             }
             else
             {
-                await dje_zHCQ9NHEJDFVQP8Q_ejd!.SetMessageFlagsAsync(uniqueId, ImapFlagAction.Remove, flags).ConfigureAwait(false);
+                await _session!.SetMessageFlagsAsync(uniqueId, ImapFlagAction.Remove, flags).ConfigureAwait(false);
             }
         }
 
@@ -250,22 +251,22 @@ namespace CysaVik
         {
             await EnsureFolderSelectedAsync(folderPath).ConfigureAwait(false);
             await EnsureMessageExistsAsync(messageUniqueId).ConfigureAwait(false);
-            var originalInfo = await dje_zHCQ9NHEJDFVQP8Q_ejd!.GetMessageInfoAsync(messageUniqueId, ImapListFields.Fast).ConfigureAwait(false);
+            var originalInfo = await _session!.GetMessageInfoAsync(messageUniqueId, ImapListFields.Fast).ConfigureAwait(false);
             var originalFlags = originalInfo.Flags;
-            var mimeMessage = updatedMessage.BuildMimeMessage();
+            var mimeMessage = RebexMessageConverter.ToRebexMessage(updatedMessage);
             using var memoryStream = new MemoryStream();
-            mimeMessage.Save(memoryStream);
+            mimeMessage.Save(memoryStream, MailFormat.Mime);
             memoryStream.Position = 0;
             // The flags are read before the delete because the original message info can no longer
             // be fetched once it has been expunged.
-            await dje_zHCQ9NHEJDFVQP8Q_ejd!.DeleteMessageAsync(messageUniqueId).ConfigureAwait(false);
+            await _session!.DeleteMessageAsync(messageUniqueId).ConfigureAwait(false);
             // Purge expunges every message in the selected folder that carries the Deleted flag,
             // not only the one just marked, so other pending deletions go with it.
-            await dje_zHCQ9NHEJDFVQP8Q_ejd.PurgeAsync().ConfigureAwait(false);
+            await _session.PurgeAsync().ConfigureAwait(false);
             // The message is stored again with the original flags, so read, answered and flagged
             // state carry over. The server assigns a new unique ID, and the caller must use the
             // returned value from now on.
-            var newUniqueId = await dje_zHCQ9NHEJDFVQP8Q_ejd!.StoreMessageAsync(folderPath, memoryStream, originalFlags, null, DateTime.Now).ConfigureAwait(false);
+            var newUniqueId = await _session!.StoreMessageAsync(folderPath, memoryStream, originalFlags, null, DateTime.Now).ConfigureAwait(false);
             // When the server reports no unique ID, an empty string is returned instead of null.
             return newUniqueId ?? string.Empty;
         }
@@ -275,7 +276,7 @@ namespace CysaVik
         /// </summary>
         public async Task<string> UpdateMessageSubjectAsync(string folderPath, string messageUniqueId, string newSubject, CancellationToken ct = default)
         {
-            var loadedMessage = await GetMessageAsync(folderPath, messageUniqueId, ct).ConfigureAwait(false);
+            var loadedMessage = await GetFullMessageAsync(folderPath, messageUniqueId, ct).ConfigureAwait(false);
             if (loadedMessage == null)
             {
                 throw new InvalidOperationException(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458828038));
@@ -283,10 +284,9 @@ namespace CysaVik
             var message = loadedMessage;
             // When the subject is unchanged, the same message is still replaced, so the unique ID
             // changes anyway.
-            var updatedMessage = message.Subject == newSubject ? message : message with
-                {
-                    Subject = newSubject
-                };
+            // The fetched message is a fresh copy, so it is changed in place.
+            var updatedMessage = message;
+            updatedMessage.Subject = newSubject;
             return await ReplaceMessageAsync(folderPath, messageUniqueId, updatedMessage, ct).ConfigureAwait(false);
         }
 
@@ -295,7 +295,7 @@ namespace CysaVik
         /// </summary>
         public async Task<string> ReplaceAttachmentsAsync(string folderPath, string messageUniqueId, List<string> attachmentFileNamesToRemove, List<EmailAttachment>? attachmentsToAdd, CancellationToken ct = default)
         {
-            var loadedMessage = await GetMessageAsync(folderPath, messageUniqueId, ct).ConfigureAwait(false);
+            var loadedMessage = await GetFullMessageAsync(folderPath, messageUniqueId, ct).ConfigureAwait(false);
             if (loadedMessage == null)
             {
                 throw new InvalidOperationException(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458828038));
@@ -303,15 +303,17 @@ namespace CysaVik
             var message = loadedMessage;
             // Removals are applied before additions, so an added attachment with the same file
             // name as a removed one is kept.
-            var updatedMessage = message with
-            {
-                Attachments = message.RemoveAttachments(attachmentFileNamesToRemove).Concat(attachmentsToAdd ?? Enumerable.Empty<EmailAttachment>()).ToList()
-            };
-            if (message.Equals(updatedMessage))
+            var remainingAttachments = message.Attachments
+                .Where(a => attachmentFileNamesToRemove == null || !attachmentFileNamesToRemove.Contains(a.FileName, StringComparer.OrdinalIgnoreCase))
+                .ToList();
+            if (remainingAttachments.Count == message.Attachments.Count && (attachmentsToAdd == null || attachmentsToAdd.Count == 0))
             {
                 // When nothing changed, the original ID is returned and the server is not touched.
                 return messageUniqueId;
             }
+            // The fetched message is a fresh copy, so it is changed in place.
+            var updatedMessage = message;
+            updatedMessage.Attachments = remainingAttachments.Concat(attachmentsToAdd ?? Enumerable.Empty<EmailAttachment>()).ToList();
             return await ReplaceMessageAsync(folderPath, messageUniqueId, updatedMessage, ct).ConfigureAwait(false);
         }
 
@@ -320,15 +322,15 @@ namespace CysaVik
         /// </summary>
         public void Dispose()
         {
-            if (dje_zHCQ9NHEJDFVQP8Q_ejd != null)
+            if (_session != null)
             {
                 try
                 {
                     // Disconnect errors are logged rather than thrown, so Dispose still runs and
                     // the field is still cleared.
-                    if (dje_zHCQ9NHEJDFVQP8Q_ejd.State != ImapState.Disconnected)
+                    if (_session.State != ImapState.Disconnected)
                     {
-                        dje_zHCQ9NHEJDFVQP8Q_ejd.Disconnect();
+                        _session.Disconnect();
                     }
                 }
                 catch (Exception ex)
@@ -336,9 +338,9 @@ namespace CysaVik
                     ErrorLog.Instance.Add(new ErrorLogItem(ex, string.Empty));
                 }
 
-                dje_zHCQ9NHEJDFVQP8Q_ejd.Dispose();
+                _session.Dispose();
                 // Clearing the field makes a second Dispose call do nothing.
-                dje_zHCQ9NHEJDFVQP8Q_ejd = null;
+                _session = null;
             }
         }
 
@@ -398,7 +400,7 @@ namespace CysaVik
             {
                 // Errors from Abort are swallowed, so this can be called on a connection that is
                 // already broken.
-                dje_zHCQ9NHEJDFVQP8Q_ejd!.Abort();
+                _session!.Abort();
             }
             catch
             {
@@ -407,7 +409,7 @@ namespace CysaVik
 
         private async Task EnsureMessageExistsAsync(string uniqueId)
         {
-            var info = await dje_zHCQ9NHEJDFVQP8Q_ejd!.GetMessageInfoAsync(uniqueId, ImapListFields.UniqueId).ConfigureAwait(false);
+            var info = await _session!.GetMessageInfoAsync(uniqueId, ImapListFields.UniqueId).ConfigureAwait(false);
             // A missing message surfaces as InvalidOperationException, the same exception callers
             // get from the Update and Replace methods.
             if (info == null)
@@ -423,7 +425,7 @@ namespace CysaVik
         private List<EmailFolder> DiscoverFolders()
         {
             // Get the list of folders from the IMAP server
-            var rebexFolders = dje_zHCQ9NHEJDFVQP8Q_ejd!.GetFolderList(null, ImapFolderListMode.All, true);
+            var rebexFolders = _session!.GetFolderList(null, ImapFolderListMode.All, true);
             var rebexItems = new List<ImapFolderListEntry>();
 
             // Convert Rebex folders to our format
@@ -452,7 +454,7 @@ namespace CysaVik
                 inboxNode.SubFolders.Clear();
                 nodes.AddRange(children);
             }
-            dje_zZD6LS2J62MFZ42Q_ejd(nodes);
+            SortFoldersRecursive(nodes);
 
             return nodes;
         }

@@ -27,6 +27,7 @@ namespace CysaVik
         private EmailAccountSettings? _account;
         private string? _cachedFolderSeparator;
         private string? _cachedImapSeparator;
+        private string? _cachedInboxPrefix;
         private EventHandler<FolderPathAutoCorrectedEventArgs>? _folderPathAutoCorrected;
         private string _password = string.Empty;
 
@@ -185,13 +186,10 @@ namespace CysaVik
                     // empty string so the sort and the special-folder checks never see null.
                     folders.Add(new EmailFolder
                     {
-                        Identity = folder.Name ?? string.Empty,
-                        Path = folder.Name ?? string.Empty,
-                        DisplayName = folder.Name ?? string.Empty,
-                        Source = EmailFolderSource.Imap,
-                        IsSpecial = IsSpecialFolder(folder.Name ?? ""),
-                        SpecialType = GetSpecialFolderType(folder.Name ?? ""),
-                        SortOrder = GetFolderSortOrder(folder.Name ?? "")
+                        CanonicalFullPath = folder.Name ?? string.Empty,
+                        FullPath = folder.Name ?? string.Empty,
+                        Name = folder.Name ?? string.Empty,
+                        Delimiter = folder.Delimiter ?? DefaultFolderDelimiter
                     });
                 }
 
@@ -209,7 +207,7 @@ namespace CysaVik
         {
             // Folders are sorted in place. Each subfolder list is sorted the same way, to any
             // depth.
-            folders.Sort(EmailFolder.CompareFoldersByPriority);
+            folders.Sort(CompareFoldersByPriority);
             foreach (var folder in folders)
             {
                 if (folder.SubFolders.Count > 0)
@@ -360,10 +358,10 @@ namespace CysaVik
             // This reconciliation runs only when the destination looks like an inbox path artifact
             // and the resolved source does not. If no live match is found, the resolved source is
             // kept.
-            if (!EmailMessageInfo.MatchesInboxPathArtifact(resolvedSource) &&
-                EmailMessageInfo.MatchesInboxPathArtifact(destFolderPath))
+            if (!MailboxPathVariantHelper.MatchesInboxPathArtifact(resolvedSource) &&
+                MailboxPathVariantHelper.MatchesInboxPathArtifact(destFolderPath))
             {
-                EmailMessageInfo.TraceInboxVariant(
+                MailboxPathVariantHelper.TraceInboxVariant(
                     "source_probe_dest_artifact_mismatch"
                     + " sourceIn=" + sourceFolderPath
                     + " resolvedSource=" + resolvedSource
@@ -400,14 +398,14 @@ namespace CysaVik
                 await EnsureDestinationFolderOpenableAsync(resolvedDest, ct);
             }
             catch (ImapDestinationFolderPathException dex)
-                when (EmailMessageInfo.MatchesInboxPathArtifact(resolvedDest))
+                when (MailboxPathVariantHelper.MatchesInboxPathArtifact(resolvedDest))
             {
                 // The fallback runs only for inbox-artifact destinations. A match is checked for
                 // openability again, and that second check may throw.
                 string? existing = FindNormalisedEquivalentPath(resolvedDest);
                 if (existing != null)
                 {
-                    EmailMessageInfo.TraceInboxVariant(
+                    MailboxPathVariantHelper.TraceInboxVariant(
                         "inter_retry_artifact_destination_fallback"
                         + " original=" + destFolderPath
                         + " resolvedDest=" + resolvedDest
@@ -428,7 +426,7 @@ namespace CysaVik
                         existing,
                         resolvedDest,
                         $"{dex.Message}; recovery {RecoveredFolderCorrectionAuditDebug(resolvedDest, existing)}");
-                    EmailMessageInfo.TraceInboxVariant(
+                    MailboxPathVariantHelper.TraceInboxVariant(
                         "inter_retry_artifact_destination_fallback_failed"
                         + " original=" + destFolderPath + " resolvedDest=" + resolvedDest);
                     EmailProviderCoreLog.Debug(
@@ -627,7 +625,7 @@ namespace CysaVik
             // of landing in the caller's folder.
             // Missing a real artifact must still fall through to the artifact rescue below.
             // CurrentMismatch, case-only, and same-path cases must all stay on destToPass.
-            string resolvedDestNormalized = EmailMessageInfo.NormalizeInboxPathForMatching(resolvedDest);
+            string resolvedDestNormalized = MailboxPathVariantHelper.NormalizeInboxPathForMatching(resolvedDest);
             bool resolvedDestEquivalentViaImapFallback = false;
             try
             {
@@ -649,7 +647,7 @@ namespace CysaVik
                 resolvedDestEquivalentViaImapFallback = false;
             }
 
-            bool resolvedDestIsRecognizedPathArtifact = EmailMessageInfo.MatchesInboxPathArtifact(resolvedDest);
+            bool resolvedDestIsRecognizedPathArtifact = MailboxPathVariantHelper.MatchesInboxPathArtifact(resolvedDest);
             // Recognized artifacts are never corrected. For other paths, the first transform that
             // changes the path (ignoring case) wins: inbox canonicalization, then slash to dot,
             // then slash to backslash.
@@ -677,9 +675,9 @@ namespace CysaVik
                 && !resolvedDestMatchesCurrentDestination
                 && corrected != null;
             if (resolvedDestNeedsCorrective && corrected != null &&
-                CysaVik.EmailMessageInfo.TryExplainInboxBracketPrefixFallbackMismatch(corrected!, resolvedDest!) is { Length: > 0 })
+                CysaVik.MailboxPathVariantHelper.TryExplainInboxBracketPrefixFallbackMismatch(corrected!, resolvedDest!) is { Length: > 0 })
             {
-                EmailProviderCoreLog.Debug(CysaVik.EmailMessageInfo.BuildInboxCorrection(
+                EmailProviderCoreLog.Debug(CysaVik.MailboxPathVariantHelper.BuildInboxCorrection(
                     corrected!, resolvedDest!)
                 );
             }
@@ -788,7 +786,7 @@ namespace CysaVik
                 string? resolvedActualPath = FindNormalisedEquivalentPath(resolvedDestArtifactTarget);
                 if (resolvedActualPath != null)
                 {
-                    EmailMessageInfo.TraceInboxVariant(
+                    MailboxPathVariantHelper.TraceInboxVariant(
                         "hardened_artifact_resolvedDest_accepted"
                         + " original=" + destToPass
                         + " resolvedDest=" + resolvedDestArtifactTarget
@@ -805,7 +803,7 @@ namespace CysaVik
             else if (resolvedDestNeedsCorrective)
             {
                 string resolvedDestLogTarget = resolvedDest!;
-                EmailMessageInfo.TraceInboxVariant(
+                MailboxPathVariantHelper.TraceInboxVariant(
                     "hardened_artifact_resolvedDest_skipped_artifact"
                     + " original=" + resolvedDestLogTarget
                     + " resolvedDest=" + resolvedDestLogTarget);
@@ -893,7 +891,7 @@ namespace CysaVik
         /// </summary>
         private string NormalizeFolderPathForServer(string path)
         {
-            string separator = GetKnownFolderSeparator();
+            string separator = GetHierarchyDelimiter();
             // When the server separator is unknown, '/' is assumed.
             char delimiter = !string.IsNullOrEmpty(separator) ? separator[0] : '/';
             return CanonicalizeInboxSegment(NormalizeSeparatorsToDelimiter(path, delimiter), delimiter);
@@ -1004,7 +1002,7 @@ namespace CysaVik
             }
 
             var mailMessage = await GetMailMessageAsync(messageUniqueId);
-            return IMAPMailPersistableConversions.CreateEmailMessage(mailMessage, resolved, true, EmailProviderType.Imap);
+            return RebexMessageConverter.ToEmailMessage(mailMessage, messageUniqueId, resolved);
         }
 
         public async Task<EmailMessage> FindMessageByMessageIdAsync(string messageId, CancellationToken ct = default)
@@ -1025,7 +1023,7 @@ namespace CysaVik
                 return session.GetMessageByUid(long.Parse(messageUniqueId));
             }
 
-            catch (Exception ex) when (IsRebexMessageNotFound(ex))
+            catch (Exception ex) when (RebexErrorClassifier.IsMessageNotFound(ex))
             {
                 // Only errors that Rebex reports as a missing message are wrapped. Any other error
                 // propagates unchanged.
@@ -1081,9 +1079,10 @@ namespace CysaVik
                 _session.SelectFolder(sourceFolder);
             }
 
-            // This is the same move helper as in MoveMessageAsync, so the message leaves the
-            // source folder.
-            var (result, resolvedDestPath) = await TryCopyWithVerificationAsync(messageUniqueId, destFolder);
+            // A server-side COPY to the destination in the server's spelling; the message stays in
+            // the source folder.
+            string resolvedDestPath = await ResolveOrDiscoverExactFolderNameAsync(destFolder, true);
+            var result = await _session!.CopyMessageAsync(sourceFolder, resolvedDestPath, new[] { messageUniqueId }, ct);
 
             if (!result.Success)
             {

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using MailKit;
 using MailKit.Net.Imap;
 using MailKit.Security;
-using EncodedStrings = AEPShared.dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd;
 
 namespace CysaVik
 {
@@ -68,7 +67,7 @@ namespace CysaVik
             foreach (var (account, folderPath) in targets)
             {
                 if (account == null || string.IsNullOrWhiteSpace(folderPath)) continue;
-                if (account.ProviderType != EmailAccountProviderType.IMAP) continue;
+                if (account.ProviderType != EmailProviderType.Imap) continue;
                 if (!account.UseImapIdle) continue;
                 // The token is also passed to Task.Run, so a worker whose token is already
                 // cancelled never starts.
@@ -159,7 +158,7 @@ namespace CysaVik
                             if (suspendedUntil > DateTime.UtcNow)
                             {
                                 var remaining = suspendedUntil - DateTime.UtcNow;
-                                _onStatus?.Invoke(EncodedStrings.dje_zDHGKQT3G_ejd(458719905) + account.DisplayName + EncodedStrings.dje_zDHGKQT3G_ejd(458719940) + folderPath + EncodedStrings.dje_zDHGKQT3G_ejd(458719950) + (int)remaining.TotalSeconds + EncodedStrings.dje_zDHGKQT3G_ejd(458719989));
+                                _onStatus?.Invoke(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719905) + account.DisplayName + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719940) + folderPath + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719950) + (int)remaining.TotalSeconds + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719989));
                                 try { await Task.Delay(remaining, stoppingToken); } catch { }
                                 // On stop, leave right away. Otherwise fall through to the
                                 // unreachable check, which may wait further.
@@ -170,7 +169,7 @@ namespace CysaVik
                             // of at most 5 minutes, then start the next attempt.
                             if (AccountUnreachableBackoff.Instance.IsSuspended(account.Id, out var unreachableRemaining))
                             {
-                                _onStatus?.Invoke(EncodedStrings.dje_zDHGKQT3G_ejd(458720011) + account.DisplayName + EncodedStrings.dje_zDHGKQT3G_ejd(458719940) + folderPath + EncodedStrings.dje_zDHGKQT3G_ejd(458709987) + $"server unreachable ({(int)unreachableRemaining.TotalMinutes} min) - skipping reconnect");
+                                _onStatus?.Invoke(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458720011) + account.DisplayName + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719940) + folderPath + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458709987) + $"server unreachable ({(int)unreachableRemaining.TotalMinutes} min) - skipping reconnect");
                                 // resumeAt0 is fixed once, so the chunks add up to the full
                                 // remaining time. Example: 12 min remaining gives sleeps of 5, 5
                                 // and 2 min. Chunking also re-reads the clock after each sleep.
@@ -209,7 +208,7 @@ namespace CysaVik
                             if (!client.Capabilities.HasFlag(ImapCapabilities.Idle))
                             {
                                 // The server has to advertise CAPABILITY IDLE; otherwise polling stays in charge.
-                                _onStatus?.Invoke(EncodedStrings.dje_zDHGKQT3G_ejd(458720111) + accountLabel
+                                _onStatus?.Invoke(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458720111) + accountLabel
                                     + "server does not advertise CAPABILITY IDLE - falling back to poll");
                                 // Returning ends this worker for good. The finally blocks still
                                 // unsubscribe, disconnect and decrement the worker count.
@@ -235,7 +234,7 @@ namespace CysaVik
                             // Start of the stability window for this connection.
                             connectStable = DateTime.UtcNow;
 
-                            _onStatus?.Invoke(EncodedStrings.dje_zDHGKQT3G_ejd(458720213) + account.DisplayName + EncodedStrings.dje_zDHGKQT3G_ejd(458719940) + folderPath);
+                            _onStatus?.Invoke(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458720213) + account.DisplayName + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719940) + folderPath);
 
                             // Re-IDLE loop; left when stoppingToken is cancelled.
                             while (!stoppingToken.IsCancellationRequested)
@@ -273,7 +272,7 @@ namespace CysaVik
                             UnreachableFolders.Instance.Register(
                                 account.Id, account.DisplayName, folderPath,
                                 MissingFolderErrorDetector.BuildFriendlyMessage(ex.Message));
-                            _onStatus?.Invoke(EncodedStrings.dje_zDHGKQT3G_ejd(458720236) + accountLabel);
+                            _onStatus?.Invoke(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458720236) + accountLabel);
                             // A missing folder also ends the worker permanently and does not
                             // retry. The folder stays registered in UnreachableFolders.
                             return;
@@ -305,14 +304,14 @@ namespace CysaVik
                                 }
                                 catch { /* notification channel optional */ }
                             }
-                            string q = EncodedStrings.dje_zDHGKQT3G_ejd(458719259) + account.DisplayName + EncodedStrings.dje_zDHGKQT3G_ejd(458701872) + folderPath;
+                            string q = dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719259) + account.DisplayName + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458701872) + folderPath;
                             if (RebexErrorClassifier.IsPlaintextLoginRejected(ex, out var plainReason))
                             {
-                                q += EncodedStrings.dje_zDHGKQT3G_ejd(458702193) + GraphErrorClassifier.BuildUserFriendlyMessage(plainReason);
+                                q += dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458702193) + GraphErrorClassifier.BuildUserFriendlyMessage(plainReason);
                             }
                             ErrorLog.Instance.Add(new ErrorLogItem(ex, q));
-                            _onStatus?.Invoke(EncodedStrings.dje_zDHGKQT3G_ejd(458719283) + attempt + EncodedStrings.dje_zDHGKQT3G_ejd(458695047) + accountLabel
-                                + ": " + ex.GetType().Name + ": " + ex.Message + EncodedStrings.dje_zDHGKQT3G_ejd(458719950) + backoff / 1000 + "s");
+                            _onStatus?.Invoke(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719283) + attempt + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458695047) + accountLabel
+                                + ": " + ex.GetType().Name + ": " + ex.Message + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719950) + backoff / 1000 + "s");
                         }
 
                         if (terminalFailure)
@@ -320,8 +319,8 @@ namespace CysaVik
                             // Account-level reject - register it with the terminal handler,
                             // then continue with the regular reconnect backoff.
                             AccountTerminalHandler.Register(account, terminalReason);
-                            _onStatus?.Invoke(EncodedStrings.dje_zDHGKQT3G_ejd(458719330) + accountLabel
-                                + EncodedStrings.dje_zDHGKQT3G_ejd(458719389) + terminalReason + EncodedStrings.dje_zDHGKQT3G_ejd(458716179));
+                            _onStatus?.Invoke(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719330) + accountLabel
+                                + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719389) + terminalReason + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458716179));
                             // After a terminal error, this 2s pause is added on top of the regular
                             // jittered backoff at the end of the loop.
                             try { await Task.Delay(TimeSpan.FromSeconds(2), stoppingToken); } catch { }
@@ -363,7 +362,7 @@ namespace CysaVik
             finally
             {
                 Interlocked.Decrement(ref _activeWorkerCount);
-                _onStatus?.Invoke(EncodedStrings.dje_zDHGKQT3G_ejd(458719404) + accountLabel + EncodedStrings.dje_zDHGKQT3G_ejd(458719424) + attempt + EncodedStrings.dje_zDHGKQT3G_ejd(458719445) + stoppingToken.IsCancellationRequested + EncodedStrings.dje_zDHGKQT3G_ejd(458719469) + _activeWorkerCount);
+                _onStatus?.Invoke(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719404) + accountLabel + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719424) + attempt + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719445) + stoppingToken.IsCancellationRequested + dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458719469) + _activeWorkerCount);
             }
         }
 
@@ -402,7 +401,7 @@ namespace CysaVik
                 {
                     var account = emailAccounts.GetById(ma.EmailAccountId);
                     if (account == null) continue;
-                    if (account.ProviderType != EmailAccountProviderType.IMAP) continue;
+                    if (account.ProviderType != EmailProviderType.Imap) continue;
                     if (!account.UseImapIdle) continue;
                     if (ma.Folders == null) continue;
                     foreach (var folder in ma.Folders)

@@ -118,7 +118,7 @@ namespace CysaVik
                                     AttachmentName = fileName
                                 };
 
-                                if (_config.Task == LinkEditingTask.LinkErstellung)
+                                if (_config.Task == LinkEditingTask.RestoreAttachments)
                                     CreateLink(attachment, status);
                                 else
                                     ChangeLinkPath(attachment, status);
@@ -129,10 +129,10 @@ namespace CysaVik
                                     changedAttachments.Add(attachment);
                                 }
 
-                                // Ignored attachments are neither reported nor written back; every
+                                // Attachments left at None are neither reported nor written back; every
                                 // other status, including FileMissing and Error, goes into the
                                 // result.
-                                if (status.Status != LinkEditingResultStatus.Ignored)
+                                if (status.Status != LinkEditingResultStatus.None)
                                 {
                                     result.Items.Add(status);
                                     onItemProcessed?.Invoke(status);
@@ -237,7 +237,7 @@ namespace CysaVik
             bool hasOldPrefix = targetPath.StartsWith(_config.OldPathPrefix, StringComparison.OrdinalIgnoreCase);
             if (!hasOldPrefix)
             {
-                // Links outside the old prefix leave the status at its default; only Ignored
+                // Links outside the old prefix leave the status at its default; only None
                 // entries are left out of the report, so this path must not set Success or Error.
                 return;
             }

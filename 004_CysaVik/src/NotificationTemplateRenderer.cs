@@ -72,13 +72,13 @@ namespace CysaVik
       ctx.ContentPlaceholders.Add((PlaceholderErrorTask, BuildErrorTaskLabel(result)));
       ctx.ContentPlaceholders.Add((PlaceholderErrorMessage, BuildErrorMessageText(result, errorMessage)));
 
-      string renderedSubject = PlaceholderReplacer.Replace(template.Subject ?? string.Empty, ctx, resolveFileNames: false, allowRuntimeParsing: false);
+      string renderedSubject = PlaceholderReplacer.Replace(template.Subject ?? string.Empty, ctx);
       // The subject has no link form; folders are joined with tabs, and flattening below turns any
       // remaining line breaks into tabs as well, keeping the subject on one line.
       renderedSubject = renderedSubject.Replace(PlaceholderStoragePathLink, string.Join('\t', storedFolders));
       rendered.Subject = FlattenToSingleLine(renderedSubject);
 
-      string renderedBody = PlaceholderReplacer.Replace(template.Body ?? string.Empty, ctx, resolveFileNames: false, allowRuntimeParsing: false);
+      string renderedBody = PlaceholderReplacer.Replace(template.Body ?? string.Empty, ctx);
 
       // The link placeholder is stripped before the HTML check so that its angle-bracket form
       // alone cannot make a plain-text body look like HTML.

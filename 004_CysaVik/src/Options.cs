@@ -5,8 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Text;
-using AEPShared.Logging;
-using AEPShared.OptionenFilter;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -20,7 +18,7 @@ namespace CysaVik
     /// </summary>
     public class Options
     {
-        private const string cFileName = "Options.json";
+        public const string cFileName = "Options.json";
 
         // The option groups live in this private nested class; the public
         // properties below promote its members, and Reload swaps the whole set.

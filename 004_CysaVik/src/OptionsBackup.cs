@@ -1,4 +1,3 @@
-using AEPShared.Language;
 using Newtonsoft.Json;
 using System;
 using System.IO;

@@ -2,6 +2,17 @@ namespace CysaVik;
 
 public partial class OptionsProcessing {
     /// <summary>
+    /// Date part of time-of-day values (processing windows, business hours).
+    /// </summary>
+    public static readonly DateTime cDateForLimitProcessingWindow = new DateTime(2000, 1, 1);
+
+    /// <summary>
+    /// Stand-in for the lookup of the hidden default texts below: nothing is decoded, the key is
+    /// returned as it is.
+    /// </summary>
+    private static string D(string key) => key;
+
+    /// <summary>
     /// Lower bound for QuickCheckInterval that is treated as safe; it matches the field default of
     /// 120 seconds, while the setter itself accepts values down to 60.
     /// </summary>

@@ -381,6 +381,16 @@ public partial class PlaceholderReplacer
     /// </summary>
     /// <param name="subject">The subject line to clean up</param>
     /// <returns>The cleaned up subject line</returns>
+    /// <summary>
+    /// Removes reply/forward prefixes from subject values; other properties stay as they are.
+    /// </summary>
+    private static string CleanPropertyIfNecessary(EmailProperty property, string value)
+    {
+        return property is EmailProperty.Subject or EmailProperty.SubjectPartL or EmailProperty.SubjectPartR
+            ? CleanupSubjectPrefixes(value)
+            : value;
+    }
+
     public static string CleanupSubjectPrefixes(string subject)
     {
         if (string.IsNullOrEmpty(subject))

@@ -220,7 +220,7 @@ public static class ProcessingScheduleValidator
 
 	/// <summary>
 	/// Checks if the time component of the given DateTime falls within the slot's time range.
-	/// Handles midnight crossing and catch-up time (for Once type).
+	/// Handles midnight crossing and catch-up time (for At type).
 	/// </summary>
 	private static bool IsTimeOfDayValid(ProcessingTimeSlot slot, DateTime dateTime)
 	{
@@ -230,8 +230,8 @@ public static class ProcessingScheduleValidator
 		var timeFrom = slot.TimeFrom;
 		var timeTo = slot.TimeTo;
 
-		// Apply catch-up: for Once type with catch-up enabled, extend TimeTo
-		if (slot.TimeType == ProcessingTimeSlot.TimeTypes.Once && slot.EnableCatchUp)
+		// Apply catch-up: for At type with catch-up enabled, extend TimeTo
+		if (slot.TimeType == ProcessingTimeSlot.TimeTypes.At && slot.EnableCatchUp)
 		{
 			// Adding the catch-up span can push timeTo past midnight onto the next base day. For
 			// example, 23:30 plus 60 minutes gives 00:30 of the following day, which is still
@@ -316,7 +316,7 @@ public static class ProcessingScheduleValidator
 		// Time part
 		var timeFrom = slot.TimeFrom.ToString("HH:mm");
 		var timeTo = slot.TimeTo.ToString("HH:mm");
-		parts.Add(slot.TimeType == ProcessingTimeSlot.TimeTypes.Once
+		parts.Add(slot.TimeType == ProcessingTimeSlot.TimeTypes.At
 			? string.Format(SharedGlobalStrings.PSched_AtFormat, timeFrom)
 			: string.Format(SharedGlobalStrings.PSched_FromToFormat, timeFrom, timeTo));
 
@@ -471,7 +471,7 @@ public static class ProcessingScheduleValidator
 		}
 
 		// Once without catch-up
-		if (slot.TimeType == ProcessingTimeSlot.TimeTypes.Once && !slot.EnableCatchUp)
+		if (slot.TimeType == ProcessingTimeSlot.TimeTypes.At && !slot.EnableCatchUp)
 		{
 			// A Once slot without catch-up is reported as dead: with TimeFrom equal to TimeTo the
 			// exclusive end leaves an empty window. This assumes Once slots store TimeTo equal to

@@ -1,4 +1,3 @@
-using CommonLib;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,3 @@
-using CysaVik.Strings;
 using Newtonsoft.Json.Linq;
 
 namespace CysaVik;
@@ -64,10 +63,10 @@ public class ProfileImporterV2
       {
         Id = kvp.Value,
         DisplayName = kvp.Key,
-        // Konten mit typischer Microsoft-365-Domäne als OutlookOnline vorbelegen.
+        // Konten mit typischer Microsoft-365-Domäne als Graph-Konto vorbelegen, die übrigen als IMAP.
         ProviderType = Microsoft365AccountHeuristic.LooksLikeMicrosoft365Account(kvp.Key)
-          ? EmailProviderType.OutlookOnline
-          : EmailProviderType.OutlookDesktop
+          ? EmailProviderType.Graph
+          : EmailProviderType.Imap
       }).ToList());
 
       // The foreach cast runs outside the per-profile try, so an array entry that is not a JSON
@@ -407,7 +406,7 @@ public class ProfileImporterV2
       {
         Active = true,
         Property = FilterProperty.AttachmentName,
-        Operator = matchingTypeAttachment == V2StaticClassV3.Is ? FilterOperator.EqualTo : FilterOperator.Contains,
+        Operator = matchingTypeAttachment == V2StaticClassV3.Is ? FilterOperator.IsEqualTo : FilterOperator.Contains,
         TextValue = attachmentFileName
       });
     }
@@ -433,7 +432,7 @@ public class ProfileImporterV2
     {
       Active = true,
       Property = filterProperty,
-      Operator = matchingType == V2StaticClassV3.Is ? FilterOperator.EqualTo : FilterOperator.Contains,
+      Operator = matchingType == V2StaticClassV3.Is ? FilterOperator.IsEqualTo : FilterOperator.Contains,
       TextValue = text
     });
   }

@@ -81,10 +81,10 @@ namespace CysaVik
                     var moveDestination = TryNormalizeMoveCopyDest(
                         moveJson.Value<string>(EncodedStrings.Get(458732470)) ?? string.Empty,
                         accountIds);
-                    var moveAccountId = moveDestination.EmailAccountId;
-                    var moveFolder = FolderPathPlaceholderSplitter.Split(moveDestination.FolderPath);
-                    var moveBaseFolder = moveFolder.BaseFolder;
-                    var moveDynamicSubFolder = moveFolder.DynamicSubFolder;
+                    var moveAccountId = moveDestination.accountId;
+                    var moveFolder = FolderPathPlaceholderSplitter.Split(moveDestination.subPath);
+                    var moveBaseFolder = moveFolder.basePath;
+                    var moveDynamicSubFolder = moveFolder.dynamicPath;
                     tasks.List.Add(new TaskSettingsMoveEmail
                     {
                         Active = true,
@@ -103,10 +103,10 @@ namespace CysaVik
                     var copyDestination = TryNormalizeMoveCopyDest(
                         copyJson.Value<string>(EncodedStrings.Get(458638022)) ?? string.Empty,
                         accountIds);
-                    var copyAccountId = copyDestination.EmailAccountId;
-                    var copyFolder = FolderPathPlaceholderSplitter.Split(copyDestination.FolderPath);
-                    var copyBaseFolder = copyFolder.BaseFolder;
-                    var copyDynamicSubFolder = copyFolder.DynamicSubFolder;
+                    var copyAccountId = copyDestination.accountId;
+                    var copyFolder = FolderPathPlaceholderSplitter.Split(copyDestination.subPath);
+                    var copyBaseFolder = copyFolder.basePath;
+                    var copyDynamicSubFolder = copyFolder.dynamicPath;
                     tasks.List.Add(new TaskSettingsCopyEmail
                     {
                         Active = true,
@@ -167,7 +167,7 @@ namespace CysaVik
                                 ExtractZipArchives = forwardItem.Value<bool?>(EncodedStrings.Get(458641592)) == true,
                                 ForceHtmlFormat = forwardItem.Value<bool?>(EncodedStrings.Get(458641617)) == true,
                                 RemoveOriginalMessageText = forwardItem.Value<bool?>(EncodedStrings.Get(458641647)) == true,
-                                PdfConversion = ImportPdfConversion(forwardItem[EncodedStrings.Get(458644681)] as JObject, warnings)
+                                PdfConversion = ConvertPdfConversionOptions(forwardItem[EncodedStrings.Get(458644681)] as JObject, warnings)
                             };
                             // The ZIP password is set through a method after construction instead
                             // of in the initializer, and is run through DecryptV3ZipPassword
@@ -200,7 +200,7 @@ namespace CysaVik
                                     .Where(s => s.Length > 0)
                                     .ToList()
                             });
-                        AddWarning(warnings, SharedGlobalStrings.Import_RedirectAlsForwardImportiert);
+                        AddEntry(warnings, SharedGlobalStrings.Import_RedirectAlsForwardImportiert);
                     }
                 }
             }
@@ -246,7 +246,7 @@ namespace CysaVik
                 if (replaceAttachments == true)
                 {
                     // Replacing attachments is never imported; it only produces a warning.
-                    AddWarning(
+                    AddEntry(
                         warnings,
                         SharedGlobalStrings.Import_AnlagenErsetzenNichtUnterstuetzt);
                 }
@@ -321,7 +321,7 @@ namespace CysaVik
             // source unchanged.
             if ((conditionJson.Value<string>(EncodedStrings.Get(458649222)) ?? EncodedStrings.Get(458643773)) == EncodedStrings.Get(458649246))
             {
-                condition.BusinessHoursSource = ReplyConditionSettings.BusinessHoursSources.Custom;
+                condition.BusinessHoursSource = ReplyConditionSettings.BusinessHoursSources.IndividualBusinessHours;
                 // If the business-days object is missing or does not deserialize, the source stays
                 // Custom while the existing BusinessDays are left unchanged.
                 if (conditionJson[EncodedStrings.Get(458727901)] is JObject businessDaysJson

@@ -66,13 +66,13 @@ namespace CysaVik
 			}
 
 			if (hasPowerPoint)
-				dje_zGM4GWG8CPC29W8A_ejd(warnings, SharedGlobalStrings.Import_PdfPowerPointNichtUnterstuetzt);
+				AddEntry(warnings, SharedGlobalStrings.Import_PdfPowerPointNichtUnterstuetzt);
 
 			// A missing converter value is compared as an empty string, so it adds no warning. The
 			// converter setting changes only warnings, never the returned options.
 			var converter = (pdfSection.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458638624)) ?? string.Empty);
 			if (converter == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458638640))
-				dje_zGM4GWG8CPC29W8A_ejd(warnings, SharedGlobalStrings.Import_PdfNativeAppsKonverterNichtUnterstuetzt);
+				AddEntry(warnings, SharedGlobalStrings.Import_PdfNativeAppsKonverterNichtUnterstuetzt);
 
 			return options;
 		}
@@ -89,10 +89,10 @@ namespace CysaVik
 			var result = new ProfileImportResult();
 
 			// Datenbankverbindungen laden
-			dje_zJU5E5ZZQ77HC7JQ_ejd = DatabaseConnections.Load();
+			oConnections = DatabaseConnections.Load();
 			// The flag is reset for every call. The connection list loaded above is saved at the
 			// end only if conversion sets this flag.
-			dje_z53F2MSMD7MKWZCZ_ejd = false;
+			bConnectionsChanged = false;
 
 			try
 			{
@@ -128,22 +128,22 @@ namespace CysaVik
 				// The account and printer maps are built once from all profiles before any profile
 				// is converted. This lets each profile's conversion resolve references through the
 				// shared maps.
-				var maps = new dje_z2F2LDQKNSQ6UK2SSTZTWD_ejd();
+				var maps = new ImportMaps();
 
 				// EmailAccounts auflisten
-				maps.dje_zEQ8HKZML87VJWWZ_ejd = dje_z6JTYA8LRTW4Y4HH9DNVA3_ejd(profiles);
+				maps.AccountIds = ExtractAccountsFromProfiles(profiles);
 				// Empty Guids are skipped, and accounts are deduplicated by Id. Several source
 				// keys can map to the same account, which must be listed once.
-				result.CreatedEmailAccounts.AddRange(maps.dje_zEQ8HKZML87VJWWZ_ejd.Values
+				result.CreatedEmailAccounts.AddRange(maps.AccountIds.Values
 					.Where(id => id != Guid.Empty)
-					.Select(id => maps.dje_zTCL7XY82Q9NENQJN75JAX_ejd(id))
+					.Select(id => maps.CreateAccount(id))
 					.DistinctBy(account => account.Id)
 					.ToList());
 
 				// PrinterDefinitions auflisten
-				maps.dje_zW52SSV6CGJMLJUAGA2T8R_ejd = dje_z3YVJCXARS98Z35MZZHQWX_ejd(profiles);
-				result.CreatedPrinterDefinitions.AddRange(maps.dje_zW52SSV6CGJMLJUAGA2T8R_ejd.Values
-					.Select(maps.dje_zCZTB2X96YABWMB95AP7XV_ejd)
+				maps.PrinterIds = ExtractPrintersFromProfiles(profiles);
+				result.CreatedPrinterDefinitions.AddRange(maps.PrinterIds.Values
+					.Select(maps.CreatePrinterDefinition)
 					.DistinctBy(printer => printer.Id)
 					.ToList());
 
@@ -154,8 +154,8 @@ namespace CysaVik
 					{
 						var profile = ConvertProfile(
 							v3Profile,
-							maps.dje_zEQ8HKZML87VJWWZ_ejd,
-							maps.dje_zW52SSV6CGJMLJUAGA2T8R_ejd,
+							maps.AccountIds,
+							maps.PrinterIds,
 							result.Warnings);
 
 						result.Warnings.AddRange(profile.CollectPathWarnings());
@@ -196,15 +196,13 @@ namespace CysaVik
 				else if (result.Warnings.Count > 0 && result.ImportStatus == ProfileImportResult.ImportStatuses.Success)
 					result.ImportStatus = ProfileImportResult.ImportStatuses.PartialSuccess;
 
-				dje_zQ8C4CG6A8PV6CRLN7F34E_ejd(result);
+				EmitV3PstDateiwarnungen(result);
 
-				dje_zMM6RZ7EJJGEZMJU8FLS9A_ejd(result);
-
-				dje_zFAPEG2UYAAREXGQFMYSR4SE3Y8BA_ejd(result.Warnings);
+				MergeDuplicateEntries(result.Warnings);
 
 				// Datenbankverbindungen nur bei Bedarf speichern
-				if (dje_z53F2MSMD7MKWZCZ_ejd)
-					dje_zJU5E5ZZQ77HC7JQ_ejd.Save();
+				if (bConnectionsChanged)
+					oConnections.Save();
 			}
 			catch (Exception ex)
 			{
@@ -232,7 +230,7 @@ namespace CysaVik
 			var profileName = v3Profile[dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458732381)]?[dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458732415)]?.ToString() ?? SharedGlobalStrings.Import_UnbekanntFallback;
 			// Stored in a field, presumably for use by helper conversions; it is overwritten for
 			// every profile.
-			dje_zHNHXEGC9NZNBNWZ_ejd = profileName;
+			sCurrentProfileName = profileName;
 
 			// General
 			try
@@ -251,7 +249,7 @@ namespace CysaVik
 			{
 				var monitoredSection = v3Profile[dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458732358)] as JObject;
 				if (monitoredSection != null)
-					profile.MonitoredAccounts = dje_zEC4YZEZ2P66C8SGA5SMBZ9HV7CTA_ejd(monitoredSection, accountMap);
+					profile.MonitoredAccounts = BuildMonitoredAccounts(monitoredSection, accountMap);
 			}
 			catch (Exception ex)
 			{
@@ -263,7 +261,7 @@ namespace CysaVik
 			{
 				var filterSection = v3Profile[dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458731572)] as JObject;
 				if (filterSection != null)
-					profile.Filter = dje_zZCCTNWFLESLP2LQ_ejd(filterSection, warnings);
+					profile.Filter = BuildFilterSet(filterSection, warnings);
 			}
 			catch (Exception ex)
 			{
@@ -277,7 +275,7 @@ namespace CysaVik
 			try
 			{
 				// Tasks receive the whole profile object rather than a single section.
-				profile.Tasks = dje_z43DUBG9DEAZWJWZ_ejd(v3Profile, accountMap, printerMap, warnings);
+				profile.Tasks = ImportAllTasks(v3Profile, accountMap, printerMap, warnings);
 			}
 			catch (Exception ex)
 			{
@@ -293,7 +291,7 @@ namespace CysaVik
 				var notificationSection = v3Profile[dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458638657)] as JObject;
 				if (notificationSection != null)
 				{
-					profile.NotificationSettings = dje_zQEAVGCEYVX77P8Z_ejd(notificationSection);
+					profile.NotificationSettings = ImportNotificationSettings(notificationSection);
 					// The missing-attachment flags are set only when the source flag is true.
 					// Otherwise they keep whatever the notification conversion produced.
 					if (notificationSection.Value<bool?>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458638683)) ?? false)

@@ -17,6 +17,9 @@ namespace CysaVik
         /// Schreibt nach dem Import eine Warnung je E-Mail-Konto, für das mindestens ein überwachter Ordner ein Graph-Archivziel
         /// (<see cref="MonitoredFolder.ArchiveMode"/> = <see cref="ArchiveMode.Graph"/>) erhielt — v3 kennt dafür keine Entsprechung.
         /// </summary>
+#if ENGINE_OTHER_VERSION
+        // Warning of another version: its monitored folders carry an archive mode (ArchiveMode.Graph)
+        // and its accounts a ServerSettings.ProtocolType, which this program's model does not have.
         private void EmitV3GraphArchivimportWarnungen(ProfileImportResult result)
         {
             // Only accounts whose protocol is IMAP are collected; the offline local account is
@@ -57,6 +60,7 @@ namespace CysaVik
                     string.Format(SharedGlobalStrings.ImportV3GraphArchivWarnung, anchor, count));
             }
         }
+#endif
 
         /// <summary>
         /// Schreibt pro migriertem V3-Konto, dessen Anzeigename nach einem lokalen PST-Store aussieht, eine Warnung.
@@ -89,7 +93,7 @@ namespace CysaVik
             // The exact-name comparison uses the trimmed text, while the ".pst" check above runs
             // on the untrimmed value.
             var normalized = accountAnchor.Trim();
-            foreach (var pstStoreNamenExakt in dje_zNA7ELL7ENFZKRGHL3RBFV_ejd)
+            foreach (var pstStoreNamenExakt in sHvTables)
                 if (string.Equals(normalized, pstStoreNamenExakt, StringComparison.OrdinalIgnoreCase))
                     return true;
 
@@ -239,7 +243,7 @@ namespace CysaVik
                 var monitoredAccount = new MonitoredAccount
                 {
                     Folders = entry.Value
-                        .Select(folderPath => new MonitoredFolder { FolderPath = folderPath, IncludeSubfolders = includeSubfolders })
+                        .Select(folderPath => new MonitoredFolder { Path = folderPath, IncludingSubFolders = includeSubfolders })
                         .ToList()
                 };
                 // Anchors missing from the map keep the default EmailAccountId of the new
@@ -313,7 +317,7 @@ namespace CysaVik
 
             // Only the first path segment is compared; deeper segments after the root are kept
             // verbatim.
-            if (dje_zUVF6SYWAS872SVDXWW8M3_ejd.Contains(root))
+            if (sCategoryTables.Contains(root))
                 return "Posteingang" + rest;
 
             return folderPath;
@@ -331,7 +335,7 @@ namespace CysaVik
             // The inbox check ignores case, so an existing "posteingang" root is not prefixed a
             // second time.
             if (string.Equals(root, "Posteingang", StringComparison.OrdinalIgnoreCase)) return folderPath;
-            if (dje_zS8VE6M443B4TMF3WU6SFUF4WF3UQ_ejd.Contains(root)) return folderPath;
+            if (sSnapshotTables.Contains(root)) return folderPath;
             return "Posteingang" + "/" + folderPath;
         }
 
@@ -346,7 +350,7 @@ namespace CysaVik
             var result = v3Pattern;
             // Mappings are applied one after another, so a replacement value may be matched again
             // by a later mapping.
-            foreach (var mapping in dje_zLZH9JMN5BB227NA_ejd)
+            foreach (var mapping in sPdfImageTables)
             {
                 if (result.Contains(mapping.Key, StringComparison.OrdinalIgnoreCase))
                 {
@@ -404,7 +408,7 @@ namespace CysaVik
             // The first Guid assigned to an anchor wins; later paths with the same anchor,
             // compared case-insensitively, reuse it.
             if (!accountMap.ContainsKey(accountAnchor))
-                accountMap[accountAnchor] = dje_z54WFTLCRC97C2H984648F_ejd.Contains(accountAnchor)
+                accountMap[accountAnchor] = sPdfImageCategories.Contains(accountAnchor)
                     ? EmailAccounts.LocalDefaultAccountId
                     : Guid.NewGuid();
         }

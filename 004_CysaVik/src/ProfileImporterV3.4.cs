@@ -36,7 +36,7 @@ public partial class ProfileImporterV3
 		if (filterJson[EncryptedStrings.Get(458637347)] is JObject senderTypeJson
 			&& (senderTypeJson.Value<string>(EncryptedStrings.Get(458637369)) ?? EncryptedStrings.Get(458637386)) != EncryptedStrings.Get(458637386))
 		{
-			AddWarning(warnings, SharedGlobalStrings.Import_FilterSenderEmailTypeNichtUnterstuetzt);
+			AddEntry(warnings, SharedGlobalStrings.Import_FilterSenderEmailTypeNichtUnterstuetzt);
 		}
 		AddFlaggedStatusCriterion(filterSet, filterJson[EncryptedStrings.Get(458637405)] as JObject);
 		JToken eInvoiceToken = filterJson[EncryptedStrings.Get(458637422)];
@@ -45,15 +45,15 @@ public partial class ProfileImporterV3
 		// key; both shapes are accepted, and for the bare form the comparison falls back to its
 		// default.
 		string eInvoiceType = (eInvoiceJson == null
-			? TokenToString(eInvoiceToken)
-			: TokenToString(eInvoiceJson[EncryptedStrings.Get(458637422)])) ?? EncryptedStrings.Get(458637386);
+			? GetJValueString(eInvoiceToken)
+			: GetJValueString(eInvoiceJson[EncryptedStrings.Get(458637422)])) ?? EncryptedStrings.Get(458637386);
 		// The same key is read as the "none" marker in every section, so a missing value and an
 		// explicit "none" both mean no criterion is added.
 		if (eInvoiceType != EncryptedStrings.Get(458637386))
 		{
 			// Only the one comparison value checked below inverts the match; any other or missing
 			// comparison yields Equals.
-			string comparison = TokenToString(eInvoiceJson?[EncryptedStrings.Get(458637433)]) ?? EncryptedStrings.Get(458637448);
+			string comparison = GetJValueString(eInvoiceJson?[EncryptedStrings.Get(458637433)]) ?? EncryptedStrings.Get(458637448);
 			FilterEInvoiceSettings.EInvoiceType type;
 			if (eInvoiceType == EncryptedStrings.Get(458699985))
 			{
@@ -310,7 +310,7 @@ public partial class ProfileImporterV3
 				Operator = FilterOperator.InList,
 				CategorySettings = new FilterCategorySettings
 				{
-					Categories = includedCategories.Select((JToken category) => TokenToString(category)).ToList()
+					Categories = includedCategories.Select((JToken category) => GetJValueString(category)).ToList()
 				}
 			});
 		}
@@ -322,7 +322,7 @@ public partial class ProfileImporterV3
 				Operator = FilterOperator.NotInList,
 				CategorySettings = new FilterCategorySettings
 				{
-					Categories = excludedCategories.Select((JToken category) => TokenToString(category)).ToList()
+					Categories = excludedCategories.Select((JToken category) => GetJValueString(category)).ToList()
 				}
 			});
 		}

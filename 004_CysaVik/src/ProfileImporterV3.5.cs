@@ -90,13 +90,13 @@ namespace CysaVik
                     string excludeFilter = additionalFilterJson.Value<string>(EncodedStrings.Get(458638188)) ?? string.Empty;
 
                     if (!string.IsNullOrEmpty(includeFilter) || !string.IsNullOrEmpty(excludeFilter))
-                        AddWarning(warnings, SharedGlobalStrings.Import_InlineAnhangsFilterNichtUnterstuetzt);
+                        AddEntry(warnings, SharedGlobalStrings.Import_InlineAnhangsFilterNichtUnterstuetzt);
                 }
             }
 
             if (profileJson[EncodedStrings.Get(458731630)] is JObject saveEmailJson)
             {
-                TaskSettingsSaveEmail saveEmail = ImportSaveEmail(saveEmailJson, warnings);
+                TaskSettingsSaveEmail saveEmail = ToTaskSettingsSaveEmail(saveEmailJson, warnings);
                 if (saveEmail != null)
                     tasks.List.Add(saveEmail);
             }
@@ -113,19 +113,19 @@ namespace CysaVik
                 ImportDeleteTask(deleteJson, tasks, warnings);
             if (profileJson[EncodedStrings.Get(458731659)] is JObject confirmJson)
             {
-                TaskSettingsConfirm confirm = ImportConfirm(confirmJson);
+                TaskSettingsConfirm confirm = GetTaskSettingsConfirmFromJson(confirmJson);
                 if (confirm != null)
                     tasks.List.Add(confirm);
             }
             if (profileJson[EncodedStrings.Get(458645159)] is JObject downloadJson)
             {
-                TaskSettingsDownload download = ImportDownload(downloadJson, warnings);
+                TaskSettingsDownload download = ParseDownloadSettings(downloadJson, warnings);
                 if (download != null)
                     tasks.List.Add(download);
             }
             if (profileJson[EncodedStrings.Get(458645170)] is JObject databaseJson)
             {
-                TaskSettingsSaveToDatabase saveToDatabase = ImportSaveToDatabase(databaseJson);
+                TaskSettingsSaveToDatabase saveToDatabase = ParseSaveToDatabaseSettings(databaseJson);
                 if (saveToDatabase != null)
                     tasks.List.Add(saveToDatabase);
             }
@@ -176,12 +176,12 @@ namespace CysaVik
             string folderHandling = destinationJson?.Value<string>(EncodedStrings.Get(458645412)) ?? EncodedStrings.Get(458645460);
             settings.ProcessStatusIfDestinationFolderNotExists =
                 folderHandling == EncodedStrings.Get(458645464) ?
-                TaskProcessStatus.Error : TaskProcessStatus.Warning;
+                TaskProcessStatus.Error : TaskProcessStatus.Skipped;
             settings.ParentFolderNameToStopAt = destinationJson?.Value<string>(EncodedStrings.Get(458645486)) ?? string.Empty;
 
             var extractionRulesJson = destinationJson?[EncodedStrings.Get(458644493)] as JObject;
             if (extractionRulesJson != null)
-                settings.FileContentExtractionRules = ImportExtractionRules(extractionRulesJson);
+                settings.FileContentExtractionRules = ToTextExtractionRules(extractionRulesJson);
 
             // The attachment filter sits in a nested object under the same parent key that holds
             // the inline filter in ImportTasks.
@@ -220,13 +220,13 @@ namespace CysaVik
                         if (value1Json != null)
                         {
                             settings.FilterFileSize.Value1 = value1Json.Value<double?>(EncodedStrings.Get(458637643)) ?? 0;
-                            settings.FilterFileSize.Unit1 = ParseFileSizeUnit(value1Json.Value<string>(EncodedStrings.Get(458644604)));
+                            settings.FilterFileSize.Unit1 = MapFileSizeUnit(value1Json.Value<string>(EncodedStrings.Get(458644604)));
                         }
                         var value2Json = fileSizeJson[EncodedStrings.Get(458637507)] as JObject;
                         if (value2Json != null)
                         {
                             settings.FilterFileSize.Value2 = value2Json.Value<double?>(EncodedStrings.Get(458637643)) ?? 0;
-                            settings.FilterFileSize.Unit2 = ParseFileSizeUnit(value2Json.Value<string>(EncodedStrings.Get(458644604)));
+                            settings.FilterFileSize.Unit2 = MapFileSizeUnit(value2Json.Value<string>(EncodedStrings.Get(458644604)));
                         }
                     }
                 }
@@ -237,13 +237,13 @@ namespace CysaVik
                     // The image width and height filters are created only when their option
                     // differs from the "none" key. A missing option counts as "none".
                     if ((imageWidthJson.Value<string>(EncodedStrings.Get(458637433)) ?? EncodedStrings.Get(458637386)) != EncodedStrings.Get(458637386))
-                        settings.FilterImageWidth = ImportImageSizeFilter(imageWidthJson);
+                        settings.FilterImageWidth = MapNumberFilter(imageWidthJson);
                 }
                 var imageHeightJson = filterJson[EncodedStrings.Get(458644624)] as JObject;
                 if (imageHeightJson != null)
                 {
                     if ((imageHeightJson.Value<string>(EncodedStrings.Get(458637433)) ?? EncodedStrings.Get(458637386)) != EncodedStrings.Get(458637386))
-                        settings.FilterImageHeight = ImportImageSizeFilter(imageHeightJson);
+                        settings.FilterImageHeight = MapNumberFilter(imageHeightJson);
                 }
                 // The e-invoice filter uses the same key both for its container object and for the
                 // type value inside it.
@@ -266,23 +266,23 @@ namespace CysaVik
 
                             Operator = (eInvoiceJson.Value<string>(EncodedStrings.Get(458637433)) ?? EncodedStrings.Get(458637448))
                                        == EncodedStrings.Get(458637471)
-                                       ? FilterEInvoiceSettings.EInvoiceOperator.IsNot
-                                       : FilterEInvoiceSettings.EInvoiceOperator.Is,
+                                       ? FilterEInvoiceSettings.EInvoiceOperator.DoesNotContain
+                                       : FilterEInvoiceSettings.EInvoiceOperator.Contains,
                         };
                     }
                 }
             }
 
             if (attachmentsJson[EncodedStrings.Get(458644642)] is JObject zipJson)
-                settings.ZipOptions = ImportZipOptions(zipJson);
+                settings.ZipOptions = GetZipOptionsFromJson(zipJson);
 
             if (attachmentsJson[EncodedStrings.Get(458644659)] is JObject metadataJson)
-                settings.FileCopyOptions = ImportFileCopyOptions(metadataJson, warnings);
+                settings.FileCopyOptions = GetFileCopyOptionsFromJson(metadataJson, warnings);
 
             // PDF conversion options are read from the destination object, not from the attachment
             // section like the zip and metadata options.
             if (destinationJson?[EncodedStrings.Get(458644681)] is JObject pdfJson)
-                settings.PdfConversionOptions = ImportPdfConversionOptions(pdfJson, warnings);
+                settings.PdfConversionOptions = ConvertPdfConversionOptions(pdfJson, warnings);
 
             return settings;
         }

@@ -1,4 +1,3 @@
-using AEPShared.Placeholders;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -68,7 +67,7 @@ namespace CysaVik
             string notFoundDoWhat = destinationFolder?.Value<string>(ProfileDefaults.PropertyNameV3SaveToNotExist) ?? ProfileDefaults.PropertyNameV3SaveToNotExistSkip;
             // Only the exact error value maps to Error. A missing entry, the skip value, or any
             // other string all give Warning.
-            settings.ProcessStatusIfDestinationFolderNotExists = notFoundDoWhat == ProfileDefaults.PropertyNameV3SaveToNotExistError ? TaskProcessStatus.Error : TaskProcessStatus.Warning;
+            settings.ProcessStatusIfDestinationFolderNotExists = notFoundDoWhat == ProfileDefaults.PropertyNameV3SaveToNotExistError ? TaskProcessStatus.Error : TaskProcessStatus.Skipped;
             settings.ParentFolderNameToStopAt = destinationFolder?.Value<string>(ProfileDefaults.PropertyNameV3SaveToParentFolder) ?? string.Empty;
 
             JObject textExtractionRulesJson = destinationFolder?[ProfileDefaults.PropertyNameV3TextExtractionRules] as JObject;
@@ -122,7 +121,7 @@ namespace CysaVik
                     JObject filter = addAttachmentsOptions[ProfileDefaults.PropertyNameV3SaveToPDFOptionsAppendAttachmentsOptionsFilter] as JObject;
                     if (filter != null)
                     {
-                        pdfPageOptions.EmbedFilter = ToFilterExpression(filter);
+                        pdfPageOptions.EmbedFilter = GetAttachmentFilterSettingsFromJson(filter);
                     }
                 }
                 JObject addInlineImagesOptions = pdfOptionsV3[ProfileDefaults.PropertyNameV3SaveToPDFOptionsAppendInlineImagesOptions] as JObject;
@@ -131,7 +130,7 @@ namespace CysaVik
                     JObject filter = addInlineImagesOptions[ProfileDefaults.PropertyNameV3SaveToPDFOptionsAppendAttachmentsOptionsFilter] as JObject;
                     if (filter != null)
                     {
-                        pdfPageOptions.AppendFilter = ToFilterExpression(filter);
+                        pdfPageOptions.AppendFilter = GetAttachmentFilterSettingsFromJson(filter);
                     }
                 }
                 pdfPageOptions.AddBookmarks = pdfOptionsV3.Value<bool?>(ProfileDefaults.PropertyNameV3SaveToPDFOptionsAddBookmarks) ?? false;
@@ -142,7 +141,7 @@ namespace CysaVik
             {
                 // The global placeholder list is passed only to the copy options, not to the
                 // folder or file name migration above.
-                settings.FileCopyOptions = ToFileCopyOptions(postProcessors, globalPlaceholders);
+                settings.FileCopyOptions = GetFileCopyOptionsFromJson(postProcessors, globalPlaceholders);
             }
 
 
@@ -198,7 +197,7 @@ namespace CysaVik
                         FirstXCharacters = rule.Value<int?>(ProfileDefaults.PropertyNameV3TextExtractionRulesRulesFirstXCharacters) ?? 10,
                         LastXCharacters = rule.Value<int?>(ProfileDefaults.PropertyNameV3TextExtractionRulesRulesLastXCharacters) ?? 10,
                         Regex = rule.Value<string>(ProfileDefaults.PropertyNameV3TextExtractionRulesRulesRegex) ?? string.Empty,
-                        RegexGroups = rule.Value<string>(ProfileDefaults.PropertyNameV3TextExtractionRulesRulesRegexGroups) ?? TextExtractionRule.EmailRegexGroupTokens,
+                        RegexGroups = rule.Value<string>(ProfileDefaults.PropertyNameV3TextExtractionRulesRulesRegexGroups) ?? string.Empty,
                         ExampleText = rule.Value<string>(ProfileDefaults.PropertyNameV3TextExtractionRulesRulesExampleText) ?? string.Empty,
                         FilterAttachmentNameC = rule.Value<string>(ProfileDefaults.PropertyNameV3TextExtractionRulesRulesFilterAttachmentNameC) ?? string.Empty,
                         FilterAttachmentNameDNC = rule.Value<string>(ProfileDefaults.PropertyNameV3TextExtractionRulesRulesFilterAttachmentNameDNC) ?? string.Empty,

@@ -81,16 +81,16 @@ namespace CysaVik
                 {
                     if (filter[StringDecryptor.Decrypt(458644526)] is JObject attachment)
                     {
-                        taskAttachments.AttachmentFilter = MapFileSizeFilter(attachment);
+                        taskAttachments.AttachmentFilter = GetAttachmentFilterSettingsFromJson(attachment);
                     }
                     if (filter[StringDecryptor.Decrypt(458645119)] is JObject inline)
                     {
-                        taskAttachments.InlineAttachmentFilter = MapFileSizeFilter(inline);
+                        taskAttachments.InlineAttachmentFilter = GetAttachmentFilterSettingsFromJson(inline);
                     }
                 }
                 if (data[StringDecryptor.Decrypt(458644642)] is JObject compression)
                 {
-                    taskAttachments.ZipOptions = MapZipOptions(compression);
+                    taskAttachments.ZipOptions = GetZipOptionsFromJson(compression);
                 }
                 result.Add(taskAttachments);
             }
@@ -150,7 +150,7 @@ namespace CysaVik
                 result.PageRange = new PageRange
                 {
                     Range = (pageRange.Value<string>(StringDecryptor.Decrypt(458642993)) ?? StringDecryptor.Decrypt(458643013)) == StringDecryptor.Decrypt(458643028)
-                        ? PageRange.Ranges.PageRange
+                        ? PageRange.Ranges.SomePages
                         : PageRange.Ranges.AllPages,
                     FromPage = pageRange.Value<int?>(StringDecryptor.Decrypt(458643044)) ?? 1,
                     ToPage = pageRange.Value<int?>(StringDecryptor.Decrypt(458643051)) ?? 1,
@@ -158,15 +158,15 @@ namespace CysaVik
                 };
                 string fromPageRelation = pageRange.Value<string>(StringDecryptor.Decrypt(458643095)) ?? StringDecryptor.Decrypt(458643118);
                 // Only an exact match yields Absolute, and anything else is Relative.
-                result.PageRange.FromPageRelation = (fromPageRelation == StringDecryptor.Decrypt(458643139)) ? PageRange.Relations.Absolute : PageRange.Relations.Relative;
+                result.PageRange.FromPageRelation = (fromPageRelation == StringDecryptor.Decrypt(458643139)) ? PageRange.Relations.RelatedToFirstPage : PageRange.Relations.RelatedToLastPage;
                 // The fallback here is the same string the next line compares against, so a
                 // missing to-relation always imports as Absolute.
                 string toPageRelation = pageRange.Value<string>(StringDecryptor.Decrypt(458643162)) ?? StringDecryptor.Decrypt(458643139);
-                result.PageRange.ToPageRelation = (toPageRelation == StringDecryptor.Decrypt(458643139)) ? PageRange.Relations.Absolute : PageRange.Relations.Relative;
+                result.PageRange.ToPageRelation = (toPageRelation == StringDecryptor.Decrypt(458643139)) ? PageRange.Relations.RelatedToFirstPage : PageRange.Relations.RelatedToLastPage;
             }
             string autoRotate = v3Settings.Value<string>(StringDecryptor.Decrypt(458643191)) ?? StringDecryptor.Decrypt(458643214);
             // Only an exact match turns auto-rotate on. Unknown values give NO.
-            result.AutoRotateOption = (autoRotate == StringDecryptor.Decrypt(458643225)) ? PrintSettings.AutoRotateOptions.YES : PrintSettings.AutoRotateOptions.NO;
+            result.AutoRotateOption = (autoRotate == StringDecryptor.Decrypt(458643225)) ? PrintSettings.AutoRotateOptions.DoAutoRotate : PrintSettings.AutoRotateOptions.DoNotAutoRotate;
             result.AutoCenterContent = v3Settings.Value<bool?>(StringDecryptor.Decrypt(458643255)) ?? false;
             string printSizeMode = v3Settings.Value<string>(StringDecryptor.Decrypt(458643279)) ?? StringDecryptor.Decrypt(458643297);
             // Unrecognized scaling modes fall back to Fit.

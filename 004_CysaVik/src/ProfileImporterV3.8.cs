@@ -1,4 +1,3 @@
-using AEPShared.Confirm;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,14 +59,14 @@ namespace CysaVik
                         settings.FilterFileSize.Value1 = value1Obj.Value<double?>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637643)) ?? 0;
                         // The unit string may be null here, and GetFileSizeUnitFromString has to
                         // cope with that.
-                        settings.FilterFileSize.Unit1 = GetFileSizeUnitFromString(value1Obj.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458644604)));
+                        settings.FilterFileSize.Unit1 = MapFileSizeUnit(value1Obj.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458644604)));
                     }
 
                     var value2Obj = fileSize[dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637507)] as JObject;
                     if (value2Obj != null)
                     {
                         settings.FilterFileSize.Value2 = value2Obj.Value<double?>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637643)) ?? 0;
-                        settings.FilterFileSize.Unit2 = GetFileSizeUnitFromString(value2Obj.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458644604)));
+                        settings.FilterFileSize.Unit2 = MapFileSizeUnit(value2Obj.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458644604)));
                     }
                 }
             }
@@ -81,7 +80,7 @@ namespace CysaVik
                 string widthOperator = imageWidth.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637433)) ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637386);
                 if (widthOperator != dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637386))
                 {
-                    settings.FilterImageWidth = GetImageSizeFilterFromJson(imageWidth);
+                    settings.FilterImageWidth = MapNumberFilter(imageWidth);
                 }
             }
 
@@ -93,7 +92,7 @@ namespace CysaVik
                 string heightOperator = imageHeight.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637433)) ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637386);
                 if (heightOperator != dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637386))
                 {
-                    settings.FilterImageHeight = GetImageSizeFilterFromJson(imageHeight);
+                    settings.FilterImageHeight = MapNumberFilter(imageHeight);
                 }
             }
 
@@ -111,7 +110,7 @@ namespace CysaVik
                         Type = eInvoiceOperator == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458699985) ? FilterEInvoiceSettings.EInvoiceType.ZUGFeRD :
                                eInvoiceOperator == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458700007) ? FilterEInvoiceSettings.EInvoiceType.XRechnung :
                                FilterEInvoiceSettings.EInvoiceType.Any,
-                        Operator = (eInvoiceType.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637433)) ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637448)) == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637471) ? FilterEInvoiceSettings.EInvoiceOperator.IsNot : FilterEInvoiceSettings.EInvoiceOperator.Is
+                        Operator = (eInvoiceType.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637433)) ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637448)) == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637471) ? FilterEInvoiceSettings.EInvoiceOperator.DoesNotContain : FilterEInvoiceSettings.EInvoiceOperator.Contains
                     };
                 }
             }
@@ -146,7 +145,7 @@ namespace CysaVik
                 // The key is derived with PBKDF2 over SHA-1 with 1000 iterations and 32 bytes of
                 // output. These parameters must match the ones used when the value was encrypted,
                 // or DoFinal fails on the padding.
-                byte[] key = Rfc2898DeriveBytes.Pbkdf2(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642511), salt, 1000, HashAlgorithmName.SHA1, 32);
+                byte[] key = new Rfc2898DeriveBytes(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642511), salt, 1000, HashAlgorithmName.SHA1).GetBytes(32);
                 // Rijndael with a 256-bit block size, not AES. The 32-byte IV and the 32-byte
                 // block check above both depend on this block size.
                 PaddedBufferedBlockCipher cipher = new PaddedBufferedBlockCipher(new CbcBlockCipher(new RijndaelEngine(256)), new Pkcs7Padding());
@@ -186,7 +185,7 @@ namespace CysaVik
                 IncludeNameOfZipArchive = json.Value<bool?>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642668)) ?? false,
                 ExtractFilesToSubFolder = json.Value<bool?>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642690)) ?? false,
                 ExtractFilesOnly = json.Value<bool?>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642720)) ?? false,
-                ZipArchiveNameToUse = (json.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642751)) ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642769)) == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642796) ? ZipOptions.ZipArchiveNames.ManualEntry : ZipOptions.ZipArchiveNames.Subject
+                ZipArchiveNameToUse = (json.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642751)) ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642769)) == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642796) ? ZipOptions.ZipArchiveNames.DynamicName : ZipOptions.ZipArchiveNames.OriginalName
             };
             // The stored password is decrypted before SetPassword is called. A value that could
             // not be decrypted is passed on unchanged, not dropped.
@@ -240,7 +239,7 @@ namespace CysaVik
             {
                 // additionalFolders is passed through to the exception rules. Without an
                 // exceptions object, ExceptionRules keeps the default from FileCopyOptions.
-                options.ExceptionRules = GetFileCopyExceptionRulesFromJson(exceptions, additionalFolders);
+                options.ExceptionRules = BuildFilterSet(exceptions, additionalFolders);
             }
 
             return options;

@@ -86,7 +86,7 @@ namespace CysaVik
             {
                 // The helper receives the message list so copy-option problems can be reported to
                 // the caller.
-                settings.FileCopyOptions = dje_z8G7D2XH57RM3KJQ_ejd(copyOptions, messages);
+                settings.FileCopyOptions = GetFileCopyOptionsFromJson(copyOptions, messages);
             }
 
             JObject execution = taskObject[dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458637800)] as JObject;
@@ -141,8 +141,8 @@ namespace CysaVik
             // Skip.
             string entryExists = taskObject.Value<string>(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458642147)) ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458645312);
             settings.EntryExistsOption =
-                entryExists == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458645296) ? TaskSettingsSaveToDatabase.EntryExistsOptions.Expand :
-                TaskSettingsSaveToDatabase.EntryExistsOptions.Skip;
+                entryExists == dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458645296) ? TaskSettingsSaveToDatabase.EntryExistsOptions.Overwrite :
+                TaskSettingsSaveToDatabase.EntryExistsOptions.Cancel;
 
             // The server block sits two levels deep; a missing outer object yields null through
             // the conditional access, and the whole database section is skipped.
@@ -178,12 +178,12 @@ namespace CysaVik
                     // The stored connection list is loaded once, on the first configured server,
                     // and reused for later tasks so several imported tasks that name the same
                     // server and user share one connection.
-                    if (dje_zJU5E5ZZQ77HC7JQ_ejd == null)
+                    if (oConnections == null)
                     {
-                        dje_zJU5E5ZZQ77HC7JQ_ejd = DatabaseConnections.Load();
+                        oConnections = DatabaseConnections.Load();
                     }
 
-                    DatabaseConnection connection = dje_zJU5E5ZZQ77HC7JQ_ejd.FindMatching(serverInfo, userName, authentication);
+                    DatabaseConnection connection = oConnections.FindMatching(serverInfo, userName, authentication);
                     // No stored connection matches on server, user name and authentication, so one
                     // is created and added to the shared list; the flag set below records that the
                     // list now differs from what was loaded.
@@ -198,8 +198,8 @@ namespace CysaVik
                             UserName = userName,
                         };
 
-                        dje_zJU5E5ZZQ77HC7JQ_ejd.Add(connection);
-                        dje_z53F2MSMD7MKWZCZ_ejd = true;
+                        oConnections.Add(connection);
+                        bConnectionsChanged = true;
                     }
 
                     settings.SQLServerSettings.DatabaseConnectionId = connection.Id;

@@ -13,6 +13,16 @@ namespace CysaVik
 		private string sImageLogRowText;
 
 		/// <summary>
+		/// Set when the import added database connections, so they are saved at the end.
+		/// </summary>
+		private bool bConnectionsChanged;
+
+		/// <summary>
+		/// Name of the profile being converted.
+		/// </summary>
+		private string sCurrentProfileName;
+
+		/// <summary>
 		/// Fields keep their defaults until assigned: no connections, the image log closed, and no
 		/// row text, so AddEntry adds entries without a suffix.
 		/// </summary>

@@ -25,7 +25,7 @@ public class ProfilePresetManager
         {
             // The preset is a plain flag, so only Enabled or Disabled can result here. No other
             // rotate option is ever assigned.
-            pSettings.MessagePrintSettings.AutoRotateOption = presets.AutoRotatePagesMessage ? PrintSettings.AutoRotateOptions.Enabled : PrintSettings.AutoRotateOptions.Disabled;
+            pSettings.MessagePrintSettings.AutoRotateOption = presets.AutoRotatePagesMessage ? PrintSettings.AutoRotateOptions.DoAutoRotate : PrintSettings.AutoRotateOptions.DoNotAutoRotate;
 
             pSettings.MessagePrintSettings.AutoCenterContent = presets.AutoCenterContentMessage;
             pSettings.MessagePrintSettings.PrintSizeModeOption = presets.PrintSizeModeMessage;
@@ -34,7 +34,7 @@ public class ProfilePresetManager
         //Messages -> Attachments
         foreach (var pSettings in profile.Tasks.List.OfType<TaskSettingsPrintAttachments>())
         {
-            pSettings.AttachmentPrintSettings.AutoRotateOption = presets.AutoRotatePagesAttachments ? PrintSettings.AutoRotateOptions.Enabled : PrintSettings.AutoRotateOptions.Disabled;
+            pSettings.AttachmentPrintSettings.AutoRotateOption = presets.AutoRotatePagesAttachments ? PrintSettings.AutoRotateOptions.DoAutoRotate : PrintSettings.AutoRotateOptions.DoNotAutoRotate;
 
             pSettings.AttachmentPrintSettings.AutoCenterContent = presets.AutoCenterContentAttachments;
             pSettings.AttachmentPrintSettings.PrintSizeModeOption = presets.PrintSizeModeAttachments;

@@ -10,7 +10,7 @@ namespace CysaVik
     /// </summary>
     public class ProfileStatusses
     {
-        private const string cFileName = "ProfileStatus.json";
+        internal const string cFileName = "ProfileStatus.json";
 
         public Dictionary<int, ProfileStatus> Dict { get; set; } = new Dictionary<int, ProfileStatus>();
 

@@ -1004,7 +1004,7 @@ public class Profiles
   {
     try
     {
-      string profileStatusPath = AppData.GetAppDataPath(ProfileStatus.cFileName);
+      string profileStatusPath = AppData.GetAppDataPath(ProfileStatusses.cFileName);
       if (!File.Exists(profileStatusPath))
       {
         return;
@@ -1068,7 +1068,7 @@ public class Profiles
       }
 
       string lastError;
-      if (new Serializer(AppData.GetAppDataPath(ProfileStatus.cFileName)).TrySave(list, out lastError))
+      if (new Serializer(AppData.GetAppDataPath(ProfileStatusses.cFileName)).TrySave(list, out lastError))
       {
         _lastSavedProfileStatusJson = currentJson;
       }

@@ -272,6 +272,17 @@ public static class RebexExceptionText
     }
 
     /// <summary>
+    /// Type and combined text of each exception in the chain, on one line, for diagnostics.
+    /// </summary>
+    public static string Describe(Exception ex)
+    {
+        var parts = new System.Collections.Generic.List<string>();
+        for (Exception current = ex; current != null; current = current.InnerException)
+            parts.Add(current.GetType().Name + ": " + Combine(current));
+        return string.Join(" -> ", parts);
+    }
+
+    /// <summary>
     /// Returns the first value under the data key that converts to an int; unconvertible values are
     /// swallowed and the walk continues. Returns null for a null exception or when nothing
     /// converts.

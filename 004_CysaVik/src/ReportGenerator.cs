@@ -94,7 +94,7 @@ namespace CysaVik
                 // Returning to sheet 1 makes the saved file open on the overview.
                 m_xlsFile.ActiveSheet = 1;
 
-                if (settings.OutputTarget == OutputTargets.StorageDirectory)
+                if (settings.OutputTarget == ReportSettings.OutputTargets.StorageDirectory)
                 {
                     GenerateStorageDirectory(settings);
                 }

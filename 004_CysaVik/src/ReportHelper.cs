@@ -9,6 +9,13 @@ namespace CysaVik
     /// </summary>
     public class ReportHelper
     {
+        // Registry key (below HKCU, plus AppNamePlusVersion) and formats of the stored send times;
+        // also used by ErrorReportHelper and ErrorReportSender.
+        public const string cRegistryRootFolder = @"Software\galmeRel\";
+        public const string cRegistryValueLastEmailSentTime = "LastEmailSentTime";
+        public const string cRegistryDateFormat = "yyyy-MM-dd HH:mm:ss";
+        public const string cSubjectDateFormat = "yyyy-MM-dd HH:mm";
+
         private bool _skipFirstCheck = true;
         private readonly Func<OptionsReport> _getOptions;
         private readonly Func<DateTime> _getLastSentTime;

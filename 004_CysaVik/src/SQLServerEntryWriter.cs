@@ -110,7 +110,7 @@ namespace CysaVik
                         {                            
                             var col = insertCols[i];
                             var paramName = paramNames[i];
-                            if (col.DataType == DBColumn.DataTypes.String)
+                            if (col.DataType == DBColumn.DataTypes.Text)
                             {
                                 // Strings are typed explicitly as NVarChar. Other types are
                                 // inferred by AddWithValue. A null value becomes DBNull.

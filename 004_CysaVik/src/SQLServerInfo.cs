@@ -89,7 +89,7 @@ namespace CysaVik
 
             builder.TrustServerCertificate = true;
 
-            if (authentication == SQLServerSettings.Authentifications.IntegratedSecurity)
+            if (authentication == SQLServerSettings.Authentifications.Windows)
             {
                 builder.IntegratedSecurity = true;
             }
@@ -365,7 +365,7 @@ namespace CysaVik
                 using (SqlConnection connection = new SqlConnection(GetConnectionString(sqlServerSettings)))
                 {
                     await connection.OpenAsync(cancellationToken).ConfigureAwait(false);
-                    DataTable dataTable = await connection.GetSchemaAsync(CommonStrings.Tables, cancellationToken).ConfigureAwait(false);
+                    DataTable dataTable = connection.GetSchema(CommonStrings.Tables);
                     foreach (DataRow row in dataTable.Rows)
                     {
                         if (row[CommonStrings.TableType] is string tableType && tableType.Equals(CommonStrings.BaseTable, StringComparison.CurrentCultureIgnoreCase))
@@ -428,7 +428,7 @@ namespace CysaVik
                     TrustServerCertificate = true,
                 };
 
-                if (authentication == SQLServerSettings.Authentifications.IntegratedSecurity)
+                if (authentication == SQLServerSettings.Authentifications.Windows)
                 {
                     builder.IntegratedSecurity = true;
                 }
@@ -501,7 +501,7 @@ namespace CysaVik
                 using (SqlConnection connection = new SqlConnection(connectionString))
                 {
                     await connection.OpenAsync(cancellationToken).ConfigureAwait(false);
-                    DataTable dt = await connection.GetSchemaAsync(CommonStrings.Databases, cancellationToken).ConfigureAwait(false);
+                    DataTable dt = connection.GetSchema(CommonStrings.Databases);
                     foreach (DataRow row in dt.Rows)
                     {
                         if (row[CommonStrings.databaseName] is string databaseName && !excludedDatabases.Contains(databaseName.ToLower()))

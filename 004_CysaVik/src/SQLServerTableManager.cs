@@ -89,7 +89,7 @@ namespace CysaVik {
                     return false;
                 }
 
-                DBTable dataTable = sqlServerSettings.MessageDataTable;
+                MessageDataTable dataTable = sqlServerSettings.MessageDataTable;
                 // Existing columns are matched by name, using whatever comparer the returned set
                 // was built with. A disabled column is never added, even when it is missing.
                 List<DBColumn> missingColumns = dataTable.GetColumns().Where(c => c.Enabled && !columnNames!.Contains(c.Name)).ToList();
@@ -125,7 +125,7 @@ namespace CysaVik {
                     return false;
                 }
 
-                DBTable dataTable = sqlServerSettings.MessageDataTable;
+                MessageDataTable dataTable = sqlServerSettings.MessageDataTable;
                 List<DBColumn> columns = dataTable.GetColumns().Where(column => column.Enabled && !identifiersAndColumnNames!.Any(r => r.identifier == column.Identifier)).ToList();
                 string connectionString = SQLServerInfo.GetConnectionString(sqlServerSettings);
 
@@ -164,7 +164,7 @@ namespace CysaVik {
                     return false;
                 }
 
-                DBTable dataTable = sqlServerSettings.MessageDataTable;
+                MessageDataTable dataTable = sqlServerSettings.MessageDataTable;
                 var existingDescriptions = dataTable.GetColumns().Where(column => column.Enabled).Join(identifiersAnddescriptions!,
                     column => column.Identifier,
                     identifierAndDesc => identifierAndDesc.identifier,

@@ -65,11 +65,11 @@ namespace CysaVik
             // import path so downstream consumers (rule eval, concurrency test) see the
             // same shape they'd see in production.
             mailMsg.Load(filePath);
-            // Empty account lookups, since a sample file has no owning account to resolve.
+            // Empty UID and folder, since a sample file lies in no mailbox.
             return RebexMessageConverter.ToEmailMessage(
                 mailMsg,
-                accountEmailLookup: string.Empty,
-                accountNameLookup: string.Empty);
+                uniqueId: string.Empty,
+                folderPath: string.Empty);
         }
 
         private static EmailMessage LoadFromMsg(string filePath)
@@ -135,9 +135,9 @@ namespace CysaVik
                     // dropped.
                     switch (r.Type)
                     {
-                        case RecipientType.To:  email.To.Add(addr); break;
-                        case RecipientType.Cc:  email.Cc.Add(addr); break;
-                        case RecipientType.Bcc: email.Bcc.Add(addr); break;
+                        case MsgReader.Outlook.RecipientType.To:  email.To.Add(addr); break;
+                        case MsgReader.Outlook.RecipientType.Cc:  email.Cc.Add(addr); break;
+                        case MsgReader.Outlook.RecipientType.Bcc: email.Bcc.Add(addr); break;
                     }
                 }
             }

@@ -1,4 +1,3 @@
-using AEPShared.Emailer;
 
 namespace CysaVik;
 

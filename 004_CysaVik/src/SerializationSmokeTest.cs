@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
-using ReportSettings = AEPShared.Model.ReportSettings.ReportSettings;
 
 namespace CysaVik
 {

@@ -16,7 +16,7 @@ namespace CysaVik {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458628504), typeof(SharedGlobalStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new KeyNameResourceManager(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458628504), typeof(SharedGlobalStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -2988,6 +2988,558 @@ namespace CysaVik {
         public static string ProfilInaktivNachgeholtEingang {
             get {
                 return ResourceManager.GetString(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458678020), resourceCulture);
+            }
+        }
+
+        public static string AccountDetailsUnvollstaendig {
+            get {
+                return ResourceManager.GetString("AccountDetailsUnvollstaendig", resourceCulture);
+            }
+        }
+
+        public static string AccountsFileName {
+            get {
+                return ResourceManager.GetString("AccountsFileName", resourceCulture);
+            }
+        }
+
+        public static string ArialFallback {
+            get {
+                return ResourceManager.GetString("ArialFallback", resourceCulture);
+            }
+        }
+
+        public static string Attachment {
+            get {
+                return ResourceManager.GetString("Attachment", resourceCulture);
+            }
+        }
+
+        public static string Aufgabe {
+            get {
+                return ResourceManager.GetString("Aufgabe", resourceCulture);
+            }
+        }
+
+        public static string AufgabeEmail {
+            get {
+                return ResourceManager.GetString("AufgabeEmail", resourceCulture);
+            }
+        }
+
+        public static string Bis {
+            get {
+                return ResourceManager.GetString("Bis", resourceCulture);
+            }
+        }
+
+        public static string Bitte1 {
+            get {
+                return ResourceManager.GetString("Bitte1", resourceCulture);
+            }
+        }
+
+        public static string DauerhafteFehlerDateiName {
+            get {
+                return ResourceManager.GetString("DauerhafteFehlerDateiName", resourceCulture);
+            }
+        }
+
+        public static string DiagRotationErweiterung {
+            get {
+                return ResourceManager.GetString("DiagRotationErweiterung", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseAuszugUeberschreibung {
+            get {
+                return ResourceManager.GetString("DiagnoseAuszugUeberschreibung", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseBereich {
+            get {
+                return ResourceManager.GetString("DiagnoseBereich", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseBis {
+            get {
+                return ResourceManager.GetString("DiagnoseBis", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseConfigStateOK {
+            get {
+                return ResourceManager.GetString("DiagnoseConfigStateOK", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseEnde {
+            get {
+                return ResourceManager.GetString("DiagnoseEnde", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseKeineZeitgestempeltenZeilen {
+            get {
+                return ResourceManager.GetString("DiagnoseKeineZeitgestempeltenZeilen", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseLesefehler {
+            get {
+                return ResourceManager.GetString("DiagnoseLesefehler", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseNichtVorhanden {
+            get {
+                return ResourceManager.GetString("DiagnoseNichtVorhanden", resourceCulture);
+            }
+        }
+
+        public static string DiagnosePraefixAeltereZeilen {
+            get {
+                return ResourceManager.GetString("DiagnosePraefixAeltereZeilen", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseProtokoll {
+            get {
+                return ResourceManager.GetString("DiagnoseProtokoll", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseStunden {
+            get {
+                return ResourceManager.GetString("DiagnoseStunden", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseSuffixAeltereZeilen {
+            get {
+                return ResourceManager.GetString("DiagnoseSuffixAeltereZeilen", resourceCulture);
+            }
+        }
+
+        public static string DiagnoseZeilenProDateiMax {
+            get {
+                return ResourceManager.GetString("DiagnoseZeilenProDateiMax", resourceCulture);
+            }
+        }
+
+        public static string Email {
+            get {
+                return ResourceManager.GetString("Email", resourceCulture);
+            }
+        }
+
+        public static string EmailBody {
+            get {
+                return ResourceManager.GetString("EmailBody", resourceCulture);
+            }
+        }
+
+        public static string EmailCommitsPhase1Path1 {
+            get {
+                return ResourceManager.GetString("EmailCommitsPhase1Path1", resourceCulture);
+            }
+        }
+
+        public static string EmailUebersprungenPostponeDelayedProcessing {
+            get {
+                return ResourceManager.GetString("EmailUebersprungenPostponeDelayedProcessing", resourceCulture);
+            }
+        }
+
+        public static string EmailkontendetektorPrfng {
+            get {
+                return ResourceManager.GetString("EmailkontendetektorPrfng", resourceCulture);
+            }
+        }
+
+        public static string EmailtriggerfilterAktivaus0Profile {
+            get {
+                return ResourceManager.GetString("EmailtriggerfilterAktivaus0Profile", resourceCulture);
+            }
+        }
+
+        public static string EmailverarbeitungErfolgreichAbgeschlossen {
+            get {
+                return ResourceManager.GetString("EmailverarbeitungErfolgreichAbgeschlossen", resourceCulture);
+            }
+        }
+
+        public static string EntferntUngueltigerPendingEintragEmpfangsdatumAufOderNachStartzeit {
+            get {
+                return ResourceManager.GetString("EntferntUngueltigerPendingEintragEmpfangsdatumAufOderNachStartzeit", resourceCulture);
+            }
+        }
+
+        public static string FailedToRetrieveMessages {
+            get {
+                return ResourceManager.GetString("FailedToRetrieveMessages", resourceCulture);
+            }
+        }
+
+        public static string FehlerBeiDemLesenDerNachschlagetabelle {
+            get {
+                return ResourceManager.GetString("FehlerBeiDemLesenDerNachschlagetabelle", resourceCulture);
+            }
+        }
+
+        public static string FolderPathSeparator {
+            get {
+                return ResourceManager.GetString("FolderPathSeparator", resourceCulture);
+            }
+        }
+
+        public static string GefaessEintraegeAltergruende {
+            get {
+                return ResourceManager.GetString("GefaessEintraegeAltergruende", resourceCulture);
+            }
+        }
+
+        public static string GefaessSperrenAufgehobenAlterTtl {
+            get {
+                return ResourceManager.GetString("GefaessSperrenAufgehobenAlterTtl", resourceCulture);
+            }
+        }
+
+        public static string GeplanteErsetzung {
+            get {
+                return ResourceManager.GetString("GeplanteErsetzung", resourceCulture);
+            }
+        }
+
+        public static string GeplanteErsetzungHarterSchwerFehler {
+            get {
+                return ResourceManager.GetString("GeplanteErsetzungHarterSchwerFehler", resourceCulture);
+            }
+        }
+
+        public static string GraphAccountThrottledCooldownSource {
+            get {
+                return ResourceManager.GetString("GraphAccountThrottledCooldownSource", resourceCulture);
+            }
+        }
+
+        public static string GraphThisAccount {
+            get {
+                return ResourceManager.GetString("GraphThisAccount", resourceCulture);
+            }
+        }
+
+        public static string GraphUnknownAccount {
+            get {
+                return ResourceManager.GetString("GraphUnknownAccount", resourceCulture);
+            }
+        }
+
+        public static string GraphUnknownError {
+            get {
+                return ResourceManager.GetString("GraphUnknownError", resourceCulture);
+            }
+        }
+
+        public static string HousekeepingBereinigung {
+            get {
+                return ResourceManager.GetString("HousekeepingBereinigung", resourceCulture);
+            }
+        }
+
+        public static string HousekeepingReplacements {
+            get {
+                return ResourceManager.GetString("HousekeepingReplacements", resourceCulture);
+            }
+        }
+
+        public static string IdleZielfilterHatSichGeaendertStarteCoordinatorNeu {
+            get {
+                return ResourceManager.GetString("IdleZielfilterHatSichGeaendertStarteCoordinatorNeu", resourceCulture);
+            }
+        }
+
+        public static string Image {
+            get {
+                return ResourceManager.GetString("Image", resourceCulture);
+            }
+        }
+
+        public static string ImapIdleAktiviertFuer0Zielpfade {
+            get {
+                return ResourceManager.GetString("ImapIdleAktiviertFuer0Zielpfade", resourceCulture);
+            }
+        }
+
+        public static string ImmerAngezeigt {
+            get {
+                return ResourceManager.GetString("ImmerAngezeigt", resourceCulture);
+            }
+        }
+
+        public static string Inbox {
+            get {
+                return ResourceManager.GetString("Inbox", resourceCulture);
+            }
+        }
+
+        public static string InitialUserSettingsDateValue {
+            get {
+                return ResourceManager.GetString("InitialUserSettingsDateValue", resourceCulture);
+            }
+        }
+
+        public static string KeinKontoZumVerbinden {
+            get {
+                return ResourceManager.GetString("KeinKontoZumVerbinden", resourceCulture);
+            }
+        }
+
+        public static string KeineZielpfadeFuerImapIdleGefundenUeberspringeN {
+            get {
+                return ResourceManager.GetString("KeineZielpfadeFuerImapIdleGefundenUeberspringeN", resourceCulture);
+            }
+        }
+
+        public static string KontextPersistiert {
+            get {
+                return ResourceManager.GetString("KontextPersistiert", resourceCulture);
+            }
+        }
+
+        public static string KontoUnbekannt {
+            get {
+                return ResourceManager.GetString("KontoUnbekannt", resourceCulture);
+            }
+        }
+
+        public static string MitDerFehlermeldung {
+            get {
+                return ResourceManager.GetString("MitDerFehlermeldung", resourceCulture);
+            }
+        }
+
+        public static string NichtVerfuegbar {
+            get {
+                return ResourceManager.GetString("NichtVerfuegbar", resourceCulture);
+            }
+        }
+
+        public static string NoIncomingServerConfigured {
+            get {
+                return ResourceManager.GetString("NoIncomingServerConfigured", resourceCulture);
+            }
+        }
+
+        public static string NoPasswordConfiguredInfo {
+            get {
+                return ResourceManager.GetString("NoPasswordConfiguredInfo", resourceCulture);
+            }
+        }
+
+        public static string NoUsernameConfigured {
+            get {
+                return ResourceManager.GetString("NoUsernameConfigured", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseAuthenticationFailed {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseAuthenticationFailed", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseBeAuthenticated {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseBeAuthenticated", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseInteractiveAuthRequired {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseInteractiveAuthRequired", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseMapiOfflineMode {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseMapiOfflineMode", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseMapiSynchronisation {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseMapiSynchronisation", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseNoSupportedApp {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseNoSupportedApp", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseNotLoggedIn {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseNotLoggedIn", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseReauthenticate {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseReauthenticate", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseSignInRequired {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseSignInRequired", resourceCulture);
+            }
+        }
+
+        public static string OutlookAuthPhraseTokenUnavailable {
+            get {
+                return ResourceManager.GetString("OutlookAuthPhraseTokenUnavailable", resourceCulture);
+            }
+        }
+
+        public static string P_DoNotProcessAgain {
+            get {
+                return ResourceManager.GetString("P_DoNotProcessAgain", resourceCulture);
+            }
+        }
+
+        public static string P_Unknown {
+            get {
+                return ResourceManager.GetString("P_Unknown", resourceCulture);
+            }
+        }
+
+        public static string PlatzhalterUeberriftenPattern {
+            get {
+                return ResourceManager.GetString("PlatzhalterUeberriftenPattern", resourceCulture);
+            }
+        }
+
+        public static string PrintToFileNamePatternDefault {
+            get {
+                return ResourceManager.GetString("PrintToFileNamePatternDefault", resourceCulture);
+            }
+        }
+
+        public static string ProcessingMarkierungenAltergruende {
+            get {
+                return ResourceManager.GetString("ProcessingMarkierungenAltergruende", resourceCulture);
+            }
+        }
+
+        public static string ProcessingStatusFreigegeben {
+            get {
+                return ResourceManager.GetString("ProcessingStatusFreigegeben", resourceCulture);
+            }
+        }
+
+        public static string Sep300 {
+            get {
+                return ResourceManager.GetString("Sep300", resourceCulture);
+            }
+        }
+
+        public static string TagesprotokollName {
+            get {
+                return ResourceManager.GetString("TagesprotokollName", resourceCulture);
+            }
+        }
+
+        public static string TargetDefaultName {
+            get {
+                return ResourceManager.GetString("TargetDefaultName", resourceCulture);
+            }
+        }
+
+        public static string TeilweiseEmailverarbeitungIstErfolgreichAberEinigeEmailsSind0 {
+            get {
+                return ResourceManager.GetString("TeilweiseEmailverarbeitungIstErfolgreichAberEinigeEmailsSind0", resourceCulture);
+            }
+        }
+
+        public static string This {
+            get {
+                return ResourceManager.GetString("This", resourceCulture);
+            }
+        }
+
+        public static string ThisEmailAccount {
+            get {
+                return ResourceManager.GetString("ThisEmailAccount", resourceCulture);
+            }
+        }
+
+        public static string TtlOverThirtyDaysRemoved {
+            get {
+                return ResourceManager.GetString("TtlOverThirtyDaysRemoved", resourceCulture);
+            }
+        }
+
+        public static string TtlVeryOldProcessedPruned {
+            get {
+                return ResourceManager.GetString("TtlVeryOldProcessedPruned", resourceCulture);
+            }
+        }
+
+        public static string Unbekannt {
+            get {
+                return ResourceManager.GetString("Unbekannt", resourceCulture);
+            }
+        }
+
+        public static string V3MigrationFehler {
+            get {
+                return ResourceManager.GetString("V3MigrationFehler", resourceCulture);
+            }
+        }
+
+        public static string V3MigrationLaufzeitdatum {
+            get {
+                return ResourceManager.GetString("V3MigrationLaufzeitdatum", resourceCulture);
+            }
+        }
+
+        public static string V3MigrationRegistry {
+            get {
+                return ResourceManager.GetString("V3MigrationRegistry", resourceCulture);
+            }
+        }
+
+        public static string V3MigrationZielverzeichnis {
+            get {
+                return ResourceManager.GetString("V3MigrationZielverzeichnis", resourceCulture);
+            }
+        }
+
+        public static string VerarbeiteteEmailinfosAltergruende {
+            get {
+                return ResourceManager.GetString("VerarbeiteteEmailinfosAltergruende", resourceCulture);
+            }
+        }
+
+        public static string WindowSizeValueFormat {
+            get {
+                return ResourceManager.GetString("WindowSizeValueFormat", resourceCulture);
+            }
+        }
+
+        public static string kblZeitstempelFormat {
+            get {
+                return ResourceManager.GetString("kblZeitstempelFormat", resourceCulture);
+            }
+        }
+
+        public static string wurde {
+            get {
+                return ResourceManager.GetString("wurde", resourceCulture);
             }
         }
     }

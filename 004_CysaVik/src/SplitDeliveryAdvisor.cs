@@ -200,7 +200,7 @@ public static class SplitDeliveryAdvisor
 
             result = new SplitDeliveryCheckResult
             {
-                Verdict = isGateway ? SplitDeliveryVerdict.Gateway : SplitDeliveryVerdict.ThirdPartyHosted,
+                Verdict = isGateway ? SplitDeliveryVerdict.SecurityGatewayMx : SplitDeliveryVerdict.ForeignMx,
                 Domain = domain,
                 PrimaryMxHost = records.OrderBy(record => record.Preference).First().Host
             };

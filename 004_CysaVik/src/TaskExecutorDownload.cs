@@ -57,7 +57,7 @@ public class TaskExecutorDownload : ITaskExecutor
       // blank. With neither body, the regex runs on an empty string and the result is NoMatch.
       string body = !string.IsNullOrWhiteSpace(textBody) ? textBody : !string.IsNullOrWhiteSpace(htmlBody) ? htmlBody : string.Empty;
 
-      List<string> urls = [.. _urlRegex.Matches(body)
+      List<string> urls = [.. _urlRegex.Matches(body).Cast<System.Text.RegularExpressions.Match>()
          .Select(m => m.Value.TrimEnd('.', ',', ')', ']'))
          .Distinct(StringComparer.OrdinalIgnoreCase)
          .Where(u => prefixes.Any(p => u.StartsWith(p, StringComparison.OrdinalIgnoreCase)))
@@ -75,7 +75,7 @@ public class TaskExecutorDownload : ITaskExecutor
          return results;
       }
 
-      string destination = DriveMappingResolver.Instance.Resolve(PlaceholderReplacer.Replace(ts.DestinationFolder, context, allowWildcards: false, preserveSlashInValue: true));
+      string destination = DriveMappingResolver.Instance.Resolve(PlaceholderReplacer.Replace(ts.DestinationFolder, context));
       context.ProtectedPathSegments = PathLengthLimiter.CollectFixedPatternSegments(ts.DestinationFolder, ts.FileNamePattern);
 
       // When the folder must exist, one status replaces all per-link results. An error message is
@@ -135,7 +135,7 @@ public class TaskExecutorDownload : ITaskExecutor
             // resolves to the same name, and the file-exists action decides what happens after the
             // first.
             if (!string.IsNullOrWhiteSpace(ts.FileNamePattern))
-               fileName = PlaceholderReplacer.ReplaceInvalidFileNameChars(PlaceholderReplacer.Replace(ts.FileNamePattern, context, allowWildcards: false, preserveSlashInValue: true));
+               fileName = PlaceholderReplacer.ReplaceInvalidFileNameChars(PlaceholderReplacer.Replace(ts.FileNamePattern, context));
 
             string savePath = Path.Combine(destination, fileName);
             savePath = StorageManager.GetFinalPath(savePath, ts.FileExistsAction, context);

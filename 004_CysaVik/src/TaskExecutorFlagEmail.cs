@@ -1,4 +1,3 @@
-using AEPShared.EmailAccount;
 
 namespace CysaVik;
 

@@ -53,7 +53,7 @@ public class TaskExecutorPrintMessage : ITaskExecutor
                     Collate = taskSettingsPrintMessage.MessagePrintSettings.Collate,
                 };
                 // Off leaves the printer's own duplex setting untouched.
-                if (taskSettingsPrintMessage.MessagePrintSettings.Duplex != PrintSettings.DuplexOptions.Off)
+                if (taskSettingsPrintMessage.MessagePrintSettings.Duplex != PrintSettings.DuplexOptions.Default)
                 {
                     printerSettings.Duplex = taskSettingsPrintMessage.MessagePrintSettings.Duplex switch
                     {
@@ -135,7 +135,7 @@ public class TaskExecutorPrintMessage : ITaskExecutor
         {
             if (!string.IsNullOrEmpty(addSubjectPrefix.Prefix))
             {
-                string resolvedPrefix = PlaceholderReplacer.Replace(addSubjectPrefix.Prefix, context, resolveMessageFilePath: false, resolveAttachmentFileNames: false);
+                string resolvedPrefix = PlaceholderReplacer.Replace(addSubjectPrefix.Prefix, context);
                 // The case-insensitive check keeps a prefix from being doubled when the subject
                 // already starts with it, e.g. "RE: " on a subject that begins with "re: ".
                 if (!subject.StartsWith(resolvedPrefix, StringComparison.OrdinalIgnoreCase))
@@ -189,7 +189,7 @@ public class TaskExecutorPrintMessage : ITaskExecutor
 
         // Page setup is applied after the header and font changes so it covers the final document
         // content.
-        RichEditPrintPageSetup.Apply(server, printerSettings, taskSettings.MessagePrintSettings, isHtml: true);
+        RichEditPrintPageSetup.Apply(server, printerSettings, taskSettings.MessagePrintSettings, syncPaperSizeToPrinter: true);
         TaskExecutorPrintAttachments.ShrinkOversizedImages(server);
 
         // The body is first rendered to a uniquely named temporary PDF and then printed from it;

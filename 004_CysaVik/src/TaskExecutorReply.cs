@@ -334,7 +334,7 @@ public class TaskExecutorReply : ITaskExecutor
 
     bool businessHoursActive;
 
-    if (condition.BusinessHoursSource == ReplyConditionSettings.BusinessHoursSources.Custom)
+    if (condition.BusinessHoursSource == ReplyConditionSettings.BusinessHoursSources.IndividualBusinessHours)
     {
       businessHoursActive = condition.BusinessDays.GetIsValidProcessingTime();
     }

@@ -1,8 +1,3 @@
-using AEP.Comparer;
-using DevExpress.Spreadsheet;
-using DevExpress.Utils.Extensions;
-using Microsoft.Data.SqlClient;
-using Rebex.Mail;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -196,8 +191,8 @@ namespace CysaVik
                     && t.FileContentExtractionRules.Active
                     && TextExtractorFilter.IsAllowedExtension(attachment.FileName, Options.Instance.Filter.FileExtensionsForExtraction))
                 {
-                    Dictionary<string, List<byte[]>> fileContentForExtraction = new(
-                        [new KeyValuePair<string, List<byte[]>>(attachment.FileName, [attachment.Content ?? []])])
+                    Dictionary<string, List<byte[]>> fileContentForExtraction = new()
+                        { { attachment.FileName, [attachment.Content ?? []] } }
                         ;
                     // Extraction errors are ignored, and whatever placeholders come back are used,
                     // possibly an empty list.
@@ -389,7 +384,7 @@ namespace CysaVik
                         entry,
                         context.Profile?.General?.Id ?? 0,
                         context.Profile?.General?.Name ?? string.Empty,
-                        $"{context.Profile?.General?.Id}{Global.StringSeparator}{settings.GetTaskType()}"
+                        $"{context.Profile?.General?.Id}{SharedGlobalStrings.Sep300}{settings.GetTaskType()}"
                     );
                 }
                 else

@@ -64,7 +64,7 @@ public class TaskExecutorSaveEmail : ITaskExecutor
                 var contents = new Dictionary<string, List<byte[]>>
                 {
                     {
-                        AlternateContentTypes.RFC822, 
+                        "message/rfc822", 
                         [System.Text.Encoding.UTF8.GetBytes(strBody)]
                     }
                 };

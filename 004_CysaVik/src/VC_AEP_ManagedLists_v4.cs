@@ -16,7 +16,7 @@ namespace CysaVik
         public bool FirstRowIsHeader { get; set; } = false;
         public string FilePath { get; set; } = string.Empty;
         public bool FileIsCSV { get; set; } = true;
-        public string CsvSeparator { get; set; } = globalstrings.TrennzeichenSemikolon;
+        public string CsvSeparator { get; set; } = GlobalStrings.TrennzeichenSemikolon;
         /// <summary>
         /// 65001 is the Windows code page number for UTF-8.
         /// </summary>
@@ -48,6 +48,16 @@ namespace CysaVik
 
     public class ManagedListColumn
     {
+        /// <summary>
+        /// Values of DataSource: entered per row, a fixed value, or a column of the list file.
+        /// </summary>
+        public static class ColumnDataSource
+        {
+            public const int Variable = 0;
+            public const int Static = 1;
+            public const int File = 2;
+        }
+
         public Guid Id { get; set; } = Guid.NewGuid();
         public string Name { get; set; } = string.Empty;
         public int DataSource { get; set; } = 0;

@@ -1,3 +1,4 @@
+namespace CysaVik {
 internal sealed partial class dje_z2E3CB29CSVZG6RVPS6D93ETB9MPA_ejd
 {
     /// <summary>
@@ -199,4 +200,5 @@ internal sealed partial class dje_z2E3CB29CSVZG6RVPS6D93ETB9MPA_ejd
     /// culture.
     /// </summary>
     internal static string dje_qW39UQ3XYWZ8W67QMDJJVUAL567KCQW6C23SXS5XMF69NJDDLXTTW5EEG35RWW9C45D84V25RRP6N3_ejd() => dje_zCFWKWD34UVZPZTA_ejd().GetString(dje_zKLAAMP37K3567Q6CMLV6P4XVDUZAFFT29A_ejd.dje_z3REK7M6R_ejd(2049775201), dje_zJY7PPMB2YQHQVLA_ejd);
+}
 }

@@ -1,4 +1,4 @@
-namespace CysaVik.MessagingServices {
+namespace CysaVik {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>

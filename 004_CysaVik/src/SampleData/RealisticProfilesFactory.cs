@@ -1,4 +1,3 @@
-using AEPShared.Profiles;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 

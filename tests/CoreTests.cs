@@ -1,0 +1,126 @@
+using CysaVik;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Each test sees its own app-data folder: application data is moved to a temp folder through
+    /// XDG_CONFIG_HOME (read by Mono on each call) and put back afterwards.
+    /// </summary>
+    public class CoreTests : IDisposable
+    {
+        private readonly string mOldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+        public CoreTests()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "CoreTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mOldConfigHome);
+        }
+
+        [Fact]
+        public void AppDataPathsLieInTheVersionFolderOfApplicationData()
+        {
+            string expectedFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Automatic Email Processor 4");
+
+            Assert.Equal(expectedFolder, AppData.GetAppDataDirectory());
+            Assert.True(Directory.Exists(expectedFolder));
+            Assert.Equal(Path.Combine(expectedFolder, "Profiles.json"), AppData.GetAppDataPath(Profiles.cFileName));
+            Assert.Equal(Path.Combine(expectedFolder, "TokenCache"), AppData.GetTokenCacheDirectory());
+            Assert.Equal(Path.Combine(Path.GetTempPath(), "Automatic Email Processor 4", "a.msg"), AppData.GetTempPath("a.msg"));
+            Assert.EndsWith(@"Software\SollaRia\Automatic Email Processor 4", AppData.RegistryKeyName);
+            Assert.StartsWith(@"HKEY_CURRENT_USER\", AppData.RegistryKeyName);
+        }
+
+        [Fact]
+        public void EmailInfoRoundTripsThroughTheDatabase()
+        {
+            var infos = EmailInfos.Instance;
+            infos.EnsureInitialized();
+            // The database of this test's app-data folder (the instance may have opened another).
+            infos.ReloadFromDisk();
+            Assert.True(infos.PersistenceAvailable);
+
+            var accountId = Guid.NewGuid();
+            var info = new EmailInfo
+            {
+                Id = infos.GetNewId(),
+                MessageId = "<" + Guid.NewGuid().ToString("N") + "@example.org>",
+                UniqueId = "42",
+                EmailAccountId = accountId,
+                FolderPath = "INBOX/Rechnungen",
+                Subject = "Rechnung 1",
+                SenderAddress = "a@example.org",
+                ReceivedDate = new DateTime(2026, 3, 1, 10, 0, 0, DateTimeKind.Utc),
+                AttachmentNames = "r1.pdf,r2.pdf",
+            };
+            info.ProcessedItems.Add(new ProcessedItem { ProfileId = 7, ProfileName = "Rechnungen", ProcessedDate = DateTime.UtcNow });
+            info.ProfileIdsForDelayedProcessing.Add(9);
+
+            infos.AddOrUpdate(info);
+            infos.ReloadFromDisk();
+
+            Assert.True(infos.TryGetEmailInfo(info.Id, out EmailInfo loaded));
+            Assert.Equal(info.MessageId, loaded.MessageId);
+            Assert.Equal(accountId, loaded.EmailAccountId);
+            Assert.Equal("INBOX/Rechnungen", loaded.FolderPath);
+            Assert.Equal("r1.pdf,r2.pdf", loaded.AttachmentNames);
+            Assert.Equal(info.ReceivedDate, loaded.ReceivedDate.ToUniversalTime());
+            Assert.Equal(7, Assert.Single(loaded.ProcessedItems).ProfileId);
+            Assert.Contains(9, loaded.ProfileIdsForDelayedProcessing);
+
+            Assert.True(infos.TryGetEmailInfoByCompositeKey(accountId, "INBOX/Rechnungen", "42", out EmailInfo byKey));
+            Assert.Equal(info.Id, byKey.Id);
+        }
+
+        [Fact]
+        public void PasswordsRoundTripAndLegacyTextIsRead()
+        {
+            string passPhrase = PasswordManager.GetEncryptionPassPhrase();
+
+            string encrypted = AESEncryption.Encrypt("geheim ä", passPhrase);
+            Assert.NotEqual("geheim ä", encrypted);
+            Assert.False(AESEncryption.IsLegacyFormat(encrypted));
+            Assert.Equal("geheim ä", AESEncryption.Decrypt(encrypted, passPhrase, out bool wasLegacy));
+            Assert.False(wasLegacy);
+            Assert.ThrowsAny<Exception>(() => AESEncryption.Decrypt(encrypted, passPhrase + "x"));
+
+            string legacy = EncryptionHelper.Encrypt("alt", passPhrase);
+            Assert.True(AESEncryption.IsLegacyFormat(legacy));
+            Assert.Equal("alt", AESEncryption.Decrypt(legacy, passPhrase, out bool legacyRead));
+            Assert.True(legacyRead);
+            Assert.Equal(string.Empty, AESEncryption.Encrypt(string.Empty, passPhrase));
+        }
+
+        [Fact]
+        public void StoredPasswordOfAnAccountRoundTrips()
+        {
+            var account = new EmailAccountSettings();
+            string passPhrase = PasswordManager.GetEncryptionPassPhrase();
+
+            account.SetPassword("s3cret", passPhrase);
+
+            Assert.DoesNotContain("s3cret", account.EncryptedPassword);
+            Assert.Equal("s3cret", account.GetPassword(passPhrase));
+        }
+
+        [Fact]
+        public void FinalPathFollowsTheFileExistsAction()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "CoreTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string path = Path.Combine(folder, "a.pdf");
+            File.WriteAllText(path, "x");
+
+            Assert.Equal(Path.Combine(folder, "a (1).pdf"), StorageManager.GetFinalPath(path, FileExistsAction.AddNumber, null));
+            Assert.Null(StorageManager.GetFinalPath(path, FileExistsAction.Skip, null));
+            Assert.Equal(path, StorageManager.GetFinalPath(path, FileExistsAction.Overwrite, null));
+            Assert.Equal(Path.Combine(folder, "b.pdf"), StorageManager.GetFinalPath(Path.Combine(folder, "b.pdf"), FileExistsAction.AddNumber, null));
+        }
+    }
+}

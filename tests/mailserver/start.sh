@@ -5,10 +5,12 @@
 set -eu
 dir=${AEP_MAIL_DIR:-/tmp/aep-mail}
 here=$(cd "$(dirname "$0")" && pwd)
-if [ -f "$dir/run/master.pid" ]; then kill "$(cat "$dir/run/master.pid")" 2>/dev/null || true; fi
-if [ -f "$dir/smtp.pid" ]; then kill "$(cat "$dir/smtp.pid")" 2>/dev/null || true; fi
+for pidfile in "$dir/run/master.pid" "$dir/smtp.pid"; do
+  [ -f "$pidfile" ] || continue
+  pid=$(cat "$pidfile"); kill "$pid" 2>/dev/null || true
+  for _ in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+done
 [ "${1:-}" = stop ] && exit 0
-sleep 0.5
 rm -rf "$dir"; mkdir -p "$dir/run" "$dir/home"
 echo 'test@localhost:{PLAIN}secret' > "$dir/users"
 cat > "$dir/dovecot.conf" <<CONF

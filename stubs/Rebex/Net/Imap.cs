@@ -59,7 +59,8 @@ namespace Rebex.Net
     public enum ImapListFields
     {
         UniqueId = 1,
-        Fast = 3
+        Fast = 3,
+        Envelope = 7
     }
 
     [Flags]
@@ -135,12 +136,25 @@ namespace Rebex.Net
             SequenceNumber = summary.Index + 1;
             Flags = summary.Flags.HasValue ? (ImapMessageFlags)((int)summary.Flags.Value & 31) : ImapMessageFlags.None;
             InternalDate = summary.InternalDate?.UtcDateTime ?? DateTime.MinValue;
+            Subject = summary.Envelope?.Subject;
+            MessageId = summary.Envelope?.MessageId;
+            From = new Rebex.Mime.Headers.MailAddressCollection(summary.Envelope?.From ?? new MimeKit.InternetAddressList());
+            ReceivedDate = summary.InternalDate?.LocalDateTime;
+            Length = summary.Size ?? 0;
+            HasAttachment = summary.Body != null && summary.Attachments.Any();
         }
 
         public string? UniqueId { get; }
         public int SequenceNumber { get; }
         public ImapMessageFlags Flags { get; }
         public DateTime InternalDate { get; }
+        public string? Subject { get; }
+        public string? MessageId { get; }
+        public Rebex.Mime.Headers.MailAddressCollection From { get; }
+        /// <summary>The server's arrival time (local), when it was fetched.</summary>
+        public DateTime? ReceivedDate { get; }
+        public long Length { get; }
+        public bool HasAttachment { get; }
     }
 
     public class ImapMessageCollection : List<ImapMessageInfo>
@@ -153,7 +167,7 @@ namespace Rebex.Net
         /// <summary>0 on success; 9 destination missing, 11 read-only, 12 quota exceeded, 13 no permission.</summary>
         public int Status { get; internal set; }
         public int RecentStatus { get; internal set; }
-        public string? DestinationPath { get; internal set; }
+        public string? DestinationPath { get; set; }
     }
 
     public class ImapIdleResult
@@ -363,6 +377,22 @@ namespace Rebex.Net
             }, Wrap);
         }
 
+        /// <summary>All messages of the selected folder with their envelope, size and attachment presence.</summary>
+        public Task<ImapMessageCollection> GetMessageListAsync(ImapListFields fields)
+        {
+            return Session.RunAsync(async () =>
+            {
+                var list = new ImapMessageCollection();
+                if (Selected.Count == 0)
+                    return list;
+                var summaries = await Selected.FetchAsync(0, -1,
+                    MessageSummaryItems.UniqueId | MessageSummaryItems.Flags | MessageSummaryItems.InternalDate |
+                    MessageSummaryItems.Envelope | MessageSummaryItems.Size | MessageSummaryItems.BodyStructure).ConfigureAwait(false);
+                list.AddRange(summaries.Select(s => new ImapMessageInfo(s)));
+                return list;
+            }, Wrap);
+        }
+
         /// <summary>The message's info, or null when the selected folder has no message with that unique id.</summary>
         public Task<ImapMessageInfo?> GetMessageInfoAsync(string uniqueId, ImapListFields fields)
         {
@@ -427,6 +457,36 @@ namespace Rebex.Net
                 var destination = await _client.GetFolderAsync(destinationFolder, cancellationToken).ConfigureAwait(false);
                 result.DestinationPath = destination.FullName;
                 await Selected.MoveToAsync(uniqueIds.Select(ToUid).ToList(), destination, cancellationToken).ConfigureAwait(false);
+                result.Success = true;
+            }
+            catch (FolderNotFoundException)
+            {
+                result.Status = 9;
+            }
+            catch (Exception ex) when (ex is ImapCommandException || ex.InnerException is ImapCommandException)
+            {
+                string text = (ex as ImapCommandException ?? (ImapCommandException)ex.InnerException!).ResponseText ?? ex.Message;
+                string upper = text.ToUpperInvariant();
+                result.Status = upper.Contains("NONEXISTENT") || upper.Contains("TRYCREATE") ? 9
+                    : upper.Contains("READ-ONLY") ? 11
+                    : upper.Contains("OVERQUOTA") || upper.Contains("QUOTA") ? 12
+                    : upper.Contains("NOPERM") ? 13
+                    : 0;
+            }
+            result.RecentStatus = result.Status;
+            return result;
+        }
+
+        public async Task<ImapCopyResult> CopyMessageAsync(string sourceFolder, string destinationFolder, string[] uniqueIds, CancellationToken cancellationToken)
+        {
+            var result = new ImapCopyResult { DestinationPath = destinationFolder };
+            try
+            {
+                if (Folder != sourceFolder)
+                    await SelectFolderAsync(sourceFolder).ConfigureAwait(false);
+                var destination = await _client.GetFolderAsync(destinationFolder, cancellationToken).ConfigureAwait(false);
+                result.DestinationPath = destination.FullName;
+                await Selected.CopyToAsync(uniqueIds.Select(ToUid).ToList(), destination, cancellationToken).ConfigureAwait(false);
                 result.Success = true;
             }
             catch (FolderNotFoundException)

@@ -54,7 +54,7 @@ namespace Rebex.Net
 
         public int GetMessageCount() => _client.Count;
 
-        public Task<Pop3MessageCollection> GetMessageListAsync(Pop3ListFields fields, object? state)
+        public Task<Pop3MessageCollection> GetMessageListAsync(Pop3ListFields fields, object? state = null)
         {
             return Session.RunAsync(async () =>
             {

@@ -232,6 +232,32 @@ namespace CysaVik
             return ids;
         }
 
+        /// <summary>
+        /// The newest message of the folder with exactly that subject, or null.
+        /// </summary>
+        public async Task<EmailMessageInfo?> FindMessageBySubjectAsync(string folderPath, string subject, CancellationToken ct = default)
+        {
+            string rawId;
+            try
+            {
+                rawId = ResolveRawFolderId(folderPath);
+            }
+            catch (InvalidOperationException)
+            {
+                // A well-known name that is not cached yet is passed to Graph as it is.
+                rawId = folderPath;
+            }
+            string filter = Uri.EscapeDataString("subject eq '" + (subject ?? string.Empty).Replace("'", "''") + "'");
+            using JsonDocument page = await SendGraphJsonAsync(HttpMethod.Get,
+                "/mailFolders/" + Uri.EscapeDataString(rawId) + "/messages?$top=1&$orderby=receivedDateTime desc&$filter=" + filter, null, ct).ConfigureAwait(false);
+            if (page.RootElement.TryGetProperty("value", out JsonElement messages))
+            {
+                foreach (JsonElement message in messages.EnumerateArray())
+                    return ParseMessageInfo(message);
+            }
+            return null;
+        }
+
         private async Task<EmailMessage?> FindByInternetMessageIdAsync(string messageId, CancellationToken ct)
         {
             if (string.IsNullOrEmpty(messageId))

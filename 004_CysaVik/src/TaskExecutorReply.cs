@@ -128,7 +128,7 @@ public class TaskExecutorReply : ITaskExecutor
       EmailMessage replyMessage = BuildReplyMessage(context.Email, condition, context, services.Options);
       // A fresh unique Message-ID is assigned per reply, so two conditions firing on the same mail
       // produce distinct IDs; the value is stored in SentMessageId only after a successful send.
-      replyMessage.MessageId = $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458714473)}{Guid.NewGuid().ToString(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458714065))}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458675153)}";
+      replyMessage.MessageId = $"{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458714473)}{Guid.NewGuid().ToString()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458675153)}";
       sendingAccount.ApplyOutgoingIdentity(replyMessage);
 
       using IEmailSender sender = services.CreateEmailSender(sendingAccount.ProviderType);

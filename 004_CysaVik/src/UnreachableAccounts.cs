@@ -139,6 +139,6 @@ public class UnreachableAccounts
 
     private string GetRecordPath(Guid accountId)
     {
-        return Path.Combine(Directory, $"{accountId.ToString(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458714065))}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458689160)}");
+        return Path.Combine(Directory, $"{accountId.ToString()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458689160)}");
     }
 }

@@ -160,6 +160,6 @@ public class UnreachableFolders
         // characters; this keeps names short and free of path characters, and two paths that share
         // those 8 bytes would share one file.
         string folderHash = System.Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(folderPath ?? string.Empty)).AsSpan(0, 8));
-        return Path.Combine(Directory, $"{accountId.ToString(dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458714065))}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458689152)}{folderHash}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458689160)}");
+        return Path.Combine(Directory, $"{accountId.ToString()}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458689152)}{folderHash}{dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458689160)}");
     }
 }

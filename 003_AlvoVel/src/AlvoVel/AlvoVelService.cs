@@ -3,7 +3,6 @@ using Microsoft.Extensions.Hosting;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using static AEPLibrary.CompareDetails;
 using static AlvoVel.Program;
 
 namespace AlvoVel;
@@ -31,12 +30,12 @@ public class AlvoVelService : BackgroundService
 		{
 			try
 			{
-				ErrorLog.Instance.ApplicationName = ErrorLog.ApplicationNames.AlvoVel;
+				ErrorLog.Instance.ApplicationName = ErrorLog.ApplicationNames.Processor;
 				Log("=== AEP Processor starting in ServiceMode ===");
 
 				// The count includes this process, so a value above one means another copy is
 				// running.
-				if (AppData.GetProcessCount(CAlvoVel) > 1)
+				if (AppData.GetProcessCount(AppData.ProcessorProcessName) > 1)
 				{
 					Log("AEP Processor is already running.");
 					ExitWithCode(4);

@@ -305,7 +305,7 @@ public static class Program
         try
         {
             // Set application context for ErrorLog
-            ErrorLog.Instance.ApplicationName = ErrorLog.ApplicationNames.AlvoVel;
+            ErrorLog.Instance.ApplicationName = ErrorLog.ApplicationNames.Processor;
 
             // Enable UI error log fallback for headless/server-free mode
             UINotificationItems.Instance.EnableErrorLogFallback = true;
@@ -341,7 +341,7 @@ public static class Program
             // handling, so path resolution sees mapped drives. The interactive
             // user's mappings are not used in the Windows-service shell.
             DriveMappingResolver.Instance.Initialize(
-                useGuiMapSource: !isWindowsService && !cmdArgs.ServiceMode);
+                isInteractive: !isWindowsService && !cmdArgs.ServiceMode);
 
             if (isWindowsService || cmdArgs.ServiceMode)
                 RunAsWindowsService(cmdArgs);
@@ -394,7 +394,7 @@ public static class Program
     private static void RunAsConsole(CommandLineArgs cmdArgs)
     {
         // Check if another instance is already running (1 is this process)
-        if (AppData.GetProcessCount(AppData.AlvoVel) > 1)
+        if (AppData.GetProcessCount(AppData.ProcessorProcessName) > 1)
         {
             Log("AEP Processor is already running. Exiting.");
             Environment.Exit(ExitCodes.AlreadyRunning);
@@ -515,7 +515,7 @@ public static class Program
                     // With --send and no folder, the bundle goes to a generated file name in the
                     // temp folder and is deleted in the finally block below.
                     writeTarget = Path.Combine(Path.GetTempPath(),
-                        ErrorLog.GetErrorReportFileName(includeInbox: true));
+                        ErrorLog.GetErrorReportFileName(includeMachineName: true));
                     deleteAfterSend = true;
                 }
 
@@ -610,7 +610,7 @@ public static class Program
 
         // `using var` keeps the processing lock held until RunProcessor returns, covering the loop
         // and the shutdown waits below.
-        using var processingLock = ProcessingSingleInstanceLock.TryAcquire(out bool lockAcquired, out bool lockWasAbandoned, "RunProcessor");
+        using var processingLock = ProcessingSingleInstanceLock.TryAcquire(out bool lockAcquired, out bool lockWasAbandoned);
 
         if (!lockAcquired)
         {

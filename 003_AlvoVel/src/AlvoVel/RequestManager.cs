@@ -35,7 +35,7 @@ namespace AlvoVel
 		{
 		}
 
-		private EmailProcessingEngine CreateEngine( bool isCatchUp = false )
+		private EmailProcessingEngine CreateEngine( bool isCatchUp = false, List<string> profileNames = null )
 		{
 			var passphrase = PasswordManager.GetEncryptionPassPhrase();
 			var emailWatcher = new EmailWatcher( EmailInfos.Instance, () => EmailAccounts.LoadCached(), passphrase,
@@ -48,10 +48,10 @@ namespace AlvoVel
 			var emailProcessor = new EmailProcessor( EmailInfos.Instance );
 			var engine = new EmailProcessingEngine( emailWatcher, emailProcessor, () => EmailAccounts.LoadCached(), passphrase,
 				( type ) => EmailProviderFactory.CreateProvider( type ),
-				optionsProcessing: () => Options.Instance.Processing,
-				optionsBusinessHours: () => Options.Instance.BusinessHours,
-				loadActiveProfiles: () => Profiles.LoadCached().List.Where( p => p.General.Active ).ToList(),
-				loadProfiles: () => Profiles.LoadCached().List.ToList() );
+				getProcessingOptions: () => Options.Instance.Processing,
+				getBusinessHours: () => Options.Instance.BusinessHours,
+				getActiveProfiles: () => Profiles.LoadCached().List.Where( p => p.General.Active && ( profileNames == null || profileNames.Count == 0 || profileNames.Contains( p.General.Name, StringComparer.OrdinalIgnoreCase ) ) ).ToList(),
+				getAllProfiles: () => Profiles.LoadCached().List.ToList() );
 			return engine;
 		}
 
@@ -309,7 +309,7 @@ namespace AlvoVel
 						isStartupRun = false;
 
 						IPCData.IsProcessing = true;
-						IPCData.ExecutionStatus = IPCData.ExecutionStates.Running;
+						IPCData.ExecutionStatus = IPCData.ExecutionStates.StartProcessor;
 
 						//run-cancel signal from X2 Utility: signals only the current Run (cancel run-local token),
 						//background compare/housekeeping and idle coordinator keep working
@@ -351,7 +351,7 @@ namespace AlvoVel
 									// RequestPostProcessor or RequestLogDbReset end only this run;
 									// a service cancel on _cts still flows through because the
 									// source is linked.
-									var result = _engine.RunOnceAsync( runType, _runCts.Token ).GetAwaiter().GetResult();
+									var result = _engine.ProcessEmailsAsync( runType, _runCts.Token ).GetAwaiter().GetResult();
 									if ( ProcessorLoopPolicy.GetIsRunConsideredSuccessful( result ) )
 										IPCData.LastSuccessfulRunUtc = DateTime.UtcNow;
 
@@ -368,7 +368,7 @@ namespace AlvoVel
 									// run moves it, so quick runs do not delay the next full
 									// check. Because it sits inside the try, a cancelled Full run
 									// leaves it unchanged and a full check stays due.
-									if ( runType == ProcessingRunType.Full )
+									if ( runType == ProcessingRunType.FullCheck )
 									{
 										lastSuccessfulRunUtc = DateTime.UtcNow;
 										_engine.ClearImmediateCheckRequest();
@@ -406,7 +406,7 @@ namespace AlvoVel
 							//post-run steps (archived DB enrichment + Log database cleanup)
 							try { _engine.RunPostRunTasks( _cts.Token ); } catch ( Exception ex3 ) { ErrorLog.Instance.Add( new ErrorLogItem( ex3 ) ); }
 
-							IPCData.ExecutionStatus = IPCData.ExecutionStates.Idle;
+							IPCData.ExecutionStatus = IPCData.ExecutionStates.ProcessorFinished;
 							IPCData.IsProcessing = false;
 							IPCData.ResetLastHeartbeat(); //back to a plain listen-for-command state - not a processing phase anymore
 
@@ -451,7 +451,7 @@ namespace AlvoVel
 				StopHeartbeat();
 				StopMalfunctionWatchdog();
 				IPCData.IsProcessing = false;
-				IPCData.ExecutionStatus = IPCData.ExecutionStates.Ready;
+				IPCData.ExecutionStatus = IPCData.ExecutionStates.None;
 
 				try { _cts?.Dispose(); } catch {}
 				_cts = null;
@@ -654,7 +654,8 @@ namespace AlvoVel
 			}
 
 			_cts = new CancellationTokenSource();
-			_engine = CreateEngine();
+			//-p/-pl: the run is limited to the named profiles
+			_engine = CreateEngine( profileNames: profileNames );
 
 			_engine.OnEmailProcessed += OnEmailProcessed;
 			_engine.OnStatusChanged += ( status ) => Program.Log( status );
@@ -665,7 +666,7 @@ namespace AlvoVel
 			try
 			{
 				IPCData.IsProcessing = true;
-				_engine.RunOnceAsync( ProcessingRunType.Full, _cts.Token ).GetAwaiter().GetResult();
+				_engine.ProcessEmailsAsync( ProcessingRunType.FullCheck, _cts.Token ).GetAwaiter().GetResult();
 				// Set false on success here and in the catch, but the catch only handles
 				// exceptions.
 				IPCData.IsProcessing = false;
@@ -688,7 +689,7 @@ namespace AlvoVel
 			var waitFromUtc = DateTime.UtcNow;
 			// LastCheck is set once when the wait begins, not on every poll.
 			IPCData.LastCheck = waitFromUtc; //heartbeat signal: a completed run + following wait counts as "still alive" even past the timeout
-			IPCData.ExecutionStatus = IPCData.ExecutionStates.Ready;
+			IPCData.ExecutionStatus = IPCData.ExecutionStates.None;
 
 			int iteration = 0;
 			while ( true )
@@ -756,9 +757,9 @@ namespace AlvoVel
 				// ProcessUserAction runs only between runs, when _runCts is null; a request during
 				// a run is cancelled through the run-cancel timer instead.
 				_runCts?.Cancel();
-				IPCData.ExecutionStatus = IPCData.ExecutionStates.Action;
+				IPCData.ExecutionStatus = IPCData.ExecutionStates.StartPostProcessor;
 				RunPostProcessor();
-				IPCData.ExecutionStatus = IPCData.ExecutionStates.ActionFinished;
+				IPCData.ExecutionStatus = IPCData.ExecutionStates.PostProcessorFinished;
 				IPCData.StatusText = string.Empty;
 				actionWasProcessed = true;
 			}

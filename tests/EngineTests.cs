@@ -1,0 +1,518 @@
+using CysaVik;
+using MailKit;
+using MailKit.Net.Imap;
+using MailKit.Search;
+using MailKit.Security;
+using MimeKit;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Task types run the way the engine runs them for each mail: a mail and a profile made in the
+    /// test go through EmailProcessor, without a server for the content tasks, and with the IMAP
+    /// provider connected to the local server for the mail operations (tests/mailserver/start.sh:
+    /// 127.0.0.1:10143, test@localhost / secret). Each test sees its own app-data folder.
+    /// </summary>
+    public class EngineTests : IDisposable
+    {
+        private const string ImapHost = "127.0.0.1";
+        private const int ImapPort = 10143;
+        private const string ImapUser = "test@localhost";
+        private const string ImapPassword = "secret";
+
+        private readonly string mOldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly string mFolder;
+
+        public EngineTests()
+        {
+            mFolder = Path.Combine(Path.GetTempPath(), "EngineTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(mFolder);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(mFolder, "config"));
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mOldConfigHome);
+        }
+
+        private static Profile MakeProfile(int id, Guid accountId, string folder, params TaskSettings[] tasks)
+        {
+            var profile = new Profile();
+            profile.General.Id = id;
+            profile.General.Name = "EngineTest " + id;
+            profile.General.Active = true;
+            profile.MonitoredAccounts = new List<MonitoredAccount>
+            {
+                new MonitoredAccount { EmailAccountId = accountId, Folders = new List<MonitoredFolder> { new MonitoredFolder(folder) } }
+            };
+            foreach (var task in tasks)
+            {
+                task.Active = true;
+                profile.Tasks.List.Add(task);
+            }
+            return profile;
+        }
+
+        private static (DiscoveredEmail Discovered, EmailMessage Mail) MakeMail(Guid accountId, string subject, params EmailAttachment[] attachments)
+        {
+            var mail = new EmailMessage
+            {
+                UniqueId = "7",
+                MessageId = "<" + Guid.NewGuid().ToString("N") + "@example.org>",
+                Subject = subject,
+                TextBody = "Guten Tag,\r\nanbei die Rechnung.",
+                Sender = new EmailAddress("Lieferant", "lieferant@example.org"),
+                To = new List<EmailAddress> { new EmailAddress("Buchhaltung", "buchhaltung@example.org") },
+                SentDate = new DateTime(2026, 3, 1, 9, 0, 0),
+                ReceivedDate = new DateTime(2026, 3, 1, 9, 1, 0),
+                FolderPath = "INBOX",
+                Attachments = attachments.ToList()
+            };
+            var discovered = new DiscoveredEmail
+            {
+                EmailAccountId = accountId,
+                EmailAccountDisplayName = "Test",
+                FolderPath = "INBOX",
+                MessageInfo = new EmailMessageInfo
+                {
+                    UniqueId = mail.UniqueId,
+                    MessageId = mail.MessageId,
+                    Subject = mail.Subject,
+                    ReceivedDate = mail.ReceivedDate,
+                    Sender = mail.Sender
+                }
+            };
+            return (discovered, mail);
+        }
+
+        private static EmailProcessingResult Process(Profile profile, DiscoveredEmail discovered, EmailMessage mail)
+        {
+            var processor = new EmailProcessor(null);
+            return processor.ProcessEmailAsync(discovered, null, mail, new List<Profile> { profile }, new EmailAccounts(),
+                PasswordManager.GetEncryptionPassPhrase()).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void SaveAttachmentsTaskWritesTheAttachmentThroughTheProcessor()
+        {
+            string target = Path.Combine(mFolder, "Anhaenge");
+            Directory.CreateDirectory(target);
+            var accountId = Guid.NewGuid();
+            var profile = MakeProfile(1, accountId, "INBOX", new TaskSettingsSaveAttachments { DestinationFolder = target });
+            byte[] content = System.Text.Encoding.UTF8.GetBytes("Rechnung 4711");
+            var (discovered, mail) = MakeMail(accountId, "Rechnung 4711",
+                new EmailAttachment("rechnung-4711.txt", content) { ContentType = "text/plain" });
+
+            EmailProcessingResult result = Process(profile, discovered, mail);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            string written = Path.Combine(target, "rechnung-4711.txt");
+            Assert.True(File.Exists(written), "the attachment was not written: " + string.Join(", ", Directory.GetFiles(target)));
+            Assert.Equal(content, File.ReadAllBytes(written));
+        }
+
+        [Fact]
+        public void SaveEmailTaskWritesTheMailAsEmlThroughTheProcessor()
+        {
+            string target = Path.Combine(mFolder, "Mails");
+            Directory.CreateDirectory(target);
+            var accountId = Guid.NewGuid();
+            var profile = MakeProfile(2, accountId, "INBOX",
+                new TaskSettingsSaveEmail { DestinationFolder = target, FileNamePattern = "[Subject]", FileFormat = TaskSettingsSaveEmail.EmailFileFormat.EML });
+            var (discovered, mail) = MakeMail(accountId, "Lieferschein 815");
+
+            EmailProcessingResult result = Process(profile, discovered, mail);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            string eml = Directory.GetFiles(target, "*.eml").Single();
+            MimeMessage saved = MimeMessage.Load(eml);
+            Assert.Equal("Lieferschein 815", saved.Subject);
+            Assert.Contains("anbei die Rechnung", saved.TextBody);
+        }
+
+        // ---- engine runs against the local IMAP server ----
+
+        private static ImapClient ConnectToServer()
+        {
+            var client = new ImapClient();
+            client.Connect(ImapHost, ImapPort, SecureSocketOptions.None);
+            client.Authenticate(ImapUser, ImapPassword);
+            return client;
+        }
+
+        /// <summary>Delivers a mail into the server's inbox and returns its subject.</summary>
+        private static string DeliverMail(string subjectPrefix, string dispositionNotificationTo = null)
+        {
+            string subject = subjectPrefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var message = new MimeMessage();
+            message.From.Add(new MailboxAddress("Lieferant", "lieferant@example.org"));
+            message.To.Add(new MailboxAddress("Test", ImapUser));
+            message.Subject = subject;
+            message.Date = DateTimeOffset.Now;
+            message.Body = new TextPart("plain") { Text = "Bitte bearbeiten." };
+            if (dispositionNotificationTo != null)
+                message.Headers.Add("Disposition-Notification-To", dispositionNotificationTo);
+            using (var client = ConnectToServer())
+            {
+                client.Inbox.Append(message, MessageFlags.None);
+                client.Disconnect(true);
+            }
+            return subject;
+        }
+
+        private static EmailAccounts MakeServerAccount(out EmailAccountSettings account)
+        {
+            account = new EmailAccountSettings
+            {
+                DisplayName = "Test IMAP",
+                ProviderType = EmailProviderType.Imap,
+                IncomingServer = ImapHost,
+                IncomingPort = ImapPort,
+                IncomingSecurity = SecurityMode.None,
+                Username = ImapUser,
+                EncryptedPassword = AESEncryption.Encrypt(ImapPassword, PasswordManager.GetEncryptionPassPhrase()),
+                UseImapIdle = false
+            };
+            var accounts = new EmailAccounts();
+            accounts.Add(account);
+            return accounts;
+        }
+
+        /// <summary>
+        /// What the engine does for one mail of its run: connect the account's provider, fetch the
+        /// listed mail and hand it with the profiles to EmailProcessor.
+        /// </summary>
+        private static EmailProcessingResult ProcessServerMail(string subject, EmailAccounts accounts, EmailAccountSettings account, Profile profile)
+        {
+            string passphrase = PasswordManager.GetEncryptionPassPhrase();
+            IEmailProvider provider = EmailProviderFactory.CreateProvider(EmailProviderType.Imap);
+            try
+            {
+                provider.ConnectAsync(account).GetAwaiter().GetResult();
+                EmailMessageInfo info = provider.GetMessagesAsync("INBOX", new EmailFetchOptions()).GetAwaiter().GetResult()
+                    .Single(m => m.Subject == subject);
+                EmailMessage mail = provider.GetFullMessageAsync("INBOX", info.UniqueId).GetAwaiter().GetResult();
+                var discovered = new DiscoveredEmail
+                {
+                    EmailAccountId = account.Id,
+                    EmailAccountDisplayName = account.DisplayName,
+                    FolderPath = "INBOX",
+                    MessageInfo = info
+                };
+                var processor = new EmailProcessor(null);
+                return processor.ProcessEmailAsync(discovered, provider, mail, new List<Profile> { profile }, accounts, passphrase)
+                    .GetAwaiter().GetResult();
+            }
+            finally
+            {
+                provider.DisconnectAsync().GetAwaiter().GetResult();
+            }
+        }
+
+        [Fact]
+        public void MarkAsReadTaskSetsTheSeenFlagOnTheServer()
+        {
+            string subject = DeliverMail("MarkAsRead");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(3, account.Id, "INBOX", new TaskSettingsMarkAsRead());
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            using (var client = ConnectToServer())
+            {
+                client.Inbox.Open(FolderAccess.ReadOnly);
+                var uids = client.Inbox.Search(SearchQuery.SubjectContains(subject));
+                Assert.Single(uids);
+                var summary = client.Inbox.Fetch(uids, MessageSummaryItems.Flags).Single();
+                Assert.True(summary.Flags.Value.HasFlag(MessageFlags.Seen));
+                client.Disconnect(true);
+            }
+        }
+
+        [Fact]
+        public void MoveEmailTaskMovesTheMailToTheFolderOnTheServer()
+        {
+            string folderName = "Erledigt";
+            EnsureServerFolder(folderName);
+            string subject = DeliverMail("Move");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(4, account.Id, "INBOX",
+                new TaskSettingsMoveEmail { EmailAccountId = account.Id, BaseFolder = folderName });
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            using (var client = ConnectToServer())
+            {
+                client.Inbox.Open(FolderAccess.ReadOnly);
+                Assert.Empty(client.Inbox.Search(SearchQuery.SubjectContains(subject)));
+                var target = client.GetFolder(folderName);
+                target.Open(FolderAccess.ReadOnly);
+                Assert.Single(target.Search(SearchQuery.SubjectContains(subject)));
+                client.Disconnect(true);
+            }
+        }
+
+        private static void EnsureServerFolder(string folderName)
+        {
+            using (var client = ConnectToServer())
+            {
+                var personal = client.GetFolder(client.PersonalNamespaces[0]);
+                if (!personal.GetSubfolders().Any(f => f.Name == folderName))
+                    personal.Create(folderName, true);
+                client.Disconnect(true);
+            }
+        }
+
+        private static IList<UniqueId> FindOnServer(string folderName, string subject, out MessageFlags flags)
+        {
+            using (var client = ConnectToServer())
+            {
+                IMailFolder folder = folderName == "INBOX" ? client.Inbox : client.GetFolder(folderName);
+                folder.Open(FolderAccess.ReadOnly);
+                var uids = folder.Search(SearchQuery.SubjectContains(subject));
+                flags = uids.Count == 0 ? MessageFlags.None : folder.Fetch(uids, MessageSummaryItems.Flags).First().Flags ?? MessageFlags.None;
+                client.Disconnect(true);
+                return uids;
+            }
+        }
+
+        [Fact]
+        public void FlagEmailTaskSetsTheFlaggedFlagOnTheServer()
+        {
+            string subject = DeliverMail("Flag");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(5, account.Id, "INBOX", new TaskSettingsFlagEmail { SetFlag = true });
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            Assert.Single(FindOnServer("INBOX", subject, out MessageFlags flags));
+            Assert.True(flags.HasFlag(MessageFlags.Flagged));
+        }
+
+        [Fact]
+        public void DeleteEmailTaskMovesTheMailToTheTrashOnTheServer()
+        {
+            EnsureServerFolder("Papierkorb");
+            string subject = DeliverMail("Delete");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(6, account.Id, "INBOX", new TaskSettingsDeleteEmail { TrashFolder = "Papierkorb" });
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            Assert.Empty(FindOnServer("INBOX", subject, out _));
+            Assert.Single(FindOnServer("Papierkorb", subject, out _));
+        }
+
+        [Fact]
+        public void CopyEmailTaskLeavesTheMailAndPutsACopyIntoTheFolder()
+        {
+            string folderName = "Kopien";
+            EnsureServerFolder(folderName);
+            string subject = DeliverMail("Copy");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(7, account.Id, "INBOX",
+                new TaskSettingsCopyEmail { EmailAccountId = account.Id, BaseFolder = folderName });
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            Assert.Single(FindOnServer("INBOX", subject, out _));
+            Assert.Single(FindOnServer(folderName, subject, out _));
+        }
+
+        [Fact]
+        public void AddSubjectPrefixTaskChangesTheSubjectOnTheServer()
+        {
+            string subject = DeliverMail("Prefix");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(8, account.Id, "INBOX", new TaskSettingsAddSubjectPrefix { Prefix = "[Erledigt] " });
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            Assert.Single(FindOnServer("INBOX", "[Erledigt] " + subject, out _));
+        }
+
+        [Fact]
+        public void ForwardTaskSendsTheMailThroughTheSmtpServer()
+        {
+            string subject = DeliverMail("Forward");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            account.OutgoingServer = ImapHost;
+            account.OutgoingPort = 10025;
+            account.OutgoingSecurity = SecurityMode.None;
+            account.UseIncomingCredentialsForOutgoing = false;
+            account.OutgoingFromAddress = ImapUser;
+            var profile = MakeProfile(9, account.Id, "INBOX", new TaskSettingsForward
+            {
+                EmailAccountId = account.Id,
+                Recipients = new List<string> { ImapUser },
+                SubjectPrefix = "WG: "
+            });
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            // The SMTP server delivers into the same inbox.
+            IList<UniqueId> forwarded = new List<UniqueId>();
+            for (int i = 0; i < 20 && forwarded.Count == 0; i++)
+            {
+                forwarded = FindOnServer("INBOX", "WG: " + subject, out _);
+                if (forwarded.Count == 0) Thread.Sleep(250);
+            }
+            Assert.Single(forwarded);
+        }
+
+        [Fact]
+        public void ReprocessRunOfTheEngineRunsTheTasksOfTheRequestedMail()
+        {
+            string subject = DeliverMail("Reprocess");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(10, account.Id, "INBOX", new TaskSettingsMarkAsRead());
+            var profiles = new List<Profile> { profile };
+            string passphrase = PasswordManager.GetEncryptionPassPhrase();
+            EmailInfos.Instance.EnsureInitialized();
+            EmailInfos.Instance.ReloadFromDisk();
+            // Built as the runner builds it (RequestManager.CreateEngine).
+            var engine = new EmailProcessingEngine(
+                new EmailWatcher(EmailInfos.Instance, () => accounts, passphrase, type => EmailProviderFactory.CreateProvider(type)),
+                new EmailProcessor(EmailInfos.Instance), () => accounts, passphrase,
+                type => EmailProviderFactory.CreateProvider(type),
+                getProcessingOptions: () => new OptionsProcessing(),
+                getBusinessHours: () => new OptionsBusinessHours(),
+                getActiveProfiles: () => profiles,
+                getAllProfiles: () => profiles);
+            string uid;
+            using (var client = ConnectToServer())
+            {
+                client.Inbox.Open(FolderAccess.ReadOnly);
+                uid = client.Inbox.Search(SearchQuery.SubjectContains(subject)).Single().Id.ToString();
+                client.Disconnect(true);
+            }
+            var request = new ReprocessRequest { EmailAccountId = account.Id, FolderPath = "INBOX", UniqueId = uid, Subject = subject };
+
+            ReprocessRunResult run = engine.RunReprocessAsync(new List<ReprocessRequest> { request }, CancellationToken.None).GetAwaiter().GetResult();
+
+            Assert.Equal(1, run.Processed);
+            Assert.Equal(1, run.Matched);
+            Assert.Equal(0, run.Errors);
+            Assert.Single(FindOnServer("INBOX", subject, out MessageFlags flags));
+            Assert.True(flags.HasFlag(MessageFlags.Seen));
+        }
+
+        /// <summary>
+        /// A web server on a free local port that answers every GET with the given text and
+        /// records the requested paths.
+        /// </summary>
+        private static System.Net.HttpListener StartWebServer(string answer, List<string> requestedPaths, out string baseUrl)
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            baseUrl = "http://127.0.0.1:" + port + "/";
+            var listener = new System.Net.HttpListener();
+            listener.Prefixes.Add(baseUrl);
+            listener.Start();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                while (listener.IsListening)
+                {
+                    System.Net.HttpListenerContext context;
+                    try { context = listener.GetContext(); } catch { return; }
+                    lock (requestedPaths) requestedPaths.Add(context.Request.Url.AbsolutePath);
+                    byte[] body = System.Text.Encoding.UTF8.GetBytes(answer);
+                    context.Response.ContentType = "text/plain";
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            });
+            return listener;
+        }
+
+        [Fact]
+        public void DownloadTaskSavesTheLinkedFileThroughTheProcessor()
+        {
+            var requested = new List<string>();
+            using (var server = StartWebServer("Lieferschein-Inhalt", requested, out string baseUrl))
+            {
+                string target = Path.Combine(mFolder, "Downloads");
+                Directory.CreateDirectory(target);
+                var accountId = Guid.NewGuid();
+                var profile = MakeProfile(11, accountId, "INBOX",
+                    new TaskSettingsDownload { UrlPrefixes = baseUrl, DestinationFolder = target });
+                var (discovered, mail) = MakeMail(accountId, "Download");
+                mail.TextBody = "Ihr Lieferschein: " + baseUrl + "lieferschein-815.txt";
+
+                EmailProcessingResult result = Process(profile, discovered, mail);
+
+                Assert.True(result.WasProcessedByAnyProfile);
+                Assert.Contains("/lieferschein-815.txt", requested);
+                string file = Directory.GetFiles(target).Single(f => !f.Contains(":"));
+                Assert.Equal("Lieferschein-Inhalt", File.ReadAllText(file));
+            }
+        }
+
+        [Fact]
+        public void ConfirmTaskCallsTheConfirmationLinkThroughTheProcessor()
+        {
+            var requested = new List<string>();
+            using (var server = StartWebServer("Bestätigt", requested, out string baseUrl))
+            {
+                var accountId = Guid.NewGuid();
+                var profile = MakeProfile(12, accountId, "INBOX", new TaskSettingsConfirm { UrlPrefix = baseUrl + "confirm" });
+                var (discovered, mail) = MakeMail(accountId, "Bitte bestätigen");
+                mail.TextBody = "Bitte bestätigen Sie: " + baseUrl + "confirm?id=4711";
+
+                EmailProcessingResult result = Process(profile, discovered, mail);
+
+                Assert.True(result.WasProcessedByAnyProfile);
+                Assert.Contains("/confirm", requested);
+                Assert.DoesNotContain(result.ProfileResults.SelectMany(r => r.TaskResults), t => t.ProcessStatus == TaskProcessStatus.Error);
+            }
+        }
+
+        [Fact]
+        public void SendReadReceiptTaskSendsTheReceiptThroughTheSmtpServer()
+        {
+            string subject = DeliverMail("Receipt", ImapUser);
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            account.OutgoingServer = ImapHost;
+            account.OutgoingPort = 10025;
+            account.OutgoingSecurity = SecurityMode.None;
+            account.UseIncomingCredentialsForOutgoing = false;
+            account.OutgoingFromAddress = ImapUser;
+            var profile = MakeProfile(14, account.Id, "INBOX", new TaskSettingsSendReadReceipt());
+            int mailsBefore = CountInbox();
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            Assert.DoesNotContain(result.ProfileResults.SelectMany(r => r.TaskResults), t => t.ProcessStatus == TaskProcessStatus.Error);
+            // The receipt goes to the requesting address, which is this inbox.
+            int mailsAfter = mailsBefore;
+            for (int i = 0; i < 20 && mailsAfter == mailsBefore; i++)
+            {
+                mailsAfter = CountInbox();
+                if (mailsAfter == mailsBefore) Thread.Sleep(250);
+            }
+            Assert.Equal(mailsBefore + 1, mailsAfter);
+        }
+
+        private static int CountInbox()
+        {
+            using (var client = ConnectToServer())
+            {
+                client.Inbox.Open(FolderAccess.ReadOnly);
+                int count = client.Inbox.Count;
+                client.Disconnect(true);
+                return count;
+            }
+        }
+    }
+}

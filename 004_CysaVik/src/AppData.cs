@@ -115,7 +115,27 @@ namespace CysaVik
         {
             if (processName.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
                 processName = processName.Substring(0, processName.Length - 4);
-            return Process.GetProcessesByName(processName);
+            var processes = Process.GetProcessesByName(processName).ToList();
+            // Under Mono another process started as "mono AlvoVel.exe" is named after the runtime
+            // (mono-sgen); its command line names the exe.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                foreach (var process in Process.GetProcessesByName("mono-sgen").Concat(Process.GetProcessesByName("mono")))
+                {
+                    try
+                    {
+                        string[] arguments = File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0');
+                        if (processes.All(p => p.Id != process.Id) && arguments.Skip(1).Any(arg => arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase)
+                            && string.Equals(Path.GetFileNameWithoutExtension(arg), processName, StringComparison.OrdinalIgnoreCase)))
+                            processes.Add(process);
+                    }
+                    catch (Exception)
+                    {
+                        // gone or not readable
+                    }
+                }
+            }
+            return processes.ToArray();
         }
 
         public static int GetProcessCount(string processName)

@@ -710,7 +710,7 @@ namespace CysaVik
                     // This reads the registry directly instead of going through GetValue. On
                     // failure no ErrorLog entry is added, and an absent value gives MinValue, so
                     // no log file is filtered out.
-                    return ParseUtc(Registry.GetValue(AppData.RegistryKeyName, "ErrorLogClearedUTC", null) as string);
+                    return ParseUtc(ReadRegistryValue(AppData.RegistryKeyName, "ErrorLogClearedUTC", null) as string);
                 }
                 catch { return DateTime.MinValue; }
             }
@@ -768,13 +768,30 @@ namespace CysaVik
             get { return AppData.SystemRegistryKeyName; }
         }
 
+        // Opens the key for each access and closes it again: under Mono a key that stays open keeps
+        // its values cached, so the writes of another process would not be seen.
+        private static object ReadRegistryValue(string keyName, string valueName, object defaultValue)
+        {
+            RegistryKey hive = keyName.StartsWith("HKEY_LOCAL_MACHINE") ? Registry.LocalMachine : Registry.CurrentUser;
+            using (RegistryKey key = hive.OpenSubKey(keyName.Substring(keyName.IndexOf('\\') + 1)))
+                return key == null ? null : key.GetValue(valueName, defaultValue);
+        }
+        private static void WriteRegistryValue(string keyName, string valueName, string value, RegistryValueKind kind)
+        {
+            RegistryKey hive = keyName.StartsWith("HKEY_LOCAL_MACHINE") ? Registry.LocalMachine : Registry.CurrentUser;
+            using (RegistryKey key = hive.CreateSubKey(keyName.Substring(keyName.IndexOf('\\') + 1)))
+            {
+                key.SetValue(valueName, value, kind);
+                key.Flush();
+            }
+        }
         private static string GetValue(string valueName)
         {
             try
             {
                 // Read failures are logged and turned into acNotFound, so every getter falls back
                 // to its default (false, 0, MinValue or None) rather than throwing.
-                return Registry.GetValue(AppData.RegistryKeyName, valueName, acNotFound) as string ?? acNotFound;
+                return ReadRegistryValue(AppData.RegistryKeyName, valueName, acNotFound) as string ?? acNotFound;
             }
             catch (Exception e)
             {
@@ -788,7 +805,7 @@ namespace CysaVik
             {
                 // A failed write is logged and swallowed. The caller is not told, and the next
                 // read returns the previous value.
-                Registry.SetValue(AppData.RegistryKeyName, valueName, value, RegistryValueKind.String );
+                WriteRegistryValue(AppData.RegistryKeyName, valueName, value, RegistryValueKind.String );
             }
             catch (Exception e)
             {
@@ -808,7 +825,7 @@ namespace CysaVik
                 // Check the user-scope key first; if it's explicitly present, honour it.
                 // Only when the user-scope key doesn't carry the flag do we fall back to the
                 // system-scope key (which a SYSTEM process would naturally use).
-                string userValue = Registry.GetValue(AppData.RegistryKeyName, valueName, null) as string;
+                string userValue = ReadRegistryValue(AppData.RegistryKeyName, valueName, null) as string;
                 // An empty user value is treated like an absent one and falls through to the
                 // system key. Only a non-empty user value, including "false", takes priority.
                 if (!string.IsNullOrEmpty(userValue))
@@ -817,7 +834,7 @@ namespace CysaVik
                 }
                 // When neither key carries the value, the result is acNotFound, which the boolean
                 // getters then read as false.
-                return Registry.GetValue(SystemRegistryKeyName, valueName, null) as string ?? acNotFound;
+                return ReadRegistryValue(SystemRegistryKeyName, valueName, null) as string ?? acNotFound;
             }
             catch (Exception e)
             {
@@ -836,7 +853,7 @@ namespace CysaVik
             {
                 // The user-scope write comes first so the request is recorded even when the
                 // machine-wide write below is refused.
-                Registry.SetValue(AppData.RegistryKeyName, valueName, value, RegistryValueKind.String);
+                WriteRegistryValue(AppData.RegistryKeyName, valueName, value, RegistryValueKind.String);
             }
             catch (Exception e)
             {
@@ -849,7 +866,7 @@ namespace CysaVik
             {
                 // Only permission failures are swallowed here. Any other exception from this write
                 // propagates to the caller.
-                Registry.SetValue(SystemRegistryKeyName, valueName, value, RegistryValueKind.String);
+                WriteRegistryValue(SystemRegistryKeyName, valueName, value, RegistryValueKind.String);
             }
             catch (UnauthorizedAccessException) { /* expected when UI runs under a normal account */ }
             catch (SecurityException) { /* same */ }
@@ -864,7 +881,7 @@ namespace CysaVik
         {
             try
             {
-                Registry.SetValue(SystemRegistryKeyName, valueName, "false", RegistryValueKind.String);
+                WriteRegistryValue(SystemRegistryKeyName, valueName, "false", RegistryValueKind.String);
             }
             catch (UnauthorizedAccessException) { /* expected if this process is not elevated */ }
             catch (SecurityException) { /* same */ }
@@ -878,9 +895,9 @@ namespace CysaVik
             {
                 // A missing or unparsable system value counts as not set, so no user override is
                 // written.
-                if (bool.TryParse(Registry.GetValue(SystemRegistryKeyName, valueName, null) as string, out bool systemValue) && systemValue)
+                if (bool.TryParse(ReadRegistryValue(SystemRegistryKeyName, valueName, null) as string, out bool systemValue) && systemValue)
                 {
-                    Registry.SetValue(AppData.RegistryKeyName, valueName, "false", RegistryValueKind.String);
+                    WriteRegistryValue(AppData.RegistryKeyName, valueName, "false", RegistryValueKind.String);
                 }
             }
             catch (Exception e)

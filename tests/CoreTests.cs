@@ -88,7 +88,10 @@ namespace Tests
             Assert.False(AESEncryption.IsLegacyFormat(encrypted));
             Assert.Equal("geheim ä", AESEncryption.Decrypt(encrypted, passPhrase, out bool wasLegacy));
             Assert.False(wasLegacy);
-            Assert.ThrowsAny<Exception>(() => AESEncryption.Decrypt(encrypted, passPhrase + "x"));
+            // Another pass phrase fails (or, once in 256 times, passes the padding with other text).
+            string withOtherPassPhrase = null;
+            try { withOtherPassPhrase = AESEncryption.Decrypt(encrypted, passPhrase + "x"); } catch (Exception) { }
+            Assert.NotEqual("geheim ä", withOtherPassPhrase);
 
             string legacy = EncryptionHelper.Encrypt("alt", passPhrase);
             Assert.True(AESEncryption.IsLegacyFormat(legacy));

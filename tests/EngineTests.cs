@@ -142,15 +142,21 @@ namespace Tests
         }
 
         /// <summary>Delivers a mail into the server's inbox and returns its subject.</summary>
-        private static string DeliverMail(string subjectPrefix, string dispositionNotificationTo = null)
+        private static string DeliverMail(string subjectPrefix, string dispositionNotificationTo = null, string from = "lieferant@example.org", string attachmentName = null)
         {
             string subject = subjectPrefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
             var message = new MimeMessage();
-            message.From.Add(new MailboxAddress("Lieferant", "lieferant@example.org"));
+            message.From.Add(new MailboxAddress("Lieferant", from));
             message.To.Add(new MailboxAddress("Test", ImapUser));
             message.Subject = subject;
             message.Date = DateTimeOffset.Now;
             message.Body = new TextPart("plain") { Text = "Bitte bearbeiten." };
+            if (attachmentName != null)
+            {
+                var body = new BodyBuilder { TextBody = "Bitte bearbeiten." };
+                body.Attachments.Add(attachmentName, System.Text.Encoding.UTF8.GetBytes("Rechnung"), new ContentType("text", "plain"));
+                message.Body = body.ToMessageBody();
+            }
             if (dispositionNotificationTo != null)
                 message.Headers.Add("Disposition-Notification-To", dispositionNotificationTo);
             using (var client = ConnectToServer())
@@ -185,6 +191,12 @@ namespace Tests
         /// </summary>
         private static EmailProcessingResult ProcessServerMail(string subject, EmailAccounts accounts, EmailAccountSettings account, Profile profile)
         {
+            return ProcessServerMail(subject, accounts, account, profile, out _);
+        }
+
+        /// <summary>As above; <paramref name="mail"/> is the processed mail as the tasks left it (folder, UID).</summary>
+        private static EmailProcessingResult ProcessServerMail(string subject, EmailAccounts accounts, EmailAccountSettings account, Profile profile, out EmailMessage mail)
+        {
             string passphrase = PasswordManager.GetEncryptionPassPhrase();
             IEmailProvider provider = EmailProviderFactory.CreateProvider(EmailProviderType.Imap);
             try
@@ -192,7 +204,7 @@ namespace Tests
                 provider.ConnectAsync(account).GetAwaiter().GetResult();
                 EmailMessageInfo info = provider.GetMessagesAsync("INBOX", new EmailFetchOptions()).GetAwaiter().GetResult()
                     .Single(m => m.Subject == subject);
-                EmailMessage mail = provider.GetFullMessageAsync("INBOX", info.UniqueId).GetAwaiter().GetResult();
+                mail = provider.GetFullMessageAsync("INBOX", info.UniqueId).GetAwaiter().GetResult();
                 var discovered = new DiscoveredEmail
                 {
                     EmailAccountId = account.Id,
@@ -241,7 +253,7 @@ namespace Tests
             var profile = MakeProfile(4, account.Id, "INBOX",
                 new TaskSettingsMoveEmail { EmailAccountId = account.Id, BaseFolder = folderName });
 
-            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile, out EmailMessage mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
             using (var client = ConnectToServer())
@@ -250,7 +262,8 @@ namespace Tests
                 Assert.Empty(client.Inbox.Search(SearchQuery.SubjectContains(subject)));
                 var target = client.GetFolder(folderName);
                 target.Open(FolderAccess.ReadOnly);
-                Assert.Single(target.Search(SearchQuery.SubjectContains(subject)));
+                // Later tasks address the moved mail by the UID the move returned.
+                Assert.Equal(target.Search(SearchQuery.SubjectContains(subject)).Single().Id.ToString(), mail.UniqueId);
                 client.Disconnect(true);
             }
         }
@@ -316,13 +329,16 @@ namespace Tests
             string subject = DeliverMail("Copy");
             EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(7, account.Id, "INBOX",
-                new TaskSettingsCopyEmail { EmailAccountId = account.Id, BaseFolder = folderName });
+                new TaskSettingsCopyEmail { EmailAccountId = account.Id, BaseFolder = folderName, FlagCopy = true });
 
             EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
 
             Assert.True(result.WasProcessedByAnyProfile);
-            Assert.Single(FindOnServer("INBOX", subject, out _));
-            Assert.Single(FindOnServer(folderName, subject, out _));
+            Assert.Single(FindOnServer("INBOX", subject, out MessageFlags originalFlags));
+            Assert.False(originalFlags.HasFlag(MessageFlags.Flagged));
+            // The copy is flagged through the UID the copy returned.
+            Assert.Single(FindOnServer(folderName, subject, out MessageFlags copyFlags));
+            Assert.True(copyFlags.HasFlag(MessageFlags.Flagged));
         }
 
         [Fact]
@@ -369,6 +385,82 @@ namespace Tests
         }
 
         [Fact]
+        public void ReplyTaskSendsTheReplyToTheSenderThroughTheSmtpServer()
+        {
+            // The mail comes from this inbox's address, so the reply lands in it.
+            string subject = DeliverMail("Reply", null, ImapUser);
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            account.OutgoingServer = ImapHost;
+            account.OutgoingPort = 10025;
+            account.OutgoingSecurity = SecurityMode.None;
+            account.UseIncomingCredentialsForOutgoing = false;
+            account.OutgoingFromAddress = ImapUser;
+            var reply = new TaskSettingsReply();
+            reply.ReplyIfAttachmentIsMissing.Active = true;
+            reply.ReplyIfAttachmentIsMissing.ReplyText = "Bitte senden Sie den Anhang.";
+            var profile = MakeProfile(16, account.Id, "INBOX", reply);
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            Assert.DoesNotContain(result.ProfileResults.SelectMany(r => r.TaskResults), t => t.ProcessStatus == TaskProcessStatus.Error);
+            // The original and the reply (its subject carries the original's).
+            IList<UniqueId> found = new List<UniqueId>();
+            for (int i = 0; i < 20 && found.Count < 2; i++)
+            {
+                found = FindOnServer("INBOX", subject, out _);
+                if (found.Count < 2) Thread.Sleep(250);
+            }
+            Assert.Equal(2, found.Count);
+        }
+
+        [Fact]
+        public void SaveAttachmentsWithReplacementPutsALinkInPlaceOfTheAttachmentOnTheServer()
+        {
+            string target = Path.Combine(mFolder, "Ersetzt");
+            Directory.CreateDirectory(target);
+            string subject = DeliverMail("Replace", null, "lieferant@example.org", "rechnung.txt");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(17, account.Id, "INBOX",
+                new TaskSettingsSaveAttachments { DestinationFolder = target, ReplaceExtractedAttachments = true });
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            Assert.Contains(result.ProfileResults.SelectMany(r => r.TaskResults), t => t is TaskDataReplaceAttachments && t.ProcessStatus == TaskProcessStatus.Success);
+            using (var client = ConnectToServer())
+            {
+                client.Inbox.Open(FolderAccess.ReadOnly);
+                MimeMessage replaced = client.Inbox.GetMessage(client.Inbox.Search(SearchQuery.SubjectContains(subject)).Single());
+                string link = replaced.Attachments.OfType<MimePart>().Single().FileName;
+                Assert.Equal("rechnung.txt" + AttachmentReplacementManager.cAttachmentLinkExtension, link);
+                client.Disconnect(true);
+            }
+        }
+
+        [Fact]
+        public void SaveAttachmentsWithPostponedReplacementSchedulesTheReplacement()
+        {
+            string target = Path.Combine(mFolder, "Spaeter");
+            Directory.CreateDirectory(target);
+            var accountId = Guid.NewGuid();
+            var profile = MakeProfile(20, accountId, "INBOX",
+                new TaskSettingsSaveAttachments { DestinationFolder = target, ReplaceExtractedAttachments = true, ReplacementPostponementDays = 3 });
+            var (discovered, mail) = MakeMail(accountId, "Ersetzen in drei Tagen",
+                new EmailAttachment("lieferschein.txt", System.Text.Encoding.UTF8.GetBytes("Lieferschein")) { ContentType = "text/plain" });
+
+            EmailProcessingResult result = Process(profile, discovered, mail);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            // Read back from the store the way the profile settings page lists it.
+            var storage = new ScheduledAttachmentReplacements();
+            storage.Initialize();
+            ScheduledAttachmentReplacement entry = storage.GetAll().Single(e => e.ProfileId == 20);
+            Assert.Equal("lieferschein.txt", entry.Replacements.Single().OriginalAttachmentName);
+            Assert.InRange(entry.DueUtc, DateTime.UtcNow.AddDays(2.9), DateTime.UtcNow.AddDays(3.1));
+        }
+
+        [Fact]
         public void ReprocessRunOfTheEngineRunsTheTasksOfTheRequestedMail()
         {
             string subject = DeliverMail("Reprocess");
@@ -403,6 +495,101 @@ namespace Tests
             Assert.Equal(0, run.Errors);
             Assert.Single(FindOnServer("INBOX", subject, out MessageFlags flags));
             Assert.True(flags.HasFlag(MessageFlags.Seen));
+        }
+
+        [Fact]
+        public void FullRunOfTheEngineSavesANewMailOfTheInbox()
+        {
+            string target = Path.Combine(mFolder, "Lauf");
+            Directory.CreateDirectory(target);
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(15, account.Id, "INBOX",
+                new TaskSettingsSaveEmail { DestinationFolder = target, FileNamePattern = "[Subject]", FileFormat = TaskSettingsSaveEmail.EmailFileFormat.EML });
+            var profiles = new List<Profile> { profile };
+            string passphrase = PasswordManager.GetEncryptionPassPhrase();
+            EmailInfos.Instance.EnsureInitialized();
+            EmailInfos.Instance.ReloadFromDisk();
+            // Built as the runner builds it (RequestManager.CreateEngine).
+            var engine = new EmailProcessingEngine(
+                new EmailWatcher(EmailInfos.Instance, () => accounts, passphrase, type => EmailProviderFactory.CreateProvider(type)),
+                new EmailProcessor(EmailInfos.Instance), () => accounts, passphrase,
+                type => EmailProviderFactory.CreateProvider(type),
+                getProcessingOptions: () => new OptionsProcessing(),
+                getBusinessHours: () => new OptionsBusinessHours(),
+                getActiveProfiles: () => profiles,
+                getAllProfiles: () => profiles);
+            // The first run of a folder only indexes the mails that are already there.
+            engine.ProcessEmailsAsync(ProcessingRunType.FullCheck, CancellationToken.None).GetAwaiter().GetResult();
+            string subject = DeliverMail("Lauf");
+
+            ProcessingRunResult run = engine.ProcessEmailsAsync(ProcessingRunType.FullCheck, CancellationToken.None).GetAwaiter().GetResult();
+
+            Assert.Empty(run.AccountErrors);
+            Assert.Equal(1, run.TotalEmailsMatched);
+            string eml = Directory.GetFiles(target, "*.eml").Single();
+            Assert.Equal(subject, MimeMessage.Load(eml).Subject);
+        }
+
+        // ---- printing through CUPS (tests/printer/start.sh: a cups-pdf printer as the default printer) ----
+
+        private static readonly string PrintFolder = Environment.GetEnvironmentVariable("AEP_PRINT_DIR") ?? "/tmp/aep-print";
+
+        /// <summary>Waits for the PDF file of a new print job in the cups-pdf output folder.</summary>
+        private static string WaitForPrintedPdf(string[] before)
+        {
+            for (int i = 0; i < 80; i++)
+            {
+                string pdf = Directory.GetFiles(PrintFolder, "*.pdf").Except(before).FirstOrDefault();
+                if (pdf != null)
+                {
+                    Thread.Sleep(500);
+                    return pdf;
+                }
+                Thread.Sleep(250);
+            }
+            return null;
+        }
+
+        /// <summary>The text of a printed PDF, without blanks (the printer places words glyph by glyph).</summary>
+        private static string PrintedText(string pdf)
+        {
+            Assert.NotNull(pdf);
+            using (var document = UglyToad.PdfPig.PdfDocument.Open(pdf))
+                return string.Concat(document.GetPages().SelectMany(p => p.Letters).Select(l => l.Value)).Replace(" ", "");
+        }
+
+        [Fact]
+        public void PrintMessageTaskPrintsTheMailOnTheDefaultPrinter()
+        {
+            string[] before = Directory.GetFiles(PrintFolder, "*.pdf");
+            var accountId = Guid.NewGuid();
+            var profile = MakeProfile(18, accountId, "INBOX", new TaskSettingsPrintMessage());
+            var (discovered, mail) = MakeMail(accountId, "Druck Nachricht");
+
+            EmailProcessingResult result = Process(profile, discovered, mail);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            var printed = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataPrintMessage>().Single();
+            Assert.True(printed.ProcessStatus == TaskProcessStatus.Success, printed.ErrorMessage);
+            Assert.Contains("anbeidieRechnung", PrintedText(WaitForPrintedPdf(before)));
+        }
+
+        [Fact]
+        public void PrintAttachmentsTaskPrintsTheAttachmentOnTheDefaultPrinter()
+        {
+            string[] before = Directory.GetFiles(PrintFolder, "*.pdf");
+            var accountId = Guid.NewGuid();
+            var profile = MakeProfile(19, accountId, "INBOX", new TaskSettingsPrintAttachments());
+            var (discovered, mail) = MakeMail(accountId, "Druck Anhang",
+                new EmailAttachment("lieferschein.txt", System.Text.Encoding.UTF8.GetBytes("Lieferschein 815")) { ContentType = "text/plain" });
+
+            EmailProcessingResult result = Process(profile, discovered, mail);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            var printed = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataPrintAttachments>().Single();
+            Assert.True(printed.ProcessStatus == TaskProcessStatus.Success, printed.ErrorMessage);
+            Assert.Equal("lieferschein.txt", printed.FileName);
+            Assert.Contains("Lieferschein815", PrintedText(WaitForPrintedPdf(before)));
         }
 
         /// <summary>

@@ -1042,7 +1042,7 @@ namespace CysaVik
         }
 
         /// <summary>
-        /// Moves a message to another folder and returns the destination path actually used.
+        /// Moves a message to another folder and returns its new UID there (null when it cannot be found by its Message-ID).
         /// </summary>
         public async Task<string> MoveMessageAsync(string sourceFolder, string messageUniqueId, string destFolder, string messageId, CancellationToken ct = default)
         {
@@ -1055,8 +1055,7 @@ namespace CysaVik
                 _session.SelectFolder(sourceFolder);
             }
 
-            // Despite the helper's name, it performs a server-side MOVE, so this call and
-            // CopyMessageAsync both move the message.
+            // Despite the helper's name, it performs a server-side MOVE.
             var result = await TryCopyWithVerificationAsync(messageUniqueId, destFolder);
 
             if (!result.result.Success)
@@ -1065,9 +1064,9 @@ namespace CysaVik
             }
 
             EmailProviderCoreLog.Debug($"[IMAP] MoveMessageAsync: '{sourceFolder}' → '{destFolder}'");
-            // The returned path can differ from destFolder after live-list resolution. Callers
-            // should store this value.
-            return result.resolvedDestPath;
+            // Callers store the returned value as the message's new UID, looked up in the
+            // destination path actually used (it can differ from destFolder after live-list resolution).
+            return await FindUniqueIdByMessageIdAsync(result.resolvedDestPath, messageId, ct);
         }
 
         public async Task<string> CopyMessageAsync(string sourceFolder, string messageUniqueId, string destFolder, string messageId, CancellationToken ct = default)
@@ -1090,7 +1089,20 @@ namespace CysaVik
             }
 
             EmailProviderCoreLog.Debug($"[IMAP] CopyMessageAsync: '{sourceFolder}' → '{destFolder}'");
-            return resolvedDestPath;
+            return await FindUniqueIdByMessageIdAsync(resolvedDestPath, messageId, ct);
+        }
+
+        /// <summary>
+        /// The UID of the newest message with this Message-ID in the folder (a message just moved or
+        /// copied there); null without a Message-ID or when none is listed.
+        /// </summary>
+        private async Task<string?> FindUniqueIdByMessageIdAsync(string folderPath, string messageId, CancellationToken ct)
+        {
+            if (string.IsNullOrEmpty(messageId))
+                return null;
+            var listed = await FetchMessagesCoreAsync(folderPath, null, ct);
+            return listed.Where(m => m.MessageId.Trim('<', '>') == messageId.Trim('<', '>'))
+                .OrderBy(m => long.TryParse(m.UniqueId, out long uid) ? uid : 0).LastOrDefault()?.UniqueId;
         }
 
         public async Task<byte[]> GetMessageMimeAsync(string folderPath, string messageUniqueId, CancellationToken ct = default)

@@ -461,6 +461,45 @@ namespace Tests
         }
 
         [Fact]
+        public void PostponedReplacementIsDoneByTheHousekeepingOfTheEngineOnceDue()
+        {
+            string target = Path.Combine(mFolder, "Faellig");
+            Directory.CreateDirectory(target);
+            string subject = DeliverMail("Postponed", null, "lieferant@example.org", "lieferschein.txt");
+            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(21, account.Id, "INBOX",
+                new TaskSettingsSaveAttachments { DestinationFolder = target, ReplaceExtractedAttachments = true, ReplacementPostponementDays = 3 });
+            var profiles = new List<Profile> { profile };
+            ProcessServerMail(subject, accounts, account, profile);
+            string passphrase = PasswordManager.GetEncryptionPassPhrase();
+            EmailInfos.Instance.EnsureInitialized();
+            EmailInfos.Instance.ReloadFromDisk();
+            // Built as the runner builds it (RequestManager.CreateEngine), with its clock four days on.
+            var engine = new EmailProcessingEngine(
+                new EmailWatcher(EmailInfos.Instance, () => accounts, passphrase, type => EmailProviderFactory.CreateProvider(type)),
+                new EmailProcessor(EmailInfos.Instance), () => accounts, passphrase,
+                type => EmailProviderFactory.CreateProvider(type),
+                getProcessingOptions: () => new OptionsProcessing(),
+                getBusinessHours: () => new OptionsBusinessHours(),
+                getActiveProfiles: () => profiles,
+                getAllProfiles: () => profiles,
+                getNow: () => DateTime.Now.AddDays(4));
+
+            engine.RunHousekeepingAsync(CancellationToken.None).GetAwaiter().GetResult();
+
+            using (var client = ConnectToServer())
+            {
+                client.Inbox.Open(FolderAccess.ReadOnly);
+                MimeMessage replaced = client.Inbox.GetMessage(client.Inbox.Search(SearchQuery.SubjectContains(subject)).Single());
+                Assert.Equal("lieferschein.txt" + AttachmentReplacementManager.cAttachmentLinkExtension, replaced.Attachments.OfType<MimePart>().Single().FileName);
+                client.Disconnect(true);
+            }
+            var storage = new ScheduledAttachmentReplacements();
+            storage.Initialize();
+            Assert.DoesNotContain(storage.GetAll(), e => e.ProfileId == 21);
+        }
+
+        [Fact]
         public void ReprocessRunOfTheEngineRunsTheTasksOfTheRequestedMail()
         {
             string subject = DeliverMail("Reprocess");

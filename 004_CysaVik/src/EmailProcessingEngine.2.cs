@@ -627,8 +627,10 @@ namespace CysaVik
             // Clean up completed tasks (std Task mode - errors already logged by tasks themselves)
             BackgroundTaskManager.Instance.CleanupCompletedTasks();
 #else
-            // This program's housekeeping: TTL clean-up of the processed-mail log.
+            // This program's housekeeping: TTL clean-up of the processed-mail log, then the
+            // scheduled attachment replacements that are due.
             CleanupOldEntries();
+            await RetryDelayedReplacementsAsync(ct);
 #endif
         }
 

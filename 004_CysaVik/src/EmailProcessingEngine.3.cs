@@ -26,9 +26,6 @@ namespace CysaVik
             return string.Equals(normalizedLeft, normalizedRight, StringComparison.OrdinalIgnoreCase);
         }
 
-#if ENGINE_OTHER_VERSION
-        // History helpers of the replacement passes in parts .5 and .RetryDelayedReplacements, which
-        // are not built (another rewrite); nothing else calls them.
         /// <summary>
         /// Every replacement still in state None is marked Skipped with the given message, so the
         /// history shows why it never ran. Replacements that already have a result keep it.
@@ -83,7 +80,7 @@ namespace CysaVik
 
                 // The first entry for this profile is taken as the latest, so this relies on
                 // ProcessedItems holding the newest entry first.
-                ProcessedItem? latestItem = emailInfo?.ProcessedItems?.FirstOrDefault(item => string.Equals(item.ProfileId, request.ProfileId, StringComparison.OrdinalIgnoreCase));
+                ProcessedItem? latestItem = emailInfo?.ProcessedItems?.FirstOrDefault(item => item.ProfileId == request.ProfileId);
 
                 if (emailInfo == null || latestItem == null)
                 {
@@ -109,9 +106,9 @@ namespace CysaVik
 
                 foreach (TaskDataReplaceAttachments scheduledReplacement in replacements.OfType<TaskDataReplaceAttachments>().Where(item => item.ProcessStatus != TaskProcessStatus.None))
                 {
-                    // Replacements are matched by ProcessId, so a rerun replaces its earlier
-                    // result instead of adding a duplicate.
-                    int existingIndex = latestItem.DataListReplaceAttachments.FindIndex(existing => existing.ProcessId == scheduledReplacement.ProcessId);
+                    // Replacements are matched by schedule id and attachment name, so a rerun
+                    // replaces its earlier result instead of adding a duplicate.
+                    int existingIndex = latestItem.DataListReplaceAttachments.FindIndex(existing => existing.ScheduleId == scheduledReplacement.ScheduleId && existing.OriginalAttachmentName == scheduledReplacement.OriginalAttachmentName);
                     string? oldDetailLine = existingIndex >= 0 ? latestItem.DataListReplaceAttachments[existingIndex].ToString() : null;
 
                     if (existingIndex >= 0)
@@ -140,7 +137,7 @@ namespace CysaVik
 
                 // Only failed tasks add extra lines. A copy-email error is also kept in the
                 // copy-email list so it appears with the profile's other copy results.
-                foreach (TaskData replacement in replacements.Where(item => item.ProcessStatus == TaskProcessStatus.Error || item.ProcessStatus == TaskProcessStatus.ErrorIgnored))
+                foreach (TaskData replacement in replacements.Where(item => item.ProcessStatus == TaskProcessStatus.Error))
                 {
                     if (replacement is TaskDataCopyEmail copyEmail)
                     {
@@ -195,7 +192,7 @@ namespace CysaVik
                 ProfileId = request.ProfileId,
                 ProfileName = request.ProfileName ?? string.Empty,
                 ProcessedDate = DateTime.UtcNow,
-                Status = hasCopyEmailError ? TaskProcessStatus.Error : TaskProcessStatus.NoErrors,
+                Status = hasCopyEmailError ? TaskProcessStatus.Error : TaskProcessStatus.Success,
                 ErrorMessage = replacements.FirstOrDefault(item => item.ProcessStatus == TaskProcessStatus.Error)?.ErrorMessage ?? string.Empty
             };
 
@@ -238,13 +235,12 @@ namespace CysaVik
                 Subject = string.IsNullOrEmpty(earlyFetchedMessage?.Subject) ? request.Subject ?? string.Empty : earlyFetchedMessage.Subject,
                 ReceivedDate = earlyFetchedMessage != null && earlyFetchedMessage.ReceivedDate > DateTime.MinValue ? earlyFetchedMessage.ReceivedDate : request.ScheduledAtUtc,
                 AttachmentNames = earlyFetchedMessage != null
-                    ? string.Join(ProcessingConstants.Separator, earlyFetchedMessage.Attachments.Select(attachment => attachment.FileName))
-                    : string.Join(ProcessingConstants.Separator, replacements.Select(attachment => attachment.ContainedFileName))
+                    ? string.Join(",", earlyFetchedMessage.Attachments.Select(attachment => attachment.FileName))
+                    : string.Join(",", replacements.Select(attachment => attachment.OriginalAttachmentName))
             };
 
             return emailInfo;
         }
-#endif
 
         /// <summary>
         /// Cancellation is checked before each step, so a cancelled run stops between steps but

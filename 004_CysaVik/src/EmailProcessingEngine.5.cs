@@ -8,19 +8,13 @@ namespace CysaVik
 {
   public partial class EmailProcessingEngine
   {
-#if ENGINE_OTHER_VERSION
-    // Replacement step of another rewrite (Profile.Id, TaskDataReplaceAttachments.Status); nothing calls it, not built.
     private async Task ProcessScheduledAttachmentReplacementAsync(ScheduledAttachmentReplacement replacement, List<Profile> activeProfiles, List<Profile> allProfiles, ScheduledAttachmentReplacements pendingReplacements, IEmailProvider emailProvider, EmailAccountSettings accountSettings, EmailAccounts emailAccounts, CancellationToken cancellationToken)
     {
-      Profile? profile = activeProfiles.FirstOrDefault(candidate => candidate.Id == replacement.ProfileId);
+      Profile? profile = activeProfiles.FirstOrDefault(candidate => candidate.General.Id == replacement.ProfileId);
       if (profile == null)
       {
-        // An archived profile leaves the replacement pending without a skip result, while a
-        // profile that is missing or inactive but not archived is skipped.
-        if (allProfiles.Any(candidate => candidate.Id == replacement.ProfileId && candidate.Archived))
-          return;
-
-        SkipScheduledReplacement(pendingReplacements, replacement, SharedGlobalStrings.SkipReasonProfilNichtMehrAktiv);
+        // A profile that is missing or inactive is skipped (this program has no archived profiles).
+        RemoveCompletedScheduledAttachmentReplacement(pendingReplacements, replacement, SharedGlobalStrings.SkipReasonProfilNichtMehrAktiv);
         return;
       }
 
@@ -29,7 +23,7 @@ namespace CysaVik
       // Entries already marked Skipped get their process status and reason set here and are
       // appended to the results after execution, so they are reported whatever the outcome of the
       // active ones.
-      List<TaskDataReplaceAttachments> disabledReplacements = allReplacements.Where(item => item.Status == TaskProcessStatus.Skipped).ToList();
+      List<TaskDataReplaceAttachments> disabledReplacements = allReplacements.Where(item => item.ProcessStatus == TaskProcessStatus.Skipped).ToList();
       foreach (TaskDataReplaceAttachments disabledReplacement in disabledReplacements)
       {
         disabledReplacement.ProcessStatus = TaskProcessStatus.Skipped;
@@ -41,12 +35,12 @@ namespace CysaVik
       // message, and no search is made.
       if (activeReplacements.Count == 0)
       {
-        CompleteScheduledReplacement(replacement, allReplacements.Cast<TaskData>().ToList(), null);
+        WriteScheduledAttachmentReplacementProfileHistory(replacement, allReplacements.Cast<TaskData>().ToList(), null);
         pendingReplacements.Remove(replacement.Id);
         return;
       }
 
-      (EmailMessage? message, bool searchMayRetry) = await FindScheduledReplacementMessageAsync(replacement, emailProvider, replacement.DeferredCopyTaskIds == null || replacement.DeferredCopyTaskIds.Count == 0, cancellationToken).ConfigureAwait(continueOnCapturedContext: false);
+      (EmailMessage? message, bool searchMayRetry) = await FindMessageForReplacementAsync(replacement, emailProvider, replacement.DeferredCopyTaskIds == null || replacement.DeferredCopyTaskIds.Count == 0, cancellationToken).ConfigureAwait(continueOnCapturedContext: false);
       if (message == null)
       {
         // Once the search reports that retrying cannot help, the replacement is skipped at once
@@ -64,7 +58,7 @@ namespace CysaVik
           }
         }
 
-        SkipScheduledReplacement(pendingReplacements, replacement, SharedGlobalStrings.SkipReasonNachrichtNichtMehrVorhanden);
+        RemoveCompletedScheduledAttachmentReplacement(pendingReplacements, replacement, SharedGlobalStrings.SkipReasonNachrichtNichtMehrVorhanden);
         return;
       }
 
@@ -85,14 +79,14 @@ namespace CysaVik
         EmailAccountDisplayName = accountSettings.DisplayName,
         FolderPath = (folderPath ?? string.Empty)
       };
-      _statusMessage?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, discoveredEmail.MessageInfo.Subject, accountSettings.GetMailboxLabel()));
+      OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, discoveredEmail.MessageInfo.Subject, accountSettings.GetMailboxLabel()));
       // The executor sees only the replacements whose save task is still active and allows
       // replacing, while the full list is put back afterwards.
       replacement.Replacements = activeReplacements;
       List<TaskData> results;
       try
       {
-        List<TaskData> replacementResults = await _taskExecutor.ExecuteScheduledAttachmentReplacementAsync(replacement, message, discoveredEmail, emailProvider, profile, emailAccounts, _executionContext, cancellationToken).ConfigureAwait(continueOnCapturedContext: false);
+        List<TaskData> replacementResults = await _emailProcessor.ExecuteScheduledAttachmentReplacementAsync(replacement, message, discoveredEmail, emailProvider, profile, emailAccounts, _encryptionPassPhrase, cancellationToken).ConfigureAwait(continueOnCapturedContext: false);
         results = new List<TaskData>(replacementResults);
       }
       finally
@@ -103,11 +97,10 @@ namespace CysaVik
       }
 
       results.AddRange(disabledReplacements);
-      CompleteScheduledReplacement(replacement, results, message);
+      WriteScheduledAttachmentReplacementProfileHistory(replacement, results, message);
       pendingReplacements.Remove(replacement.Id);
-      DiagnosticsLog.WriteLine($"Geplantes Anhang-Ersetzen für '{replacement.ProfileName}' (Betreff: '{discoveredEmail.MessageInfo.Subject}') abgeschlossen. {activeReplacements.Count((TaskDataReplaceAttachments item) => item.ProcessStatus == TaskProcessStatus.Completed)}/{activeReplacements.Count} Anhänge in '{accountSettings.GetMailboxLabel()}' ersetzt.");
+      DiagnosticsLog.WriteLine($"Geplantes Anhang-Ersetzen für '{replacement.ProfileName}' (Betreff: '{discoveredEmail.MessageInfo.Subject}') abgeschlossen. {activeReplacements.Count((TaskDataReplaceAttachments item) => item.ProcessStatus == TaskProcessStatus.Success)}/{activeReplacements.Count} Anhänge in '{accountSettings.GetMailboxLabel()}' ersetzt.");
     }
-#endif
 
     private async Task RunProfileInactivityCheckSafelyAsync(CancellationToken cancellationToken)
     {

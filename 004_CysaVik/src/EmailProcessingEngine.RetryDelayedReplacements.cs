@@ -18,23 +18,23 @@ namespace CysaVik
             try
             {
                 ScheduledAttachmentReplacements schedule =
-                    _processingState?.ScheduledAttachmentReplacements;
+                    _emailProcessor?.ScheduledAttachmentReplacements;
                 if (schedule == null || schedule.Count == 0) return;
 
                 List<ScheduledAttachmentReplacement> dueEntries =
-                    schedule.GetDueEntries(_getCurrentTime().AsUtc());
+                    schedule.GetDueEntries(_getNow().AsUtc());
                 if (dueEntries.Count == 0) return;
 
-                _reportStatus?.Invoke(SharedGlobalStrings.FuehreVerzoegerteAnhangsersetzungenAus);
+                OnStatusChanged?.Invoke(SharedGlobalStrings.FuehreVerzoegerteAnhangsersetzungenAus);
 
-                var providerPausePatterns = _getProviderPausePatterns() ?? new List<Profile>();
+                var providerPausePatterns = _getActiveProfiles() ?? new List<Profile>();
                 // When no global pause patterns are supplied, the provider patterns stand in for
                 // them, so both arguments may reference the same list.
-                var globalPausePatterns = _getGlobalPausePatterns() ?? providerPausePatterns;
+                var globalPausePatterns = _getAllProfiles() ?? providerPausePatterns;
 
                 EmailAccounts accountsForRetries = _getEmailAccounts();
 
-                foreach (IGrouping<Guid, ScheduledAttachmentReplacement> group in dueEntries.GroupBy(entry => entry.AccountId))
+                foreach (IGrouping<Guid, ScheduledAttachmentReplacement> group in dueEntries.GroupBy(entry => entry.EmailAccountId))
                 {
                     // Cancellation is checked between accounts; a group already connected finishes
                     // its current entry before the inner check stops it.
@@ -47,7 +47,7 @@ namespace CysaVik
                     {
                         foreach (ScheduledAttachmentReplacement entry in group)
                         {
-                            WriteScheduledAttachmentDecision(
+                            RemoveCompletedScheduledAttachmentReplacement(
                                 schedule,
                                 entry,
                                 SharedGlobalStrings.SkipReasonKontoNichtMehrVorhanden);
@@ -65,8 +65,8 @@ namespace CysaVik
                     try
                     {
                         provider = _createProvider(accountSettings.ProviderType);
-                        ConfigureProviderDefaults(provider);
-                        ConfigureProvider(provider);
+                        ApplyEncryptionPassPhrase(provider);
+                        EnableFolderTreeCache(provider);
 
                         await provider.ConnectAsync(accountSettings, cancellationToken);
                         // A successful connect clears the account's backoff before any replacement
@@ -77,13 +77,13 @@ namespace CysaVik
                         foreach (ScheduledAttachmentReplacement entry in group)
                         {
                             if (cancellationToken.IsCancellationRequested) break;
-                            await RetryScheduledReplacementAsync(
-                                schedule,
+                            await ProcessScheduledAttachmentReplacementAsync(
                                 entry,
-                                provider,
-                                accountSettings,
                                 providerPausePatterns,
                                 globalPausePatterns,
+                                schedule,
+                                provider,
+                                accountSettings,
                                 accountsForRetries,
                                 cancellationToken);
                         }
@@ -126,6 +126,8 @@ namespace CysaVik
             }
         }
 
+#if ENGINE_OTHER_VERSION
+        // Lookup of the delayed-processing pass of another rewrite (_processingState, IsExpectedFolder); nothing calls it, not built.
         /// <summary>
         ///     Looks up a message that is pending for delayed processing by its message ID and
         ///     returns it when it is found in the expected folder.
@@ -211,6 +213,7 @@ namespace CysaVik
             HandleDelayedMessageNotFound(pendingEntry, discoveredEmail, message?.FolderPath);
             return null;
         }
+#endif
 
         #endregion
     }

@@ -10,7 +10,7 @@ namespace CysaVik
     /// </summary>
     public class ProfileStatusses
     {
-        internal const string cFileName = "ProfileStatus.json";
+        public const string cFileName = "ProfileStatus.json";
 
         public Dictionary<int, ProfileStatus> Dict { get; set; } = new Dictionary<int, ProfileStatus>();
 

@@ -1,3 +1,2 @@
-global using AutomaticEmailProcessor.Enums;
-global using AutomaticEmailProcessor.Models;
+global using CysaVik;
 global using AutomaticEmailProcessor.ViewModels;

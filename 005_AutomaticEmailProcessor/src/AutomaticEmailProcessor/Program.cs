@@ -75,21 +75,21 @@ public class Program
         {
             // Attaching to the parent console lets output from this GUI-subsystem process reach
             // the calling shell; if there is no parent console the call fails and the writes go
-            // nowhere.
-            AttachConsole(ATTACH_PARENT_PROCESS);
+            // nowhere. kernel32 exists on Windows only; elsewhere the output reaches the shell as is.
+            if (OperatingSystem.IsWindows()) AttachConsole(ATTACH_PARENT_PROCESS);
             PrintHelp();
-            FreeConsole();
+            if (OperatingSystem.IsWindows()) FreeConsole();
             return 0;
         }
 
         // Optional self-test (--run-selftest). Opt-in so a normal startup pays none of its cost.
         if (args.Any(a => a.Equals("--run-selftest", StringComparison.OrdinalIgnoreCase)))
         {
-            AttachConsole(ATTACH_PARENT_PROCESS);
+            if (OperatingSystem.IsWindows()) AttachConsole(ATTACH_PARENT_PROCESS);
             int code = SelfTestRunner.RunAsync(
                     args.Any(a => a.Equals("--verbose", StringComparison.OrdinalIgnoreCase)))
                 .GetAwaiter().GetResult();
-            FreeConsole();
+            if (OperatingSystem.IsWindows()) FreeConsole();
             return code;
         }
 
@@ -98,7 +98,7 @@ public class Program
         int exportIdx = Array.FindIndex(args, a => a.Equals("-ExportSampleProfileV1", StringComparison.OrdinalIgnoreCase));
         if (exportIdx >= 0)
         {
-            AttachConsole(ATTACH_PARENT_PROCESS);
+            if (OperatingSystem.IsWindows()) AttachConsole(ATTACH_PARENT_PROCESS);
             try
             {
                 // With exportIdx the last index, exportIdx + 1 equals args.Length, so reading
@@ -115,7 +115,9 @@ public class Program
                     DisplayName = "Ixvidex Software",
                     ProviderType = CysaVik.EmailProviderType.Pop3
                 };
-                string json = CysaVik.SampleData.RealisticProfilesFactory.ExportToJson(lang, account);
+                // The factory writes the profiles to a file in a folder named after the argument
+                // and returns the file's path; the JSON printed is that file's content.
+                string json = File.ReadAllText(CysaVik.SampleData.RealisticProfilesFactory.ExportToJson(lang, account));
                 Console.WriteLine("Exported Profiles (JSON): " + json);
                 Console.WriteLine("Signats are generated with OpenSSL and properly stored in SignatDb.");
                 Console.WriteLine("Default filters enabled for Spam, Sent, Drafts, Auto-Forwarded and Multi-Address search optimization.");
@@ -130,13 +132,13 @@ public class Program
             {
                 // The finally detaches the console on every path, including both early returns
                 // inside the try.
-                FreeConsole();
+                if (OperatingSystem.IsWindows()) FreeConsole();
             }
         }
 
         if (args.Any(a => a.Equals("-RunSerializationTest", StringComparison.OrdinalIgnoreCase)))
         {
-            AttachConsole(ATTACH_PARENT_PROCESS);
+            if (OperatingSystem.IsWindows()) AttachConsole(ATTACH_PARENT_PROCESS);
             // The report path is fixed, so each run overwrites the previous report (append is
             // false).
             string outputFile = Path.Combine(Path.GetTempPath(), "AEP_Serialization_Report.txt");
@@ -160,7 +162,7 @@ public class Program
                 writer.WriteLine(summary);
             }
             Console.WriteLine($"Report saved to: {outputFile}");
-            FreeConsole();
+            if (OperatingSystem.IsWindows()) FreeConsole();
             // The exit code is the number of failures, so 0 means all passed and a script can test
             // it directly.
             return failCount;

@@ -169,7 +169,7 @@ namespace AutomaticEmailProcessor.Controls
                 .ToHashSet();
 
             var graphAccounts = accounts.Accounts
-                .Where(a => accountIds.Contains(a.Id) && a.ProviderType == EmailProviderType.MicrosoftGraph);
+                .Where(a => accountIds.Contains(a.Id) && a.ProviderType == EmailProviderType.Graph);
 
             return LoadInternalAsync(graphAccounts);
         }
@@ -186,7 +186,7 @@ namespace AutomaticEmailProcessor.Controls
             }
 
             var graphAccounts = accounts.Accounts
-                .Where(a => a.ProviderType == EmailProviderType.MicrosoftGraph);
+                .Where(a => a.ProviderType == EmailProviderType.Graph);
 
             return LoadInternalAsync(graphAccounts);
         }
@@ -278,7 +278,7 @@ namespace AutomaticEmailProcessor.Controls
             var accountList = graphAccounts?.ToList() ?? new List<EmailAccountSettings>();
             // The hint line depends on this flag: with no Graph account the control stays silent
             // instead of showing "loading" or "unavailable".
-            _hasGraphAccount = accountList.Any(a => a != null && a.ProviderType == EmailProviderType.MicrosoftGraph);
+            _hasGraphAccount = accountList.Any(a => a != null && a.ProviderType == EmailProviderType.Graph);
 
             ShowStatus(_hasGraphAccount ? UIStrings.MC_KategorienVorschlaegeLaden : null);
 

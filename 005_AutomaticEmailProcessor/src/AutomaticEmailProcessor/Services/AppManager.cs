@@ -357,7 +357,7 @@ public class AppManager
         {
             AppData.KillProcess(AppData.ProcessorProcessName);
 
-            IPCData.ExecutionStatus = IPCData.ExecutionStates.NotProcessing;
+            IPCData.ExecutionStatus = IPCData.ExecutionStates.None;
             IPCData.IsProcessing = false;
             IPCData.LastProcessing = DateTime.UtcNow;
             // The heartbeat and alive stamps are reset to MinValue so the new or restarted
@@ -371,7 +371,7 @@ public class AppManager
         {
             AppData.KillProcess(AppData.ProcessorProcessName);
 
-            IPCData.ExecutionStatus = IPCData.ExecutionStates.NotProcessing;
+            IPCData.ExecutionStatus = IPCData.ExecutionStates.None;
             IPCData.LastProcessing = DateTime.UtcNow;
             ResetIPCWatchdogTimestamps();
 
@@ -399,7 +399,7 @@ public class AppManager
 
                 // Never launch a second processor while another instance already holds the
                 // processing lease.
-                var lockPath = ProcessingSingleInstanceLock.GetIsProcessingElsewhere(out var alreadyProcessing, ownerUserOrProductName: AppData.AppNamePlusVersion);
+                var lockPath = ProcessingSingleInstanceLock.GetIsProcessingElsewhere(out var alreadyProcessing);
 
                 // GetIsProcessingElsewhere returns the lock path flag plus alreadyProcessing. When
                 // the flag is set and alreadyProcessing is false, processing belongs to another
@@ -416,7 +416,7 @@ public class AppManager
                 // from a clean, not-processing state.
                 ProcessingHeldByOtherInstance = false;
 
-                IPCData.ExecutionStatus = IPCData.ExecutionStates.NotProcessing;
+                IPCData.ExecutionStatus = IPCData.ExecutionStates.None;
                 IPCData.LastProcessing = DateTime.UtcNow;
                 ResetIPCWatchdogTimestamps();
 
@@ -526,7 +526,7 @@ public class AppManager
             try
             {
                 var sender = new MalfunctionNotificationSender(
-                    (EmailProviderType type) => EmailProviderFactory.CreateSender(type, forceIpv4: false),
+                    (EmailProviderType type) => EmailProviderFactory.CreateSender(type),
                     PasswordManager.GetEncryptionPassPhrase());
 
                 await sender.SendAsync(recipients, silentMinutesSnapshot, reportSinceSnapshot, outageDetails).ConfigureAwait(false);
@@ -611,7 +611,7 @@ public class AppManager
 
     private static string GetProcessorPath()
     {
-        return Path.Combine(AppContext.BaseDirectory, "AutomaticEmailProcessor.exe");
+        return Path.Combine(AppContext.BaseDirectory, AppData.ProcessorProcessName + ".exe");
     }
 
     public enum WatchdogTrigger

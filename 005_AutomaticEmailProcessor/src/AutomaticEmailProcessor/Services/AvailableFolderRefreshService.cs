@@ -290,8 +290,7 @@ public class AvailableFolderRefreshService
 			a is not null &&
 			a.Id != Guid.Empty &&
 			referencedIds.Contains(a.Id) &&
-			a.ProviderType != EmailProviderType.LocalDownload &&
-			a.ProviderType != EmailProviderType.POP3 &&
+			a.ProviderType != EmailProviderType.Pop3 &&
 			(a.ProviderType == EmailProviderType.Graph || !string.IsNullOrWhiteSpace(a.IncomingServer)) &&
 			!AccountUnreachableBackoff.Instance.IsSuspended(a.Id, out _))];
 	}

@@ -84,7 +84,7 @@ namespace AutomaticEmailProcessor.Services
         private static readonly string[] SupportBackupExcludedFiles = new[]
         {
             JsonSettingsFile.SecretsFileName,
-            Profiles.FileName,
+            Profiles.cFileName,
             WindowSettings.FileName,
             CysaVik.NotificationTracking.cFileName,
         };
@@ -92,7 +92,7 @@ namespace AutomaticEmailProcessor.Services
         // Files that must be in every backup for it to be a valid restore point.
         // If a run could not add any of these, the zip is discarded rather than kept as a partial snapshot.
         public static readonly HashSet<string> CoreBackupFiles = new(
-            new[] { Options.FileName, Profiles.FileName },
+            new[] { Options.cFileName, Profiles.cFileName },
             StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
@@ -537,7 +537,7 @@ namespace AutomaticEmailProcessor.Services
         {
             errorMessage = null;
             accessResult = ProcessorAccessResult.NothingRunning;
-            bool processorRunning = AppData.GetProcessCount("AutomaticEmailProcessor.exe") > 0;
+            bool processorRunning = AppData.GetProcessCount(AppData.ProcessorProcessName) > 0;
 
             // In external mode the processor is never stopped or killed here. At most its writes
             // are paused.
@@ -617,24 +617,24 @@ namespace AutomaticEmailProcessor.Services
 
                 var stopWaitStarted = DateTime.UtcNow;
 
-                while (AppData.GetProcessCount("AutomaticEmailProcessor.exe") > 0
+                while (AppData.GetProcessCount(AppData.ProcessorProcessName) > 0
                     && (DateTime.UtcNow - stopWaitStarted).TotalSeconds < gracefulSeconds)
                 {
                     Thread.Sleep(250);
                 }
 
-                if (AppData.GetProcessCount("AutomaticEmailProcessor.exe") > 0)
+                if (AppData.GetProcessCount(AppData.ProcessorProcessName) > 0)
                 {
                     ErrorLog.Instance.Add(new ErrorLogItem(new DException(
                         "The processor did not shut down within " + gracefulSeconds +
                         " s, force-closing it so the backup can start from a consistent state.")));
 
-                    AppData.KillProcess("AutomaticEmailProcessor.exe");
+                    AppData.KillProcess(AppData.ProcessorProcessName);
                 }
 
                 // The process count is checked again after the kill, because the kill is not
                 // confirmed to have taken effect.
-                if (AppData.GetProcessCount("AutomaticEmailProcessor.exe") > 0)
+                if (AppData.GetProcessCount(AppData.ProcessorProcessName) > 0)
                 {
                     errorMessage = "The processor did not respond to the shutdown request (tried graceful stop, IPC shutdown-rename, and force-close).";
                     accessResult = ProcessorAccessResult.StopFailed;
@@ -1233,7 +1233,7 @@ namespace AutomaticEmailProcessor.Services
 
                 // The first Options.json found anywhere under the target is used, including inside
                 // the backup's top-level folder.
-                string optionsPath = Directory.EnumerateFiles(targetDir, Options.FileName,
+                string optionsPath = Directory.EnumerateFiles(targetDir, Options.cFileName,
                     SearchOption.AllDirectories).FirstOrDefault();
 
                 if (string.IsNullOrEmpty(optionsPath))
@@ -1311,14 +1311,14 @@ namespace AutomaticEmailProcessor.Services
         {
             try
             {
-                string optionsPath = Directory.EnumerateFiles(targetDir, Options.FileName,
+                string optionsPath = Directory.EnumerateFiles(targetDir, Options.cFileName,
                     SearchOption.AllDirectories).FirstOrDefault();
 
                 if (string.IsNullOrEmpty(optionsPath))
                     return;
 
                 var json = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(optionsPath, System.Text.Encoding.UTF8));
-                var token = json[nameof(Options.Processing)]?[nameof(Options.Processing.ExternalProcessTimeoutInSeconds)];
+                var token = json[nameof(Options.Processing)]?[nameof(Options.Processing.ExternalProcessorAliveTimeoutSeconds)];
 
                 // Strings, floats and nulls are left untouched. Only a JSON integer is compared
                 // and rewritten.
@@ -1330,7 +1330,7 @@ namespace AutomaticEmailProcessor.Services
                 if (token.ToObject<int>() >= cGracefulStopSecondsWhileProcessing)
                     return;
 
-                json[nameof(Options.Processing)][nameof(Options.Processing.ExternalProcessTimeoutInSeconds)] = cGracefulStopSecondsWhileProcessing;
+                json[nameof(Options.Processing)][nameof(Options.Processing.ExternalProcessorAliveTimeoutSeconds)] = cGracefulStopSecondsWhileProcessing;
 
                 File.WriteAllText(optionsPath, json.ToString(Newtonsoft.Json.Formatting.Indented), System.Text.Encoding.UTF8);
             }

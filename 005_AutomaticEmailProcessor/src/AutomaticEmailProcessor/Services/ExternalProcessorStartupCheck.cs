@@ -43,9 +43,9 @@ namespace AutomaticEmailProcessor.Services
                 if (!SkipDelayForTesting)
                 {
                     var delay = StartupDelay;
-                    // TickCount64 counts milliseconds since the OS started, so this measures time
+                    // TickCount counts milliseconds since the OS started, so this measures time
                     // since machine boot, not app start.
-                    TimeSpan sinceBoot = TimeSpan.FromMilliseconds(Environment.TickCount64);
+                    TimeSpan sinceBoot = TimeSpan.FromMilliseconds((uint)Environment.TickCount);
                     // Waits until the boot grace period ends if that is later than the normal
                     // delay; e.g. 60 s after boot gives 5 min − 60 s = 240 s instead of 90 s.
                     if (BootGracePeriod - sinceBoot > delay)
@@ -69,13 +69,13 @@ namespace AutomaticEmailProcessor.Services
                 var service = ProcessorServiceLocator.FindIncludingMisconfigured(configPath);
                 // A valid, running service counts as alive even when no recent IPC timestamp was
                 // seen.
-                if (service != null && service.ConfigState == ProcessorServiceConfigState.Valid && ProcessorServiceController.IsServiceRunning(service.ServiceName))
+                if (service != null && service.ConfigState == ProcessorServiceConfigState.Ok && ProcessorServiceController.IsServiceRunning(service.ServiceName))
                     return;
 
                 string reason = Logging.GetShort("SVC_StartupCheckReason");
                 string detail = service == null
                     ? Logging.GetShort("SVC_StartupCheckNoServiceInState")
-                    : service.ConfigState != ProcessorServiceConfigState.Valid
+                    : service.ConfigState != ProcessorServiceConfigState.Ok
                         ? $"Dienst '{service.ServiceName}': {service.ConfigState}, imagePath={service.ImagePath}"
                         : "Dienst '" + service.ServiceName + Logging.GetShort("SVC_StartupCheckOffline");
                 DiagnosticsLog.WriteLine(reason + detail);
@@ -93,7 +93,7 @@ namespace AutomaticEmailProcessor.Services
 
                     string message = service == null
                         ? UIStrings.OPT_ExternerProzessorKeinDienst
-                        : service.ConfigState != ProcessorServiceConfigState.Valid
+                        : service.ConfigState != ProcessorServiceConfigState.Ok
                             ? string.Format(UIStrings.MW_DienstFehlkonfiguriert, service.ServiceName)
                             : UIStrings.MW_ExternerProzessorDienstNichtAktiv;
                     UINotificationItems.Instance.AddWarning(message, UIStrings.Status_ExternerProzessor, string.Empty);

@@ -14,7 +14,7 @@ public static class FolderFetchTuning
     /// </summary>
     public static TimeSpan GetTimeout(EmailAccountSettings? account)
     {
-        if (account == null || account.ProviderType != EmailProviderType.MicrosoftGraph)
+        if (account == null || account.ProviderType != EmailProviderType.Graph)
             return DefaultTimeout;
 
         return GraphTimeout;

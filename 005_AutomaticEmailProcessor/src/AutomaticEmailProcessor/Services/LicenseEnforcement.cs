@@ -33,7 +33,7 @@ public static class LicenseEnforcement
             return true;
 
         var info = lm.FullLInfo;
-        return info?.LType == PIDType.Demo;
+        return info?.LType == PIDType.Demo_30_Days;
     }
 
     public static bool CanCreateProfile(int currentProfileCount)
@@ -72,7 +72,7 @@ public static class LicenseEnforcement
         if (lm.Valid)
         {
             var info = lm.FullLInfo;
-            if (info?.LType == PIDType.Demo)
+            if (info?.LType == PIDType.Demo_30_Days)
             {
                 int remaining = GetRemainingTrialDays();
                 return new StartupLicenseResult { Status = LicenseStatus.Demo, RemainingDays = remaining };

@@ -97,7 +97,7 @@ namespace AutomaticEmailProcessor.Services
 
         // Reconciles the pending profile ids across EmailInfo entries that reference the same
         // MessageId. Pending ids that also appear on the most recently added entry are removed
-        // from the older duplicates, together with their AwaitingBetterMatch items.
+        // from the older duplicates, together with their Postponed items.
         private void HealDuplicatePendingEntries()
         {
             List<EmailInfo> healed = new List<EmailInfo>();
@@ -120,11 +120,11 @@ namespace AutomaticEmailProcessor.Services
                         {
                             // Example: newest pending {1,2}, older duplicate pending {2,3} gives
                             // overlapping {2}. The duplicate keeps {3} and loses its
-                            // AwaitingBetterMatch items for profile 2.
+                            // Postponed items for profile 2.
                             List<int> overlapping = duplicate.ProfileIdsForDelayedProcessing.Where(p => newest.ProfileIdsForDelayedProcessing.Contains(p)).ToList();
                             if (overlapping.Count == 0) { continue; }
                             foreach (int p in overlapping) { duplicate.ProfileIdsForDelayedProcessing.Remove(p); }
-                            duplicate.ProcessedItems.RemoveAll(p => p.ProcessType == ProcessedItem.ItemProcessType.AwaitingBetterMatch && overlapping.Contains(p.ProfileId));
+                            duplicate.ProcessedItems.RemoveAll(p => p.ProcessType == ProcessedItem.ItemProcessType.Postponed && overlapping.Contains(p.ProfileId));
                             string json = JsonConvert.SerializeObject(duplicate, Formatting.None, Serializer.JsonSettings);
                             _db?.AddOrUpdate(duplicate.Id, json);
                             healed.Add(duplicate);

@@ -29,7 +29,7 @@ namespace AutomaticEmailProcessor.Services
 
                 // ---- Profile ----
                 EmailAccounts accounts = EmailAccounts.Load();
-                if (targetMode == PasswordStorageMode.CredentialManager)
+                if (targetMode == PasswordStorageMode.WindowsCredentialManager)
                 {
                     migratedProfiles = accounts.MigrateAllToCredentialManager(passphrase);
                 }
@@ -46,7 +46,7 @@ namespace AutomaticEmailProcessor.Services
 
                 // ---- Datenbank-Verbindungen ----
                 DatabaseConnections connections = DatabaseConnections.Load();
-                if (targetMode == PasswordStorageMode.CredentialManager)
+                if (targetMode == PasswordStorageMode.WindowsCredentialManager)
                 {
                     migratedConnections = connections.MigrateAllToCredentialManager(passphrase);
                 }
@@ -63,7 +63,7 @@ namespace AutomaticEmailProcessor.Services
                 // with 5; nothing is shown when both counts are zero.
                 if (migratedProfiles > 0 || migratedConnections > 0)
                 {
-                    string detail = targetMode == PasswordStorageMode.CredentialManager
+                    string detail = targetMode == PasswordStorageMode.WindowsCredentialManager
                         ? string.Format(UIStrings.OPT_PasswortMigrationZuTresor, migratedProfiles + migratedConnections)
                         : string.Format(UIStrings.OPT_PasswortMigrationZuDatei, migratedProfiles + migratedConnections);
                     UINotificationItems.Instance.AddInfo(detail, string.Empty, "PasswordStorageMigrationService.MigrateTo");

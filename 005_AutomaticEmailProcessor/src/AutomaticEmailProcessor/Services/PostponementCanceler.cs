@@ -25,7 +25,7 @@ namespace AutomaticEmailProcessor.Services
                 emailInfo.ProfileIdsForDelayedProcessing?.Remove(profileId);
                 emailInfo.ProcessedItems.RemoveAll(p =>
                     p.ProfileId == profileId &&
-                    p.ProcessType == ProcessedItem.ItemProcessType.PostponedOrCreateLog);
+                    p.ProcessType == ProcessedItem.ItemProcessType.Postponed);
                 // An entry with no processed items left is removed locally instead of being stored
                 // empty.
                 if (emailInfo.ProcessedItems.Count > 0)

@@ -43,9 +43,9 @@ public class ScreenshotManager
         for (int i = 0; i < args.Length; i++)
         {
             // Dashes are stripped and case ignored, so -screenshot, --screenshot and --SCREENSHOT
-            // all match.
+            // all match; Program adds --screenshot-tutorial for a tutorial run.
             var arg = args[i].TrimStart('-').ToLowerInvariant();
-            if (arg == "screenshot")
+            if (arg == "screenshot" || arg == "screenshot-tutorial")
             {
                 IsActive = true;
             }
@@ -125,14 +125,14 @@ public class ScreenshotManager
         {
             Id = CysaVik.DemoProfileCatalog.DemoAccountId,
             DisplayName = lang == "de" ? "Demo-Konto" : "Demo account",
-            ProviderType = CysaVik.EmailProviderType.Custom,
+            ProviderType = CysaVik.EmailProviderType.Imap,
             IncomingServer = "imap.example.invalid",
             IncomingPort = 993,
-            IncomingSecurity = CysaVik.SecurityMode.Ssl,
+            IncomingSecurity = CysaVik.SecurityMode.SSL,
             Username = "demo@example.invalid",
             OutgoingServer = "smtp.example.invalid",
             OutgoingPort = 587,
-            OutgoingSecurity = CysaVik.SecurityMode.StartTls,
+            OutgoingSecurity = CysaVik.SecurityMode.StartTLS,
             UseImapIdle = true,
         });
         demoAccounts.Save();

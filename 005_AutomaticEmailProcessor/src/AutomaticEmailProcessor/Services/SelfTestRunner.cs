@@ -97,8 +97,8 @@ public static class SelfTestRunner
         var providerLabel = account.ProviderType switch
         {
             EmailProviderType.Graph => "Graph",
-            EmailProviderType.POP3 => "POP3",
-            EmailProviderType.IMAP => "IMAP",
+            EmailProviderType.Pop3 => "POP3",
+            EmailProviderType.Imap => "IMAP",
             _ => account.ProviderType.ToString()
         };
         Console.ForegroundColor = ConsoleColor.Cyan;

@@ -25,14 +25,14 @@ public static class ServiceRepairFlow
 			return;
 		}
 
-		if (service.ConfigState == ProcessorServiceConfigState.RegisteredCorrect)
+		if (service.ConfigState == ProcessorServiceConfigState.Ok)
 		{
 			// Dienst ist vorhanden und passt, läuft aber nicht: erst Direktstart anbieten
 			await OfferStartAsync(dialogService, owner, service);
 			return;
 		}
 
-		// Every state other than RegisteredCorrect is treated as repairable by the setup.
+		// Every state other than Ok is treated as repairable by the setup.
 		await OfferRepairAsync(dialogService, owner, service);
 	}
 
@@ -54,7 +54,7 @@ public static class ServiceRepairFlow
 		var outcome = ProcessorServiceController.StartAndEnableAutostart(service.ServiceName, out _);
 		switch (outcome)
 		{
-			case ProcessorServiceController.ServiceActionResult.Succeeded:
+			case ProcessorServiceController.ServiceActionResult.OK:
 				await dialogService.ShowMessageAsync(title, autostartFehlt ? UIStrings.OPT_DienstGestartetAutostartAktiv : UIStrings.OPT_DienstGestartet, owner);
 				break;
 
@@ -99,7 +99,7 @@ public static class ServiceRepairFlow
 
 		// The service executable is expected next to the running app. It is checked first so that
 		// a missing file gets its own message instead of a generic repair failure.
-		var exePath = Path.Combine(AppContext.BaseDirectory, "AlvoVelService.exe");
+		var exePath = Path.Combine(AppContext.BaseDirectory, AppData.ServiceRegistryFileName);
 		if (!File.Exists(exePath))
 		{
 			await dialogService.ShowMessageAsync(title, UIStrings.SSW_ProcessorExeFehlt, owner);

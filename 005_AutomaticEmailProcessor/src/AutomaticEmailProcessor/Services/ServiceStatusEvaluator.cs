@@ -33,7 +33,7 @@ public static class ServiceStatusEvaluator
         var localSystem = IsLocalSystemAccount(service.Account);
         // LocalSystem is never counted as a mismatch; it gets its own warning instead.
         var accountMismatch = !localSystem && !AccountsEqual(service.Account, currentUserAccount, machineName);
-        var autostart = service.StartMode != ProcessorServiceStartMode.None;
+        var autostart = service.StartMode == ProcessorServiceStartMode.Automatic;
 
         // A broken configuration is reported even while the service runs, so only repair and
         // removal are offered.
@@ -63,7 +63,7 @@ public static class ServiceStatusEvaluator
         // The option switch is checked before the heartbeat, so a running service with the option
         // off never reports a missing heartbeat.
         var state = !optionOn
-            ? ServiceOverallState.RunningWithoutOption
+            ? ServiceOverallState.RunningOptionOff
             : heartbeatFresh
                 ? ServiceOverallState.RunningHealthy
                 : ServiceOverallState.RunningNoHeartbeat;

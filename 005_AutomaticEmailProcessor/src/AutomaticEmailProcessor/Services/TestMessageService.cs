@@ -50,11 +50,11 @@ public class TestMessageService
             try
             {
                 var preflight = await SplitDeliveryAdvisor.CheckAccountAsync(account, ct).ConfigureAwait(false);
-                if (preflight.Verdict == SplitDeliveryVerdict.ExternalMailServer)
+                if (preflight.Verdict == SplitDeliveryVerdict.ForeignMx)
                 {
                     Report(string.Format(UIStrings.TN_MxFremdWarnung, preflight.Domain, preflight.PrimaryMxHost), TestStepStatus.Warning);
                 }
-                else if (preflight.Verdict == SplitDeliveryVerdict.InconclusiveGateway)
+                else if (preflight.Verdict == SplitDeliveryVerdict.SecurityGatewayMx)
                 {
                     Report(string.Format(UIStrings.TN_MxGatewayHinweis, preflight.Domain, preflight.PrimaryMxHost), TestStepStatus.Warning);
                 }

@@ -45,6 +45,6 @@ public class ThemeService
         if (variant == ThemeVariant.Dark) return AppTheme.Dark;
         // Default and any other variant report as FollowSystem, so a custom variant reads back as
         // FollowSystem.
-        return AppTheme.FollowSystem;
+        return AppTheme.System;
     }
 }

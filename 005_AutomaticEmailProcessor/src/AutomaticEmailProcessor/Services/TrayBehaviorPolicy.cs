@@ -30,10 +30,10 @@ public static class TrayBehaviorPolicy
             // Without external processor mode the tray stays, whatever the service state.
             if (!Options.Instance.Processing.ExternalProcessorMode) return false;
             var info = ProcessorServiceLocator.Find(Path.Combine(AppContext.BaseDirectory,
-                ProcessorServiceLocator.ExecutableName));
+                AppData.ServiceRegistryFileName));
             // Only a located service in the Configured state suppresses the tray; a null result or
             // any other state keeps it.
-            return info is { ConfigState: ProcessorServiceConfigState.Configured };
+            return info is { ConfigState: ProcessorServiceConfigState.Ok };
         }
         catch
         {

@@ -61,13 +61,13 @@ public class UINotificationDisplayService
 			return;
 		}
 		// Warnings and errors still show when informational ones are hidden.
-		if (n.Kind == UINotification.Severity.Information && !opts.ShowInfo)
+		if (n.Kind == UINotification.Severity.Info && !opts.ShowInfo)
 		{
 			return;
 		}
 		switch (opts.DisplayMode)
 		{
-			case OptionsUINotifications.DisplayModeOption.Nothing:
+			case OptionsUINotifications.DisplayModeOption.None:
 				return;
 			case OptionsUINotifications.DisplayModeOption.Dialog:
 				DisplayAsDialog(n);

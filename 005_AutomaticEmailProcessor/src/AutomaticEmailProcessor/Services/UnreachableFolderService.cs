@@ -360,7 +360,7 @@ public class UnreachableFolderService : IDisposable
         try
         {
             var check = await SplitDeliveryAdvisor.CheckAccountAsync(account);
-            if (check.Verdict != SplitDeliveryVerdict.External)
+            if (check.Verdict != SplitDeliveryVerdict.ForeignMx)
             {
                 return;
             }

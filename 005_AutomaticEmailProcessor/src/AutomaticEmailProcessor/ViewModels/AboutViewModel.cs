@@ -73,7 +73,7 @@ public partial class AboutViewModel : ViewModelBase
         {
             // A valid demo licence still offers registration; any other valid licence type hides
             // the button.
-            if (lm.FullLInfo.LType == Decryption.Version4.PIDType.Demo)
+            if (lm.FullLInfo.LType == Decryption.Version4.PIDType.Demo_30_Days)
             {
                 RegistrationStatus = UIStrings.Demo;
                 ShowRegisterButton = true;

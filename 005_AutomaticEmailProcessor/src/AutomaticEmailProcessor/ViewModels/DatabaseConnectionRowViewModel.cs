@@ -14,7 +14,7 @@ public class DatabaseConnectionRowViewModel
         ServerLabel = conn.ServerInfo?.GetFullNameForDisplay() ?? string.Empty;
         // Only SQL Server authentication gets its own label; every other value is shown as Windows
         // authentication.
-        AuthenticationLabel = conn.Authentication == SQLServerSettings.Authentifications.SQLServerAuth
+        AuthenticationLabel = conn.Authentication == SQLServerSettings.Authentifications.SQLServer
             ? UIStrings.DB_SqlServerAuth
             : UIStrings.DB_WindowsAuth;
     }

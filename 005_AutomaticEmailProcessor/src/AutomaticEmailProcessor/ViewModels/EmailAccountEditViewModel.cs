@@ -176,7 +176,7 @@ public partial class EmailAccountEditViewModel : ViewModelBase
         _isNew = isNew;
         _passPhrase = PasswordManager.GetEncryptionPassPhrase();
         _windowsServiceConfigured = ProcessorServiceLocator.Find(
-            Path.Combine(AppContext.BaseDirectory, EmailProcessor.cProgramNameExe)) != null;
+            Path.Combine(AppContext.BaseDirectory, AppData.ServiceRegistryFileName)) != null;
 
         // While this flag is set, TryApplyServerPreset returns at once. Without it, each
         // assignment below (Username, provider index) would apply server presets over the saved
@@ -188,7 +188,7 @@ public partial class EmailAccountEditViewModel : ViewModelBase
         // This runs OnSelectedProviderIndexChanged. It recomputes the default incoming port and,
         // because no suppression flag is set, marks the provider as chosen manually. Server and
         // port are assigned after it so the saved values are the ones kept.
-        if (account.ProviderType == EmailProviderType.GraphApi)
+        if (account.ProviderType == EmailProviderType.Graph)
             SelectedProviderIndex = 2;
         else if (account.ProviderType == EmailProviderType.Pop3)
             SelectedProviderIndex = 1;
@@ -323,12 +323,12 @@ public partial class EmailAccountEditViewModel : ViewModelBase
 
         if (SelectedProviderIndex == 2)
         {
-            _account.ProviderType = EmailProviderType.GraphApi;
+            _account.ProviderType = EmailProviderType.Graph;
             // Graph accounts always store this fixed host, port 443 and TLS, whatever the IMAP
             // fields hold.
             _account.IncomingServer = "graph.microsoft.com";
             _account.IncomingPort = 443;
-            _account.IncomingSecurity = SecurityMode.Tls;
+            _account.IncomingSecurity = SecurityMode.SSL;
             _account.Username = Username;
 
             _account.ClientId = EffectiveClientId;
@@ -504,10 +504,10 @@ public partial class EmailAccountEditViewModel : ViewModelBase
 
         if (SelectedProviderIndex == 2)
         {
-            temp.ProviderType = EmailProviderType.GraphApi;
+            temp.ProviderType = EmailProviderType.Graph;
             temp.IncomingServer = "graph.microsoft.com";
             temp.IncomingPort = 443;
-            temp.IncomingSecurity = SecurityMode.Tls;
+            temp.IncomingSecurity = SecurityMode.SSL;
             temp.Username = Username;
 
             temp.ClientId = EffectiveClientId;
@@ -557,9 +557,9 @@ public partial class EmailAccountEditViewModel : ViewModelBase
         // gets the plain port. For example, POP3 with index 2 gives 110.
         int port = (providerType, mode) switch
         {
-            (EmailProviderType.Imap, SecurityMode.Tls) => 993,
+            (EmailProviderType.Imap, SecurityMode.SSL) => 993,
             (EmailProviderType.Imap, _) => 143,
-            (EmailProviderType.Pop3, SecurityMode.Tls) => 995,
+            (EmailProviderType.Pop3, SecurityMode.SSL) => 995,
             (EmailProviderType.Pop3, _) => 110,
             _ => 993
         };
@@ -573,8 +573,8 @@ public partial class EmailAccountEditViewModel : ViewModelBase
         // SMTP defaults: TLS 465, STARTTLS 587, none 25.
         OutgoingPort = mode switch
         {
-            SecurityMode.Tls => 465,
-            SecurityMode.StartTls => 587,
+            SecurityMode.SSL => 465,
+            SecurityMode.StartTLS => 587,
             _ => 25
         };
     }
@@ -585,8 +585,8 @@ public partial class EmailAccountEditViewModel : ViewModelBase
     private static int SecurityModeToIndex(SecurityMode mode) => mode switch
     {
         SecurityMode.None => 0,
-        SecurityMode.Tls => 1,
-        SecurityMode.StartTls => 2,
+        SecurityMode.SSL => 1,
+        SecurityMode.StartTLS => 2,
         _ => 1
     };
 
@@ -596,9 +596,9 @@ public partial class EmailAccountEditViewModel : ViewModelBase
     private static SecurityMode IndexToSecurityMode(int index) => index switch
     {
         0 => SecurityMode.None,
-        1 => SecurityMode.Tls,
-        2 => SecurityMode.StartTls,
-        _ => SecurityMode.Tls
+        1 => SecurityMode.SSL,
+        2 => SecurityMode.StartTLS,
+        _ => SecurityMode.SSL
     };
 
     /// <summary>
@@ -629,7 +629,7 @@ public partial class EmailAccountEditViewModel : ViewModelBase
 
         // A Microsoft 365 address never fills IMAP/POP3 servers. It either switches the provider
         // or only shows a hint.
-        if (preset.Hint == EmailServerPresetHint.Microsoft365OAuth)
+        if (preset.Hint == EmailServerPresetHint.UseMicrosoft365)
         {
             PresetStatusText = string.Empty;
 
@@ -737,11 +737,11 @@ public partial class EmailAccountEditViewModel : ViewModelBase
             PresetStatusText = string.Format(UIStrings.EA_PresetAngewendet, preset.ProviderName);
             PresetHintText = preset.Hint switch
             {
-                EmailServerPresetHint.NeedsAppPassword => string.Format(
+                EmailServerPresetHint.AppPasswordRequired => string.Format(
                     UIStrings.EA_PresetHintAppPasswort, preset.ProviderName),
-                EmailServerPresetHint.NeedsImapEnabled => string.Format(
+                EmailServerPresetHint.EnableImapFirst => string.Format(
                     UIStrings.EA_PresetHintImapAktivieren, preset.ProviderName),
-                EmailServerPresetHint.SeparateOutgoingAccount => string.Format(
+                EmailServerPresetHint.SeparateLoginName => string.Format(
                     UIStrings.EA_PresetHintSeparaterLogin, preset.ProviderName),
                 _ => string.Empty
             };

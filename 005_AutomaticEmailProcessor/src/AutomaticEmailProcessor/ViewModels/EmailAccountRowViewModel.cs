@@ -19,11 +19,11 @@ namespace AutomaticEmailProcessor.ViewModels
             ProviderTypeText = account.ProviderType switch
             {
                 EmailProviderType.Imap => UIStrings.EA_IMAP_POP3,
-                EmailProviderType.ExchangeOnline => UIStrings.EA_Exchangeonline,
+                EmailProviderType.Graph => UIStrings.EA_Exchangeonline,
                 _ => UIStrings.EA_ExchangeServer
             };
             // For Exchange Online the server column shows the user name instead of IncomingServer.
-            IncomingServer = account.ProviderType == EmailProviderType.ExchangeOnline ? account.Username : account.IncomingServer;
+            IncomingServer = account.ProviderType == EmailProviderType.Graph ? account.Username : account.IncomingServer;
             Username = account.Username;
 
             // Accounts with an empty Id skip the backoff lookup and always show as not locked.

@@ -319,10 +319,10 @@ public partial class EmailAccountsViewModel : ViewModelBase
 
         try
         {
-            // Only a LikelySplit verdict shows the hint. The check gets no cancellation token, so
+            // Only a ForeignMx verdict shows the hint. The check gets no cancellation token, so
             // it runs to completion or throws.
             var check = await SplitDeliveryAdvisor.CheckAccountAsync(account, default);
-            if (check.Verdict != SplitDeliveryVerdict.LikelySplit)
+            if (check.Verdict != SplitDeliveryVerdict.ForeignMx)
                 return;
 
             await dialogService.ShowMessageAsync(
@@ -728,9 +728,9 @@ public partial class EmailAccountsViewModel : ViewModelBase
             var detail = ex.Message + " (" + BuildTestEndpointText(account, incomingOk) + ")";
             var text = string.Format(UIStrings.VerbindungstestFehlgeschlagen, detail);
             string? hint = null;
-            // The first classifier passes hint by ref and the second sets it through out. A
+            // Both classifiers set hint through out. A
             // user-friendly hint is added only when one of them recognises the error.
-            if (RebexErrorClassifier.IsPlaintextLoginRejected(ex, ref hint)
+            if (RebexErrorClassifier.IsPlaintextLoginRejected(ex, out hint)
                 || RebexErrorClassifier.IsLikelySecuritySoftwareInterference(ex, out hint))
             {
                 text = text + Environment.NewLine + GraphErrorClassifier.BuildUserFriendlyMessage(hint);

@@ -136,9 +136,7 @@ namespace AutomaticEmailProcessor.ViewModels
             // each other.
             if (Options.Instance.Log.ShowRecipient)
             {
-               // The stack buffer is only an initial size; string.Create falls back to a growing
-               // buffer for longer results.
-               return string.Create(null, stackalloc char[16], $"{UIStrings.LV_Absender}{LogEntryTexts.CaptionSeparator()}{UIStrings.LV_CaptionEmpfaenger}{LogEntryTexts.CaptionSeparator()}{UIStrings.LV_CaptionOrdner}{LogEntryTexts.CaptionEnd()}");
+               return $"{UIStrings.LV_Absender}{LogEntryTexts.CaptionSeparator()}{UIStrings.LV_CaptionEmpfaenger}{LogEntryTexts.CaptionSeparator()}{UIStrings.LV_CaptionOrdner}{LogEntryTexts.CaptionEnd()}";
             }
             else
             {
@@ -154,7 +152,7 @@ namespace AutomaticEmailProcessor.ViewModels
             var accountFolder = FormatAccountFolderDisplay();
             if (Options.Instance.Log.ShowRecipient)
             {
-               return string.Create(null, stackalloc char[8], $"{SenderDisplay}{LogEntryTexts.ValueSeparator()}{RecipientAddress}{LogEntryTexts.ValueSeparator()}{accountFolder}");
+               return $"{SenderDisplay}{LogEntryTexts.ValueSeparator()}{RecipientAddress}{LogEntryTexts.ValueSeparator()}{accountFolder}";
             }
             else
             {
@@ -222,14 +220,14 @@ namespace AutomaticEmailProcessor.ViewModels
       public string GetSearchText(LogSearchField field) => field switch
       {
          LogSearchField.Profile => ProfileName + LogEntryTexts.SearchSeparator() + TaskSummary,
-         LogSearchField.Task => Subject ?? string.Empty,
-         LogSearchField.SenderGroup => SenderName + LogEntryTexts.SearchSeparator() + SenderAddress,
-         LogSearchField.RecipientAddress => RecipientAddress ?? string.Empty,
-         LogSearchField.Account => $"{EmailAccountAddress}{LogEntryTexts.SearchSeparator()}{Folder}{LogEntryTexts.SearchSeparator()}{FormatAccountFolderDisplay()}",
-         LogSearchField.Attachments => Attachments ?? string.Empty,
-         LogSearchField.StatusDetails => StatusValues + LogEntryTexts.SearchSeparator() + Details,
-         LogSearchField.Processed => DateSearchText(ProcessedDate) + LogEntryTexts.SearchSeparator() + DateSearchText(EarliestProcessingTime),
-         LogSearchField.Received => DateSearchText(ReceivedDate),
+         LogSearchField.Subject => Subject ?? string.Empty,
+         LogSearchField.Sender => SenderName + LogEntryTexts.SearchSeparator() + SenderAddress,
+         LogSearchField.Recipient => RecipientAddress ?? string.Empty,
+         LogSearchField.Folder => $"{EmailAccountAddress}{LogEntryTexts.SearchSeparator()}{Folder}{LogEntryTexts.SearchSeparator()}{FormatAccountFolderDisplay()}",
+         LogSearchField.Attachment => Attachments ?? string.Empty,
+         LogSearchField.Status => StatusValues + LogEntryTexts.SearchSeparator() + Details,
+         LogSearchField.DateProcessed => DateSearchText(ProcessedDate) + LogEntryTexts.SearchSeparator() + DateSearchText(EarliestProcessingTime),
+         LogSearchField.DateReceived => DateSearchText(ReceivedDate),
          _ => BuildSearchAllText()
       };
 
@@ -237,10 +235,10 @@ namespace AutomaticEmailProcessor.ViewModels
       private string BuildSearchAllText()
       {
          // The order of the parts matters only for the joined text, not for matching.
-         return string.Join(LogEntryTexts.SearchAllSeparator(), GetSearchText(LogSearchField.Profile), GetSearchText(LogSearchField.SenderGroup),
-                            GetSearchText(LogSearchField.RecipientAddress), GetSearchText(LogSearchField.Account), GetSearchText(LogSearchField.Task),
-                            GetSearchText(LogSearchField.Attachments), GetSearchText(LogSearchField.StatusDetails), GetSearchText(LogSearchField.Processed),
-                            GetSearchText(LogSearchField.Received));
+         return string.Join(LogEntryTexts.SearchAllSeparator(), GetSearchText(LogSearchField.Profile), GetSearchText(LogSearchField.Sender),
+                            GetSearchText(LogSearchField.Recipient), GetSearchText(LogSearchField.Folder), GetSearchText(LogSearchField.Subject),
+                            GetSearchText(LogSearchField.Attachment), GetSearchText(LogSearchField.Status), GetSearchText(LogSearchField.DateProcessed),
+                            GetSearchText(LogSearchField.DateReceived));
       }
 
       /// <summary>Formats date for search: display format (local) and an invariant date format.</summary>

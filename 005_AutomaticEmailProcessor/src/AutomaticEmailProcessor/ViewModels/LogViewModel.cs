@@ -438,7 +438,7 @@ public partial class LogViewModel : ViewModelBase
         var items = LogDisplayAggregator.EnumerateDisplayItems(emailInfo).ToList();
         // A new no-match result removes older no-match rows of the same message identity from
         // other EmailInfo records, so one message shows only its latest no-match.
-        var hasNoMatch = items.Any(i => i.Status == TaskProcessStatus.NoSearchResult && i.ProcessType != ProcessedItem.ItemProcessType.Postponed);
+        var hasNoMatch = items.Any(i => i.Status == TaskProcessStatus.NoMatch && i.ProcessType != ProcessedItem.ItemProcessType.Postponed);
         if (hasNoMatch)
         {
             string identityKey = LogDisplayAggregator.BuildIdentityKey(emailInfo);
@@ -595,7 +595,7 @@ public partial class LogViewModel : ViewModelBase
                 ErrorCount++;
                 if (isToday) TodaysErrorCount++;
                 break;
-            case TaskProcessStatus.NoSearchResult:
+            case TaskProcessStatus.NoMatch:
                 if (atHead) InsertSortedDescByDate(NoMatchEntries, entry);
                 else NoMatchEntries.Add(entry);
                 NoMatchCount++;
@@ -966,7 +966,7 @@ public partial class LogViewModel : ViewModelBase
         {
             case TaskProcessStatus.Success: return UIStrings.LV_ErfolgreicheVerarbeitung;
             case TaskProcessStatus.Error: return UIStrings.LV_Fehler;
-            case TaskProcessStatus.NoSearchResult: return UIStrings.LV_KeinTreffer;
+            case TaskProcessStatus.NoMatch: return UIStrings.LV_KeinTreffer;
             default: return entry.Status.ToString();
         }
     }
@@ -1375,7 +1375,7 @@ public partial class LogViewModel : ViewModelBase
             foreach (var (path, isLandscape) in targets)
             {
                 EmailSaver.SaveAsPdf(email, path, new PdfSaveOptions { Landscape = isLandscape },
-                    backendSenderName: account.DisplayName,
+                    recipientDisplayName: account.DisplayName,
                     headerOptions: new EmailHeaderOptions());
             }
 

@@ -198,7 +198,7 @@ namespace AutomaticEmailProcessor.ViewModels
                     Dispatcher.UIThread.PushFrame(frame);
                     // The frame also ends when the dialog faults or is cancelled; in that case the
                     // answer counts as false.
-                    return task.IsCompletedSuccessfully && task.Result;
+                    return task.Status == TaskStatus.RanToCompletion && task.Result;
                 }
                 // Off the UI thread a blocking wait is fine while the UI thread keeps running the
                 // dialog.
@@ -547,7 +547,7 @@ namespace AutomaticEmailProcessor.ViewModels
                 // Returning inside the try skips the import, and the paused state above has
                 // already been updated.
                 if (_profiles == null) return;
-                var stPath = CysaVik.AppData.GetAppDataPath(CysaVik.FileNames.ProfileStatusses);
+                var stPath = CysaVik.AppData.GetAppDataPath(CysaVik.ProfileStatusses.cFileName);
                 if (!File.Exists(stPath)) return;
                 var mtime = File.GetLastWriteTimeUtc(stPath);
                 // Unchanged write time means nothing new; the import only runs when the file
@@ -871,7 +871,7 @@ namespace AutomaticEmailProcessor.ViewModels
                 // Built on first access and then kept, so later changes to the guides are not
                 // picked up.
                 _anleitungenItems ??= AutomaticEmailProcessor.Services.OnlineHelp.GetGuides()
-                    .Select(g => new AnleitungMenuItem(g.Title, g.Url))
+                    .Select(g => new AnleitungMenuItem(g.Label, g.Url))
                     .ToList();
                 return _anleitungenItems;
             }
@@ -1183,7 +1183,7 @@ namespace AutomaticEmailProcessor.ViewModels
                 return;
             // For restore the info is not saved here, unlike in AdjustAttachmentPaths.
             var windowInfo = CysaVik.LinkEditingInfo.Load() ?? new CysaVik.LinkEditingInfo();
-            windowInfo.Task = CysaVik.LinkEditingTask.RestoreLinks;
+            windowInfo.Task = CysaVik.LinkEditingTask.RestoreAttachments;
             var window = new LinkEditorWindow();
             await windowService.ShowDialogAsync(window);
         }
@@ -1194,7 +1194,7 @@ namespace AutomaticEmailProcessor.ViewModels
             if (!ServiceLocator.TryGet<WindowService>(out var windowService))
                 return;
             var windowInfo = CysaVik.LinkEditingInfo.Load() ?? new CysaVik.LinkEditingInfo();
-            windowInfo.Task = CysaVik.LinkEditingTask.AdjustAbsoluteLinksForNewLocation;
+            windowInfo.Task = CysaVik.LinkEditingTask.AdjustPaths;
             windowInfo.Save();
             var window = new LinkEditorWindow();
             await windowService.ShowDialogAsync(window);
@@ -1233,12 +1233,11 @@ namespace AutomaticEmailProcessor.ViewModels
         {
             if (!ServiceLocator.TryGet<AutomaticEmailProcessor.Services.ThemeService>(out var themeService))
                 return;
-            // Any unknown name, including null, falls back to the Windows theme.
+            // Any unknown name, including null, falls back to the system theme.
             CysaVik.AppTheme appTheme = theme switch
             {
                 "Dark" => CysaVik.AppTheme.Dark,
-                "Blue" => CysaVik.AppTheme.Blue,
-                _ => CysaVik.AppTheme.Windows
+                _ => CysaVik.AppTheme.System
             };
             themeService.ApplyTheme(appTheme);
         }

@@ -647,8 +647,8 @@ namespace AutomaticEmailProcessor.ViewModels
                     EmailProperty = propOption.Value,
                     ParentFolderNameLevel = colDef.FolderLevel,
                     LevelDirection = colDef.LevelDirectionIndex == 0
-                        ? CSVFilterMapping.LevelDirections.Up
-                        : CSVFilterMapping.LevelDirections.Down
+                        ? CSVFilterMapping.LevelDirections.FromTheTop
+                        : CSVFilterMapping.LevelDirections.FromTheBottom
                 });
             }
 
@@ -669,7 +669,7 @@ namespace AutomaticEmailProcessor.ViewModels
                     UnwantedSubjectPrefixes = UnwantedSubjectPrefixes,
                     ResultingStatusIfValueIsNotContained = StatusIsError
                         ? TaskProcessStatus.Error
-                        : TaskProcessStatus.Warning
+                        : TaskProcessStatus.NoMatch
                 }
             };
 
@@ -723,7 +723,7 @@ namespace AutomaticEmailProcessor.ViewModels
                 {
                     SelectedEmailPropertyIndex = propIdx,
                     FolderLevel = filter.ParentFolderNameLevel,
-                    LevelDirectionIndex = filter.LevelDirection == CSVFilterMapping.LevelDirections.Up ? 0 : 1
+                    LevelDirectionIndex = filter.LevelDirection == CSVFilterMapping.LevelDirections.FromTheTop ? 0 : 1
                 };
 
                 // Datenquelle aus Spalten-Liste holen

@@ -166,12 +166,12 @@ public partial class ProfileItemViewModel : ViewModelBase
 
     private string GetTaskTypeString()
     {
-        // Inactive tasks and TaskType.Nothing are dropped and duplicates are merged, so two active
+        // Inactive tasks and TaskType.None are dropped and duplicates are merged, so two active
         // save tasks give only one icon.
         var taskTypes = _profile.Tasks.List
             .Where(t => t.Active)
             .Select(t => t.GetTaskType())
-            .Where(t => t != CysaVik.TaskType.Nothing)
+            .Where(t => t != CysaVik.TaskType.None)
             .Distinct()
             .ToList();
 
@@ -182,7 +182,7 @@ public partial class ProfileItemViewModel : ViewModelBase
 
         // Attachment tasks
         List<string> attachmentIcons = taskTypes
-            .Where(t => t == CysaVik.TaskType.AttachmentSave || t == CysaVik.TaskType.AttachmentPrint)
+            .Where(t => t == CysaVik.TaskType.SaveAttachments || t == CysaVik.TaskType.PrintAttachments)
             .Select(GetTaskTypeIcon)
             .Where(i => !string.IsNullOrEmpty(i))
             .ToList();
@@ -194,11 +194,11 @@ public partial class ProfileItemViewModel : ViewModelBase
 
         // Other e-mail tasks (all except attachment, download, database and confirm tasks)
         List<string> taskServiceIcons = taskTypes
-            .Where(t => t != CysaVik.TaskType.AttachmentSave
-                     && t != CysaVik.TaskType.AttachmentPrint
-                     && t != CysaVik.TaskType.AttachmentDownload
-                     && t != CysaVik.TaskType.AttachmentDatabase
-                     && t != CysaVik.TaskType.AttachmentConfirm)
+            .Where(t => t != CysaVik.TaskType.SaveAttachments
+                     && t != CysaVik.TaskType.PrintAttachments
+                     && t != CysaVik.TaskType.Download
+                     && t != CysaVik.TaskType.SaveToDatabase
+                     && t != CysaVik.TaskType.Confirm)
             .Select(GetTaskTypeIconForTask)
             .Where(i => !string.IsNullOrEmpty(i))
             .ToList();
@@ -208,9 +208,9 @@ public partial class ProfileItemViewModel : ViewModelBase
         // Download, database and confirm tasks
         var otherServices = new[]
         {
-            (CysaVik.TaskType.AttachmentDownload, Localization.UIStrings.AufgabeHerunterladen),
-            (CysaVik.TaskType.AttachmentDatabase, Localization.UIStrings.AufgabeDatenbank),
-            (CysaVik.TaskType.AttachmentConfirm, Localization.UIStrings.AufgabeBestaetigen),
+            (CysaVik.TaskType.Download, Localization.UIStrings.AufgabeHerunterladen),
+            (CysaVik.TaskType.SaveToDatabase, Localization.UIStrings.AufgabeDatenbank),
+            (CysaVik.TaskType.Confirm, Localization.UIStrings.AufgabeBestaetigen),
         };
         foreach (var (taskType, label) in otherServices)
         {
@@ -223,29 +223,29 @@ public partial class ProfileItemViewModel : ViewModelBase
 
     private static string GetTaskTypeIcon(CysaVik.TaskType type) => type switch
     {
-        CysaVik.TaskType.AttachmentSave => "\uE74E",
-        CysaVik.TaskType.EMailSave => "\uE74E",
-        CysaVik.TaskType.AttachmentPrint => "\uE749",
-        CysaVik.TaskType.EMailPrint => "\uE749",
-        CysaVik.TaskType.EMailReply => "\uE73E",
-        CysaVik.TaskType.EMailForward => "\uE72B",
-        CysaVik.TaskType.EMailCopy => "\uE713",
-        CysaVik.TaskType.AttachmentDownload => "\uE752",
-        CysaVik.TaskType.AttachmentDatabase => "\uE754",
-        CysaVik.TaskType.AttachmentConfirm => "\uE73B",
-        CysaVik.TaskType.EMailMarkAsRead => "\uE73B",
-        CysaVik.TaskType.EMailMarkAs => "\uE707",
-        CysaVik.TaskType.EMailCategory => "\uE718",
-        CysaVik.TaskType.EMailAddSubjectPrefix => "\uE74D",
-        CysaVik.TaskType.EMailRequestReadConfirmation => "\uE729",
-        CysaVik.TaskType.EMailMove => "\uE8C8",
-        CysaVik.TaskType.EMailDelete => "\uE74D",
+        CysaVik.TaskType.SaveAttachments => "\uE74E",
+        CysaVik.TaskType.SaveEmail => "\uE74E",
+        CysaVik.TaskType.PrintAttachments => "\uE749",
+        CysaVik.TaskType.PrintMessage => "\uE749",
+        CysaVik.TaskType.Reply => "\uE73E",
+        CysaVik.TaskType.Forward => "\uE72B",
+        CysaVik.TaskType.CopyEmail => "\uE713",
+        CysaVik.TaskType.Download => "\uE752",
+        CysaVik.TaskType.SaveToDatabase => "\uE754",
+        CysaVik.TaskType.Confirm => "\uE73B",
+        CysaVik.TaskType.MarkAsRead => "\uE73B",
+        CysaVik.TaskType.FlagEmail => "\uE707",
+        CysaVik.TaskType.SetCategory => "\uE718",
+        CysaVik.TaskType.AddSubjectPrefix => "\uE74D",
+        CysaVik.TaskType.SendReadReceipt => "\uE729",
+        CysaVik.TaskType.MoveEmail => "\uE8C8",
+        CysaVik.TaskType.DeleteEmail => "\uE74D",
         _ => string.Empty
     };
 
     private string GetTaskTypeIconForTask(CysaVik.TaskType type)
     {
-        if (type == CysaVik.TaskType.EMailMarkAs)
+        if (type == CysaVik.TaskType.FlagEmail)
         {
             // Only the first active flag task is checked. If it neither sets a flag nor marks as a
             // task, the row shows the remove-flag icon instead of the generic mark-as icon.
@@ -289,22 +289,22 @@ public partial class ProfileItemViewModel : ViewModelBase
 
     private static string GetTaskTypeName(CysaVik.TaskType type) => type switch
     {
-        CysaVik.TaskType.AttachmentSave => Localization.UIStrings.PS_AnhaengeSpeichern,
-        CysaVik.TaskType.EMailSave => Localization.UIStrings.PS_EMailSpeichern,
-        CysaVik.TaskType.AttachmentPrint => Localization.UIStrings.PS_AnhaengeDrucken,
-        CysaVik.TaskType.EMailPrint => Localization.UIStrings.PS_NachrichtDrucken,
-        CysaVik.TaskType.EMailReply => Localization.UIStrings.PS_Antworten,
-        CysaVik.TaskType.EMailForward => Localization.UIStrings.PS_EmailWeiterleiten,
-        CysaVik.TaskType.EMailCopy => Localization.UIStrings.PS_EmailKopieren,
-        CysaVik.TaskType.AttachmentDownload => Localization.UIStrings.PS_Herunterladen,
-        CysaVik.TaskType.AttachmentDatabase => Localization.UIStrings.PS_InDatenbankSpeichern,
-        CysaVik.TaskType.AttachmentConfirm => Localization.UIStrings.PS_Bestaetigen,
-        CysaVik.TaskType.EMailMarkAsRead => Localization.UIStrings.PS_AlsGelesenMarkieren,
-        CysaVik.TaskType.EMailCategory => Localization.UIStrings.PS_KategorieSetzen,
-        CysaVik.TaskType.EMailAddSubjectPrefix => Localization.UIStrings.PS_BetreffPraefixHinzufuegen,
-        CysaVik.TaskType.EMailRequestReadConfirmation => Localization.UIStrings.PS_AngefragteLesebestaetigungSenden,
-        CysaVik.TaskType.EMailMove => Localization.UIStrings.PS_EmailVerschieben,
-        CysaVik.TaskType.EMailDelete => Localization.UIStrings.PS_EmailLoeschen,
+        CysaVik.TaskType.SaveAttachments => Localization.UIStrings.PS_AnhaengeSpeichern,
+        CysaVik.TaskType.SaveEmail => Localization.UIStrings.PS_EMailSpeichern,
+        CysaVik.TaskType.PrintAttachments => Localization.UIStrings.PS_AnhaengeDrucken,
+        CysaVik.TaskType.PrintMessage => Localization.UIStrings.PS_NachrichtDrucken,
+        CysaVik.TaskType.Reply => Localization.UIStrings.PS_Antworten,
+        CysaVik.TaskType.Forward => Localization.UIStrings.PS_EmailWeiterleiten,
+        CysaVik.TaskType.CopyEmail => Localization.UIStrings.PS_EmailKopieren,
+        CysaVik.TaskType.Download => Localization.UIStrings.PS_Herunterladen,
+        CysaVik.TaskType.SaveToDatabase => Localization.UIStrings.PS_InDatenbankSpeichern,
+        CysaVik.TaskType.Confirm => Localization.UIStrings.PS_Bestaetigen,
+        CysaVik.TaskType.MarkAsRead => Localization.UIStrings.PS_AlsGelesenMarkieren,
+        CysaVik.TaskType.SetCategory => Localization.UIStrings.PS_KategorieSetzen,
+        CysaVik.TaskType.AddSubjectPrefix => Localization.UIStrings.PS_BetreffPraefixHinzufuegen,
+        CysaVik.TaskType.SendReadReceipt => Localization.UIStrings.PS_AngefragteLesebestaetigungSenden,
+        CysaVik.TaskType.MoveEmail => Localization.UIStrings.PS_EmailVerschieben,
+        CysaVik.TaskType.DeleteEmail => Localization.UIStrings.PS_EmailLoeschen,
         _ => string.Empty
     };
 

@@ -297,8 +297,8 @@ namespace AutomaticEmailProcessor.ViewModels
             {
                 if (profile?.General == null) continue;
                 if (!profileIds.Contains(profile.General.Id)) continue;
-                if (profile.General.InactivityMode == ProfileInactivityMode.None) continue;
-                profile.General.InactivityMode = ProfileInactivityMode.None;
+                if (profile.General.InactivityMode == ProfileInactivityMode.Off) continue;
+                profile.General.InactivityMode = ProfileInactivityMode.Off;
                 changed++;
             }
 
@@ -842,7 +842,7 @@ namespace AutomaticEmailProcessor.ViewModels
                     }
                     break;
 
-                case ProfileImportFormatDetector.Format.V4Bundle:
+                case ProfileImportFormatDetector.Format.V4:
                     await ImportV4FromFileAsync(json, mainWindow, archive);
                     break;
 
@@ -866,7 +866,7 @@ namespace AutomaticEmailProcessor.ViewModels
                     string.Format(UIStrings.Import_ZipFehlerDateiNichtGefunden, zipPath),
                 ProfileImportArchive.ErrorCodes.ProfilesJsonMissing =>
                     UIStrings.Import_ZipFehlerProfilesJsonFehlt,
-                ProfileImportArchive.ErrorCodes.ReadFailed =>
+                ProfileImportArchive.ErrorCodes.ReadError =>
                     string.Format(UIStrings.Import_ZipFehlerLesefehler, archive.ErrorDetail ?? string.Empty),
                 _ => archive.ErrorDetail ?? string.Empty
             };
@@ -1050,7 +1050,7 @@ namespace AutomaticEmailProcessor.ViewModels
             var allShown = new List<PostponementMoveConflictValidator.Conflict>();
             foreach (var imp in newlyImportedProfiles)
             {
-                allShown.AddRange(PostponementMoveConflictValidator.FindConflicts(imp, _profiles.List, treatImportFolderAsReadOnly: false));
+                allShown.AddRange(PostponementMoveConflictValidator.FindConflicts(imp, _profiles.List));
             }
 
             // Dedupe per (MoveProfile, PendingProfile, AccountId, folderPair, IsDeleteConflict), comparing the
@@ -1083,7 +1083,7 @@ namespace AutomaticEmailProcessor.ViewModels
             if (decision == PostMoveConflictDialogService.DialogResult.Cancel)
                 return false;
 
-            if (decision == PostMoveConflictDialogService.DialogResult.FixAll)
+            if (decision == PostMoveConflictDialogService.DialogResult.AutoFix)
             {
                 // The fix is applied only to the shown conflicts; hidden ones stay as they are.
                 PostMoveConflictDialogService.ApplyAutoFixToAll(shownConflicts);

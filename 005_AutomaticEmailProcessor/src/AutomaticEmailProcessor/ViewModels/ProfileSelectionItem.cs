@@ -1,16 +1,12 @@
 using AutomaticEmailProcessor.Localization;
 using AutomaticEmailProcessor.Services;
-using AutomaticEmailProcessor.Tools;
 using AutomaticEmailProcessor.Views;
 using CysaVik;
 using Avalonia.Media;
 using Avalonia.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
-using DevExpress.Data.Filtering;
-using Language = AutomaticEmailProcessor.Tools.Language;
-using Rule = AEPShared.Rule;
 using CommunityToolkit.Mvvm.Input;
-using TaskType = AEPShared.TaskType;
+using TaskType = CysaVik.TaskType;
 
 namespace AutomaticEmailProcessor.ViewModels
 {

@@ -117,21 +117,21 @@ namespace AutomaticEmailProcessor.ViewModels
         {
             return type switch
             {
-                TaskType.SaveAttachment => UIStrings.PS_AnhaengeSpeichern,
+                TaskType.SaveAttachments => UIStrings.PS_AnhaengeSpeichern,
                 TaskType.SaveEmail => UIStrings.PS_EMailSpeichern,
-                TaskType.PrintEmail => UIStrings.PS_NachrichtDrucken,
-                TaskType.PrintAttachment => UIStrings.PS_AnhaengeDrucken,
+                TaskType.PrintMessage => UIStrings.PS_NachrichtDrucken,
+                TaskType.PrintAttachments => UIStrings.PS_AnhaengeDrucken,
                 TaskType.Reply => UIStrings.PS_Antworten,
-                TaskType.DownloadLargeAttachment => UIStrings.PS_Herunterladen,
+                TaskType.Download => UIStrings.PS_Herunterladen,
                 TaskType.SaveToDatabase => UIStrings.PS_InDatenbankSpeichern,
                 TaskType.Confirm => UIStrings.PS_Bestaetigen,
                 TaskType.SetCategory => UIStrings.PS_KategorieSetzen,
                 TaskType.MarkAsRead => UIStrings.PS_AlsGelesenMarkieren,
                 TaskType.AddSubjectPrefix => UIStrings.PS_BetreffPraefixHinzufuegen,
-                TaskType.RequestReadReceipt => UIStrings.PS_AngefragteLesebestaetigungSenden,
-                TaskType.Delete => UIStrings.PS_EmailLoeschen,
-                TaskType.Move => UIStrings.PS_EmailVerschieben,
-                TaskType.Copy => UIStrings.PS_EmailKopieren,
+                TaskType.SendReadReceipt => UIStrings.PS_AngefragteLesebestaetigungSenden,
+                TaskType.DeleteEmail => UIStrings.PS_EmailLoeschen,
+                TaskType.MoveEmail => UIStrings.PS_EmailVerschieben,
+                TaskType.CopyEmail => UIStrings.PS_EmailKopieren,
                 TaskType.Forward => UIStrings.PS_EmailWeiterleiten,
                 _ => type.ToString()
             };

@@ -145,7 +145,7 @@ public partial class RegistrationViewModel : ViewModelBase
         if (string.IsNullOrWhiteSpace(key))
             return;
 
-        var keyFilePath = AppData.GetAppDataPath("Licence.key");
+        var keyFilePath = AppData.GetAppDataPath(Decryption.Version4.LManager4.cLicenseKeyFileName);
 
         // WriteAllText throws if the folder is missing. CreateDirectory does nothing when the
         // folder already exists, so it is called before every write.

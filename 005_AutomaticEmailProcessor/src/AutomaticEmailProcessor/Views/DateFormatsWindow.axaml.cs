@@ -57,7 +57,7 @@ public partial class DateFormatsWindow : Window
 
         // An empty box shows no hint at all, while a non-empty unexpandable format shows the
         // invalid-format hint instead of a preview.
-        if (!DatePlaceholderFormat.TryExpand(format, DatePlaceholderFormat.Family.None, out var expanded))
+        if (!DatePlaceholderFormat.TryExpand(format, DatePlaceholderFormat.Family.Today, out var expanded))
         {
             PreviewText.Text = UIStrings.DF_Ungueltig;
             return;

@@ -16,6 +16,12 @@ namespace AutomaticEmailProcessor.Views;
 
 public partial class FilterCriteriaEditWindow : Window
 {
+    private Avalonia.Controls.TextBox _textBox;
+    private Avalonia.Controls.NumericUpDown _sizeValue1;
+    private Avalonia.Controls.NumericUpDown _sizeValue2;
+    private Avalonia.Controls.NumericUpDown _numberValue1;
+    private Avalonia.Controls.NumericUpDown _numberValue2;
+    private Avalonia.Controls.NumericUpDown _dateValue;
     private Avalonia.Controls.ComboBox _sizeUnit1;
     private Avalonia.Controls.ComboBox _sizeUnit2;
     private Avalonia.Controls.StackPanel _sizeRow2;
@@ -222,9 +228,9 @@ public partial class FilterCriteriaEditWindow : Window
             (UIStrings.FP_GruppeInhalt, new[]
             {
                 (FilterProperty.Subject,        UIStrings.FP_Betreff),
-                (FilterProperty.MessageText,    UIStrings.FP_Nachrichtentext),
-                (FilterProperty.MessageHeaders, UIStrings.FP_Nachrichtenkopf),
-                (FilterProperty.EmailCategory,  UIStrings.FP_Kategorie),
+                (FilterProperty.Body,    UIStrings.FP_Nachrichtentext),
+                (FilterProperty.MessageHeader, UIStrings.FP_Nachrichtenkopf),
+                (FilterProperty.Category,  UIStrings.FP_Kategorie),
             }),
             (UIStrings.FP_GruppeAnhaenge, new[]
             {
@@ -235,21 +241,21 @@ public partial class FilterCriteriaEditWindow : Window
             }),
             (UIStrings.FP_GruppeStatus, new[]
             {
-                (FilterProperty.IsRead,       UIStrings.FP_Gelesen),
-                (FilterProperty.IsReplied,    UIStrings.FP_Beantwortet),
-                (FilterProperty.IsFlagged,    UIStrings.FP_Markiert),
+                (FilterProperty.ReadStatus,       UIStrings.FP_Gelesen),
+                (FilterProperty.RepliedStatus,    UIStrings.FP_Beantwortet),
+                (FilterProperty.FlaggedStatus,    UIStrings.FP_Markiert),
                 (FilterProperty.Importance,   UIStrings.FP_Wichtigkeit),
             }),
             (UIStrings.FP_GruppeSicherheit, new[]
             {
                 (FilterProperty.IsSigned,               UIStrings.FP_Signiert),
-                (FilterProperty.SignatureValid,          UIStrings.FP_SignaturGueltig),
-                (FilterProperty.SignatureTrustedSigner,  UIStrings.FP_SignaturVertrauenskette),
+                (FilterProperty.IsSignatureValid,          UIStrings.FP_SignaturGueltig),
+                (FilterProperty.IsSignatureChainTrusted,  UIStrings.FP_SignaturVertrauenskette),
                 (FilterProperty.IsEncrypted,             UIStrings.FP_Verschluesselt),
             }),
             (UIStrings.FP_GruppeWeitere, new[]
             {
-                (FilterProperty.ReceivedDate,   UIStrings.FP_Eingangsdatum),
+                (FilterProperty.Date,   UIStrings.FP_Eingangsdatum),
                 (FilterProperty.FolderPath,     UIStrings.FP_Ordnerpfad),
                 (FilterProperty.MailType,       UIStrings.FP_Mailtyp),
                 (FilterProperty.EInvoiceType,   UIStrings.FP_ERechnungstyp),
@@ -300,19 +306,19 @@ public partial class FilterCriteriaEditWindow : Window
         return prop switch
         {
             FilterProperty.Subject or FilterProperty.SenderName or FilterProperty.SenderAddress
-            or FilterProperty.RecipientName or FilterProperty.RecipientAddress or FilterProperty.MessageText
-            or FilterProperty.MessageHeaders or FilterProperty.AttachmentName or FilterProperty.FolderPath
+            or FilterProperty.RecipientName or FilterProperty.RecipientAddress or FilterProperty.Body
+            or FilterProperty.MessageHeader or FilterProperty.AttachmentName or FilterProperty.FolderPath
                 => PropertyCategory.Text,
 
             FilterProperty.AttachmentSize => PropertyCategory.Size,
             FilterProperty.AttachmentCount => PropertyCategory.Number,
-            FilterProperty.ReceivedDate => PropertyCategory.Date,
-            FilterProperty.IsRead or FilterProperty.IsReplied or FilterProperty.IsFlagged
+            FilterProperty.Date => PropertyCategory.Date,
+            FilterProperty.ReadStatus or FilterProperty.RepliedStatus or FilterProperty.FlaggedStatus
             or FilterProperty.HasAttachments or FilterProperty.IsSigned or FilterProperty.IsEncrypted
-            or FilterProperty.SignatureValid or FilterProperty.SignatureTrustedSigner
+            or FilterProperty.IsSignatureValid or FilterProperty.IsSignatureChainTrusted
                 => PropertyCategory.Bool,
             FilterProperty.Importance => PropertyCategory.Importance,
-            FilterProperty.EmailCategory => PropertyCategory.Category,
+            FilterProperty.Category => PropertyCategory.Category,
             FilterProperty.RecipientType => PropertyCategory.RecipientType,
             FilterProperty.EInvoiceType => PropertyCategory.EInvoice,
             FilterProperty.MailType => PropertyCategory.MailType,
@@ -410,28 +416,28 @@ public partial class FilterCriteriaEditWindow : Window
             PropertyCategory.Text => new()
             {
                 (FilterOperator.Contains, UIStrings.FO_Enthaelt),
-                (FilterOperator.NotContains, UIStrings.FO_EnthaeltNicht),
+                (FilterOperator.DoesNotContain, UIStrings.FO_EnthaeltNicht),
                 (FilterOperator.Equals, UIStrings.FO_Entspricht),
                 (FilterOperator.NotEquals, UIStrings.FO_EntsprichtNicht),
                 (FilterOperator.StartsWith, UIStrings.FO_BeginntMit),
-                (FilterOperator.NotStartsWith, UIStrings.FO_BeginntNichtMit),
+                (FilterOperator.DoesNotStartWith, UIStrings.FO_BeginntNichtMit),
                 (FilterOperator.EndsWith, UIStrings.FO_EndetMit),
-                (FilterOperator.NotEndsWith, UIStrings.FO_EndetNichtMit),
+                (FilterOperator.DoesNotEndWith, UIStrings.FO_EndetNichtMit),
             },
             PropertyCategory.Size => new()
             {
                 (FilterOperator.LessThan, UIStrings.FO_KleinerAls),
                 (FilterOperator.GreaterThan, UIStrings.FO_GroesserAls),
-                (FilterOperator.EqualTo, UIStrings.FO_Gleich),
-                (FilterOperator.NotEqualTo, UIStrings.FO_Ungleich),
+                (FilterOperator.IsEqualTo, UIStrings.FO_Gleich),
+                (FilterOperator.DoesNotEqual, UIStrings.FO_Ungleich),
                 (FilterOperator.Between, UIStrings.FO_IstZwischen),
             },
             PropertyCategory.Number => new()
             {
                 (FilterOperator.LessThan, UIStrings.FO_KleinerAls),
                 (FilterOperator.GreaterThan, UIStrings.FO_GroesserAls),
-                (FilterOperator.EqualTo, UIStrings.FO_Gleich),
-                (FilterOperator.NotEqualTo, UIStrings.FO_Ungleich),
+                (FilterOperator.IsEqualTo, UIStrings.FO_Gleich),
+                (FilterOperator.DoesNotEqual, UIStrings.FO_Ungleich),
                 (FilterOperator.Between, UIStrings.FO_IstZwischen),
             },
             PropertyCategory.Date => new()
@@ -442,13 +448,13 @@ public partial class FilterCriteriaEditWindow : Window
             },
             PropertyCategory.Bool => new()
             {
-                (FilterOperator.True, UIStrings.FO_Ja),
-                (FilterOperator.False, UIStrings.FO_Nein),
+                (FilterOperator.IsTrue, UIStrings.FO_Ja),
+                (FilterOperator.IsFalse, UIStrings.FO_Nein),
             },
             PropertyCategory.Importance => new()
             {
-                (FilterOperator.EqualTo, UIStrings.FO_Gleich),
-                (FilterOperator.NotEqualTo, UIStrings.FO_Ungleich),
+                (FilterOperator.IsEqualTo, UIStrings.FO_Gleich),
+                (FilterOperator.DoesNotEqual, UIStrings.FO_Ungleich),
             },
             PropertyCategory.Category => new()
             {
@@ -457,8 +463,8 @@ public partial class FilterCriteriaEditWindow : Window
             },
             PropertyCategory.RecipientType => new()
             {
-                (FilterOperator.True, UIStrings.FO_Vorhanden),
-                (FilterOperator.False, UIStrings.FO_NichtVorhanden),
+                (FilterOperator.IsTrue, UIStrings.FO_Vorhanden),
+                (FilterOperator.IsFalse, UIStrings.FO_NichtVorhanden),
             },
             PropertyCategory.EInvoice => new()
             {
@@ -468,7 +474,7 @@ public partial class FilterCriteriaEditWindow : Window
             PropertyCategory.MailType => new()
             {
                 (FilterOperator.Contains, UIStrings.FO_Ist),
-                (FilterOperator.NotContains, UIStrings.FO_IstNicht),
+                (FilterOperator.DoesNotContain, UIStrings.FO_IstNicht),
             },
             _ => new(),
         };
@@ -597,11 +603,11 @@ public partial class FilterCriteriaEditWindow : Window
 
         string provider = prop switch
         {
-            FilterProperty.IsRead
-                or FilterProperty.IsReplied
-                or FilterProperty.IsFlagged
+            FilterProperty.ReadStatus
+                or FilterProperty.RepliedStatus
+                or FilterProperty.FlaggedStatus
                 when accounts.Any(a => a.ProviderType == EmailProviderType.Pop3) => UIStrings.FC_HinweisNichtPop3,
-            FilterProperty.EmailCategory
+            FilterProperty.Category
                 when accounts.Any(a => a.ProviderType != EmailProviderType.Graph) => UIStrings.FC_HinweisKategorieNurM365,
             _ => null,
         };
@@ -697,7 +703,7 @@ public partial class FilterCriteriaEditWindow : Window
         var combo = new ComboBox { Width = 80 };
         combo.Items.Add(new ComboBoxItem { Content = "KB", Tag = FilterSizeSettings.SizeUnit.KB });
         combo.Items.Add(new ComboBoxItem { Content = "MB", Tag = FilterSizeSettings.SizeUnit.MB });
-        combo.Items.Add(new ComboBoxItem { Content = "GB", Tag = FilterSizeSettings.SizeUnit.GB });
+        combo.Items.Add(new ComboBoxItem { Content = "B", Tag = FilterSizeSettings.SizeUnit.Bytes });
         return combo;
     }
 
@@ -850,7 +856,7 @@ public partial class FilterCriteriaEditWindow : Window
         foreach (var (classification, label, _) in FilterDisplayHelper.GetAllMailTypesForUI())
         {
             _mailTypeCombo.Items.Add(new ComboBoxItem { Content = label, Tag = classification });
-            if (classification == FilterMailTypeSettings.MailTypeClassification.Unknown)
+            if (classification == FilterMailTypeSettings.MailTypeClassification.Normal)
                 defaultIndex = itemIndex;
             itemIndex++;
         }
@@ -936,8 +942,8 @@ public partial class FilterCriteriaEditWindow : Window
     {
         if (OperatorCombo.SelectedItem is ComboBoxItem item && item.Tag is FilterOperator op)
         {
-            return op is FilterOperator.NotContains or FilterOperator.NotEquals
-                or FilterOperator.NotStartsWith or FilterOperator.NotEndsWith;
+            return op is FilterOperator.DoesNotContain or FilterOperator.NotEquals
+                or FilterOperator.DoesNotStartWith or FilterOperator.DoesNotEndWith;
         }
         return false;
     }
@@ -1133,7 +1139,7 @@ public partial class FilterCriteriaEditWindow : Window
             case PropertyCategory.Bool:
                 // Bool properties do not use a value control. The operator itself (True or False)
                 // is the expected flag value.
-                criteria.FlagSettings = new FilterFlagSettings { ExpectedValue = opTag == FilterOperator.True };
+                criteria.FlagSettings = new FilterFlagSettings { ExpectedValue = opTag == FilterOperator.IsTrue };
                 break;
 
             case PropertyCategory.Importance:
@@ -1172,7 +1178,7 @@ public partial class FilterCriteriaEditWindow : Window
             case PropertyCategory.MailType:
                 criteria.MailTypeSettings = new FilterMailTypeSettings
                 {
-                    Type = (_mailTypeCombo?.SelectedItem as ComboBoxItem)?.Tag is FilterMailTypeSettings.MailTypeClassification c ? c : FilterMailTypeSettings.MailTypeClassification.Personal,
+                    Type = (_mailTypeCombo?.SelectedItem as ComboBoxItem)?.Tag is FilterMailTypeSettings.MailTypeClassification c ? c : FilterMailTypeSettings.MailTypeClassification.Normal,
                 };
                 break;
         }
@@ -1217,7 +1223,7 @@ public partial class FilterCriteriaEditWindow : Window
             TextValue = text,
             EvaluateLeadingAndTrailingSpaces = SpacesCheck.IsChecked ?? false,
         };
-        previewCriteria.Connector = _existing?.Connector ?? FilterLogicConnector.AND;
+        previewCriteria.Connector = _existing?.Connector ?? FilterLogicConnector.And;
 
         var previewDialog = new FilterSplitPreviewWindow();
         previewDialog.SetPreview(previewCriteria, splitResult);
@@ -1292,13 +1298,13 @@ public partial class FilterCriteriaEditWindow : Window
         // Map operators that are stored per-property but represented differently
         if (c.Property == FilterProperty.RecipientType)
         {
-            if (op == FilterOperator.InList) op = FilterOperator.True;
-            else if (op == FilterOperator.NotInList) op = FilterOperator.False;
+            if (op == FilterOperator.InList) op = FilterOperator.IsTrue;
+            else if (op == FilterOperator.NotInList) op = FilterOperator.IsFalse;
         }
         else if (c.Property == FilterProperty.EInvoiceType)
         {
             if (op == FilterOperator.Contains) op = FilterOperator.Equals;
-            else if (op == FilterOperator.NotContains) op = FilterOperator.NotEquals;
+            else if (op == FilterOperator.DoesNotContain) op = FilterOperator.NotEquals;
         }
         SelectComboByTag(OperatorCombo, op);
         _suppressEvents = false;
@@ -1370,7 +1376,7 @@ public partial class FilterCriteriaEditWindow : Window
             case PropertyCategory.RecipientType:
                 if (_recipientTypeCbTo != null && _recipientTypeCbCc != null && _recipientTypeCbBcc != null)
                 {
-                    var types = (c.TextValue ?? string.Empty).Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+                    var types = (c.TextValue ?? string.Empty).Split(';').Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
                     var set = new HashSet<string>(types, StringComparer.OrdinalIgnoreCase);
                     _recipientTypeCbTo.IsChecked = set.Contains("To");
                     _recipientTypeCbCc.IsChecked = set.Contains("CC");

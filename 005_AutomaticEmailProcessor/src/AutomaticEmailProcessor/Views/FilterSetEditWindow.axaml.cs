@@ -84,7 +84,7 @@ public partial class FilterSetEditWindow : Window
 
       var dialog = new FilterCriteriaEditWindow();
       await windowService!.ShowDialogAsync(dialog);
-      if (dialog.ApplyTo(_filterSet))
+      if (dialog.ApplyTo(_filterSet, null))
          RefreshGrid();
    }
 

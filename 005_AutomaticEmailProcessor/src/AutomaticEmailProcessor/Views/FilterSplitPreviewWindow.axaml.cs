@@ -16,7 +16,7 @@ public partial class FilterSplitPreviewWindow : Window
     public void SetPreview(FilterCriteria source, FilterTextSplitter.Result split)
     {
         OriginalText.Text = source.TextValue ?? string.Empty;
-        string connectorText = split.Connector == FilterLogicConnector.Oder
+        string connectorText = split.Connector == FilterLogicConnector.Or
             ? UIStrings.FC_ODER
             : UIStrings.FC_UND;
         ResultLabel.Text = string.Format(UIStrings.FS_Ergebnis, split.Parts.Count, connectorText);

@@ -89,7 +89,7 @@ namespace AutomaticEmailProcessor.Views
             }
 
             // Vollständigkeitscheck: Konto unvollständig → keinen Ordner laden, stattdessen Konto bearbeiten anbieten
-            if (_account.ProviderType != EmailProviderType.Exchange
+            if (_account.ProviderType != EmailProviderType.Graph
                 && string.IsNullOrWhiteSpace(_account.IncomingServer))
             {
                 ShowAccountIncompletePanel();

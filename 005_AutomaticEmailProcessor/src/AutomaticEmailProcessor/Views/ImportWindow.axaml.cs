@@ -151,7 +151,7 @@ public partial class ImportWindow : Window
                 filteredCount);
             if (dialogResult == PostMoveConflictDialogService.DialogResult.Cancel)
                 return;
-            if (dialogResult == PostMoveConflictDialogService.DialogResult.AutoFixAll)
+            if (dialogResult == PostMoveConflictDialogService.DialogResult.AutoFix)
                 PostMoveConflictDialogService.ApplyAutoFixToAll(postMoveConflicts);
         }
 

@@ -3,7 +3,7 @@ using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.VisualTree;
 using CysaVik;
-using ProfileInactivityChecker = AEPShared.ProfileInactivityChecker;
+using ProfileInactivityChecker = CysaVik.ProfileInactivityChecker;
 using AutomaticEmailProcessor.Localization;
 using System;
 using System.Collections.Concurrent;

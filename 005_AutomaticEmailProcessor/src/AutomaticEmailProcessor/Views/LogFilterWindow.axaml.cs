@@ -221,8 +221,8 @@ namespace AutomaticEmailProcessor.Views
         {
             switch (criterion)
             {
-                case LogFilterItem.Criteria.EditDate:
-                case LogFilterItem.Criteria.EMailDate:
+                case LogFilterItem.Criteria.DateProcessed:
+                case LogFilterItem.Criteria.DateReceived:
                     return ComparisonType.Date;
                 case LogFilterItem.Criteria.ProcessingType:
                     return ComparisonType.ProcessingType;
@@ -245,7 +245,7 @@ namespace AutomaticEmailProcessor.Views
                 case ComparisonType.Date:
                     // Between stores two dates in Value1/Value2; every other date operator stores
                     // a count in Value1 and a unit in TimeUnit.
-                    if (item.Operator == LogFilterItem.ComparisonOperators.Between)
+                    if (item.Operator == LogFilterItem.ComparisonOperators.DateIsBetween)
                     {
                         // Two date pickers
                         DateTime.TryParse(item.Value1, out DateTime fromDate);
@@ -356,22 +356,22 @@ namespace AutomaticEmailProcessor.Views
             switch (type)
             {
                 case ComparisonType.Date:
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.GreaterDat, UIStrings.LF_SpaeterAls);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.LessDat, UIStrings.LF_FrueherAls);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.Between, UIStrings.LF_Zwischen);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.DateIsLaterThan, UIStrings.LF_SpaeterAls);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.DateIsEarlierThan, UIStrings.LF_FrueherAls);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.DateIsBetween, UIStrings.LF_Zwischen);
                     break;
                 case ComparisonType.Text:
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.Contain, UIStrings.LF_Enthaelt);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.NotContain, UIStrings.LF_EnthaeltNicht);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.Begin, UIStrings.LF_BeginntMit);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.NotBegin, UIStrings.LF_BeginntNichtMit);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.End, UIStrings.LF_EndetMit);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.NotEnd, UIStrings.LF_EndetNichtMit);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.Equal, UIStrings.LF_IstGleich);
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.NotEqual, UIStrings.LF_IstNichtGleich);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.Contains, UIStrings.LF_Enthaelt);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.DoesNotContain, UIStrings.LF_EnthaeltNicht);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.StartsWith, UIStrings.LF_BeginntMit);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.DoesNotStartWith, UIStrings.LF_BeginntNichtMit);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.EndsWith, UIStrings.LF_EndetMit);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.DoesNotEndWith, UIStrings.LF_EndetNichtMit);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.Equals, UIStrings.LF_IstGleich);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.DoesNotEqual, UIStrings.LF_IstNichtGleich);
                     break;
                 case ComparisonType.ProcessingType:
-                    AddOperator(combo, LogFilterItem.ComparisonOperators.Equal, UIStrings.LF_IstGleich);
+                    AddOperator(combo, LogFilterItem.ComparisonOperators.Equals, UIStrings.LF_IstGleich);
                     break;
             }
         }
@@ -385,13 +385,13 @@ namespace AutomaticEmailProcessor.Views
         {
             switch (c)
             {
-                case LogFilterItem.Criteria.EditDate: return UIStrings.LF_Bearbeitungsdatum;
-                case LogFilterItem.Criteria.EMailDate: return UIStrings.LF_Eingangsdatum;
+                case LogFilterItem.Criteria.DateProcessed: return UIStrings.LF_Bearbeitungsdatum;
+                case LogFilterItem.Criteria.DateReceived: return UIStrings.LF_Eingangsdatum;
                 case LogFilterItem.Criteria.Subject: return UIStrings.LF_Betreff;
                 case LogFilterItem.Criteria.SenderName: return UIStrings.LF_Absendername;
-                case LogFilterItem.Criteria.SenderEMailAddress: return UIStrings.LF_Absenderadresse;
-                case LogFilterItem.Criteria.ReceivedByName: return UIStrings.LF_Empfaengername;
-                case LogFilterItem.Criteria.ReceivedByEMailAddress: return UIStrings.LF_Empfaengeradresse;
+                case LogFilterItem.Criteria.SenderAddress: return UIStrings.LF_Absenderadresse;
+                case LogFilterItem.Criteria.RecipientName: return UIStrings.LF_Empfaengername;
+                case LogFilterItem.Criteria.RecipientAddress: return UIStrings.LF_Empfaengeradresse;
                 case LogFilterItem.Criteria.AttachmentName: return UIStrings.LF_Anhangsname;
                 case LogFilterItem.Criteria.ProcessingType: return UIStrings.LF_Verarbeitungstyp;
                 case LogFilterItem.Criteria.ProfileName: return UIStrings.LF_Profilname;

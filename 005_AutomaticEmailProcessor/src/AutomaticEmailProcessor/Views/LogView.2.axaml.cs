@@ -5,7 +5,6 @@ using Avalonia.Data;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml.MarkupExtensions;
 using Avalonia.Media;
-using AutomaticEmailProcessor.Helpers;
 using AutomaticEmailProcessor.ViewModels;
 using System;
 

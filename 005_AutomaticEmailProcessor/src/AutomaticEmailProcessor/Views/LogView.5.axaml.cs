@@ -5,7 +5,6 @@ using Avalonia.Layout;
 using Avalonia.Markup.Xaml.MarkupExtensions;
 using Avalonia.Media;
 using AutomaticEmailProcessor.Localization;
-using AutomaticEmailProcessor.Logging;
 
 namespace AutomaticEmailProcessor.Views
 {

@@ -14,7 +14,6 @@ namespace AutomaticEmailProcessor.Views
     public partial class MainWindow : Window
     {
         private bool _settingsLoaded;
-        private bool _v3AutoImportTriggered;
         private bool _startToTrayHandled;
         private DispatcherTimer _showMainWindowTimer;
         private UINotificationDisplayService _notificationDisplay;
@@ -72,7 +71,7 @@ namespace AutomaticEmailProcessor.Views
             // background through IsVisible.
             AvailableFolderRefreshService.Instance.SetForegroundState(IsVisible && WindowState != WindowState.Minimized);
 
-            if (windowStateChanged && e.NewValue is WindowState newState && newState == WindowState.Minimized && Options.Instance.General.MinimizeToTray && !TrayBehaviorPolicy.SuppressTrayForServiceMode())
+            if (windowStateChanged && e.NewValue is WindowState newState && newState == WindowState.Minimized && CysaVik.Options.Instance.General.MinimizeToTray && !TrayBehaviorPolicy.SuppressTrayForServiceMode())
             {
                 // Hide is posted at Background priority so the minimize state change finishes
                 // before the window is hidden.
@@ -144,7 +143,7 @@ namespace AutomaticEmailProcessor.Views
 
             // The flag keeps start-to-tray to the first open only, so showing the window from the
             // tray later does not hide it again.
-            if (!_startToTrayHandled && Options.Instance.General.StartToTray)
+            if (!_startToTrayHandled && CysaVik.Options.Instance.General.StartToTray)
             {
                 _startToTrayHandled = true;
                 Dispatcher.UIThread.Post(() =>
@@ -174,16 +173,8 @@ namespace AutomaticEmailProcessor.Views
                 Aep3ParallelCheck.Run();
             }
 
-            // The flag limits the import prompt to once per window lifetime even if Opened fires
-            // again. It is posted so the window finishes opening first.
-            if (!ScreenshotManager.Instance.IsActive && !_v3AutoImportTriggered && V3AutoImportChecker.ShouldPrompt())
-            {
-                _v3AutoImportTriggered = true;
-                Dispatcher.UIThread.Post(async () =>
-                {
-                    await V3AutoImportChecker.PromptUserAsync(this);
-                }, DispatcherPriority.Background);
-            }
+            // The v3 import prompt runs from the OnOpened override (MainWindow.3), before the
+            // deferred license check.
         }
 
         private void StartShowMainWindowWatcher()
@@ -376,7 +367,7 @@ namespace AutomaticEmailProcessor.Views
                 case Key.Escape:
                 // Escape is left unhandled when the window cannot go to the tray, so it still
                 // reaches child controls.
-                if (Options.Instance.General.CloseToTray && !TrayBehaviorPolicy.SuppressTrayForServiceMode())
+                if (CysaVik.Options.Instance.General.CloseToTray && !TrayBehaviorPolicy.SuppressTrayForServiceMode())
                 {
                     Hide();
                     e.Handled = true;
@@ -396,7 +387,7 @@ namespace AutomaticEmailProcessor.Views
             bool isOsShutdown = e.CloseReason == WindowCloseReason.OSShutdown || e.CloseReason == WindowCloseReason.OwnerWindowClosing;
 
             // Close to tray instead of exiting (skip if forced close or OS shutdown)
-            if (!ForceClose && !isOsShutdown && Options.Instance.General.CloseToTray && !TrayBehaviorPolicy.SuppressTrayForServiceMode())
+            if (!ForceClose && !isOsShutdown && CysaVik.Options.Instance.General.CloseToTray && !TrayBehaviorPolicy.SuppressTrayForServiceMode())
             {
                 e.Cancel = true;
                 Hide();

@@ -396,7 +396,7 @@ public partial class MonitoredFolderEditWindow : Window
             if (cts != _fetchCts || cts.IsCancellationRequested)
                 return;
 
-            if (result.Verdict == SplitDeliveryVerdict.Split)
+            if (result.Verdict == SplitDeliveryVerdict.ForeignMx)
             {
                 SplitDeliveryHintText.Text = string.Format(
                     UIStrings.MF_MxFremdHinweis,
@@ -461,8 +461,8 @@ public partial class MonitoredFolderEditWindow : Window
             bool configure = await dialogs.ShowConfirmAsync(
                 UIStrings.MF_KontoUnvollstaendig,
                 message,
-                yes: UIStrings.MF_KontoKonfigurieren,
-                no: UIStrings.Abbrechen,
+                okLabel: UIStrings.MF_KontoKonfigurieren,
+                cancelLabel: UIStrings.Abbrechen,
                 owner: this);
             if (!configure) return;
 

@@ -53,6 +53,20 @@ namespace AutomaticEmailProcessor.Views
         private string _pendingPageSelection;
         private Guid _pendingAccountPreselection;
 
+        public OptionsWindow()
+        {
+            InitializeComponent();
+            KeyDown += OnKeyDown;
+
+            // The values at open, against which OK, Apply and closing compare.
+            OptionsGeneral general = CysaVik.Options.Instance.General;
+            _originalLanguage = general.Language ?? string.Empty;
+            _originalPasswordMode = general.PasswordStorageMode;
+            _originalAllowEditingOfCentralFile = general.AllowEditingOfCentrallyManagedProfileFile;
+            _originalCentralProfileFile = general.CentrallyManagedProfileFile ?? string.Empty;
+            _externalProcessorModeWasActiveAtOpen = CysaVik.Options.Instance.Processing.ExternalProcessorMode;
+        }
+
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key != Key.F1)
@@ -146,7 +160,7 @@ namespace AutomaticEmailProcessor.Views
         /// </summary>
         private async Task<bool> ConfirmAdminSettingsAsync()
         {
-            OptionsGeneral general = Options.Instance.General;
+            OptionsGeneral general = CysaVik.Options.Instance.General;
             bool allowEditingEnabled = general.AllowEditingOfCentrallyManagedProfileFile && !_originalAllowEditingOfCentralFile;
             // Case-insensitive comparison of paths; null counts as empty on both sides.
             bool centralFileChanged = !string.Equals(general.CentrallyManagedProfileFile ?? string.Empty, _originalCentralProfileFile, StringComparison.OrdinalIgnoreCase);
@@ -213,13 +227,13 @@ namespace AutomaticEmailProcessor.Views
             {
                 return;
             }
-            Options.Instance.Save();
+            CysaVik.Options.Instance.Save();
             // Recipients are remembered only after a successful save.
             RememberOptionRecipients();
             // Only OK writes the registry; Apply saves the options without this step.
-            Options.Instance.General.UpdateRegistry();
+            CysaVik.Options.Instance.General.UpdateRegistry();
             MigratePasswordStorageIfChanged();
-            string language = Options.Instance.General.Language ?? string.Empty;
+            string language = CysaVik.Options.Instance.General.Language ?? string.Empty;
             if (language != _originalLanguage)
             {
                 Window dialog = new Window
@@ -296,7 +310,7 @@ namespace AutomaticEmailProcessor.Views
             {
                 return;
             }
-            Options.Instance.Save();
+            CysaVik.Options.Instance.Save();
             RememberOptionRecipients();
             MigratePasswordStorageIfChanged();
             ScheduleExternalProcessorServiceCheck();
@@ -304,7 +318,7 @@ namespace AutomaticEmailProcessor.Views
 
         private void MigratePasswordStorageIfChanged()
         {
-            PasswordStorageMode mode = Options.Instance.General.PasswordStorageMode;
+            PasswordStorageMode mode = CysaVik.Options.Instance.General.PasswordStorageMode;
             if (mode == _originalPasswordMode)
             {
                 return;
@@ -336,7 +350,7 @@ namespace AutomaticEmailProcessor.Views
         /// </summary>
         private async Task EnsureExternalProcessorServiceAsync()
         {
-            OptionsProcessing processing = Options.Instance.Processing;
+            OptionsProcessing processing = CysaVik.Options.Instance.Processing;
             if (!processing.ExternalProcessorMode)
             {
                 return;
@@ -402,7 +416,7 @@ namespace AutomaticEmailProcessor.Views
             }
             // A stopped delayed-auto-start service is not flagged during the boot grace period
             // after system start, as it may still come up.
-            if (!isRunning && !isNotAutomaticStart && serviceInfo.DelayedAutoStart && TimeSpan.FromMilliseconds(Environment.TickCount64) < ExternalProcessorStartupCheck.BootGracePeriod)
+            if (!isRunning && !isNotAutomaticStart && serviceInfo.DelayedAutoStart && TimeSpan.FromMilliseconds((uint)Environment.TickCount) < ExternalProcessorStartupCheck.BootGracePeriod)
             {
                 return;
             }
@@ -429,7 +443,7 @@ namespace AutomaticEmailProcessor.Views
         /// </summary>
         private async Task<bool> ConfirmBackupConfigAsync()
         {
-            OptionsBackup backup = Options.Instance.Backup;
+            OptionsBackup backup = CysaVik.Options.Instance.Backup;
             if (backup == null || !backup.CreateBackups)
             {
                 return true;
@@ -456,14 +470,14 @@ namespace AutomaticEmailProcessor.Views
                 && (p.NotificationSettings.NotifyOnSuccess
                     || p.NotificationSettings.NotifyOnError
                     || p.NotificationSettings.NotifyOnMissingAttachments
-                    || ProfileInactivityChecker.Resolve(p, Options.Instance.Processing).NotifyEnabled));
-            OptionsProcessing processing = Options.Instance.Processing;
+                    || ProfileInactivityChecker.Resolve(p, CysaVik.Options.Instance.Processing).NotifyEnabled));
+            OptionsProcessing processing = CysaVik.Options.Instance.Processing;
             bool globalNotifications = processing?.NotifyOnNoMatch == true || (processing?.NotifyOnProfileInactivity ?? false);
             if (!anyProfileNotifies && !globalNotifications)
             {
                 return true;
             }
-            Guid accountId = Options.Instance.EmailNotifications?.EmailAccountId ?? Guid.Empty;
+            Guid accountId = CysaVik.Options.Instance.EmailNotifications?.EmailAccountId ?? Guid.Empty;
             // An id set to an account that no longer exists is treated like no account.
             if (accountId != Guid.Empty && EmailAccounts.LoadCached().GetById(accountId) != null)
             {
@@ -478,7 +492,7 @@ namespace AutomaticEmailProcessor.Views
 
         private async Task<bool> ConfirmReportRecipientsAsync()
         {
-            OptionsReport report = Options.Instance.Report;
+            OptionsReport report = CysaVik.Options.Instance.Report;
             if (report == null || !report.SendReport)
             {
                 return true;
@@ -496,7 +510,7 @@ namespace AutomaticEmailProcessor.Views
 
         private async Task<bool> ConfirmErrorReportRecipientsAsync()
         {
-            OptionsErrorReport errorReport = Options.Instance.ErrorReport;
+            OptionsErrorReport errorReport = CysaVik.Options.Instance.ErrorReport;
             if (errorReport == null || !errorReport.SendReport)
             {
                 return true;
@@ -514,7 +528,7 @@ namespace AutomaticEmailProcessor.Views
 
         private async Task<bool> ConfirmMalfunctionRecipientsAsync()
         {
-            OptionsProcessing processing = Options.Instance.Processing;
+            OptionsProcessing processing = CysaVik.Options.Instance.Processing;
             if (processing == null || !processing.ReportMalfunction)
             {
                 return true;
@@ -532,7 +546,7 @@ namespace AutomaticEmailProcessor.Views
 
         private async Task<bool> ConfirmNoMatchRecipientsAsync()
         {
-            OptionsProcessing processing = Options.Instance.Processing;
+            OptionsProcessing processing = CysaVik.Options.Instance.Processing;
             if (processing == null || !processing.NotifyOnNoMatch)
             {
                 return true;
@@ -553,7 +567,7 @@ namespace AutomaticEmailProcessor.Views
         /// </summary>
         private static void RememberOptionRecipients()
         {
-            Options options = Options.Instance;
+            CysaVik.Options options = CysaVik.Options.Instance;
             OptionsProcessing processing = options.Processing;
             RecipientHistoryPicker.RememberRecipients(new string[]
             {
@@ -567,7 +581,7 @@ namespace AutomaticEmailProcessor.Views
 
         private async Task<bool> ConfirmInactivityRecipientsAsync()
         {
-            OptionsProcessing processing = Options.Instance.Processing;
+            OptionsProcessing processing = CysaVik.Options.Instance.Processing;
             if (processing == null || !processing.NotifyOnProfileInactivity)
             {
                 return true;
@@ -601,7 +615,7 @@ namespace AutomaticEmailProcessor.Views
             if (ServiceLocator.TryGet<ThemeService>(out ThemeService themeService))
             {
                 // Reapplies the stored theme, undoing any live preview of an unsaved theme.
-                themeService.ApplyTheme(Options.Instance.General.Theme);
+                themeService.ApplyTheme(CysaVik.Options.Instance.General.Theme);
             }
         }
 

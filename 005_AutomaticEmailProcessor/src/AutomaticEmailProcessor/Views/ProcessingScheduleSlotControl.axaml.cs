@@ -29,26 +29,26 @@ public partial class ProcessingScheduleSlotControl : UserControl
     private void PopulateComboBoxes()
     {
         RepeatCombo.Items.Clear();
-        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEvery, ProcessingTimeSlot.RepeatTypes.EveryWeekday));
-        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEveryFirst, ProcessingTimeSlot.RepeatTypes.FirstWeekdayOfMonth));
-        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEveryNth, ProcessingTimeSlot.RepeatTypes.EveryNthWeekday));
-        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEveryNthLast, ProcessingTimeSlot.RepeatTypes.EveryNthLastWeekday));
-        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEveryLast, ProcessingTimeSlot.RepeatTypes.LastWeekdayOfMonth));
+        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEvery, ProcessingTimeSlot.RepeatTypes.Every));
+        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEveryFirst, ProcessingTimeSlot.RepeatTypes.EveryFirst));
+        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEveryNth, ProcessingTimeSlot.RepeatTypes.EveryNth));
+        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEveryNthLast, ProcessingTimeSlot.RepeatTypes.EveryNthLast));
+        RepeatCombo.Items.Add(MakeItem(UIStrings.PSched_RepeatEveryLast, ProcessingTimeSlot.RepeatTypes.EveryLast));
 
         WeekdayCombo.Items.Clear();
-        WeekdayCombo.Items.Add(MakeItem(UIStrings.PSched_WeekdaySpecific, ProcessingTimeSlot.WeekdayTypes.TheseDaysOfWeek));
-        WeekdayCombo.Items.Add(MakeItem(UIStrings.PSched_WeekdayWorkdaysExSat, ProcessingTimeSlot.WeekdayTypes.AllWorkdaysExceptSaturday));
-        WeekdayCombo.Items.Add(MakeItem(UIStrings.PSched_WeekdayWorkdaysIncSat, ProcessingTimeSlot.WeekdayTypes.AllWorkdaysIncludingSaturday));
-        WeekdayCombo.Items.Add(MakeItem(UIStrings.PSched_WeekdayDay, ProcessingTimeSlot.WeekdayTypes.DayOfTheMonth));
+        WeekdayCombo.Items.Add(MakeItem(UIStrings.PSched_WeekdaySpecific, ProcessingTimeSlot.WeekdayTypes.SpecificDays));
+        WeekdayCombo.Items.Add(MakeItem(UIStrings.PSched_WeekdayWorkdaysExSat, ProcessingTimeSlot.WeekdayTypes.WorkdaysExcludingSaturday));
+        WeekdayCombo.Items.Add(MakeItem(UIStrings.PSched_WeekdayWorkdaysIncSat, ProcessingTimeSlot.WeekdayTypes.WorkdaysIncludingSaturday));
+        WeekdayCombo.Items.Add(MakeItem(UIStrings.PSched_WeekdayDay, ProcessingTimeSlot.WeekdayTypes.Day));
 
         PeriodCombo.Items.Clear();
         PeriodCombo.Items.Add(MakeItem(UIStrings.PSched_PeriodNone, ProcessingTimeSlot.PeriodTypes.None));
-        PeriodCombo.Items.Add(MakeItem(UIStrings.PSched_PeriodOfWeek, ProcessingTimeSlot.PeriodTypes.WeekOfTheMonth));
-        PeriodCombo.Items.Add(MakeItem(UIStrings.PSched_PeriodOfMonth, ProcessingTimeSlot.PeriodTypes.MonthOfTheYear));
-        PeriodCombo.Items.Add(MakeItem(UIStrings.PSched_PeriodOfYear, ProcessingTimeSlot.PeriodTypes.YearOfTheDecade));
+        PeriodCombo.Items.Add(MakeItem(UIStrings.PSched_PeriodOfWeek, ProcessingTimeSlot.PeriodTypes.OfWeek));
+        PeriodCombo.Items.Add(MakeItem(UIStrings.PSched_PeriodOfMonth, ProcessingTimeSlot.PeriodTypes.OfMonth));
+        PeriodCombo.Items.Add(MakeItem(UIStrings.PSched_PeriodOfYear, ProcessingTimeSlot.PeriodTypes.OfYear));
 
         TimeTypeCombo.Items.Clear();
-        TimeTypeCombo.Items.Add(MakeItem(UIStrings.PSched_TimeFromTo, ProcessingTimeSlot.TimeTypes.From));
+        TimeTypeCombo.Items.Add(MakeItem(UIStrings.PSched_TimeFromTo, ProcessingTimeSlot.TimeTypes.FromTo));
         TimeTypeCombo.Items.Add(MakeItem(UIStrings.PSched_TimeAt, ProcessingTimeSlot.TimeTypes.At));
 
         CatchUpUnitCombo.Items.Clear();
@@ -108,12 +108,12 @@ public partial class ProcessingScheduleSlotControl : UserControl
     public ProcessingTimeSlot GetSlot()
         => new()
         {
-            RepeatType = (ProcessingTimeSlot.RepeatTypes)(((ComboBoxItem)RepeatCombo.SelectedItem!).Tag ?? ProcessingTimeSlot.RepeatTypes.EveryWeekday),
+            RepeatType = (ProcessingTimeSlot.RepeatTypes)(((ComboBoxItem)RepeatCombo.SelectedItem!).Tag ?? ProcessingTimeSlot.RepeatTypes.Every),
             RepeatNth = (int)(RepeatNthInput.Value ?? 1),
-            WeekdayType = (ProcessingTimeSlot.WeekdayTypes)(((ComboBoxItem)WeekdayCombo.SelectedItem!).Tag ?? ProcessingTimeSlot.WeekdayTypes.TheseDaysOfWeek),
+            WeekdayType = (ProcessingTimeSlot.WeekdayTypes)(((ComboBoxItem)WeekdayCombo.SelectedItem!).Tag ?? ProcessingTimeSlot.WeekdayTypes.SpecificDays),
             DayOfMonth = (int)(DayOfMonthInput.Value ?? 1),
             PeriodType = (ProcessingTimeSlot.PeriodTypes)(((ComboBoxItem)PeriodCombo.SelectedItem!).Tag ?? ProcessingTimeSlot.PeriodTypes.None),
-            TimeType = (ProcessingTimeSlot.TimeTypes)(((ComboBoxItem)TimeTypeCombo.SelectedItem!).Tag ?? ProcessingTimeSlot.TimeTypes.From),
+            TimeType = (ProcessingTimeSlot.TimeTypes)(((ComboBoxItem)TimeTypeCombo.SelectedItem!).Tag ?? ProcessingTimeSlot.TimeTypes.FromTo),
             TimeFrom = ProcessingTimeSlot.TimeBaseDate.Add(TimeFromPicker.Time),
             TimeTo = ProcessingTimeSlot.TimeBaseDate.Add(TimeToPicker.Time),
             EnableCatchUp = CatchUpEnabledCheck.IsChecked ?? false,
@@ -141,13 +141,13 @@ public partial class ProcessingScheduleSlotControl : UserControl
     {
         // The ?. on SelectedItem covers an unselected combo, for example before SetSlot has run.
         // An unselected combo is then treated as the first option.
-        var repeatType = (ProcessingTimeSlot.RepeatTypes)(((ComboBoxItem)RepeatCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.RepeatTypes.EveryWeekday);
-        var weekdayType = (ProcessingTimeSlot.WeekdayTypes)(((ComboBoxItem)WeekdayCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.WeekdayTypes.TheseDaysOfWeek);
-        var timeType = (ProcessingTimeSlot.TimeTypes)(((ComboBoxItem)TimeTypeCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.TimeTypes.From);
-        RepeatNthPanel.IsVisible = repeatType is ProcessingTimeSlot.RepeatTypes.EveryNthWeekday or ProcessingTimeSlot.RepeatTypes.EveryNthLastWeekday;
-        WeekdaysPanel.IsVisible = weekdayType == ProcessingTimeSlot.WeekdayTypes.TheseDaysOfWeek;
-        DayOfMonthPanel.IsVisible = weekdayType == ProcessingTimeSlot.WeekdayTypes.DayOfTheMonth;
-        bool isRange = timeType == ProcessingTimeSlot.TimeTypes.From;
+        var repeatType = (ProcessingTimeSlot.RepeatTypes)(((ComboBoxItem)RepeatCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.RepeatTypes.Every);
+        var weekdayType = (ProcessingTimeSlot.WeekdayTypes)(((ComboBoxItem)WeekdayCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.WeekdayTypes.SpecificDays);
+        var timeType = (ProcessingTimeSlot.TimeTypes)(((ComboBoxItem)TimeTypeCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.TimeTypes.FromTo);
+        RepeatNthPanel.IsVisible = repeatType is ProcessingTimeSlot.RepeatTypes.EveryNth or ProcessingTimeSlot.RepeatTypes.EveryNthLast;
+        WeekdaysPanel.IsVisible = weekdayType == ProcessingTimeSlot.WeekdayTypes.SpecificDays;
+        DayOfMonthPanel.IsVisible = weekdayType == ProcessingTimeSlot.WeekdayTypes.Day;
+        bool isRange = timeType == ProcessingTimeSlot.TimeTypes.FromTo;
         TimeToPicker.IsVisible = isRange;
         ToLabel.IsVisible = isRange;
         // Catch-up is offered only for a fixed time. A From–To window hides it along with the
@@ -174,15 +174,15 @@ public partial class ProcessingScheduleSlotControl : UserControl
     /// </summary>
     private bool IsCurrentConfigurationDead()
     {
-        var weekdayType = (ProcessingTimeSlot.WeekdayTypes)(((ComboBoxItem)WeekdayCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.WeekdayTypes.TheseDaysOfWeek);
-        if (weekdayType == ProcessingTimeSlot.WeekdayTypes.TheseDaysOfWeek && !GetCheckedWeekdays().Any())
+        var weekdayType = (ProcessingTimeSlot.WeekdayTypes)(((ComboBoxItem)WeekdayCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.WeekdayTypes.SpecificDays);
+        if (weekdayType == ProcessingTimeSlot.WeekdayTypes.SpecificDays && !GetCheckedWeekdays().Any())
             return true;
-        var repeatType = (ProcessingTimeSlot.RepeatTypes)(((ComboBoxItem)RepeatCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.RepeatTypes.EveryWeekday);
-        if ((repeatType is ProcessingTimeSlot.RepeatTypes.EveryNthWeekday or ProcessingTimeSlot.RepeatTypes.EveryNthLastWeekday)
+        var repeatType = (ProcessingTimeSlot.RepeatTypes)(((ComboBoxItem)RepeatCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.RepeatTypes.Every);
+        if ((repeatType is ProcessingTimeSlot.RepeatTypes.EveryNth or ProcessingTimeSlot.RepeatTypes.EveryNthLast)
             && (RepeatNthInput.Value ?? 0) < 1)
             return true;
-        var timeType = (ProcessingTimeSlot.TimeTypes)(((ComboBoxItem)TimeTypeCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.TimeTypes.From);
-        if (timeType == ProcessingTimeSlot.TimeTypes.From)
+        var timeType = (ProcessingTimeSlot.TimeTypes)(((ComboBoxItem)TimeTypeCombo.SelectedItem!)?.Tag ?? ProcessingTimeSlot.TimeTypes.FromTo);
+        if (timeType == ProcessingTimeSlot.TimeTypes.FromTo)
         {
             // Equal start and end gives a zero-length window. For example, 08:00–08:00 counts as
             // dead.

@@ -33,7 +33,7 @@ public partial class ReportSettingsWindow : Window
             (UIStrings.RP_Gestern, ReportGenerator.Periods.Yesterday),
             (UIStrings.RP_LetzteXTage, ReportGenerator.Periods.LastXDays),
             (UIStrings.RP_VonBis, ReportGenerator.Periods.FromTo),
-            (UIStrings.RP_Unbegrenzt, ReportGenerator.Periods.Unlimited),
+            (UIStrings.RP_Unbegrenzt, ReportGenerator.Periods.Unrestricted),
         };
         foreach (var (label, period) in periods)
         {
@@ -113,7 +113,7 @@ public partial class ReportSettingsWindow : Window
         // inputs. Empty pickers become the last 30 days, for example today minus 30 to today.
         Result = new ReportSettings
         {
-            OutputTarget = ReportSettings.OutputTargets.File,
+            OutputTarget = ReportSettings.OutputTargets.StorageDirectory,
             Period = GetSelectedPeriod(),
             LastXDays = (int)(LastXDaysValue.Value ?? 7),
             DateFrom = DateFromPicker.SelectedDate?.DateTime ?? DateTime.Today.AddDays(-30),

@@ -74,7 +74,7 @@ namespace AutomaticEmailProcessor.Views
                 return;
             }
 
-            string exePath = Path.Combine(AppContext.BaseDirectory, "AutomaticEmailProcessor.exe");
+            string exePath = Path.Combine(AppContext.BaseDirectory, AppData.ServiceRegistryFileName);
             // In update mode the existing registration already names its executable, so the file
             // next to this program is only required for a new setup.
             if (!_credentialsMode && !File.Exists(exePath))
@@ -178,7 +178,7 @@ namespace AutomaticEmailProcessor.Views
                 // accounts exist.
                 var wamAccounts = EmailAccounts.Load().Accounts
                     .Where(a =>
-                        a.ProviderType == EmailProviderType.MicrosoftGraph &&
+                        a.ProviderType == EmailProviderType.Graph &&
                         a.UseWindowsBroker)
                     .Select(a => a.GetMailboxLabel())
                     .Where(label => !string.IsNullOrEmpty(label))

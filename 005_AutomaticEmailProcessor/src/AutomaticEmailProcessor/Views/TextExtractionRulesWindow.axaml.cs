@@ -18,7 +18,7 @@ namespace AutomaticEmailProcessor.Views
 		private readonly ObservableCollection<string> _ruleNames = new ObservableCollection<string>();
 		private TextExtractionRule _selectedRule;
 		private bool _suppressEvents;
-		private TextExtractionRule.ContentTypes _contentType = TextExtractionRule.ContentTypes.Attachment;
+		private TextExtractionRule.ContentTypes _contentType = TextExtractionRule.ContentTypes.FileContent;
 		private string _sampleExampleText = string.Empty;
 
 		public TextExtractionRulesWindow()
@@ -60,7 +60,7 @@ namespace AutomaticEmailProcessor.Views
 		/// </summary>
 		private void ApplyContentType()
 		{
-			bool isAttachment = (_contentType == TextExtractionRule.ContentTypes.Attachment);
+			bool isAttachment = (_contentType == TextExtractionRule.ContentTypes.FileContent);
 			Title = isAttachment ? UIStrings.TE_Titel : UIStrings.TE_TitelNachrichtentext;
 			WhitelistHintTextBlock.IsVisible = isAttachment;
 			AnlagenfilterPanel.IsVisible = isAttachment;
@@ -74,7 +74,7 @@ namespace AutomaticEmailProcessor.Views
 
 		private void InitWhitelistHint()
 		{
-			string whitelist = Options.Instance.Filter.FileExtensionsForExtraction ?? string.Empty;
+			string whitelist = CysaVik.Options.Instance.Filter.FileExtensionsForExtraction ?? string.Empty;
 			WhitelistHintTextBlock.Text = string.IsNullOrWhiteSpace(whitelist) ? UIStrings.TE_WhitelistHinweisLeer : string.Format(UIStrings.TE_WhitelistHinweis, whitelist);
 		}
 
@@ -232,7 +232,7 @@ namespace AutomaticEmailProcessor.Views
 			FilterNameDNCTextBox.Text = rule.FilterAttachmentNameDNC;
 
 			SelectEncodingCombo(rule.EncodingType);
-			CodepagePanel.IsVisible = (rule.EncodingType == EncodingUtils.EncodingTypes.Code_Page);
+			CodepagePanel.IsVisible = (rule.EncodingType == EncodingUtils.EncodingTypes.OTHER);
 			SelectCodepageCombo(rule.Codepage);
 
 			DelimiterTextBox.Text = rule.ReplacementManager?.Delimiter ?? ";";
@@ -404,7 +404,7 @@ namespace AutomaticEmailProcessor.Views
 				return;
 
 			// The codepage picker is only relevant to the Code_Page encoding type.
-			CodepagePanel.IsVisible = (GetSelectedEncoding() == EncodingUtils.EncodingTypes.Code_Page);
+			CodepagePanel.IsVisible = (GetSelectedEncoding() == EncodingUtils.EncodingTypes.OTHER);
 		}
 
 		private void OnCodepageChanged(object sender, SelectionChangedEventArgs e)

@@ -59,8 +59,8 @@ public partial class UnreachableFolderUsageWindow : Window
     private static string GetTypeDisplay(UnreachableFolderType type) => type switch
     {
         UnreachableFolderType.MonitoredFolder => UIStrings.UF_Typ_UeberwachterOrdner,
-        UnreachableFolderType.MoveTarget      => UIStrings.UF_Typ_Verschiebeziel,
-        UnreachableFolderType.CopyTarget      => UIStrings.UF_Typ_Kopieziel,
+        UnreachableFolderType.MoveDestination      => UIStrings.UF_Typ_Verschiebeziel,
+        UnreachableFolderType.CopyDestination      => UIStrings.UF_Typ_Kopieziel,
         _                                     => type.ToString(),
     };
 

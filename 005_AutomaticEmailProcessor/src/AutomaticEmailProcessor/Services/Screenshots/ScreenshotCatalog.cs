@@ -52,27 +52,27 @@ public static class ScreenshotCatalog
             Add(lang, "main_hauptfenster", "main_hauptfenster", null, null, "main_hauptfenster", null, null);
 
             // pageKey-based entries
-            AddPS(lang, "PostfachWorkbench", DemoScenario.None);
+            AddPS(lang, "PostfachWorkbench", null);
             // This is the same page as the entry just above, but anchored to the "pf-datagrid"
             // section. It gets its own id through the "/" suffix.
-            AddPS(lang, "PostfachWorkbench", DemoScenario.None, "pf-datagrid");
-            AddPS(lang, "MandantWorkbench", DemoScenario.None);
-            AddPS(lang, "ImportExportWorkbench", DemoScenario.None);
-            AddPS(lang, "MonatReportWorkbench", DemoScenario.InstalledWithPostfachen);
-            AddPS(lang, "LizenzCustomerKnowledgeBaseWorkbench", DemoScenario.LicencesAndMaintenance);
-            AddPS(lang, "KundenNotizBoard", DemoScenario.SevenPostboxes);
-            AddPS(lang, "KundenAuftragCatch", DemoScenario.None);
-            AddPS(lang, "LizenzHaendlerCustomerWorkbench", DemoScenario.None);
-            AddPS(lang, "VertriebUebersicht", DemoScenario.None);
-            AddPS(lang, "VertriebArchivWorkbench", DemoScenario.TrainingYouTube);
-            AddPS(lang, "LeadCandidateReview", DemoScenario.InstalledWithPostfachen);
-            AddPS(lang, "VertriebAutomationSimulationPilot", DemoScenario.TrainingYouTube);
-            AddPS(lang, "EntwickEinstellungen", DemoScenario.LicencesAndMaintenance);
-            AddPS(lang, "EntwickKiAssistentenStudio", DemoScenario.MaintenancePending);
-            AddPS(lang, "EntwickPacketConfigDiag", DemoScenario.AuthenticationProblem);
-            AddPS(lang, "EntwickAusnahmedashboard", DemoScenario.SevenPostboxes);
-            AddPS(lang, "EntwickLearningfabrik", DemoScenario.NotInstalled);
-            AddPS(lang, "EntwickKiProtokoll", DemoScenario.SevenPostboxes);
+            AddPS(lang, "PostfachWorkbench", null, "pf-datagrid");
+            AddPS(lang, "MandantWorkbench", null);
+            AddPS(lang, "ImportExportWorkbench", null);
+            AddPS(lang, "MonatReportWorkbench", null);
+            AddPS(lang, "LizenzCustomerKnowledgeBaseWorkbench", null);
+            AddPS(lang, "KundenNotizBoard", null);
+            AddPS(lang, "KundenAuftragCatch", null);
+            AddPS(lang, "LizenzHaendlerCustomerWorkbench", null);
+            AddPS(lang, "VertriebUebersicht", null);
+            AddPS(lang, "VertriebArchivWorkbench", null);
+            AddPS(lang, "LeadCandidateReview", null);
+            AddPS(lang, "VertriebAutomationSimulationPilot", null);
+            AddPS(lang, "EntwickEinstellungen", null);
+            AddPS(lang, "EntwickKiAssistentenStudio", null);
+            AddPS(lang, "EntwickPacketConfigDiag", null);
+            AddPS(lang, "EntwickAusnahmedashboard", null);
+            AddPS(lang, "EntwickLearningfabrik", null);
+            AddPS(lang, "EntwickKiProtokoll", null);
 
             // --- Help page per section ---
             foreach (string section in new[]
@@ -110,23 +110,23 @@ public static class ScreenshotCatalog
             Add(lang, "ExportWindow", "export_vorschau", null, null, "dialogs", null, null);
 
             // --- User guide section-anchored screenshots ---
-            AddAnleitung(lang, "Hauptfenster", "PostfachWorkbench", "PostfachWorkbench", DemoScenario.GuideMainWindow);
-            AddAnleitung(lang, "Hauptfenster", "MandantWorkbench", "MandantWorkbench", DemoScenario.GuideMainWindow);
-            AddAnleitung(lang, "Hauptfenster", "MonatReportWorkbench", "MonatReportWorkbench", DemoScenario.GuideMainWindow);
-            AddAnleitung(lang, "Hauptfenster", "Performance", "VertriebUebersicht", DemoScenario.GuideMainWindow);
-            AddAnleitung(lang, "Performance", "uebersicht", "VertriebUebersicht", DemoScenario.GuidePerformance);
+            AddAnleitung(lang, "Hauptfenster", "PostfachWorkbench", "PostfachWorkbench", null);
+            AddAnleitung(lang, "Hauptfenster", "MandantWorkbench", "MandantWorkbench", null);
+            AddAnleitung(lang, "Hauptfenster", "MonatReportWorkbench", "MonatReportWorkbench", null);
+            AddAnleitung(lang, "Hauptfenster", "Performance", "VertriebUebersicht", null);
+            AddAnleitung(lang, "Performance", "uebersicht", "VertriebUebersicht", null);
             // When a sectionName is given it is stored on the definition but is not part of the
             // id. Uniqueness within a guide rests on pageId alone.
-            AddAnleitung(lang, "Performance", "zeitachsen", "VertriebUebersicht", DemoScenario.GuidePerformance, "zeitachsen");
-            AddAnleitung(lang, "Performance", "ueberfaellig", "VertriebUebersicht", DemoScenario.GuidePerformance, "ueberfaellig");
-            AddAnleitung(lang, "PostBox", "postbox_liste", "LeadCandidateReview", DemoScenario.GuidePostBox);
-            AddAnleitung(lang, "PostBox", "uebersicht", "LeadCandidateReview", DemoScenario.GuidePostBox, "uebersicht");
-            AddAnleitung(lang, "MailProcessing", "mailbox", "EntwickLearningfabrik", DemoScenario.GuideMailProcessing, "mailbox-grid");
-            AddAnleitung(lang, "MailProcessing", "contacts", "EntwickLearningfabrik", DemoScenario.GuideMailProcessing, "contacts-grid");
-            AddAnleitung(lang, "MailProcessing", "configuration", "EntwickLearningfabrik", DemoScenario.GuideMailProcessing, "configuration");
-            AddAnleitung(lang, "WeeklyStats", "weekly_overview", "VertriebAutomationSimulationPilot", DemoScenario.GuideWeeklyStats);
-            AddAnleitung(lang, "WeeklyStats", "forecast", "VertriebArchivWorkbench", DemoScenario.GuideWeeklyStats, "forecast");
-            AddAnleitung(lang, "WeeklyStats", "filter", "VertriebArchivWorkbench", DemoScenario.GuideWeeklyStats, "filter-panel");
+            AddAnleitung(lang, "Performance", "zeitachsen", "VertriebUebersicht", null, "zeitachsen");
+            AddAnleitung(lang, "Performance", "ueberfaellig", "VertriebUebersicht", null, "ueberfaellig");
+            AddAnleitung(lang, "PostBox", "postbox_liste", "LeadCandidateReview", null);
+            AddAnleitung(lang, "PostBox", "uebersicht", "LeadCandidateReview", null, "uebersicht");
+            AddAnleitung(lang, "MailProcessing", "mailbox", "EntwickLearningfabrik", null, "mailbox-grid");
+            AddAnleitung(lang, "MailProcessing", "contacts", "EntwickLearningfabrik", null, "contacts-grid");
+            AddAnleitung(lang, "MailProcessing", "configuration", "EntwickLearningfabrik", null, "configuration");
+            AddAnleitung(lang, "WeeklyStats", "weekly_overview", "VertriebAutomationSimulationPilot", null);
+            AddAnleitung(lang, "WeeklyStats", "forecast", "VertriebArchivWorkbench", null, "forecast");
+            AddAnleitung(lang, "WeeklyStats", "filter", "VertriebArchivWorkbench", null, "filter-panel");
 
             // --- Mailbox dialogs ---
             Add(lang, "MandantEditWindow", "mandant_neu", null, null, "postfach", null, null);
@@ -143,8 +143,8 @@ public static class ScreenshotCatalog
             Add(lang, "RuleEditorWindow", "rule_test", null, null, "rules", null, null);
             Add(lang, "RuleEditorWindow", "rule_vorschau", null, null, "rules", null, null);
 
-            AddAnleitung(lang, "ImportExport", "import_export", "VertriebUebersicht", DemoScenario.GuideImportExport);
-            AddAnleitung(lang, "MailLoading", "mail_loading", "VertriebUebersicht", DemoScenario.GuideMailLoading);
+            AddAnleitung(lang, "ImportExport", "import_export", "VertriebUebersicht", null);
+            AddAnleitung(lang, "MailLoading", "mail_loading", "VertriebUebersicht", null);
 
             // --- Connections ---
             Add(lang, "PostfachEditWindow", "connection_imap", null, null, "connections", null, null);
@@ -159,7 +159,7 @@ public static class ScreenshotCatalog
         }
     }
 
-    private static void AddAnleitung(string lang, string anleitungSlug, string pageId, string? pageKey, DemoScenario scenario, string? sectionName = null)
+    private static void AddAnleitung(string lang, string anleitungSlug, string pageId, string? pageKey, DemoScenario? scenario, string? sectionName = null)
     {
         // Ids are "Anleitung_" + slug + "/" + pageId, e.g. "Anleitung_Performance/uebersicht". The
         // slug prefix keeps pageIds that repeat across guides, such as "uebersicht" under
@@ -197,7 +197,7 @@ public static class ScreenshotCatalog
         });
     }
 
-    private static void AddPS(string lang, string pageKey, DemoScenario scenario, string? sectionName = null)
+    private static void AddPS(string lang, string pageKey, DemoScenario? scenario, string? sectionName = null)
     {
         // Ids take the form "PS_" + pageKey, with "/" + sectionName appended only when a section
         // is given, e.g. "PS_PostfachWorkbench/pf-datagrid". Two calls for the same page with

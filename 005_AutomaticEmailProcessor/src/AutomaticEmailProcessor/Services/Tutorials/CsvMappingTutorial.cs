@@ -176,7 +176,7 @@ public class CsvMappingTutorial : ITutorial
                     // parameter of CreateSteps. Anything other than German falls back to English,
                     // and the example folder root below uses the same choice.
                     var lang = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "de" ? "de" : "en";
-                    var profile = CysaVik.DemoProfileCatalog.Create(CysaVik.DemoScenario.CsvMapping, lang);
+                    var profile = CysaVik.DemoProfileCatalog.Create(CysaVik.DemoScenario.CsvZuordnungGuide, lang);
                     if (profile.Tasks.List.Count > 0)
                     {
                         // The destination folder is rewritten only when the first task is a
@@ -229,11 +229,11 @@ public class CsvMappingTutorial : ITutorial
                                     ?? string.Empty;
                     // Index 0 is taken to be the first placeholder button in the task editor.
                     var topMappingsBtn = ProfileEditorTutorialHelpers.FindPlaceholderButton(ctx, 0);
-                    await ctx.Recorder.MoveCursorToAsync(topMappingsBtn, doClick: false);
+                    await ctx.Recorder.MoveCursorToAsync(topMappingsBtn, highlight: false);
                     // The menu is simulated and only drawn for the recording. Nothing is picked
                     // from it; the text is typed in directly below, after a 900 ms capture.
                     ctx.Recorder.ShowMenuBelow(topMappingsBtn,
-                        SimulatedMenus.BuildPlaceholderTopPanel(SimulatedMenus.PlaceholderTop.Mappings, attachmentTemplatesPresent: true),
+                        SimulatedMenus.BuildPlaceholderTopPanel(SimulatedMenus.PlaceholderTop.Mappings),
                         SimulatedMenus.BuildMappingsPanel(tableName));
                     await ctx.Recorder.WaitAndCaptureAsync(900);
                     ctx.Recorder.HideMenu();

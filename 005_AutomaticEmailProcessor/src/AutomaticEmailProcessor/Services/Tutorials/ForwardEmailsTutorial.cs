@@ -30,7 +30,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
             // Starts from the room-booking demo so the editor has a complete profile, then blanks
             // the name and empties the task list so the user builds the forwarding profile from
             // nothing.
-            var profile = DemoProfileCatalog.Create(DemoScenario.RoomBooking, de ? "Raumbuchung Preview" : "Room booking preview");
+            var profile = DemoProfileCatalog.Create(DemoScenario.EmailsWeiterleitenGuide, de ? "Raumbuchung Preview" : "Room booking preview");
             // Cleared so the name step can type into an empty box instead of appending to the demo
             // name.
             profile.General.Name = string.Empty;
@@ -59,7 +59,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                         // Points at the first item of the settings list when it has one, otherwise
                         // at the list itself; if the list is missing too, the null-forgiving cast
                         // passes null to the cursor move.
-                        var list = ctx.Find<ListBox>(a11y.ProfileSettings.ListBox);
+                        var list = ctx.Find<ListBox>(BeginnersGuideTutorial.EditorTaskListName);
                         var first = list?.ContainerFromIndex(0);
                         await ctx.Recorder.MoveCursorToAsync(first ?? (Control)list!);
                     }
@@ -72,7 +72,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                     Action = async ctx =>
                     {
                         var box = ctx.Find<TextBox>("ProfileNameTextBox");
-                        await ctx.Recorder.MoveCursorToAsync(box, moveFirst: true);
+                        await ctx.Recorder.MoveCursorToAsync(box);
                         await ctx.Recorder.TypeIntoTextBoxAsync(box!, profileName);
                     }
                 },
@@ -97,14 +97,14 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                     {
                         // The button is found by its localized caption, so it only matches while
                         // its text equals this resource string in the current UI language.
-                        var addBtn = ctx.FindByContent<Button>(UIStrings.PS_Hinzufuegen);
+                        var addBtn = ProfileEditorTutorialHelpers.FindByContent<Button>(ctx, UIStrings.PS_Hinzufuegen);
                         await ctx.Recorder.MoveCursorToAsync(addBtn);
                         // The menu is only simulated for the recording; nothing in it is
                         // clickable, which is why the task is added through the view model below.
                         ctx.Recorder.ShowMenuBelow(addBtn!, SimulatedMenus.BuildAddTaskPanel(UIStrings.PS_EmailWeiterleiten));
                         await ctx.Recorder.WaitAndCaptureAsync(900);
                         ctx.Recorder.HideMenu();
-                        (ctx.Window.DataContext as ProfileSettingsViewModel)?.AddTaskCommand.Execute(TaskType.EmailWeiterleiten);
+                        (ctx.Window.DataContext as ProfileSettingsViewModel)?.AddTaskCommand.Execute(TaskType.Forward);
                         // Gives the editor time to build the new task's controls before the next
                         // step looks up the recipient box.
                         await ctx.Recorder.WaitAndCaptureAsync(800);
@@ -118,10 +118,10 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                     Action = async ctx =>
                     {
                         var box = ctx.Find<TextBox>("ForwardRecipientTextBox");
-                        await ctx.Recorder.MoveCursorToAsync(box, moveFirst: true);
+                        await ctx.Recorder.MoveCursorToAsync(box);
                         // Typing is slowed to 45 ms per character so the address stays readable in
                         // the recording.
-                        await ctx.Recorder.TypeIntoTextBoxAsync(box!, recipient, delayPerCharMs: 45);
+                        await ctx.Recorder.TypeIntoTextBoxAsync(box!, recipient, perCharMs: 45);
                     }
                 },
                 new TutorialStep
@@ -136,12 +136,12 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                         var subjectBox = ctx.Find<TextBox>("ForwardSubjectTextBox");
                         if (subjectBox != null)
                         {
-                            await ctx.Recorder.MoveCursorToAsync(subjectBox, moveFirst: true);
+                            await ctx.Recorder.MoveCursorToAsync(subjectBox);
                             await ctx.Recorder.WaitAndCaptureAsync(600);
                         }
                         var textBox = ctx.Find<TextBox>("ForwardAdditionalTextTextBox");
-                        await ctx.Recorder.MoveCursorToAsync(textBox, moveFirst: true);
-                        await ctx.Recorder.TypeIntoTextBoxAsync(textBox!, additionalText, delayPerCharMs: 40);
+                        await ctx.Recorder.MoveCursorToAsync(textBox);
+                        await ctx.Recorder.TypeIntoTextBoxAsync(textBox!, additionalText, perCharMs: 40);
                     }
                 },
                 new TutorialStep
@@ -164,7 +164,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                         var attCheck = ctx.Find<CheckBox>("ForwardProcessAttachmentsCheckBox");
                         if (attCheck != null)
                         {
-                            await ctx.Recorder.MoveCursorToAsync(attCheck, moveFirst: true);
+                            await ctx.Recorder.MoveCursorToAsync(attCheck);
                             // Both check boxes are set directly on the controls, so their bindings
                             // carry the change into the profile.
                             attCheck.IsChecked = true;
@@ -173,7 +173,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                         var zipCheck = ctx.Find<CheckBox>("ForwardOriginalZipCheckBox");
                         if (zipCheck != null)
                         {
-                            await ctx.Recorder.MoveCursorToAsync(zipCheck, moveFirst: true);
+                            await ctx.Recorder.MoveCursorToAsync(zipCheck);
                             zipCheck.IsChecked = true;
                             await ctx.Recorder.WaitAndCaptureAsync(600);
                         }
@@ -200,7 +200,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                         var saveBtn = ctx.Find<ComboBox>("ProfileComboBox");
                         if (saveBtn != null)
                         {
-                            await ctx.Recorder.MoveCursorToAsync(saveBtn, moveFirst: true);
+                            await ctx.Recorder.MoveCursorToAsync(saveBtn);
                         }
                     }
                 },

@@ -73,7 +73,7 @@ public class ImapAccountTutorial : ITutorial
                     // The add button is only pointed at, not clicked; if no button carries that
                     // text the step shows its narration alone.
                     var addButton = ProfileEditorTutorialHelpers.FindButtonWithText(ctx.Window, UIStrings.PS_Hinzufuegen);
-                    if (addButton is not null) await ctx.Recorder.MoveCursorToAsync(addButton, smooth: false);
+                    if (addButton is not null) await ctx.Recorder.MoveCursorToAsync(addButton);
                 }
             },
             new()
@@ -103,8 +103,8 @@ public class ImapAccountTutorial : ITutorial
                                   ?? ScreenshotUtils.FindControl<TextBox>(_editWindow);
                     if (nameBox is not null)
                     {
-                        await ctx.Recorder.MoveCursorToAsync(nameBox, smooth: true);
-                        await ctx.Recorder.TypeIntoTextBoxAsync(nameBox, displayName, smooth: true, charDelayMs: 60);
+                        await ctx.Recorder.MoveCursorToAsync(nameBox);
+                        await ctx.Recorder.TypeIntoTextBoxAsync(nameBox, displayName, perCharMs: 60);
                     }
                 }
             },
@@ -119,8 +119,8 @@ public class ImapAccountTutorial : ITutorial
                     var emailBox = section is null ? null : ScreenshotUtils.FindControl<TextBox>(section);
                     if (emailBox is not null)
                     {
-                        await ctx.Recorder.MoveCursorToAsync(emailBox, smooth: true);
-                        await ctx.Recorder.TypeIntoTextBoxAsync(emailBox, email, smooth: true, charDelayMs: 50);
+                        await ctx.Recorder.MoveCursorToAsync(emailBox);
+                        await ctx.Recorder.TypeIntoTextBoxAsync(emailBox, email, perCharMs: 50);
                     }
                 }
             },
@@ -138,8 +138,8 @@ public class ImapAccountTutorial : ITutorial
                         // the address came from; fewer than two boxes skips typing, so a reordered
                         // or extra field in that section would type into the wrong box.
                         var pwBox = boxes[1];
-                        await ctx.Recorder.MoveCursorToAsync(pwBox, smooth: true);
-                        await ctx.Recorder.TypeIntoTextBoxAsync(pwBox, dje_z6DRMR9BMMKVQHK5Y5Q63TQFLJL5CNHZAYW_ejd.dje_zJGFVKM82_ejd(-1562716134), smooth: true, charDelayMs: 35);
+                        await ctx.Recorder.MoveCursorToAsync(pwBox);
+                        await ctx.Recorder.TypeIntoTextBoxAsync(pwBox, dje_z6DRMR9BMMKVQHK5Y5Q63TQFLJL5CNHZAYW_ejd.dje_zJGFVKM82_ejd(-1562716134), perCharMs: 35);
                     }
                 }
             },
@@ -149,7 +149,7 @@ public class ImapAccountTutorial : ITutorial
                 Action = async ctx =>
                 {
                     if (ctx.Find<StackPanel>(dje_z6DRMR9BMMKVQHK5Y5Q63TQFLJL5CNHZAYW_ejd.dje_zJGFVKM82_ejd(-1562730197)) is { } section)
-                        await ctx.Recorder.MoveCursorToAsync(section, smooth: true);
+                        await ctx.Recorder.MoveCursorToAsync(section);
                 }
             },
             new()
@@ -164,7 +164,7 @@ public class ImapAccountTutorial : ITutorial
                         // is aimed at the section's position after the scroll.
                         section.BringIntoView();
                         await ctx.Recorder.WaitAndCaptureAsync(500);
-                        await ctx.Recorder.MoveCursorToAsync(section, smooth: true);
+                        await ctx.Recorder.MoveCursorToAsync(section);
                     }
                 }
             },
@@ -179,7 +179,7 @@ public class ImapAccountTutorial : ITutorial
                     {
                         check.BringIntoView();
                         await ctx.Recorder.WaitAndCaptureAsync(500);
-                        await ctx.Recorder.MoveCursorToAsync(check, smooth: true);
+                        await ctx.Recorder.MoveCursorToAsync(check);
                         // The tick is set in code rather than by a click, with a second 500 ms
                         // wait so the ticked state is shown before the step ends.
                         check.IsChecked = true;
@@ -196,7 +196,7 @@ public class ImapAccountTutorial : ITutorial
                     {
                         save.BringIntoView();
                         await ctx.Recorder.WaitAndCaptureAsync(500);
-                        await ctx.Recorder.MoveCursorToAsync(save, smooth: true);
+                        await ctx.Recorder.MoveCursorToAsync(save);
                     }
                 }
             },

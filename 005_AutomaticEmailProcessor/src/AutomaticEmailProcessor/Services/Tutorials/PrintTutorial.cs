@@ -33,7 +33,7 @@ public class PrintTutorial : ITutorial
     {
         // bewusst ohne Aufgaben starten – das Tutorial klickt Aufgaben selbst an
         bool de = language == TutorialLanguage.German;
-        var profile = DemoProfileCatalog.Create(DemoScenario.NamingAfterPrinting,
+        var profile = DemoProfileCatalog.Create(DemoScenario.DruckenGuide,
             de ? "Druckjobs/Drucken_Rechnung.pdf" : "Druckjobs/Drucken_Invoice.pdf");
         // The name is cleared so the tutorial can type the profile name itself.
         profile.General.Name = string.Empty;

@@ -5,6 +5,7 @@ using Avalonia;
 using Avalonia.Controls;
 using AutomaticEmailProcessor.ViewModels;
 using static AutomaticEmailProcessor.Services.Tutorials.SimulatedMenus;
+using static AutomaticEmailProcessor.Services.Tutorials.BeginnersGuideTutorial;
 
 namespace AutomaticEmailProcessor.Services.Tutorials;
 
@@ -38,7 +39,7 @@ public class RegexFileNameTutorial : ITutorial
     {
         bool german = language == TutorialLanguage.German;
         Profile profile = DemoProfileCatalog.Create(
-            DemoScenario.AttachmentPlaceholders,
+            DemoScenario.RegexExtraktionGuide,
             german ? "Bewerbung von {Subject}" : "Application from {Subject}");
 
         // The demo profile is created with a placeholder subject pattern; clearing the first
@@ -70,7 +71,7 @@ public class RegexFileNameTutorial : ITutorial
                     var firstTask = taskList?.ContainerFromIndex(0);
                     // Falls back to the whole list when no first container exists, so the cursor
                     // still moves somewhere instead of receiving null.
-                    await ctx.Recorder.MoveCursorToAsync(firstTask ?? (Control?)taskList, click: false);
+                    await ctx.Recorder.MoveCursorToAsync(firstTask ?? (Control?)taskList, highlight: false);
                 }
             },
             new()
@@ -82,7 +83,7 @@ public class RegexFileNameTutorial : ITutorial
                 {
                     var taskList = ctx.Find<ListBox>(EditorTaskListName);
                     var firstTask = taskList?.ContainerFromIndex(0);
-                    await ctx.Recorder.MoveCursorToAsync(firstTask ?? (Control?)taskList, click: false);
+                    await ctx.Recorder.MoveCursorToAsync(firstTask ?? (Control?)taskList, highlight: false);
                     // Hovering the list item does not select it, so the task is selected through
                     // the view model; otherwise the yellow task tab and the pattern field would
                     // not be shown.
@@ -93,7 +94,7 @@ public class RegexFileNameTutorial : ITutorial
                     await ctx.Recorder.WaitAndCaptureAsync(800);
                     var pattern = ctx.Find<TextBox>(EditorFileNamePatternName);
                     if (pattern != null)
-                        await ctx.Recorder.MoveCursorToAsync(pattern, click: true);
+                        await ctx.Recorder.MoveCursorToAsync(pattern, highlight: true);
                 }
             },
             new()
@@ -106,10 +107,10 @@ public class RegexFileNameTutorial : ITutorial
                     // Index 1 selects which placeholder button the menu is anchored below; the
                     // same index is reused in the later step so both menus open at the same spot.
                     var btn = ProfileEditorTutorialHelpers.FindPlaceholderButton(ctx, 1);
-                    await ctx.Recorder.MoveCursorToAsync(btn, click: false);
+                    await ctx.Recorder.MoveCursorToAsync(btn, highlight: false);
                     ctx.Recorder.ShowMenuBelow(btn,
-                        BuildPlaceholderTopPanel(PlaceholderTop.Subject, searchFocused: false),
-                        BuildSubjectPanel(highlightIndex: 3));
+                        BuildPlaceholderTopPanel(PlaceholderTop.Subject),
+                        BuildSubjectPanel(highlightedIndex: 3));
                 }
             },
             new()
@@ -126,13 +127,12 @@ public class RegexFileNameTutorial : ITutorial
                     // readable.
                     ctx.Recorder.InsertIntoTextBox(box, "Bewerbung von ");
                     await ctx.Recorder.WaitAndCaptureAsync(700);
-                    // Autocomplete is off so the suggestion list cannot alter the typed text; 70
+                    // 70
                     // ms per character gives about 2.2 seconds for this 31-character string.
                     await ctx.Recorder.TypeIntoTextBoxAsync(
                         box,
                         "{(<RegexDatum)?Datum(Datum>)?}",
-                        autocomplete: false,
-                        msPerChar: 70);
+                        perCharMs: 70);
                     ctx.Recorder.InsertIntoTextBox(box, "{RegexDatum}");
                     await ctx.Recorder.WaitAndCaptureAsync(500);
                 }
@@ -150,8 +150,7 @@ public class RegexFileNameTutorial : ITutorial
                     await ctx.Recorder.TypeIntoTextBoxAsync(
                         box,
                         "{(<RegexSuffix{ext:ext:L})?_{Subject}(_<RegexOrderId_OrderId>)?}",
-                        autocomplete: false,
-                        msPerChar: 90);
+                        perCharMs: 90);
                 }
             },
             new()
@@ -164,11 +163,11 @@ public class RegexFileNameTutorial : ITutorial
                     var box = ctx.Find<TextBox>(EditorFileNamePatternName);
                     var btn = ProfileEditorTutorialHelpers.FindPlaceholderButton(ctx, 1);
 
-                    await ctx.Recorder.MoveCursorToAsync(btn, click: false);
+                    await ctx.Recorder.MoveCursorToAsync(btn, highlight: false);
                     // The menu is shown only for the recording: after the pause it is hidden and
                     // the text is inserted directly, so no real menu item is clicked.
                     ctx.Recorder.ShowMenuBelow(btn,
-                        BuildPlaceholderTopPanel(PlaceholderTop.Sender, searchFocused: false),
+                        BuildPlaceholderTopPanel(PlaceholderTop.Sender),
                         BuildSenderPanel(0),
                         BuildNamePanel(0));
                     await ctx.Recorder.WaitAndCaptureAsync(900);
@@ -180,10 +179,10 @@ public class RegexFileNameTutorial : ITutorial
                         ":is1:{(^}=={)^​Datum^​:dd.MM.yyyy^​B}{(^}^​、​^​、^​B}");
                     await ctx.Recorder.WaitAndCaptureAsync(500);
 
-                    await ctx.Recorder.MoveCursorToAsync(btn, click: false);
+                    await ctx.Recorder.MoveCursorToAsync(btn, highlight: false);
                     ctx.Recorder.ShowMenuBelow(btn,
-                        BuildPlaceholderTopPanel(PlaceholderTop.Attachment, searchFocused: false),
-                        BuildAttachmentPanel(neutralHeader: true),
+                        BuildPlaceholderTopPanel(PlaceholderTop.Attachment),
+                        BuildAttachmentPanel(highlightFileName: false),
                         BuildFileNamePanel(0));
                     await ctx.Recorder.WaitAndCaptureAsync(900);
                     ctx.Recorder.HideMenu();
@@ -202,7 +201,7 @@ public class RegexFileNameTutorial : ITutorial
                     // step only plays its narration.
                     var mode = ctx.Find<TextBox>(EditorSaveModeComboName);
                     if (mode != null)
-                        await ctx.Recorder.MoveCursorToAsync(mode, click: true);
+                        await ctx.Recorder.MoveCursorToAsync(mode, highlight: true);
                 }
             },
             new()

@@ -75,8 +75,8 @@ public class SaveAttachmentsTutorial : ITutorial
                     },
                     new()
                     {
-                        Property = CysaVik.FilterProperty.HasAttachment,
-                        Operator = CysaVik.FilterOperator.IsYes,
+                        Property = CysaVik.FilterProperty.HasAttachments,
+                        Operator = CysaVik.FilterOperator.IsTrue,
                         Active = true,
                         Connector = CysaVik.FilterLogicConnector.And,
                     },
@@ -213,9 +213,9 @@ public class SaveAttachmentsTutorial : ITutorial
                     await ctx.Recorder.MoveCursorToAsync(btn);
                     var subpanels = new[]
                     {
-                        SimulatedMenus.BuildPlaceholderTopPanel(SimulatedMenus.PlaceholderTop.Sender, updateSenderName: true),
-                        SimulatedMenus.BuildSenderPanel(),
-                        SimulatedMenus.BuildNamePanel(),
+                        SimulatedMenus.BuildPlaceholderTopPanel(SimulatedMenus.PlaceholderTop.Sender),
+                        SimulatedMenus.BuildSenderPanel(-1),
+                        SimulatedMenus.BuildNamePanel(-1),
                     };
                     ctx.Recorder.ShowMenuBelow(btn!, subpanels);
                 },
@@ -243,8 +243,8 @@ public class SaveAttachmentsTutorial : ITutorial
                     await ctx.Recorder.MoveCursorToAsync(btn0);
                     var batchMenu = new[]
                     {
-                        SimulatedMenus.BuildPlaceholderTopPanel(SimulatedMenus.PlaceholderTop.ReceiptDate, updateSenderName: true),
-                        SimulatedMenus.BuildReceiptDatePanel(),
+                        SimulatedMenus.BuildPlaceholderTopPanel(SimulatedMenus.PlaceholderTop.ReceiptDate),
+                        SimulatedMenus.BuildReceiptDatePanel(-1),
                     };
                     ctx.Recorder.ShowMenuBelow(btn0!, batchMenu);
                 },

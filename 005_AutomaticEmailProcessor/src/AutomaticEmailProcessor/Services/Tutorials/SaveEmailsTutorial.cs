@@ -59,7 +59,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
             // Starts from the empty monitored demo scenario and then strips it further, so the
             // walkthrough begins with no name and no tasks and every value shown is one the steps
             // enter themselves.
-            var emptyProfile = DemoProfileCatalog.Create(DemoScenario.EmptyMonitored, german ? "leeres-filterprofil" : "empty-filter-profile");
+            var emptyProfile = DemoProfileCatalog.Create(DemoScenario.EmailsSpeichernGuide, german ? "leeres-filterprofil" : "empty-filter-profile");
             emptyProfile.General.Name = string.Empty;
             // Clearing the task list means the task added in step 5 is the only one, so the
             // target-format combo, save tab and placeholder buttons found later belong to that
@@ -154,7 +154,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                     Action = async ctx =>
                     {
                         ctx.Recorder.HideMenu();
-                        (ctx.Window.DataContext as ViewModels.ProfileSettingsViewModel)?.AddTaskCommand.Execute(TaskType.SaveMail);
+                        (ctx.Window.DataContext as ViewModels.ProfileSettingsViewModel)?.AddTaskCommand.Execute(TaskType.SaveEmail);
                         // Waits so the new task's controls exist before the format combo is looked
                         // up.
                         await ctx.Recorder.WaitAndCaptureAsync(800);

@@ -206,7 +206,7 @@ public partial class BenachrichtigungenPage : UserControl
     {
         // This falls back to the generic text when no account is chosen or the id is not found by
         // GetById.
-        var notifId = Options.Instance?.EmailNotifications?.EmailAccountId ?? System.Guid.Empty;
+        var notifId = CysaVik.Options.Instance?.EmailNotifications?.EmailAccountId ?? System.Guid.Empty;
         if (notifId != System.Guid.Empty)
         {
             var notifAccount = accounts.GetById(notifId);

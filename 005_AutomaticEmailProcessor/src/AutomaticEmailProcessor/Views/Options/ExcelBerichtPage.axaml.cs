@@ -157,9 +157,9 @@ public partial class ExcelBerichtPage : UserControl
 
     private void UpdateVisibility(OptionsReport r)
     {
-        DayOfWeekPanel.IsVisible = r.Interval == OptionsReport.Intervals.Weekly;
-        DayOfMonthPanel.IsVisible = r.Interval == OptionsReport.Intervals.Monthly;
-        PeriodDaysPanel.IsVisible = r.Period == OptionsReport.Periods.DayRange;
+        DayOfWeekPanel.IsVisible = r.Interval == OptionsReport.Intervals.Week;
+        DayOfMonthPanel.IsVisible = r.Interval == OptionsReport.Intervals.Month;
+        PeriodDaysPanel.IsVisible = r.Period == OptionsReport.Periods.LastXDays;
     }
 
     private static void SetComboByTag(ComboBox combo, string tag)

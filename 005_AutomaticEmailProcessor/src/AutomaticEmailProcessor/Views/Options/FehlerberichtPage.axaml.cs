@@ -152,8 +152,8 @@ public partial class FehlerberichtPage : UserControl
 
     private void UpdateVisibility(OptionsErrorReport r)
     {
-        DayOfWeekPanel.IsVisible = r.Interval == OptionsReport.Intervals.Weekly;
-        DayOfMonthPanel.IsVisible = r.Interval == OptionsReport.Intervals.Monthly;
+        DayOfWeekPanel.IsVisible = r.Interval == OptionsReport.Intervals.Week;
+        DayOfMonthPanel.IsVisible = r.Interval == OptionsReport.Intervals.Month;
     }
 
     private static void SetComboByTag(ComboBox combo, string tag)

@@ -43,14 +43,14 @@ public partial class GeschaeftszeitenPage : UserControl
 
         // --- Year tabs ---
         int currentYear = DateTime.Now.Year;
-        // Filled by TryGetHolidaysOfYear through ref; a year whose lookup fails gets no tab, so
+        // Filled by TryGetHolidaysOfYear through out; a year whose lookup fails gets no tab, so
         // the page can show fewer than three year tabs.
         Holidays holidays = default;
         for (int y = currentYear; y <= currentYear + 2; y++)
         {
             // The header closes with ")" but opens none itself, so the localized prefix is
             // expected to contain the opening parenthesis.
-            if (bh.TryGetHolidaysOfYear(y, ref holidays))
+            if (bh.TryGetHolidaysOfYear(y, out holidays))
                 MainTabs.Items.Add(CreateHolidayTab($"{UIStrings.OPT_Feiertage}{y})", holidays, isTemplate: false, bh));
         }
     }
@@ -141,7 +141,7 @@ public partial class GeschaeftszeitenPage : UserControl
                 Name = UIStrings.OPT_NeuerFeiertag,
                 Month = 1,
                 Day = 1,
-                Type = isTemplate ? Holiday.Types.FestesDatum : Holiday.Types.Einmalig
+                Type = isTemplate ? Holiday.Types.FixedDate : Holiday.Types.OneTimeDate
             });
             // Template edits are pushed into every year list before the refresh, so the year tabs
             // reflect the same change.
@@ -241,10 +241,10 @@ public partial class GeschaeftszeitenPage : UserControl
                 VerticalAlignment = VerticalAlignment.Center,
                 Items =
                 {
-                    new ComboBoxItem { Content = UIStrings.FestesDatum, Tag = Holiday.Types.FestesDatum },
-                    new ComboBoxItem { Content = UIStrings.VariablesDatum, Tag = Holiday.Types.VariablesDatum }
+                    new ComboBoxItem { Content = UIStrings.FestesDatum, Tag = Holiday.Types.FixedDate },
+                    new ComboBoxItem { Content = UIStrings.VariablesDatum, Tag = Holiday.Types.VariableDate }
                 },
-                SelectedIndex = holiday.Type == Holiday.Types.VariablesDatum ? 1 : 0
+                SelectedIndex = holiday.Type == Holiday.Types.VariableDate ? 1 : 0
             };
             typeCombo.SelectionChanged += (_, _) =>
             {
@@ -256,7 +256,7 @@ public partial class GeschaeftszeitenPage : UserControl
 
         // Fixed-date holidays in a year list show their date read-only; they are edited through
         // the template. One-off year entries and all template entries get day and month inputs.
-        if (!isTemplate && holiday.Type == Holiday.Types.FestesDatum)
+        if (!isTemplate && holiday.Type == Holiday.Types.FixedDate)
         {
             panel.Children.Add(new TextBlock
             {

@@ -184,7 +184,7 @@ public partial class NachschlagetabelleEditWindow : Window
 
                 // Ordner-auswaehlen Controls (immer als Substack, Visibility per EP-Auswahl)
                 bool isFolder = match.SelectedEmailPropertyIndex < _vm.EmailPropertyOptions.Count &&
-                                _vm.EmailPropertyOptions[match.SelectedEmailPropertyIndex].Value == CSVFilterMapping.EmailProperties.Ordner_auswaehlen;
+                                _vm.EmailPropertyOptions[match.SelectedEmailPropertyIndex].Value == CSVFilterMapping.EmailProperties.ParentFolderNameOfLevel;
                 var folderPanel = new StackPanel
                 {
                     Orientation = Avalonia.Layout.Orientation.Horizontal,
@@ -232,7 +232,7 @@ public partial class NachschlagetabelleEditWindow : Window
                     if (colIdx < DataGrid.Columns.Count)
                         DataGrid.Columns[colIdx].Header = _vm.EmailPropertyOptions[epCombo.SelectedIndex].DisplayName;
                     var selectedEp = _vm.EmailPropertyOptions[epCombo.SelectedIndex].Value;
-                    folderPanel.IsVisible = selectedEp == CSVFilterMapping.EmailProperties.Ordner_auswaehlen;
+                    folderPanel.IsVisible = selectedEp == CSVFilterMapping.EmailProperties.ParentFolderNameOfLevel;
                     RebuildPreviewFields();
                     _vm.UpdatePreview();
                 };
@@ -309,7 +309,7 @@ public partial class NachschlagetabelleEditWindow : Window
                     {
                         // Only manually entered columns are editable. Fixed and file-sourced
                         // values come from elsewhere and are shown dimmed.
-                        bool isRO = (int)_vm.MatchColumns[colIdx].DataSource != (int)ColumnDataSource.ManualInput;
+                        bool isRO = (int)_vm.MatchColumns[colIdx].DataSource != (int)ColumnDataSource.Variable;
                         var ep = _vm.EmailPropertyOptions[_vm.MatchColumns[colIdx].SelectedEmailPropertyIndex];
                         // Read-only state is baked into the cell template, so the column is
                         // replaced rather than modified. Its current width is carried over so the
@@ -384,7 +384,7 @@ public partial class NachschlagetabelleEditWindow : Window
             dsCombo.SelectionChanged += (_, _) =>
             {
                 if (_isBuilding) return;
-                _vm.ResultColumn.DataSource = dsCombo.SelectedIndex == 1 ? ColumnDataSource.FileColumn : ColumnDataSource.ManualInput;
+                _vm.ResultColumn.DataSource = dsCombo.SelectedIndex == 1 ? ColumnDataSource.FileColumn : ColumnDataSource.Variable;
                 fileCombo.IsVisible = dsCombo.SelectedIndex == 1;
 
                 // Ergebnis-Spalte im DataGrid ein-/ausschalten
@@ -462,7 +462,7 @@ public partial class NachschlagetabelleEditWindow : Window
         {
             var match = _vm.MatchColumns[i];
             var ep = _vm.EmailPropertyOptions[match.SelectedEmailPropertyIndex];
-            bool isReadOnly = (int)match.DataSource != (int)ColumnDataSource.ManualInput;
+            bool isReadOnly = (int)match.DataSource != (int)ColumnDataSource.Variable;
 
             if (match.DataSource == ColumnDataSource.FixedValue)
                 _vm.ApplyFixedValueToRows(i);
@@ -531,7 +531,7 @@ public partial class NachschlagetabelleEditWindow : Window
         CommitFocusedCell();
         var clipboard = TopLevel.GetTopLevel(this)?.Clipboard;
         if (clipboard == null) return;
-        var text = await clipboard.TryGetTextAsync();
+        var text = await clipboard.GetTextAsync();
         if (string.IsNullOrEmpty(text)) return;
 
         var selected = DataGrid.SelectedIndex;
@@ -584,8 +584,8 @@ public partial class NachschlagetabelleEditWindow : Window
             var label = new TextBlock { Text = ep.DisplayName + ":", FontSize = 12, Opacity = 0.7 };
             PreviewFieldsPanel.Children.Add(label);
 
-            bool isMultiline = ep.Value == CSVFilterMapping.EmailProperties.Mailinhalt ||
-                               ep.Value == CSVFilterMapping.EmailProperties.Rohtext;
+            bool isMultiline = ep.Value == CSVFilterMapping.EmailProperties.BodyPart ||
+                               ep.Value == CSVFilterMapping.EmailProperties.BodyRegex;
             var textBox = new TextBox
             {
                 Watermark = ep.DisplayName,

@@ -10,7 +10,7 @@ using AutomaticEmailProcessor.ViewModels;
 
 namespace AutomaticEmailProcessor.Views.Options
 {
-    using Options = AEPShared.Options;
+    using Options = CysaVik.Options;
 
     public partial class NachschlagetabellenPage : UserControl
     {
@@ -178,7 +178,7 @@ namespace AutomaticEmailProcessor.Views.Options
             CSVFilterMapping.EmailProperties.SubjectRegex => UIStrings.NT_EP_SubjectRegex,
             CSVFilterMapping.EmailProperties.BodyPart => UIStrings.NT_EP_BodyPart,
             CSVFilterMapping.EmailProperties.BodyRegex => UIStrings.NT_EP_BodyRegex,
-            CSVFilterMapping.EmailProperties.ParentFolderName => UIStrings.NT_EP_ParentFolderNameOfLevel,
+            CSVFilterMapping.EmailProperties.ParentFolderNameOfLevel => UIStrings.NT_EP_ParentFolderNameOfLevel,
             _ => prop.ToString()
         };
 

@@ -33,7 +33,7 @@ public partial class ProfilvoreinstellungenPage : UserControl
         {
             presets.PrintSizeModeMessage = mode;
         }
-        bool isScaling = mode == PrintSettings.PrintSizeModeOptions.CustomScaling;
+        bool isScaling = mode == PrintSettings.PrintSizeModeOptions.CustomScale;
         ScalingLabelMessage.IsVisible = isScaling;
         ScalingMessage.IsVisible = isScaling;
         ScalingPercentMessage.IsVisible = isScaling;
@@ -50,7 +50,7 @@ public partial class ProfilvoreinstellungenPage : UserControl
         {
             presets.PrintSizeModeAttachments = mode;
         }
-        bool isScaling = mode == PrintSettings.PrintSizeModeOptions.CustomScaling;
+        bool isScaling = mode == PrintSettings.PrintSizeModeOptions.CustomScale;
         ScalingLabelAttachments.IsVisible = isScaling;
         ScalingAttachments.IsVisible = isScaling;
         ScalingPercentAttachments.IsVisible = isScaling;

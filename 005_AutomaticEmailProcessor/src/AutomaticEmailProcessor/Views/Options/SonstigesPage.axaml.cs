@@ -39,8 +39,8 @@ public partial class SonstigesPage : UserControl
         var ans = await PostMoveConflictDialogService.ShowAsync(
             owner, conflicts,
             PostMoveConflictDialogService.Context.Audit,
-            initialProfile: 0);
-        if (ans != PostMoveConflictDialogService.Answer.ApplyToAll) return;
+            suppressedCount: 0);
+        if (ans != PostMoveConflictDialogService.DialogResult.AutoFix) return;
 
         var fixCandidateCount = conflicts
             .Where(c => !c.IsDeleteConflict && c.PendingProfile != null)

@@ -9,7 +9,7 @@ using AutomaticEmailProcessor.Localization;
 using AutomaticEmailProcessor.Services;
 using AutomaticEmailProcessor.Services.Screenshots;
 using CysaVik;
-using IPC = AEPShared.IPCData;
+using IPC = CysaVik.IPCData;
 
 namespace AutomaticEmailProcessor.Views.Options;
 
@@ -46,7 +46,7 @@ public partial class WindowsDienstPage : UserControl
         // overwrite the state that action is changing.
         if (_busy) return;
 
-        var exePath = Path.Combine(AppContext.BaseDirectory, "AutomaticEmailProcessorService.exe");
+        var exePath = Path.Combine(AppContext.BaseDirectory, AppData.ServiceRegistryFileName);
         var external = ExternalCheck.IsChecked == true;
 
         // Screenshot-Modus: Demo-Dienst statt SCM-Abfrage, kein Heartbeat,
@@ -59,16 +59,16 @@ public partial class WindowsDienstPage : UserControl
                 StartMode = ProcessorServiceStartMode.Automatic,
                 DelayedAutoStart = true,
                 ImagePath = @"C:\Program Files\Velvenix\AEP Processor Service\AutomaticEmailProcessorService.exe",
-                ConfigState = ProcessorServiceConfigState.Valid,
+                ConfigState = ProcessorServiceConfigState.Ok,
                 Account = @"NT SERVICE\P1XWINSERVICE"
             };
-            var result = ServiceStatusEvaluator.Evaluate(
+            var demoResult = ServiceStatusEvaluator.Evaluate(
                 external, demo, true, true,
                 demo.Account, Environment.MachineName);
             // The demo service is stored like a real one, so the action buttons work on it the
             // same way.
             _lastService = demo;
-            ApplyResult(result, demo, running: true, DateTime.UtcNow);
+            ApplyResult(demoResult, demo, running: true, DateTime.UtcNow);
             return;
         }
 
@@ -78,7 +78,7 @@ public partial class WindowsDienstPage : UserControl
             var found = ProcessorServiceLocator.FindIncludingMisconfigured(exePath);
             // The running state is only asked for a correctly configured service. A misconfigured
             // one always counts as not running, and its name is never passed to IsServiceRunning.
-            var startWanted = found != null && found.ConfigState == ProcessorServiceConfigState.Valid;
+            var startWanted = found != null && found.ConfigState == ProcessorServiceConfigState.Ok;
 
             return (
                 found,
@@ -157,7 +157,7 @@ public partial class WindowsDienstPage : UserControl
             StatusValue.Text = string.Format(UIStrings.WD_StatusFormat, runningText, startText);
             KontoValue.Text = service.Account ?? string.Empty;
             PfadValue.Text = service.ImagePath + "\r\n"
-                + (service.ConfigState == ProcessorServiceConfigState.WrongExe
+                + (service.ConfigState == ProcessorServiceConfigState.WrongExecutable
                     ? UIStrings.WD_ProgrammpfadFalscheExe : UIStrings.WD_ProgrammpfadOk);
             // MinValue means no check has happened yet. The stored time is UTC and is shown in
             // local time.

@@ -33,7 +33,7 @@ public static class AttachmentFilterUiHelper {
         // that order; the Update method reads Tags instead, so both must agree with the markup.
         opCombo.SelectedIndex = filter.Operator switch {
             FileSizeFilter.FileSizeOperator.GreaterThan => 1,
-            FileSizeFilter.FileSizeOperator.LessThan => 2,
+            FileSizeFilter.FileSizeOperator.LowerThan => 2,
             FileSizeFilter.FileSizeOperator.Between => 3,
             _ => 0
         };
@@ -65,7 +65,7 @@ public static class AttachmentFilterUiHelper {
         filter.Operator = tag switch {
             "None" => FileSizeFilter.FileSizeOperator.None,
             "GreaterThan" => FileSizeFilter.FileSizeOperator.GreaterThan,
-            "LessThan" => FileSizeFilter.FileSizeOperator.LessThan,
+            "LessThan" => FileSizeFilter.FileSizeOperator.LowerThan,
             "Between" => FileSizeFilter.FileSizeOperator.Between,
             _ => FileSizeFilter.FileSizeOperator.None
         };
@@ -101,8 +101,8 @@ public static class AttachmentFilterUiHelper {
         // 3.
         opCombo.SelectedIndex = filter.Operator switch {
             NumberFilter.NumberOperator.GreaterThan => 1,
-            NumberFilter.NumberOperator.EqualTo => 2,
-            NumberFilter.NumberOperator.LessThan => 3,
+            NumberFilter.NumberOperator.Exactly => 2,
+            NumberFilter.NumberOperator.LowerThan => 3,
             NumberFilter.NumberOperator.Between => 4,
             _ => 0
         };
@@ -121,8 +121,8 @@ public static class AttachmentFilterUiHelper {
         filter.Operator = tag switch {
             "None" => NumberFilter.NumberOperator.None,
             "GreaterThan" => NumberFilter.NumberOperator.GreaterThan,
-            "LessThan" => NumberFilter.NumberOperator.LessThan,
-            "EqualTo" => NumberFilter.NumberOperator.EqualTo,
+            "LessThan" => NumberFilter.NumberOperator.LowerThan,
+            "EqualTo" => NumberFilter.NumberOperator.Exactly,
             "Between" => NumberFilter.NumberOperator.Between,
             _ => NumberFilter.NumberOperator.None
         };
@@ -146,17 +146,17 @@ public static class AttachmentFilterUiHelper {
         // Index 0 stands for "None", which is shown only when settings are null, so a non-null
         // setting with an unknown operator falls back to Yes rather than showing None.
         opCombo.SelectedIndex = settings.Operator switch {
-            FilterEInvoiceSettings.EInvoiceOperator.Yes => 1,
-            FilterEInvoiceSettings.EInvoiceOperator.No => 2,
+            FilterEInvoiceSettings.EInvoiceOperator.Contains => 1,
+            FilterEInvoiceSettings.EInvoiceOperator.DoesNotContain => 2,
             _ => 1
         };
         typeCombo.IsVisible = true;
         // Index order here must match the item order in the type combo: EInvoice, XML, Both.
         // Unknown types show as Both.
         typeCombo.SelectedIndex = settings.Type switch {
-            FilterEInvoiceSettings.EInvoiceType.EInvoice => 0,
-            FilterEInvoiceSettings.EInvoiceType.EInvoiceXml => 1,
-            FilterEInvoiceSettings.EInvoiceType.Both => 2,
+            FilterEInvoiceSettings.EInvoiceType.ZUGFeRD => 0,
+            FilterEInvoiceSettings.EInvoiceType.XRechnung => 1,
+            FilterEInvoiceSettings.EInvoiceType.Any => 2,
             _ => 2
         };
     }
@@ -176,14 +176,14 @@ public static class AttachmentFilterUiHelper {
         if (settings == null) {
             // A newly created setting defaults to Both, and the type combo is moved to index 2 so
             // the screen shows that same value; existing settings keep their type untouched.
-            settings = new FilterEInvoiceSettings { Type = FilterEInvoiceSettings.EInvoiceType.Both };
+            settings = new FilterEInvoiceSettings { Type = FilterEInvoiceSettings.EInvoiceType.Any };
             typeCombo.SelectedIndex = 2;
         }
         // Any tag other than "Yes" counts as No, including an unknown tag, because "None" already
         // returned above.
         settings.Operator = tag == "Yes"
-            ? FilterEInvoiceSettings.EInvoiceOperator.Yes
-            : FilterEInvoiceSettings.EInvoiceOperator.No;
+            ? FilterEInvoiceSettings.EInvoiceOperator.Contains
+            : FilterEInvoiceSettings.EInvoiceOperator.DoesNotContain;
         typeCombo.IsVisible = true;
     }
 
@@ -203,10 +203,10 @@ public static class AttachmentFilterUiHelper {
         // hidden.
         var tag = (typeCombo.SelectedItem as ComboBoxItem)?.Tag?.ToString() ?? "Both";
         settings.Type = tag switch {
-            "EInvoice" => FilterEInvoiceSettings.EInvoiceType.EInvoice,
-            "XML" => FilterEInvoiceSettings.EInvoiceType.EInvoiceXml,
-            "Both" => FilterEInvoiceSettings.EInvoiceType.Both,
-            _ => FilterEInvoiceSettings.EInvoiceType.Both
+            "EInvoice" => FilterEInvoiceSettings.EInvoiceType.ZUGFeRD,
+            "XML" => FilterEInvoiceSettings.EInvoiceType.XRechnung,
+            "Both" => FilterEInvoiceSettings.EInvoiceType.Any,
+            _ => FilterEInvoiceSettings.EInvoiceType.Any
         };
     }
 

@@ -129,7 +129,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
 
             // Anhangs-Kriterium mit Verneinung: Hinweis anhaengen, dass es
             // sich auf die einzelnen Anhaenge bezieht.
-            if (c.Property == FilterProperty.AttachmentFilename && IsNegativeOperator(c.Operator))
+            if (c.Property == FilterProperty.AttachmentName && IsNegativeOperator(c.Operator))
             {
                 sb.Append(' ').Append(UIStrings.PT_JederAnhang);
             }
@@ -138,8 +138,8 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
         }
 
         private static bool IsNegativeOperator(FilterOperator op) =>
-            op == FilterOperator.NotEquals || op == FilterOperator.NotContains
-            || op == FilterOperator.NotBeginsWith || op == FilterOperator.NotEndsWith;
+            op == FilterOperator.NotEquals || op == FilterOperator.DoesNotContain
+            || op == FilterOperator.DoesNotStartWith || op == FilterOperator.DoesNotEndWith;
 
         // --- Textwerte: Listen erkennen + kuerzen --------------------------
 

@@ -118,24 +118,24 @@ public static class FilterDisplayHelper
 			CysaVik.FilterProperty.SenderAddress => UIStrings.FP_Absenderadresse,
 			CysaVik.FilterProperty.RecipientName => UIStrings.FP_Empfaengername,
 			CysaVik.FilterProperty.RecipientAddress => UIStrings.FP_Empfaengeradresse,
-			CysaVik.FilterProperty.MessageText => UIStrings.FP_Nachrichtentext,
+			CysaVik.FilterProperty.Body => UIStrings.FP_Nachrichtentext,
 			CysaVik.FilterProperty.MessageHeader => UIStrings.FP_Nachrichtenkopf,
 			CysaVik.FilterProperty.AttachmentName => UIStrings.FP_Anhangname,
 			CysaVik.FilterProperty.FolderPath => UIStrings.FP_Ordnerpfad,
 			CysaVik.FilterProperty.AttachmentSize => UIStrings.FP_Anhanggroesse,
 			CysaVik.FilterProperty.AttachmentCount => UIStrings.FP_Anhanganzahl,
-			CysaVik.FilterProperty.ReceivedDate => UIStrings.FP_Eingangsdatum,
+			CysaVik.FilterProperty.Date => UIStrings.FP_Eingangsdatum,
 			CysaVik.FilterProperty.Importance => UIStrings.FP_Wichtigkeit,
-			CysaVik.FilterProperty.IsRead => UIStrings.FP_Gelesen,
-			CysaVik.FilterProperty.IsAnswered => UIStrings.FP_Beantwortet,
-			CysaVik.FilterProperty.IsFlagged => UIStrings.FP_Markiert,
+			CysaVik.FilterProperty.ReadStatus => UIStrings.FP_Gelesen,
+			CysaVik.FilterProperty.RepliedStatus => UIStrings.FP_Beantwortet,
+			CysaVik.FilterProperty.FlaggedStatus => UIStrings.FP_Markiert,
 			CysaVik.FilterProperty.RecipientType => UIStrings.FP_Empfaengertyp,
 			CysaVik.FilterProperty.Category => UIStrings.FP_Kategorie,
 			CysaVik.FilterProperty.HasAttachments => UIStrings.FP_HatAnhaenge,
 			CysaVik.FilterProperty.IsSigned => UIStrings.FP_Signiert,
 			CysaVik.FilterProperty.IsEncrypted => UIStrings.FP_Verschluesselt,
-			CysaVik.FilterProperty.SignatureValid => UIStrings.FP_SignaturGueltig,
-			CysaVik.FilterProperty.SignatureChainTrusted => UIStrings.FP_SignaturVertrauenskette,
+			CysaVik.FilterProperty.IsSignatureValid => UIStrings.FP_SignaturGueltig,
+			CysaVik.FilterProperty.IsSignatureChainTrusted => UIStrings.FP_SignaturVertrauenskette,
 			CysaVik.FilterProperty.EInvoiceType => UIStrings.FP_ERechnungstyp,
 			CysaVik.FilterProperty.MailType => UIStrings.FP_Mailtyp,
 			_ => prop.ToString()
@@ -155,21 +155,21 @@ public static class FilterDisplayHelper
 		return op switch
 		{
 			CysaVik.FilterOperator.Contains => UIStrings.FO_Enthaelt,
-			CysaVik.FilterOperator.NotContains => UIStrings.FO_EnthaeltNicht,
-			CysaVik.FilterOperator.Equals => UIStrings.FO_Entspricht,
-			CysaVik.FilterOperator.NotEquals => UIStrings.FO_EntsprichtNicht,
+			CysaVik.FilterOperator.DoesNotContain => UIStrings.FO_EnthaeltNicht,
+			CysaVik.FilterOperator.IsEqualTo => UIStrings.FO_Entspricht,
+			CysaVik.FilterOperator.DoesNotEqual => UIStrings.FO_EntsprichtNicht,
 			CysaVik.FilterOperator.StartsWith => UIStrings.FO_BeginntMit,
-			CysaVik.FilterOperator.NotStartsWith => UIStrings.FO_BeginntNichtMit,
+			CysaVik.FilterOperator.DoesNotStartWith => UIStrings.FO_BeginntNichtMit,
 			CysaVik.FilterOperator.EndsWith => UIStrings.FO_EndetMit,
-			CysaVik.FilterOperator.NotEndsWith => UIStrings.FO_EndetNichtMit,
-			CysaVik.FilterOperator.IsEqual => UIStrings.FO_Gleich,
-			CysaVik.FilterOperator.IsNotEqual => UIStrings.FO_Ungleich,
-			CysaVik.FilterOperator.IsLessThan => UIStrings.FO_KleinerAls,
-			CysaVik.FilterOperator.IsGreaterThan => UIStrings.FO_GroesserAls,
-			CysaVik.FilterOperator.IsBetween => UIStrings.FO_IstZwischen,
-			CysaVik.FilterOperator.IsOlderThan => UIStrings.FO_IstAelterAls,
-			CysaVik.FilterOperator.IsNewerThan => UIStrings.FO_IstNeuerAls,
-			CysaVik.FilterOperator.InPeriod => UIStrings.FO_IstZwischen,
+			CysaVik.FilterOperator.DoesNotEndWith => UIStrings.FO_EndetNichtMit,
+			CysaVik.FilterOperator.Equals => UIStrings.FO_Gleich,
+			CysaVik.FilterOperator.NotEquals => UIStrings.FO_Ungleich,
+			CysaVik.FilterOperator.LessThan => UIStrings.FO_KleinerAls,
+			CysaVik.FilterOperator.GreaterThan => UIStrings.FO_GroesserAls,
+			CysaVik.FilterOperator.Between => UIStrings.FO_IstZwischen,
+			CysaVik.FilterOperator.OlderThan => UIStrings.FO_IstAelterAls,
+			CysaVik.FilterOperator.NewerThan => UIStrings.FO_IstNeuerAls,
+			CysaVik.FilterOperator.DateBetween => UIStrings.FO_IstZwischen,
 			CysaVik.FilterOperator.IsTrue => UIStrings.FO_Ja,
 			CysaVik.FilterOperator.IsFalse => UIStrings.FO_Nein,
 			CysaVik.FilterOperator.InList => UIStrings.FO_InListe,
@@ -181,7 +181,7 @@ public static class FilterDisplayHelper
 	/// <summary>
 	/// Liefert den <see cref="FilterOperator"/>, der für die Anzeige verwendet wird.
 	/// Spezialfall E-Rechnungstyp: <see cref="FilterOperator.Contains"/> wird als
-	/// <see cref="UIStrings.FO_Entspricht"/>, <see cref="FilterOperator.NotContains"/>
+	/// <see cref="UIStrings.FO_Entspricht"/>, <see cref="FilterOperator.DoesNotContain"/>
 	/// als <see cref="UIStrings.FO_EntsprichtNicht"/> angezeigt.
 	/// </summary>
 	public static CysaVik.FilterOperator GetDisplayOperator(CysaVik.FilterCriteria c)
@@ -193,7 +193,7 @@ public static class FilterDisplayHelper
 		return c.Operator switch
 		{
 			CysaVik.FilterOperator.Contains => CysaVik.FilterOperator.Equals,
-			CysaVik.FilterOperator.NotContains => CysaVik.FilterOperator.NotEquals,
+			CysaVik.FilterOperator.DoesNotContain => CysaVik.FilterOperator.NotEquals,
 			_ => c.Operator
 		};
 	}
@@ -258,7 +258,7 @@ public static class FilterDisplayHelper
 		{
 			// Recipient types are stored separated by semicolons; empty parts and surrounding
 			// spaces are dropped, e.g. "To; Cc;" is shown as "To, Cc".
-			var parts = c.TextValue.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+			var parts = c.TextValue.Split(';').Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
 			return string.Join(", ", parts);
 		}
 		return c.GetValueDisplayText();
@@ -306,15 +306,15 @@ public static class FilterDisplayHelper
 		{
 			(CysaVik.FilterMailTypeSettings.MailTypeClassification.Normal,
 				UIStrings.FC_MT_Normal, UIStrings.FC_MT_Normal_Desc),
-			(CysaVik.FilterMailTypeSettings.MailTypeClassification.Lesebestaetigung,
+			(CysaVik.FilterMailTypeSettings.MailTypeClassification.ReadReceipt,
 				UIStrings.FC_MT_Lesebestaetigung, UIStrings.FC_MT_Lesebestaetigung_Desc),
-			(CysaVik.FilterMailTypeSettings.MailTypeClassification.Zustellbestaetigung,
+			(CysaVik.FilterMailTypeSettings.MailTypeClassification.DeliveryReport,
 				UIStrings.FC_MT_Zustellbestaetigung, UIStrings.FC_MT_Zustellbestaetigung_Desc),
-			(CysaVik.FilterMailTypeSettings.MailTypeClassification.AutoAntwort,
+			(CysaVik.FilterMailTypeSettings.MailTypeClassification.AutoReply,
 				UIStrings.FC_MT_AutoAntwort, UIStrings.FC_MT_AutoAntwort_Desc),
-			(CysaVik.FilterMailTypeSettings.MailTypeClassification.Kalendereinladung,
+			(CysaVik.FilterMailTypeSettings.MailTypeClassification.CalendarInvitation,
 				UIStrings.FC_MT_Kalendereinladung, UIStrings.FC_MT_Kalendereinladung_Desc),
-			(CysaVik.FilterMailTypeSettings.MailTypeClassification.Kalenderantwort,
+			(CysaVik.FilterMailTypeSettings.MailTypeClassification.CalendarResponse,
 				UIStrings.FC_MT_Kalenderantwort, UIStrings.FC_MT_Kalenderantwort_Desc),
 			(CysaVik.FilterMailTypeSettings.MailTypeClassification.Newsletter,
 				UIStrings.FC_MT_Newsletter, UIStrings.FC_MT_Newsletter_Desc),

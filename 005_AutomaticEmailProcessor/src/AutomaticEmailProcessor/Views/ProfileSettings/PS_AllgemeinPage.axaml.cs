@@ -205,10 +205,10 @@ public partial class PS_AllgemeinPage : UserControl
         // an unknown tag.
         int index = handling switch
         {
-            EmbeddedMessageHandlings.ignore => 0,
-            EmbeddedMessageHandlings.ParseAsAttachments => 1,
-            EmbeddedMessageHandlings.ParseMessage => 2,
-            EmbeddedMessageHandlings.ParseMessageAndAttachments => 3,
+            EmbeddedMessageHandlings.Ignore => 0,
+            EmbeddedMessageHandlings.TreatAsAttachment => 1,
+            EmbeddedMessageHandlings.TreatAsMessage => 2,
+            EmbeddedMessageHandlings.TreatAsAttachmentAndMessage => 3,
             _ => 2
         };
         EmbeddedHandlingCombo.SelectedIndex = index;
@@ -220,11 +220,11 @@ public partial class PS_AllgemeinPage : UserControl
         if (EmbeddedHandlingCombo.SelectedItem is not ComboBoxItem item) return;
         general.EmbeddedMessageHandling = item.Tag?.ToString() switch
         {
-            "ignore" => EmbeddedMessageHandlings.ignore,
-            "ParseAsAttachments" => EmbeddedMessageHandlings.ParseAsAttachments,
-            "ParseMessage" => EmbeddedMessageHandlings.ParseMessage,
-            "ParseMessageAndAttachments" => EmbeddedMessageHandlings.ParseMessageAndAttachments,
-            _ => EmbeddedMessageHandlings.ParseMessage
+            "ignore" => EmbeddedMessageHandlings.Ignore,
+            "ParseAsAttachments" => EmbeddedMessageHandlings.TreatAsAttachment,
+            "ParseMessage" => EmbeddedMessageHandlings.TreatAsMessage,
+            "ParseMessageAndAttachments" => EmbeddedMessageHandlings.TreatAsAttachmentAndMessage,
+            _ => EmbeddedMessageHandlings.TreatAsMessage
         };
     }
 

@@ -46,16 +46,67 @@ public partial class PS_BenachrichtigungenPage : UserControl
         }
     }
 
+    /// <summary>
+    /// Whether an inactivity mail goes out for this profile: the profile's own switch, or the
+    /// options' switch while the profile follows the options; never when the profile's
+    /// inactivity check is off (as ProfileInactivityChecker.Resolve decides).
+    /// </summary>
+    private bool IsInactivityMailEffective(NotificationSettings? ns)
+    {
+        if (ns == null || _general?.InactivityMode == ProfileInactivityMode.Off)
+            return false;
+
+        return ns.InactivityNotify switch
+        {
+            ProfileInactivityNotify.On => true,
+            ProfileInactivityNotify.Off => false,
+            _ => CysaVik.Options.Instance.Processing?.NotifyOnProfileInactivity == true
+        };
+    }
+
+    /// <summary>
+    /// Shows the inactivity notification state of the bound settings: the check box shows the
+    /// effective value and can only be changed in the individual mode.
+    /// </summary>
+    private void SyncInactivityUi()
+    {
+        if (DataContext is not NotificationSettings ns)
+            return;
+
+        _syncingInactivity = true;
+        try
+        {
+            bool individual = ns.InactivityNotify != ProfileInactivityNotify.Default;
+            bool checkOff = _general?.InactivityMode == ProfileInactivityMode.Off;
+
+            InactivityCheck.Content = checkOff
+                ? UIStrings.PS_AusbleibendeVerarbeitungKeineWarnung
+                : _general?.InactivityMode == ProfileInactivityMode.Custom
+                    ? string.Format(UIStrings.PS_AusbleibendeVerarbeitungMitFrist, _general.InactivityDays)
+                    : UIStrings.PS_AusbleibendeVerarbeitung;
+            InactivityCheck.IsChecked = IsInactivityMailEffective(ns);
+            InactivityCheck.IsEnabled = individual && !checkOff;
+            InactivityNotifyModeButton.Content = individual ? UIStrings.PS_Individuell : UIStrings.PS_GemaessOptionen;
+            InactivityRecipientsRow.IsEnabled = !checkOff;
+        }
+        finally
+        {
+            _syncingInactivity = false;
+        }
+
+        UpdateInactivityRecipientsWarning();
+    }
+
     private void OnInactivityCheckChanged()
     {
         if (_syncingInactivity || DataContext is not NotificationSettings ns)
             return;
-        if (ns.InactivityNotify == ProfileInactivityNotify.Inherit)
+        if (ns.InactivityNotify == ProfileInactivityNotify.Default)
             return;
 
         ns.InactivityNotify = InactivityCheck.IsChecked == true
-            ? ProfileInactivityNotify.Enabled
-            : ProfileInactivityNotify.Disabled;
+            ? ProfileInactivityNotify.On
+            : ProfileInactivityNotify.Off;
         UpdateNoNotifAccountWarning();
     }
 
@@ -84,13 +135,13 @@ public partial class PS_BenachrichtigungenPage : UserControl
 
         if (!individual)
         {
-            ns.InactivityNotify = ProfileInactivityNotify.Inherit;
+            ns.InactivityNotify = ProfileInactivityNotify.Default;
         }
-        else if (ns.InactivityNotify == ProfileInactivityNotify.Inherit)
+        else if (ns.InactivityNotify == ProfileInactivityNotify.Default)
         {
-            ns.InactivityNotify = Options.Instance.Processing?.NotifyOnProfileInactivity == true
-                ? ProfileInactivityNotify.Enabled
-                : ProfileInactivityNotify.Disabled;
+            ns.InactivityNotify = CysaVik.Options.Instance.Processing?.NotifyOnProfileInactivity == true
+                ? ProfileInactivityNotify.On
+                : ProfileInactivityNotify.Off;
         }
 
         SyncInactivityUi();
@@ -105,7 +156,7 @@ public partial class PS_BenachrichtigungenPage : UserControl
         bool mailEffective = IsInactivityMailEffective(DataContext as NotificationSettings);
         bool profileEmpty = string.IsNullOrWhiteSpace(InactivityRecipients?.Text);
         bool serverFallbackEmpty = string.IsNullOrWhiteSpace(
-            Options.Instance.Processing?.RecipientsOnProfileInactivity);
+            CysaVik.Options.Instance.Processing?.RecipientsOnProfileInactivity);
 
         InactivityRecipientsWarning.IsVisible = mailEffective && profileEmpty && serverFallbackEmpty;
     }
@@ -126,7 +177,7 @@ public partial class PS_BenachrichtigungenPage : UserControl
         var (template, title, kind) = mode switch
         {
             "error" => (settings.TemplateOnError, UIStrings.PS_FehlerBeiVerarbeitung, NotificationKind.Error),
-            "missing" => (settings.TemplateOnMissingAttachments, UIStrings.PS_AnhangFehlt, NotificationKind.MissingAttachment),
+            "missing" => (settings.TemplateOnMissingAttachments, UIStrings.PS_AnhangFehlt, NotificationKind.MissingAttachments),
             _ => (settings.TemplateOnSuccess, UIStrings.PS_ErfolgreicheVerarbeitung, NotificationKind.Success)
         };
 
@@ -162,7 +213,7 @@ public partial class PS_BenachrichtigungenPage : UserControl
                 || IsInactivityMailEffective(ns));
 
         bool MailAccountExist = false;
-        if (Options.Instance.EmailNotifications?.EmailAccountId is { } accountId && accountId != Guid.Empty)
+        if (CysaVik.Options.Instance.EmailNotifications?.EmailAccountId is { } accountId && accountId != Guid.Empty)
             MailAccountExist = EmailAccounts.Load().GetById(accountId) != null;
 
         NoNotifAccountWarning.IsVisible = willNotify && !MailAccountExist;

@@ -344,11 +344,11 @@ public partial class PS_ErgebnisvorschauPage : UserControl
                         // without one.
                         string extension = saveEmail.FileFormat switch
                         {
-                            TaskSettingsSaveEmail.EmailFileFormat.Msg => ".msg",
-                            TaskSettingsSaveEmail.EmailFileFormat.Html => ".html",
-                            TaskSettingsSaveEmail.EmailFileFormat.Txt => ".txt",
-                            TaskSettingsSaveEmail.EmailFileFormat.Eml => ".eml",
-                            TaskSettingsSaveEmail.EmailFileFormat.Json => ".json",
+                            TaskSettingsSaveEmail.EmailFileFormat.MSG => ".msg",
+                            TaskSettingsSaveEmail.EmailFileFormat.HTML => ".html",
+                            TaskSettingsSaveEmail.EmailFileFormat.TXT => ".txt",
+                            TaskSettingsSaveEmail.EmailFileFormat.EML => ".eml",
+                            TaskSettingsSaveEmail.EmailFileFormat.PDF => ".pdf",
                             _ => string.Empty
                         };
 
@@ -658,7 +658,6 @@ public partial class PS_ErgebnisvorschauPage : UserControl
         TaskType.AddSubjectPrefix => 3,
         TaskType.FlagEmail => 4,
         TaskType.SetCategory => 5,
-        TaskType.RemoveCategory => 5,
         TaskType.MarkAsRead => 6,
         TaskType.SendReadReceipt => 6,
         TaskType.MoveEmail => 7,
@@ -806,7 +805,7 @@ public partial class PS_ErgebnisvorschauPage : UserControl
 
         // The inactivity rule combines profile settings with the global processing options, so it
         // can report a notification even when none of the three profile flags is set.
-        ProfileInactivityRule effective = ProfileInactivityChecker.Resolve(profile!, Options.Instance.Processing);
+        ProfileInactivityRule effective = ProfileInactivityChecker.Resolve(profile!, CysaVik.Options.Instance.Processing);
 
         if (effective.NotifyEnabled)
         {

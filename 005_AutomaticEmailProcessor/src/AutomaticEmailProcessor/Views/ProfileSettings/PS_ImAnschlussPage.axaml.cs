@@ -84,7 +84,7 @@ public partial class PS_ImAnschlussPage : UserControl
         var destAccount = _moveSettings.EmailAccountId != Guid.Empty
             ? accountsForResolve.GetById(_moveSettings.EmailAccountId)
             : null;
-        var destIsGraph = destAccount?.ProviderType == EmailProviderType.MicrosoftGraphMail;
+        var destIsGraph = destAccount?.ProviderType == EmailProviderType.Graph;
         var resolvedDest = accountsForResolve.ResolveAccountId(_moveSettings.EmailAccountId);
         // The hint shows only when the destination is a Graph account that none of the monitored
         // accounts resolves to. Ids are compared after ResolveAccountId so that different ids for
@@ -326,7 +326,7 @@ public partial class PS_ImAnschlussPage : UserControl
         var mi1 = new MenuItem { Header = AutomaticEmailProcessor.Localization.UIStrings.SA_ZielverzeichnisMussExistierenFehler, Padding = CompactMenuPadding };
         // "Must exist" is stored as two fields; each menu entry sets both so the label derived in
         // UpdateMoveDestFolderLabel matches the choice.
-        mi1.Click += (_, _) => { _moveSettings!.DestinationFolderMustExist = true; _moveSettings.ProcessStatusIfDestinationFolderNotExists = TaskProcessStatus.ProcessingFailed; UpdateMoveDestFolderLabel(); EnsureInList(_moveSettings); };
+        mi1.Click += (_, _) => { _moveSettings!.DestinationFolderMustExist = true; _moveSettings.ProcessStatusIfDestinationFolderNotExists = TaskProcessStatus.Error; UpdateMoveDestFolderLabel(); EnsureInList(_moveSettings); };
         var mi2 = new MenuItem { Header = AutomaticEmailProcessor.Localization.UIStrings.SA_ZielverzeichnisMussExistierenKeinTreffer, Padding = CompactMenuPadding };
         mi2.Click += (_, _) => { _moveSettings!.DestinationFolderMustExist = true; _moveSettings.ProcessStatusIfDestinationFolderNotExists = TaskProcessStatus.NoMatch; UpdateMoveDestFolderLabel(); EnsureInList(_moveSettings); };
         flyout.Items.Add(mi0);

@@ -69,7 +69,7 @@ public partial class PS_TaskCopyEmailPage : UserControl
         {
             // Non-Graph destinations get no suggestions.
             if (gen != _categoryLoadGeneration) return;
-            CategoryChips.SetSuggestions(new List<EmailMasterCategory>(), supportsAutocomplete: false);
+            CategoryChips.SetSuggestions(new List<EmailMasterCategory>(), hasGraphAccount: false);
             return;
         }
 
@@ -80,7 +80,7 @@ public partial class PS_TaskCopyEmailPage : UserControl
                 new[] { destAccount })).ConfigureAwait(true);
 
             if (gen != _categoryLoadGeneration) return; // user has changed selection in the meantime
-            CategoryChips.SetSuggestions(combined, supportsAutocomplete: true);
+            CategoryChips.SetSuggestions(combined, hasGraphAccount: true);
         }
         catch (Exception ex)
         {
@@ -88,7 +88,7 @@ public partial class PS_TaskCopyEmailPage : UserControl
             if (gen != _categoryLoadGeneration) return;
             // On failure the chips keep autocomplete on with an empty list, unlike the non-Graph
             // branch, which turns autocomplete off.
-            CategoryChips.SetSuggestions(new List<EmailMasterCategory>(), supportsAutocomplete: true);
+            CategoryChips.SetSuggestions(new List<EmailMasterCategory>(), hasGraphAccount: true);
         }
     }
 
@@ -301,9 +301,9 @@ public partial class PS_TaskCopyEmailPage : UserControl
         // only the two "must exist" items set it.
         item1.Click += (_, _) => { settings.DestinationFolderMustExist = false; UpdateDestFolderLabel(settings); };
         var item2 = new MenuItem { Header = UIStrings.SA_ZielverzeichnisMussExistierenFehler, Padding = CompactMenuPadding };
-        item2.Click += (_, _) => { settings.DestinationFolderMustExist = true; settings.ProcessStatusIfDestinationFolderNotExists = TaskProcessStatus.ERROR; UpdateDestFolderLabel(settings); };
+        item2.Click += (_, _) => { settings.DestinationFolderMustExist = true; settings.ProcessStatusIfDestinationFolderNotExists = TaskProcessStatus.Error; UpdateDestFolderLabel(settings); };
         var item3 = new MenuItem { Header = UIStrings.SA_ZielverzeichnisMussExistierenKeinTreffer, Padding = CompactMenuPadding };
-        item3.Click += (_, _) => { settings.DestinationFolderMustExist = true; settings.ProcessStatusIfDestinationFolderNotExists = TaskProcessStatus.SUCCESS_NO_HIT; UpdateDestFolderLabel(settings); };
+        item3.Click += (_, _) => { settings.DestinationFolderMustExist = true; settings.ProcessStatusIfDestinationFolderNotExists = TaskProcessStatus.NoMatch; UpdateDestFolderLabel(settings); };
 
         menu.Items.Add(item1);
         menu.Items.Add(item2);
@@ -321,7 +321,7 @@ public partial class PS_TaskCopyEmailPage : UserControl
     {
         if (!settings.DestinationFolderMustExist)
             DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussNichtExistieren;
-        else if (settings.ProcessStatusIfDestinationFolderNotExists == TaskProcessStatus.SUCCESS_NO_HIT)
+        else if (settings.ProcessStatusIfDestinationFolderNotExists == TaskProcessStatus.NoMatch)
             DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussExistierenKeinTreffer;
         else
             DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussExistierenFehler;

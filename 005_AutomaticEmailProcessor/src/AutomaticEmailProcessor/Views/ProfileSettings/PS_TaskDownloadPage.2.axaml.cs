@@ -33,7 +33,7 @@ public partial class PS_TaskDownloadPage : UserControl
         // loaded.
         menu.Items.Add(PlaceholderImportMenuBuilder.Build(
             targetTextBox,
-            isFolder ? PlaceholderImportField.FolderPath : PlaceholderImportField.FileName,
+            isFolder ? PlaceholderImportField.DestinationFolder : PlaceholderImportField.FileName,
             CysaVik.Profiles.LoadCached().List));
 
         menu.ShowAt(anchor);

@@ -90,7 +90,7 @@ public partial class PS_TaskDownloadPage : UserControl
         TabHeaderHelper.SetHeaderWithCount(DownloadFilterTab, UIStrings.DL_DownloadFilter, filterCount);
 
         var successCount = TabHeaderHelper.CountPostSuccessOptions(
-            dl.ExecutionOptions, dl.FileCopyOptions, hasInactivityTimer: false);
+            dl.ExecutionOptions, dl.FileCopyOptions, replaceExtractedAttachments: false);
         var errorCount = TabHeaderHelper.CountErrorHandlingOptions(dl.ErrorOptions);
         TabHeaderHelper.SetHeaderWithCount(NachErfolgTab, UIStrings.SA_NachErfolgreicherVerarbeitung, successCount);
         TabHeaderHelper.SetHeaderWithCount(WennZielNichtExistiertTab, UIStrings.SA_WennZielverzeichnisNichtExistierte, errorCount);
@@ -102,14 +102,14 @@ public partial class PS_TaskDownloadPage : UserControl
     private void InitFileExistsAction(FileExistsAction action)
     {
         // The indices must match the order of the ComboBoxItems in the markup. Unknown values fall
-        // back to IgnoreNew at index 0.
+        // back to AddNumber at index 0.
         FileExistsCombo.SelectedIndex = action switch
         {
-            FileExistsAction.IgnoreNew => 0,
-            FileExistsAction.OverwriteOld => 1,
+            FileExistsAction.AddNumber => 0,
+            FileExistsAction.Overwrite => 1,
             FileExistsAction.Skip => 2,
-            FileExistsAction.IgnoreNewUniqueFileName => 3,
-            FileExistsAction.OverwriteOldUniqueFileName => 4,
+            FileExistsAction.AddDateProcessed => 3,
+            FileExistsAction.AddDateAndTimeProcessed => 4,
             _ => 0
         };
         FileExistsSkipHint.IsVisible = action == FileExistsAction.Skip;
@@ -127,12 +127,12 @@ public partial class PS_TaskDownloadPage : UserControl
 
         dl.FileExistsAction = item.Tag?.ToString() switch
         {
-            "IgnoreNew" => FileExistsAction.IgnoreNew,
-            "OverwriteOld" => FileExistsAction.OverwriteOld,
+            "IgnoreNew" => FileExistsAction.AddNumber,
+            "OverwriteOld" => FileExistsAction.Overwrite,
             "Skip" => FileExistsAction.Skip,
-            "IgnoreNewUniqueFileName" => FileExistsAction.IgnoreNewUniqueFileName,
-            "OverwriteOldUniqueFileName" => FileExistsAction.OverwriteOldUniqueFileName,
-            _ => FileExistsAction.IgnoreNew
+            "IgnoreNewUniqueFileName" => FileExistsAction.AddDateProcessed,
+            "OverwriteOldUniqueFileName" => FileExistsAction.AddDateAndTimeProcessed,
+            _ => FileExistsAction.AddNumber
         };
     }
 
@@ -167,7 +167,7 @@ public partial class PS_TaskDownloadPage : UserControl
             Padding = CompactMenuPadding
         };
         mustExistNoMatch.Click += (_, _) =>
-            SetDestFolderMustExist(dl, true, TaskProcessStatus.OK_NoMatch);
+            SetDestFolderMustExist(dl, true, TaskProcessStatus.NoMatch);
 
         flyout.Items.Add(notRequired);
         flyout.Items.Add(mustExistError);
@@ -189,7 +189,7 @@ public partial class PS_TaskDownloadPage : UserControl
     private void UpdateDestFolderMustExistLabel(TaskSettingsDownload dl)
     {
         DestFolderMustExistButton.Content = dl.DestinationFolderMustExist
-            ? dl.ProcessStatusIfDestinationFolderNotExists == TaskProcessStatus.OK_NoMatch
+            ? dl.ProcessStatusIfDestinationFolderNotExists == TaskProcessStatus.NoMatch
                 ? UIStrings.SA_ZielverzeichnisMussExistierenKeinTreffer
                 : UIStrings.SA_ZielverzeichnisMussExistierenFehler
             : UIStrings.SA_ZielverzeichnisMussNichtExistieren;
@@ -220,24 +220,24 @@ public partial class PS_TaskDownloadPage : UserControl
     private void InitFileCopyOptions(FileCopyOptions options)
     {
         // This combo has a different item order from FileExistsCombo. An unknown value selects
-        // AbortAll at index 3, which matches the fallback in OnMissingFolderChanged.
+        // ReportAsError at index 3, which matches the fallback in OnMissingFolderChanged.
         MissingFolderCombo.SelectedIndex = options.MissingFolder switch
         {
-            FileCopyOptions.MissingFolderHandling.CreateNew => 0,
-            FileCopyOptions.MissingFolderHandling.Abort => 1,
-            FileCopyOptions.MissingFolderHandling.Skip => 2,
-            FileCopyOptions.MissingFolderHandling.AbortAll => 3,
+            FileCopyOptions.MissingFolderHandling.Create => 0,
+            FileCopyOptions.MissingFolderHandling.TryCreate => 1,
+            FileCopyOptions.MissingFolderHandling.Ignore => 2,
+            FileCopyOptions.MissingFolderHandling.ReportAsError => 3,
             _ => 3
         };
 
-        // The copy combo lists OverwriteOld first, so its indices differ from the main file-exists
-        // combo. The fallback index 1 is IgnoreNew.
+        // The copy combo lists Overwrite first, so its indices differ from the main file-exists
+        // combo. The fallback index 1 is AddNumber.
         CopyFileExistsCombo.SelectedIndex = options.FileExistsAction switch
         {
-            FileExistsAction.OverwriteOld => 0,
-            FileExistsAction.IgnoreNew => 1,
-            FileExistsAction.IgnoreNewUniqueFileName => 2,
-            FileExistsAction.OverwriteOldUniqueFileName => 3,
+            FileExistsAction.Overwrite => 0,
+            FileExistsAction.AddNumber => 1,
+            FileExistsAction.AddDateProcessed => 2,
+            FileExistsAction.AddDateAndTimeProcessed => 3,
             FileExistsAction.Skip => 4,
             _ => 1
         };
@@ -279,11 +279,11 @@ public partial class PS_TaskDownloadPage : UserControl
         if (MissingFolderCombo.SelectedItem is not ComboBoxItem item) return;
         dl.FileCopyOptions.MissingFolder = item.Tag?.ToString() switch
         {
-            "CreateNew" => FileCopyOptions.MissingFolderHandling.CreateNew,
-            "Abort" => FileCopyOptions.MissingFolderHandling.Abort,
-            "Skip" => FileCopyOptions.MissingFolderHandling.Skip,
-            "AbortAll" => FileCopyOptions.MissingFolderHandling.AbortAll,
-            _ => FileCopyOptions.MissingFolderHandling.AbortAll
+            "CreateNew" => FileCopyOptions.MissingFolderHandling.Create,
+            "Abort" => FileCopyOptions.MissingFolderHandling.TryCreate,
+            "Skip" => FileCopyOptions.MissingFolderHandling.Ignore,
+            "AbortAll" => FileCopyOptions.MissingFolderHandling.ReportAsError,
+            _ => FileCopyOptions.MissingFolderHandling.ReportAsError
         };
     }
 
@@ -294,12 +294,12 @@ public partial class PS_TaskDownloadPage : UserControl
         if (CopyFileExistsCombo.SelectedItem is not ComboBoxItem item) return;
         dl.FileCopyOptions.FileExistsAction = item.Tag?.ToString() switch
         {
-            "OverwriteOld" => FileExistsAction.OverwriteOld,
-            "IgnoreNew" => FileExistsAction.IgnoreNew,
-            "IgnoreNewUniqueFileName" => FileExistsAction.IgnoreNewUniqueFileName,
-            "OverwriteOldUniqueFileName" => FileExistsAction.OverwriteOldUniqueFileName,
+            "OverwriteOld" => FileExistsAction.Overwrite,
+            "IgnoreNew" => FileExistsAction.AddNumber,
+            "IgnoreNewUniqueFileName" => FileExistsAction.AddDateProcessed,
+            "OverwriteOldUniqueFileName" => FileExistsAction.AddDateAndTimeProcessed,
             "Skip" => FileExistsAction.Skip,
-            _ => FileExistsAction.IgnoreNew
+            _ => FileExistsAction.AddNumber
         };
     }
 
@@ -362,9 +362,9 @@ public partial class PS_TaskDownloadPage : UserControl
         var textBox = panel?.Children.OfType<TextBox>().FirstOrDefault();
         if (textBox == null) return;
 
-        flyout.Items.Add(CreatePlaceholderMenuItem(UIStrings.Placeholder_PfadInklDateiname, PlaceholderHelper.FilePath, textBox));
-        flyout.Items.Add(CreatePlaceholderMenuItem(UIStrings.Placeholder_Elternverzeichnis, PlaceholderHelper.ParentFolder, textBox));
-        flyout.Items.Add(CreatePlaceholderMenuItem(UIStrings.Placeholder_Dateiname, PlaceholderHelper.FileName, textBox));
+        flyout.Items.Add(CreatePlaceholderMenuItem(UIStrings.Placeholder_PfadInklDateiname, ExecutionOptions.PlaceholderFullPath, textBox));
+        flyout.Items.Add(CreatePlaceholderMenuItem(UIStrings.Placeholder_Elternverzeichnis, ExecutionOptions.PlaceholderParentDirectory, textBox));
+        flyout.Items.Add(CreatePlaceholderMenuItem(UIStrings.Placeholder_Dateiname, ExecutionOptions.PlaceholderFilename, textBox));
 
         // A new flyout is created on each click and anchored to the pressing button.
         flyout.ShowAt(btn);
@@ -373,6 +373,6 @@ public partial class PS_TaskDownloadPage : UserControl
     private void OnInsertFolderPlaceholder(object? sender, RoutedEventArgs e)
     {
         if (sender is not Control anchor) return;
-        ShowStoragePlaceholderFlyout(anchor, FolderTextBox, includeFolders: true);
+        ShowStoragePlaceholderFlyout(anchor, FolderTextBox, isFolder: true);
     }
 }

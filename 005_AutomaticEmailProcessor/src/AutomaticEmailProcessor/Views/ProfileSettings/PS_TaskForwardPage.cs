@@ -263,7 +263,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
         /// </summary>
         private static string BuildAEPDefaultAccountLabel(EmailAccounts accounts)
         {
-            Guid defId = Options.Instance?.EmailNotifications?.EmailAccountId ?? Guid.Empty;
+            Guid defId = CysaVik.Options.Instance?.EmailNotifications?.EmailAccountId ?? Guid.Empty;
             var acc = defId != Guid.Empty ? accounts.GetById(defId) : null;
             if (acc == null)
                 return UIStrings.AR_AEPStandardKontoNichtKonfiguriert;

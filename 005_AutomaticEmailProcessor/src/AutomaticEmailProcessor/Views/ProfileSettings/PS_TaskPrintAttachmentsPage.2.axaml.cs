@@ -176,13 +176,13 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
     private void InitFileExistsAction(FileExistsAction action)
     {
         // The indexes must follow the order of the items in FileExistsCombo. Any action not listed
-        // here, including DoNotSave, falls back to index 0.
+        // here, including AddNumber, falls back to index 0.
         FileExistsCombo.SelectedIndex = action switch
         {
-            FileExistsAction.SaveEachAttachmentDifferently => 1,
-            FileExistsAction.Overwrite => 2,
-            FileExistsAction.DoNotSave => 3,
-            FileExistsAction.SetAttachmentStatus => 4,
+            FileExistsAction.Overwrite => 1,
+            FileExistsAction.Skip => 2,
+            FileExistsAction.AddDateProcessed => 3,
+            FileExistsAction.AddDateAndTimeProcessed => 4,
             _ => 0
         };
     }
@@ -199,14 +199,14 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
         {
             var tag = item.Tag?.ToString();
             // The action is read from the item's Tag, not its index, so reordering the items does
-            // not change what gets stored. A missing Tag or an unknown one is stored as DoNotSave.
+            // not change what gets stored. A missing Tag or an unknown one is stored as AddNumber.
             t.AttachmentPrintSettings.PrintToFileExistsAction = tag switch
             {
-                nameof(FileExistsAction.DoNotSave) => FileExistsAction.DoNotSave,
-                nameof(FileExistsAction.SaveEachAttachmentDifferently) => FileExistsAction.SaveEachAttachmentDifferently,
+                nameof(FileExistsAction.Skip) => FileExistsAction.Skip,
+                nameof(FileExistsAction.AddDateProcessed) => FileExistsAction.AddDateProcessed,
                 nameof(FileExistsAction.Overwrite) => FileExistsAction.Overwrite,
-                nameof(FileExistsAction.SetAttachmentStatus) => FileExistsAction.SetAttachmentStatus,
-                _ => FileExistsAction.DoNotSave
+                nameof(FileExistsAction.AddDateAndTimeProcessed) => FileExistsAction.AddDateAndTimeProcessed,
+                _ => FileExistsAction.AddNumber
             };
         }
     }

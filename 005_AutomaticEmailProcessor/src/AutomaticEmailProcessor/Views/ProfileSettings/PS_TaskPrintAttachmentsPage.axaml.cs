@@ -16,18 +16,6 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
     private System.Collections.Generic.List<PrinterDefinition>? _printers;
     private static string[]? _fontFamilies;
 
-    public PS_TaskPrintAttachmentsPage()
-    {
-        InitializeComponent();
-        // Tab-Header-Counts aktualisieren bei Änderungen
-        AddHandler(TextBox.TextChangedEvent, (_, _) => Avalonia.Threading.Dispatcher.UIThread.Post(UpdateTabHeaders), RoutingStrategies.Bubble);
-        AddHandler(SelectingItemsControl.SelectionChangedEvent, (_, _) => Avalonia.Threading.Dispatcher.UIThread.Post(UpdateTabHeaders), RoutingStrategies.Bubble);
-        AddHandler(NumericUpDown.ValueChangedEvent, (_, _) => Avalonia.Threading.Dispatcher.UIThread.Post(UpdateTabHeaders), RoutingStrategies.Bubble);
-        AddHandler(ToggleButton.IsCheckedChangedEvent, (_, _) => Avalonia.Threading.Dispatcher.UIThread.Post(UpdateTabHeaders), RoutingStrategies.Bubble);
-        Loaded += (_, _) => UpdateTabHeaders();
-        DataContextChanged += OnDataContextChanged;
-    }
-
     // ---- Tab-Header mit Anzahl ----
 
     private void UpdateTabHeaders()
@@ -189,9 +177,9 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
         combo.SelectedIndex = duplex switch
         {
             DuplexOptions.Simplex => 0,
-            DuplexOptions.Duplex => 1,
-            DuplexOptions.LongEdge => 2,
-            DuplexOptions.ShortEdge => 3,
+            DuplexOptions.Default => 1,
+            DuplexOptions.Vertical => 2,
+            DuplexOptions.Horizontal => 3,
             _ => 0,
         };
     }
@@ -202,9 +190,9 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
         // index maps to Simplex.
         return combo.SelectedIndex switch
         {
-            1 => DuplexOptions.Duplex,
-            2 => DuplexOptions.LongEdge,
-            3 => DuplexOptions.ShortEdge,
+            1 => DuplexOptions.Default,
+            2 => DuplexOptions.Vertical,
+            3 => DuplexOptions.Horizontal,
             _ => DuplexOptions.Simplex,
         };
     }
@@ -236,7 +224,7 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
     {
         // Only AutoPortraitLandscape checks the box. Any other option shows unchecked, and
         // unchecking writes NoAutoPortraitLandscape back.
-        check.IsChecked = option == PrintSettings.AutoRotateOptions.AutoPortraitLandscape;
+        check.IsChecked = option == PrintSettings.AutoRotateOptions.DoAutoRotate;
     }
 
     private void OnAttAutoRotateChanged(object? sender, RoutedEventArgs e)
@@ -244,8 +232,8 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
         if (_suppressEvents) return;
         if (DataContext is TaskSettingsPrintAttachments tp)
             tp.AttachmentPrintSettings.AutoRotateOption = AttAutoRotateCheck.IsChecked == true
-                ? PrintSettings.AutoRotateOptions.AutoPortraitLandscape
-                : PrintSettings.AutoRotateOptions.NoAutoPortraitLandscape;
+                ? PrintSettings.AutoRotateOptions.DoAutoRotate
+                : PrintSettings.AutoRotateOptions.DoNotAutoRotate;
     }
 
     // ---- PrintSize Helper ----
@@ -254,14 +242,14 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
     {
         combo.SelectedIndex = ps.PrintSizeModeOption switch
         {
-            PrintSettings.PrintSizeModeOptions.DefaultPrinterResolution => 0,
-            PrintSettings.PrintSizeModeOptions.Fullpage => 1,
-            PrintSettings.PrintSizeModeOptions.Scale => 2,
+            PrintSettings.PrintSizeModeOptions.Fit => 0,
+            PrintSettings.PrintSizeModeOptions.ActualSize => 1,
+            PrintSettings.PrintSizeModeOptions.CustomScale => 2,
             _ => 0,
         };
         // The scale input is shown only in Scale mode. The change handler applies the same rule so
         // both stay consistent.
-        scaleNud.IsVisible = ps.PrintSizeModeOption == PrintSettings.PrintSizeModeOptions.Scale;
+        scaleNud.IsVisible = ps.PrintSizeModeOption == PrintSettings.PrintSizeModeOptions.CustomScale;
     }
 
     private void OnAttPrintSizeChanged(object? sender, SelectionChangedEventArgs e)
@@ -274,11 +262,11 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
             // stored as DefaultPrinterResolution.
             ps.PrintSizeModeOption = AttPrintSizeCombo.SelectedIndex switch
             {
-                1 => PrintSettings.PrintSizeModeOptions.Fullpage,
-                2 => PrintSettings.PrintSizeModeOptions.Scale,
-                _ => PrintSettings.PrintSizeModeOptions.DefaultPrinterResolution,
+                1 => PrintSettings.PrintSizeModeOptions.ActualSize,
+                2 => PrintSettings.PrintSizeModeOptions.CustomScale,
+                _ => PrintSettings.PrintSizeModeOptions.Fit,
             };
-            AttScaleNud.IsVisible = tp.AttachmentPrintSettings.PrintSizeModeOption == PrintSettings.PrintSizeModeOptions.Scale;
+            AttScaleNud.IsVisible = tp.AttachmentPrintSettings.PrintSizeModeOption == PrintSettings.PrintSizeModeOptions.CustomScale;
         }
     }
 

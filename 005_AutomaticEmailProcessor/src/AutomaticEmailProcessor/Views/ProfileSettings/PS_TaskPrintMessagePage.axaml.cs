@@ -199,7 +199,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
         {
             // Only On checks the box. Any other option shows unchecked, and a user toggle then
             // stores either On or Off.
-            check.IsChecked = option == PrintSettings.AutoRotateOptions.On;
+            check.IsChecked = option == PrintSettings.AutoRotateOptions.DoAutoRotate;
         }
 
         private void OnMsgAutoRotateChanged(object sender, RoutedEventArgs e)
@@ -207,8 +207,8 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
             if (_suppressEvents) return;
             if (DataContext is TaskSettingsPrintMessage tp)
                 tp.MessagePrintSettings.AutoRotateOption = MsgAutoRotateCheck.IsChecked == true
-                    ? PrintSettings.AutoRotateOptions.On
-                    : PrintSettings.AutoRotateOptions.Off;
+                    ? PrintSettings.AutoRotateOptions.DoAutoRotate
+                    : PrintSettings.AutoRotateOptions.DoNotAutoRotate;
         }
 
         /// <summary>
@@ -219,12 +219,12 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
         {
             combo.SelectedIndex = ps.PrintSizeModeOption switch
             {
-                PrintSettings.PrintSizeModeOptions.FitToPageArea => 0,
+                PrintSettings.PrintSizeModeOptions.Fit => 0,
                 PrintSettings.PrintSizeModeOptions.ActualSize => 1,
-                PrintSettings.PrintSizeModeOptions.UserDefinedScaling => 2,
+                PrintSettings.PrintSizeModeOptions.CustomScale => 2,
                 _ => 0
             };
-            scaleNud.IsVisible = ps.PrintSizeModeOption == PrintSettings.PrintSizeModeOptions.UserDefinedScaling;
+            scaleNud.IsVisible = ps.PrintSizeModeOption == PrintSettings.PrintSizeModeOptions.CustomScale;
         }
 
         private void OnMsgPrintSizeChanged(object sender, SelectionChangedEventArgs e)
@@ -237,11 +237,11 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
                 ps.PrintSizeModeOption = MsgPrintSizeCombo.SelectedIndex switch
                 {
                     1 => PrintSettings.PrintSizeModeOptions.ActualSize,
-                    2 => PrintSettings.PrintSizeModeOptions.UserDefinedScaling,
-                    _ => PrintSettings.PrintSizeModeOptions.FitToPageArea
+                    2 => PrintSettings.PrintSizeModeOptions.CustomScale,
+                    _ => PrintSettings.PrintSizeModeOptions.Fit
                 };
                 MsgScaleNud.IsVisible = tp.MessagePrintSettings.PrintSizeModeOption ==
-                                        PrintSettings.PrintSizeModeOptions.UserDefinedScaling;
+                                        PrintSettings.PrintSizeModeOptions.CustomScale;
             }
         }
 
@@ -388,11 +388,11 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
         {
             FileExistsCombo.SelectedIndex = action switch
             {
-                FileExistsAction.None => 0,
+                FileExistsAction.AddNumber => 0,
                 FileExistsAction.Overwrite => 1,
                 FileExistsAction.Skip => 2,
-                FileExistsAction.NumberSuffix => 3,
-                FileExistsAction.AddDateTimeSuffix => 4,
+                FileExistsAction.AddDateProcessed => 3,
+                FileExistsAction.AddDateAndTimeProcessed => 4,
                 _ => 0
             };
         }
@@ -402,14 +402,14 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
             if (_suppressEvents) return;
             if (DataContext is TaskSettingsPrintMessage tp && FileExistsCombo.SelectedItem is ComboBoxItem cbi)
             {
-                // An item without a Tag, or with an unknown one, maps to FileExistsAction.None.
+                // An item without a Tag, or with an unknown one, maps to FileExistsAction.AddNumber.
                 tp.MessagePrintSettings.PrintToFileExistsAction = cbi.Tag?.ToString() switch
                 {
                     "Overwrite" => FileExistsAction.Overwrite,
                     "Skip" => FileExistsAction.Skip,
-                    "NumberSuffix" => FileExistsAction.NumberSuffix,
-                    "AddDateTimeSuffix" => FileExistsAction.AddDateTimeSuffix,
-                    _ => FileExistsAction.None
+                    "NumberSuffix" => FileExistsAction.AddDateProcessed,
+                    "AddDateTimeSuffix" => FileExistsAction.AddDateAndTimeProcessed,
+                    _ => FileExistsAction.AddNumber
                 };
             }
         }

@@ -14,8 +14,8 @@ public partial class PS_TaskReplyPage : UserControl
         InitializeComponent();
 
         // The order of these items must match the numeric values of ComparisonOperators.
-        OperatorCombo.Items.Add(new ComboBoxItem { Content = UIStrings.AR_Kleiner,   Tag = AttachmentCountReplyCondition.ComparisonOperators.LessThan });
-        OperatorCombo.Items.Add(new ComboBoxItem { Content = UIStrings.AR_Ungleich,  Tag = AttachmentCountReplyCondition.ComparisonOperators.NotEqual });
+        OperatorCombo.Items.Add(new ComboBoxItem { Content = UIStrings.AR_Kleiner,   Tag = AttachmentCountReplyCondition.ComparisonOperators.LowerThan });
+        OperatorCombo.Items.Add(new ComboBoxItem { Content = UIStrings.AR_Ungleich,  Tag = AttachmentCountReplyCondition.ComparisonOperators.NotEqualTo });
         OperatorCombo.Items.Add(new ComboBoxItem { Content = UIStrings.AR_Groesser,  Tag = AttachmentCountReplyCondition.ComparisonOperators.GreaterThan });
 
         DataContextChanged += (_, _) =>

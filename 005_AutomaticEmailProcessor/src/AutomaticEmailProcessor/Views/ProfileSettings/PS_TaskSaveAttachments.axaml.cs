@@ -8,7 +8,6 @@ using Avalonia.Platform.Storage;
 using Avalonia.Threading;
 using AutomaticEmailProcessor.Localization;
 using AutomaticEmailProcessor.Services;
-using AutomaticEmailProcessor.ViewModels.ProfileSettings;
 using CysaVik;
 
 namespace AutomaticEmailProcessor.Views.ProfileSettings;
@@ -108,7 +107,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
 
    private void InitZipArchiveName(ZipOptions.ZipArchiveNames nameToUse)
    {
-      ZipNameOriginalRadio.IsChecked = nameToUse == ZipOptions.ZipArchiveNames.OriginalArchiveName;
+      ZipNameOriginalRadio.IsChecked = nameToUse == ZipOptions.ZipArchiveNames.OriginalName;
       ZipNameDynamicRadio.IsChecked = nameToUse == ZipOptions.ZipArchiveNames.DynamicName;
    }
 
@@ -121,7 +120,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
       if (DataContext is TaskSettingsSaveAttachments sa)
          sa.ZipOptions.ZipArchiveNameToUse = ZipNameDynamicRadio.IsChecked == true
             ? ZipOptions.ZipArchiveNames.DynamicName
-            : ZipOptions.ZipArchiveNames.OriginalArchiveName;
+            : ZipOptions.ZipArchiveNames.OriginalName;
    }
 
    private void InitDestFolderMustExist(TaskSettingsSaveAttachments sa)
@@ -133,13 +132,13 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
       var noExists = new MenuItem {Header = UIStrings.SA_ZielverzeichnisMussNichtExistieren, Padding = CompactMenuPadding};
       // When the folder need not exist the status is still set to ResultsFailed, so the status
       // field always holds a defined value.
-      noExists.Click += (_, _) => SetDestFolderMustExist(sa, false, TaskProcessStatus.ResultsFailed);
+      noExists.Click += (_, _) => SetDestFolderMustExist(sa, false, TaskProcessStatus.Error);
 
       var errorIfMissing = new MenuItem { Header = UIStrings.SA_ZielverzeichnisMussExistierenFehler, Padding = CompactMenuPadding };
-      errorIfMissing.Click += (_, _) => SetDestFolderMustExist(sa, true, TaskProcessStatus.ResultsFailed);
+      errorIfMissing.Click += (_, _) => SetDestFolderMustExist(sa, true, TaskProcessStatus.Error);
 
       var notifyIfMissing = new MenuItem { Header = UIStrings.SA_ZielverzeichnisMussExistierenKeinTreffer, Padding = CompactMenuPadding };
-      notifyIfMissing.Click += (_, _) => SetDestFolderMustExist(sa, true, TaskProcessStatus.ProcessedNoResult);
+      notifyIfMissing.Click += (_, _) => SetDestFolderMustExist(sa, true, TaskProcessStatus.NoMatch);
 
       menu.Items.Add(noExists);
       menu.Items.Add(errorIfMissing);
@@ -163,7 +162,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
       // settings loaded from the profile.
       if (!sa.DestinationFolderMustExist)
          DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussNichtExistieren;
-      else if (sa.ProcessStatusIfDestinationFolderNotExists == TaskProcessStatus.ProcessedNoResult)
+      else if (sa.ProcessStatusIfDestinationFolderNotExists == TaskProcessStatus.NoMatch)
          DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussExistierenKeinTreffer;
       else
          DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussExistierenFehler;
@@ -251,11 +250,11 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
       // the timestamp option.
       FileExistsCombo.SelectedIndex = action switch
       {
-         FileExistsAction.AddTimestampName => 0,
-         FileExistsAction.AddRunningNumber => 1,
+         FileExistsAction.AddDateAndTimeProcessed => 0,
+         FileExistsAction.AddNumber => 1,
          FileExistsAction.Skip => 2,
          FileExistsAction.Overwrite => 3,
-         FileExistsAction.SaveWithContentPlaceholderName => 4,
+         FileExistsAction.AddDateProcessed => 4,
          _ => 0
       };
 
@@ -275,12 +274,12 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
             // strings; a missing or unknown tag stores the timestamp option.
             sa.FileExistsAction = item.Tag?.ToString() switch
             {
-               "AddTimestamp" => FileExistsAction.AddTimestampName,
-               "AddRunningNumber" => FileExistsAction.AddRunningNumber,
+               "AddTimestamp" => FileExistsAction.AddDateAndTimeProcessed,
+               "AddRunningNumber" => FileExistsAction.AddNumber,
                "Skip" => FileExistsAction.Skip,
                "Overwrite" => FileExistsAction.Overwrite,
-               "SaveWithContentPlaceholderName" => FileExistsAction.SaveWithContentPlaceholderName,
-               _ => FileExistsAction.AddTimestampName
+               "SaveWithContentPlaceholderName" => FileExistsAction.AddDateProcessed,
+               _ => FileExistsAction.AddDateAndTimeProcessed
             };
          }
       }
@@ -293,7 +292,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
       if (topLevel is null) return;
       // The stored path may hold placeholders; it is expanded only to choose a start folder, and
       // the picker opens without one if that folder does not exist.
-      var startPath = Path.GetExpandedPath(sa.DestinationPath, out _);
+      var startPath = Environment.ExpandEnvironmentVariables(sa.DestinationFolder ?? string.Empty);
       var options = new FolderPickerOpenOptions
       {
          Title = UIStrings.TP_Zielordner,
@@ -307,7 +306,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
       if (folders.Count > 0 && folders[0].TryGetLocalPath() is { } selectedPath)
       {
          // The path is collapsed back into its stored form before being saved.
-         sa.DestinationPath = Path.GetCollapsedPath(selectedPath);
+         sa.DestinationFolder = MappingReplacer.ReplaceMappingNamesWithIds(selectedPath);
       }
    }
 

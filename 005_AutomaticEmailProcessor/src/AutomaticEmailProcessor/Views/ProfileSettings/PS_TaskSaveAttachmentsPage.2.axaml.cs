@@ -67,7 +67,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
             var fileContentMenu = PlaceholderMenuBuilder.CreateParent(UIStrings.SA_DateiinhaltPlatzhalter);
             foreach (var rule in sa.FileContentExtractionRules.Items)
                 fileContentMenu.Items.Add(PlaceholderMenuBuilder.CreateItem(
-                    rule.Name, rule.GetPlaceholderText(), targetTextBox));
+                    rule.Name, rule.GetPlaceholderText(TextExtractionRule.ContentTypes.FileContent), targetTextBox));
             flyout.Items.Add(fileContentMenu);
         }
 
@@ -75,7 +75,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
         // The import menu is built from the cached profile list, so it may not reflect profiles
         // changed elsewhere since that cache was loaded.
         flyout.Items.Add(PlaceholderImportMenuBuilder.Build(targetTextBox, isFolder
-            ? PlaceholderImportField.Folder
+            ? PlaceholderImportField.DestinationFolder
             : PlaceholderImportField.FileName, Profiles.LoadCached().List));
 
         flyout.ShowAt(anchor);
@@ -127,7 +127,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
         MenuItem listenMenu = CreateParentMenuItem(UIStrings.Filterlisten);
         // If the options, the filter-list container or its items are missing, the submenu holds
         // only the manage entry. The separator is added only when lists exist.
-        var filterLists = Options.Instance?.FilterLists?.Items;
+        var filterLists = CysaVik.Options.Instance?.FilterLists?.Items;
         if (filterLists is not null && filterLists.Count > 0)
         {
             foreach (FilterList fl in filterLists)

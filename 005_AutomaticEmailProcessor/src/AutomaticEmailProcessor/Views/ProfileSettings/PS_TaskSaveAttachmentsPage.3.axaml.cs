@@ -10,8 +10,6 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
 {
     public partial class PS_TaskSaveAttachmentsPage : UserControl
     {
-        private bool _suppressEvents;
-
         // ========== Event Handlers ==========
 
         private void FilterCheck_Changed(object? sender, RoutedEventArgs e)

@@ -21,9 +21,9 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
         // Any value not listed selects index 3.
         MissingFolderCombo.SelectedIndex = options.MissingFolder switch
         {
-            FileCopyOptions.MissingFolderHandling.DontCreateFolder   => 0,
-            FileCopyOptions.MissingFolderHandling.CreateFolder       => 1,
-            FileCopyOptions.MissingFolderHandling.LeaveParentFolder  => 2,
+            FileCopyOptions.MissingFolderHandling.Ignore   => 0,
+            FileCopyOptions.MissingFolderHandling.Create       => 1,
+            FileCopyOptions.MissingFolderHandling.TryCreate  => 2,
             _                                                        => 3
         };
 
@@ -33,9 +33,9 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
         {
             FileExistsAction.Overwrite        => 0,
             FileExistsAction.Skip             => 1,
-            FileExistsAction.ReplaceOlder     => 2,
-            FileExistsAction.AddNewer         => 3,
-            FileExistsAction.AddNameExtension => 4,
+            FileExistsAction.AddDateProcessed     => 2,
+            FileExistsAction.AddNumber         => 3,
+            FileExistsAction.AddDateAndTimeProcessed => 4,
             _                                 => 1
         };
 
@@ -55,11 +55,11 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
                 // CreateInEmailReceivedSubFolder.
                 ts.FileCopyOptions.MissingFolder = cbi.Tag?.ToString() switch
                 {
-                    "dontCreate"     => FileCopyOptions.MissingFolderHandling.DontCreateFolder,
-                    "create"         => FileCopyOptions.MissingFolderHandling.CreateFolder,
-                    "leaveParent"    => FileCopyOptions.MissingFolderHandling.LeaveParentFolder,
-                    "emailSubfolder" => FileCopyOptions.MissingFolderHandling.CreateInEmailReceivedSubFolder,
-                    _                => FileCopyOptions.MissingFolderHandling.CreateInEmailReceivedSubFolder
+                    "dontCreate"     => FileCopyOptions.MissingFolderHandling.Ignore,
+                    "create"         => FileCopyOptions.MissingFolderHandling.Create,
+                    "leaveParent"    => FileCopyOptions.MissingFolderHandling.TryCreate,
+                    "emailSubfolder" => FileCopyOptions.MissingFolderHandling.ReportAsError,
+                    _                => FileCopyOptions.MissingFolderHandling.ReportAsError
                 };
             }
         }
@@ -77,9 +77,9 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
                 {
                     "overwrite"  => FileExistsAction.Overwrite,
                     "skip"       => FileExistsAction.Skip,
-                    "replaceOlder" => FileExistsAction.ReplaceOlder,
-                    "addNewer"   => FileExistsAction.AddNewer,
-                    "addNameExt" => FileExistsAction.AddNameExtension,
+                    "replaceOlder" => FileExistsAction.AddDateProcessed,
+                    "addNewer"   => FileExistsAction.AddNumber,
+                    "addNameExt" => FileExistsAction.AddDateAndTimeProcessed,
                     _            => FileExistsAction.Skip
                 };
             }
@@ -243,8 +243,8 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
         // The localized stop label is matched case-insensitively in either the folder or the name
         // pattern. Only then is the stop-folder panel shown.
         bool usesParentFolderStop =
-            dest.Contains(Localization.Label_ParentFolderStop,   StringComparison.OrdinalIgnoreCase) ||
-            pattern.Contains(Localization.Label_ParentFolderStop, StringComparison.OrdinalIgnoreCase);
+            dest.Contains(Localization.UIStrings.Label_ParentFolderStop,   StringComparison.OrdinalIgnoreCase) ||
+            pattern.Contains(Localization.UIStrings.Label_ParentFolderStop, StringComparison.OrdinalIgnoreCase);
         ParentFolderStopPanel.IsVisible = usesParentFolderStop;
     }
 
@@ -298,7 +298,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
 
             // Inhaltsregel berücksichtigen
             if (task.FileContentExtractionRules is { Active: true } && context.CurrentAttachment is { } att
-                && TextExtractorFilter.IsAllowedExtension(att.FileName, Options.Instance.Filter.FileExtensionsForExtraction))
+                && TextExtractorFilter.IsAllowedExtension(att.FileName, CysaVik.Options.Instance.Filter.FileExtensionsForExtraction))
             {
                 // Content placeholders are resolved only for an active extraction rule on an
                 // attachment whose extension is allowed for extraction. Null content is passed as

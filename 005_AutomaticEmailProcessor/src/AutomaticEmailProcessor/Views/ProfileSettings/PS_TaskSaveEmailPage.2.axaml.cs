@@ -6,7 +6,6 @@ using Avalonia.Interactivity;
 using Avalonia.Threading;
 using AutomaticEmailProcessor.Localization;
 using AutomaticEmailProcessor.ViewModels;
-using AepPaths = AEPShared.Paths;
 
 namespace AutomaticEmailProcessor.Views.ProfileSettings;
 
@@ -193,10 +192,10 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		FileExistsCombo.SelectedIndex = action switch
 		{
 			CysaVik.FileExistsAction.Overwrite => 0,
-			CysaVik.FileExistsAction.CreateNew => 1,
+			CysaVik.FileExistsAction.AddNumber => 1,
 			CysaVik.FileExistsAction.Skip => 2,
-			CysaVik.FileExistsAction.ReturnWithError => 3,
-			CysaVik.FileExistsAction.FileProcessingError => 4,
+			CysaVik.FileExistsAction.AddDateProcessed => 3,
+			CysaVik.FileExistsAction.AddDateAndTimeProcessed => 4,
 			_ => 0
 		};
 		FileExistsSkipHint.IsVisible = (action == CysaVik.FileExistsAction.Skip);
@@ -215,10 +214,10 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		se.FileExistsAction = item.Tag?.ToString() switch
 		{
 			"Overwrite" => CysaVik.FileExistsAction.Overwrite,
-			"CreateNew" => CysaVik.FileExistsAction.CreateNew,
+			"CreateNew" => CysaVik.FileExistsAction.AddNumber,
 			"Skip" => CysaVik.FileExistsAction.Skip,
-			"ReturnWithError" => CysaVik.FileExistsAction.ReturnWithError,
-			"FileProcessingError" => CysaVik.FileExistsAction.FileProcessingError,
+			"ReturnWithError" => CysaVik.FileExistsAction.AddDateProcessed,
+			"FileProcessingError" => CysaVik.FileExistsAction.AddDateAndTimeProcessed,
 			_ => CysaVik.FileExistsAction.Overwrite
 		};
 	}
@@ -237,15 +236,15 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		var item1 = new MenuItem { Header = UIStrings.SA_ZielverzeichnisMussNichtExistieren, Padding = CompactMenuPadding };
 		// The status is still set here although it has no effect while the folder need not exist,
 		// keeping the stored pair consistent with the first menu entry.
-		item1.Click += (_, _) => SetDestFolderMustExist(se, false, CysaVik.TaskProcessStatus.FileProcessingError);
+		item1.Click += (_, _) => SetDestFolderMustExist(se, false, CysaVik.TaskProcessStatus.Error);
 
 		var item2 = new MenuItem { Header = UIStrings.SA_ZielverzeichnisMussExistierenFehler, Padding = CompactMenuPadding };
-		item2.Click += (_, _) => SetDestFolderMustExist(se, true, CysaVik.TaskProcessStatus.FileProcessingError);
+		item2.Click += (_, _) => SetDestFolderMustExist(se, true, CysaVik.TaskProcessStatus.Error);
 
 		var item3 = new MenuItem { Header = UIStrings.SA_ZielverzeichnisMussExistierenKeinTreffer, Padding = CompactMenuPadding };
 		// Processed is the status that UpdateDestFolderMustExistLabel uses to tell this entry
 		// apart from the error entry.
-		item3.Click += (_, _) => SetDestFolderMustExist(se, true, CysaVik.TaskProcessStatus.Processed);
+		item3.Click += (_, _) => SetDestFolderMustExist(se, true, CysaVik.TaskProcessStatus.Success);
 
 		menu.Items.Add(item1);
 		menu.Items.Add(item2);
@@ -270,7 +269,7 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		// error text, which covers values not produced by this menu.
 		if (!se.DestinationFolderMustExist)
 			DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussNichtExistieren;
-		else if (se.ProcessStatusIfDestinationFolderNotExists == CysaVik.TaskProcessStatus.Processed)
+		else if (se.ProcessStatusIfDestinationFolderNotExists == CysaVik.TaskProcessStatus.Success)
 			DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussExistierenKeinTreffer;
 		else
 			DestFolderMustExistButton.Content = UIStrings.SA_ZielverzeichnisMussExistierenFehler;
@@ -286,7 +285,7 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		// unchanged.
 		if (!string.IsNullOrEmpty(path) && DataContext is CysaVik.TaskSettingsSaveEmail se)
 		{
-			se.FullPath_FileName.SetPath(path);
+			se.DestinationFolder = path;
 		}
 	}
 
@@ -296,7 +295,7 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		if (vm == null) return;
 
 		var window = new TextExtractionRulesWindow();
-		window.Configure(CysaVik.TextExtractionRule.ContentTypes.EmailBody);
+		window.Configure(CysaVik.TextExtractionRule.ContentTypes.MessageText);
 		// When no preview e-mail can be loaded, the dialog gets an empty sample text.
 		window.SetSampleExampleText(PlaceholderHelper.LoadPreviewEmail(_profile)?.GetBodyText() ?? string.Empty);
 		window.SetRules(vm.MessageTextExtractionRules.Items);
@@ -322,10 +321,10 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		// ReturnWithError at index 3.
 		MissingFolderCombo.SelectedIndex = options.MissingFolder switch
 		{
-			CysaVik.FileCopyOptions.MissingFolderHandling.CreateFolder => 0,
-			CysaVik.FileCopyOptions.MissingFolderHandling.CreateFolderForEachProfile => 1,
-			CysaVik.FileCopyOptions.MissingFolderHandling.CreateFolderForEachRule => 2,
-			CysaVik.FileCopyOptions.MissingFolderHandling.ReturnWithError => 3,
+			CysaVik.FileCopyOptions.MissingFolderHandling.Create => 0,
+			CysaVik.FileCopyOptions.MissingFolderHandling.TryCreate => 1,
+			CysaVik.FileCopyOptions.MissingFolderHandling.Ignore => 2,
+			CysaVik.FileCopyOptions.MissingFolderHandling.ReportAsError => 3,
 			_ => 3
 		};
 		// CopyFileExistsCombo lists its items in a different order from FileExistsCombo, so these
@@ -333,10 +332,10 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		// show index 1 (Overwrite).
 		CopyFileExistsCombo.SelectedIndex = options.FileExistsAction switch
 		{
-			CysaVik.FileExistsAction.CreateNew => 0,
+			CysaVik.FileExistsAction.AddNumber => 0,
 			CysaVik.FileExistsAction.Overwrite => 1,
-			CysaVik.FileExistsAction.ReturnWithError => 2,
-			CysaVik.FileExistsAction.FileProcessingError => 3,
+			CysaVik.FileExistsAction.AddDateProcessed => 2,
+			CysaVik.FileExistsAction.AddDateAndTimeProcessed => 3,
 			CysaVik.FileExistsAction.Skip => 4,
 			_ => 1
 		};
@@ -386,11 +385,11 @@ public partial class PS_TaskSaveEmailPage : UserControl
 		// missing Tag stores ReturnWithError.
 		se.FileCopyOptions.MissingFolder = item.Tag?.ToString() switch
 		{
-			"CreateFolder" => CysaVik.FileCopyOptions.MissingFolderHandling.CreateFolder,
-			"CreateForProfile" => CysaVik.FileCopyOptions.MissingFolderHandling.CreateFolderForEachProfile,
-			"CreateForRule" => CysaVik.FileCopyOptions.MissingFolderHandling.CreateFolderForEachRule,
-			"ReturnWithError" => CysaVik.FileCopyOptions.MissingFolderHandling.ReturnWithError,
-			_ => CysaVik.FileCopyOptions.MissingFolderHandling.ReturnWithError
+			"CreateFolder" => CysaVik.FileCopyOptions.MissingFolderHandling.Create,
+			"CreateForProfile" => CysaVik.FileCopyOptions.MissingFolderHandling.TryCreate,
+			"CreateForRule" => CysaVik.FileCopyOptions.MissingFolderHandling.Ignore,
+			"ReturnWithError" => CysaVik.FileCopyOptions.MissingFolderHandling.ReportAsError,
+			_ => CysaVik.FileCopyOptions.MissingFolderHandling.ReportAsError
 		};
 	}
 }

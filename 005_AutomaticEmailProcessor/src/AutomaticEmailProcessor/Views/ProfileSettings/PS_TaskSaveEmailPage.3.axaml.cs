@@ -2,7 +2,6 @@ using System;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Threading;
-using AutomaticEmailProcessor.Avalonia;
 
 namespace AutomaticEmailProcessor.Views.ProfileSettings;
 

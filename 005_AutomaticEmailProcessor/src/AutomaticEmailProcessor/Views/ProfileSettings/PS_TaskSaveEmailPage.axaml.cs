@@ -2,12 +2,7 @@ using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
 using Avalonia.Interactivity;
 using CysaVik;
-using AutomaticEmailProcessor.Helpers;
 using AutomaticEmailProcessor.Localization;
-using AutomaticEmailProcessor.Views.Bookmarks;
-using AutomaticEmailProcessor.Views.SettingsEditors;
-using static AutomaticEmailProcessor.Views.SettingsEditors.SettingsBorderAdorner;
-using TaskSaveEmail = AEPShared.TaskSettingsSaveEmail;
 
 namespace AutomaticEmailProcessor.Views.ProfileSettings;
 
@@ -29,7 +24,7 @@ public partial class PS_TaskSaveEmailPage : UserControl
 
         // Update tab headers when data is first loaded into the page
         Loaded += (_, _) => UpdateTabHeaders();
-        DataContextChanged += OnDataContextChanged;
+        DataContextChanged += PS_TaskSaveEmailPage_DataContextChanged;
     }
 
     private void UpdateTabHeaders()
@@ -94,11 +89,11 @@ public partial class PS_TaskSaveEmailPage : UserControl
         // selects Msg.
         FormatCombo.SelectedIndex = format switch
         {
-            TaskSettingsSaveEmail.EmailFileFormat.Msg => 0,
-            TaskSettingsSaveEmail.EmailFileFormat.Eml => 1,
-            TaskSettingsSaveEmail.EmailFileFormat.Txt => 2,
-            TaskSettingsSaveEmail.EmailFileFormat.Html => 3,
-            TaskSettingsSaveEmail.EmailFileFormat.Pdf => 4,
+            TaskSettingsSaveEmail.EmailFileFormat.MSG => 0,
+            TaskSettingsSaveEmail.EmailFileFormat.EML => 1,
+            TaskSettingsSaveEmail.EmailFileFormat.TXT => 2,
+            TaskSettingsSaveEmail.EmailFileFormat.HTML => 3,
+            TaskSettingsSaveEmail.EmailFileFormat.PDF => 4,
             _ => 0
         };
     }
@@ -112,12 +107,12 @@ public partial class PS_TaskSaveEmailPage : UserControl
             // cases exactly; a missing or unknown Tag stores Msg.
             data.FileFormat = item.Tag?.ToString() switch
             {
-                "Msg" => TaskSettingsSaveEmail.EmailFileFormat.Msg,
-                "Eml" => TaskSettingsSaveEmail.EmailFileFormat.Eml,
-                "Txt" => TaskSettingsSaveEmail.EmailFileFormat.Txt,
-                "Html" => TaskSettingsSaveEmail.EmailFileFormat.Html,
-                "Pdf" => TaskSettingsSaveEmail.EmailFileFormat.Pdf,
-                _ => TaskSettingsSaveEmail.EmailFileFormat.Msg
+                "Msg" => TaskSettingsSaveEmail.EmailFileFormat.MSG,
+                "Eml" => TaskSettingsSaveEmail.EmailFileFormat.EML,
+                "Txt" => TaskSettingsSaveEmail.EmailFileFormat.TXT,
+                "Html" => TaskSettingsSaveEmail.EmailFileFormat.HTML,
+                "Pdf" => TaskSettingsSaveEmail.EmailFileFormat.PDF,
+                _ => TaskSettingsSaveEmail.EmailFileFormat.MSG
             };
             // Panel visibility follows the stored format, so the panels always agree with what
             // will be saved, including after the Msg fallback.
@@ -129,9 +124,9 @@ public partial class PS_TaskSaveEmailPage : UserControl
     private void UpdateFormatSpecificPanels(TaskSettingsSaveEmail.EmailFileFormat format)
     {
         // Exactly one panel is visible for each format: Msg/Eml, Pdf, or Txt/Html.
-        MsgEmlPanel.IsVisible = format is TaskSettingsSaveEmail.EmailFileFormat.Msg or TaskSettingsSaveEmail.EmailFileFormat.Eml;
-        PdfPanel.IsVisible = format == TaskSettingsSaveEmail.EmailFileFormat.Pdf;
-        HeaderPanel.IsVisible = format is TaskSettingsSaveEmail.EmailFileFormat.Txt or TaskSettingsSaveEmail.EmailFileFormat.Html;
+        MsgEmlPanel.IsVisible = format is TaskSettingsSaveEmail.EmailFileFormat.MSG or TaskSettingsSaveEmail.EmailFileFormat.EML;
+        PdfPanel.IsVisible = format == TaskSettingsSaveEmail.EmailFileFormat.PDF;
+        HeaderPanel.IsVisible = format is TaskSettingsSaveEmail.EmailFileFormat.TXT or TaskSettingsSaveEmail.EmailFileFormat.HTML;
     }
 
     private void InitPdfOptions(PdfSaveOptions options)
@@ -140,9 +135,9 @@ public partial class PS_TaskSaveEmailPage : UserControl
         // other page format.
         PageFormatCombo.SelectedIndex = options.PageFormat switch
         {
-            PdfSaveOptions.PdfPageFormat.A1 => 1,
-            PdfSaveOptions.PdfPageFormat.A2 => 2,
-            PdfSaveOptions.PdfPageFormat.A3 => 3,
+            PdfSaveOptions.PdfPageFormat.A5 => 1,
+            PdfSaveOptions.PdfPageFormat.Letter => 2,
+            PdfSaveOptions.PdfPageFormat.Legal => 3,
             _ => 0
         };
         // Index 1 stands for Landscape and Keep in these combos; the handlers below test the Tag
@@ -165,9 +160,9 @@ public partial class PS_TaskSaveEmailPage : UserControl
         // PdfOptions.
         data.PdfOptions.PageFormat = format switch
         {
-            "A1" => PdfSaveOptions.PdfPageFormat.A1,
-            "A2" => PdfSaveOptions.PdfPageFormat.A2,
-            "A3" => PdfSaveOptions.PdfPageFormat.A3,
+            "A1" => PdfSaveOptions.PdfPageFormat.A5,
+            "A2" => PdfSaveOptions.PdfPageFormat.Letter,
+            "A3" => PdfSaveOptions.PdfPageFormat.Legal,
             _ => PdfSaveOptions.PdfPageFormat.A4
         };
     }

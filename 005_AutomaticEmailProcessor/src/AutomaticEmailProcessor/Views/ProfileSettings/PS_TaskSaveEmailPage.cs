@@ -27,15 +27,15 @@ public partial class PS_TaskSaveEmailPage : UserControl
             // Each combo item's Tag string is compared with ordinal string equality; a tag that
             // matches none of these, or a missing tag, falls through to Overwrite.
             if (tag == dje_zJGFVKM82_ejd(-1562776244))
-                options.FileExistsAction = FileExistsAction.AddTimestamp;
+                options.FileExistsAction = FileExistsAction.AddDateAndTimeProcessed;
             else if (tag == dje_zJGFVKM82_ejd(-1562776228))
                 options.FileExistsAction = FileExistsAction.Overwrite;
             else if (tag == dje_zJGFVKM82_ejd(-1562776260))
-                options.FileExistsAction = FileExistsAction.Fail;
+                options.FileExistsAction = FileExistsAction.AddDateProcessed;
             else if (tag == dje_zJGFVKM82_ejd(-1562776277))
                 options.FileExistsAction = FileExistsAction.Skip;
             else if (tag == dje_zJGFVKM82_ejd(-1562776135))
-                options.FileExistsAction = FileExistsAction.AddCounter;
+                options.FileExistsAction = FileExistsAction.AddNumber;
             else
                 options.FileExistsAction = FileExistsAction.Overwrite;
         }
@@ -162,13 +162,12 @@ public partial class PS_TaskSaveEmailPage : UserControl
                 ContentPlaceholders.TryGetContentPlaceholders(
                     vm.MessageTextExtractionRules, contentData,
                     out var contentPlaceholders, out _,
-                    TextExtractionRule.ContentTypes.Body
+                    TextExtractionRule.ContentTypes.MessageText
                 );
                 context.ContentPlaceholders = contentPlaceholders;
             }
 
-            // saveDummyFile is passed as true for the preview path computation.
-            PreviewPathTextBox.Text = StorageManager.GetStoragePath(folder, fileName, ext, context, saveDummyFile: true);
+            PreviewPathTextBox.Text = StorageManager.GetStoragePath(folder, fileName, ext, context);
         }
         catch
         {
@@ -223,7 +222,7 @@ public partial class PS_TaskSaveEmailPage : UserControl
         var localPath = files[0].Path.LocalPath;
         // The chosen path is stored with ids replaced by display mapping names so the text box
         // shows user-facing names.
-        vm.ProgramPath = MappingReplacer.ReplaceIdsWithMappingNames(localPath);
+        vm.ExecutionOptions.ProgramFilename = MappingReplacer.ReplaceMappingIdsWithNames(localPath);
     }
 
     private void OnInsertProgramPlaceholder(object? sender, RoutedEventArgs e)
@@ -298,7 +297,7 @@ public partial class PS_TaskSaveEmailPage : UserControl
             foreach (var rule in vm.MessageTextExtractionRules.Items)
             {
                 messageMenu.Items.Add(PlaceholderMenuBuilder.CreateItem(rule.Name,
-                    rule.GetPlaceholderText(TextExtractionRule.ContentTypes.Body), targetTextBox));
+                    rule.GetPlaceholderText(TextExtractionRule.ContentTypes.MessageText), targetTextBox));
             }
 
             menu.Items.Add(messageMenu);
@@ -307,7 +306,7 @@ public partial class PS_TaskSaveEmailPage : UserControl
         menu.Items.Add(new Separator());
         menu.Items.Add(PlaceholderImportMenuBuilder.Build(
             targetTextBox,
-            isFolder ? PlaceholderImportField.SaveEmailFolder : PlaceholderImportField.SaveEmailFileName,
+            isFolder ? PlaceholderImportField.DestinationFolder : PlaceholderImportField.FileName,
             Profiles.LoadCached().List));
 
         menu.ShowAt(anchor);

@@ -1,8 +1,6 @@
 #pragma warning disable 169, 219
 
 using CysaVik;
-using AEPShared.Database;
-using AutomaticEmailProcessor.Views.Dialogs;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
@@ -113,48 +111,6 @@ public partial class PS_TaskSaveToDatabasePage : UserControl
     {
         if (_suppressEvents || DataContext is not TaskSettingsSaveToDatabase s) return;
         AttachmentFilterUiHelper.UpdateEInvoiceType(s.AttachmentFilter.FilterEInvoiceType, EInvoiceTypeCombo);
-    }
-
-    [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.14.0")]
-    [ExcludeFromCodeCoverage]
-    public void InitializeComponent(bool loadXaml = true)
-    {
-        if (loadXaml)
-        {
-            AvaloniaXamlLoader.Load(this);
-        }
-        var nameScope = this.FindNameScope();
-        ConnectionCombo = nameScope?.Find<ComboBox>("ConnectionCombo");
-        FelderTab = nameScope?.Find<TabItem>("FelderTab");
-        FieldListPanel = nameScope?.Find<StackPanel>("FieldListPanel");
-        AnlagenfilterTab = nameScope?.Find<TabItem>("AnlagenfilterTab");
-        FileSizeOperatorCombo = nameScope?.Find<ComboBox>("FileSizeOperatorCombo");
-        FileSizeValue1 = nameScope?.Find<NumericUpDown>("FileSizeValue1");
-        FileSizeUnit1 = nameScope?.Find<ComboBox>("FileSizeUnit1");
-        FileSizeBisLabel = nameScope?.Find<TextBlock>("FileSizeBisLabel");
-        FileSizeValue2 = nameScope?.Find<NumericUpDown>("FileSizeValue2");
-        FileSizeUnit2 = nameScope?.Find<ComboBox>("FileSizeUnit2");
-        EInvoiceOperatorCombo = nameScope?.Find<ComboBox>("EInvoiceOperatorCombo");
-        EInvoiceTypeCombo = nameScope?.Find<ComboBox>("EInvoiceTypeCombo");
-        InlineFilterTab = nameScope?.Find<TabItem>("InlineFilterTab");
-        InlineFileSizeOperatorCombo = nameScope?.Find<ComboBox>("InlineFileSizeOperatorCombo");
-        InlineFileSizeValue1 = nameScope?.Find<NumericUpDown>("InlineFileSizeValue1");
-        InlineFileSizeUnit1 = nameScope?.Find<ComboBox>("InlineFileSizeUnit1");
-        InlineFileSizeBisLabel = nameScope?.Find<TextBlock>("InlineFileSizeBisLabel");
-        InlineFileSizeValue2 = nameScope?.Find<NumericUpDown>("InlineFileSizeValue2");
-        InlineFileSizeUnit2 = nameScope?.Find<ComboBox>("InlineFileSizeUnit2");
-        InlineImageWidthOperatorCombo = nameScope?.Find<ComboBox>("InlineImageWidthOperatorCombo");
-        InlineImageWidthValue1 = nameScope?.Find<NumericUpDown>("InlineImageWidthValue1");
-        InlineImageWidthBisLabel = nameScope?.Find<TextBlock>("InlineImageWidthBisLabel");
-        InlineImageWidthValue2 = nameScope?.Find<NumericUpDown>("InlineImageWidthValue2");
-        InlineImageHeightOperatorCombo = nameScope?.Find<ComboBox>("InlineImageHeightOperatorCombo");
-        InlineImageHeightValue1 = nameScope?.Find<NumericUpDown>("InlineImageHeightValue1");
-        InlineImageHeightBisLabel = nameScope?.Find<TextBlock>("InlineImageHeightBisLabel");
-        InlineImageHeightValue2 = nameScope?.Find<NumericUpDown>("InlineImageHeightValue2");
-        InlineCheckBox = nameScope?.Find<CheckBox>("InlineCheckBox");
-        PrimaryAttachmentOptionalPanel = nameScope?.Find<StackPanel>("PrimaryAttachmentOptionalPanel");
-        PrimaryAttachmentOptionalCheckBox = nameScope?.Find<CheckBox>("PrimaryAttachmentOptionalCheckBox");
-        EntryExistsCombo = nameScope?.Find<ComboBox>("EntryExistsCombo");
     }
 
     private void OnFilterTextChanged(object? sender, TextChangedEventArgs e)

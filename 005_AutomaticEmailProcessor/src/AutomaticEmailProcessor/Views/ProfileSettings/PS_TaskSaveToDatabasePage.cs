@@ -143,7 +143,7 @@ public partial class PS_TaskSaveToDatabasePage : UserControl {
         if (DataContext is not TaskSettingsSaveToDatabase db) return;
 
         var newConnection = new DatabaseConnection { Id = Guid.NewGuid() };
-        var win = new DatabaseConnectionEditWindow(newConnection, isNewConnection: true);
+        var win = new DatabaseConnectionEditWindow(newConnection, isNew: true);
         var parentWindow = TopLevel.GetTopLevel(this) as Window;
         var result = await win.ShowDialog<bool?>(parentWindow!);
 
@@ -169,7 +169,7 @@ public partial class PS_TaskSaveToDatabasePage : UserControl {
         if (_suppressEvents || DataContext is not TaskSettingsSaveToDatabase db) return;
         if (EntryExistsCombo.SelectedItem is ComboBoxItem item) {
             if (int.TryParse(item.Tag?.ToString(), out int val)) {
-                db.EntryExistsOption = val == 0 ? TaskSettingsSaveToDatabase.EntryExistsOptions.Update : TaskSettingsSaveToDatabase.EntryExistsOptions.Insert;
+                db.EntryExistsOption = val == 0 ? TaskSettingsSaveToDatabase.EntryExistsOptions.Overwrite : TaskSettingsSaveToDatabase.EntryExistsOptions.Cancel;
             }
         }
     }

@@ -165,7 +165,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
             parent.Items.Add(new Separator());
             // Every date group ends with a formats submenu tied to its own family, so the same
             // format string can expand differently per group.
-            parent.Items.Add(BuildFormatsSubmenu(t, DatePlaceholderFormat.Family.ReceivedFromEmail));
+            parent.Items.Add(BuildFormatsSubmenu(t, DatePlaceholderFormat.Family.Email));
 
             return parent;
         }
@@ -182,7 +182,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
             parent.Items.Add(CreatePlaceholderMenuItem(UIStrings.PH_JahrVorjahr4, "[%{DtReceived{VMJJJJ-1}}%]", t, 0));
             parent.Items.Add(CreatePlaceholderMenuItem(UIStrings.PH_JahrVorjahr2, "[%{DtReceived{VMjj-1}}%]", t, 0));
             parent.Items.Add(new Separator());
-            parent.Items.Add(BuildFormatsSubmenu(t, DatePlaceholderFormat.Family.PriorMonth));
+            parent.Items.Add(BuildFormatsSubmenu(t, DatePlaceholderFormat.Family.PriorEmailMonth));
 
             return parent;
         }
@@ -197,7 +197,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
             parent.Items.Add(CreatePlaceholderMenuItem(UIStrings.PH_MonatNameKurz, "[%{DtReceived{AMMM}}%]", t, 0));
             parent.Items.Add(CreatePlaceholderMenuItem(UIStrings.PH_Tag, "[%{DtReceived{ATT}}%]", t, 0));
             parent.Items.Add(new Separator());
-            parent.Items.Add(BuildFormatsSubmenu(t, DatePlaceholderFormat.Family.NextWorkday));
+            parent.Items.Add(BuildFormatsSubmenu(t, DatePlaceholderFormat.Family.NextWorkdayAfterEmail));
 
             return parent;
         }
@@ -216,7 +216,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
             parent.Items.Add(CreatePlaceholderMenuItem(UIStrings.PH_Minute, "[%{Now{mm}}%]", t, 0));
             parent.Items.Add(CreatePlaceholderMenuItem(UIStrings.PH_Sekunde, "[%{Now{ss}}%]", t, 0));
             parent.Items.Add(new Separator());
-            parent.Items.Add(BuildFormatsSubmenu(t, DatePlaceholderFormat.Family.Now));
+            parent.Items.Add(BuildFormatsSubmenu(t, DatePlaceholderFormat.Family.Today));
 
             return parent;
         }
@@ -335,7 +335,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
 
             // CSV mappings are listed before simple mappings. The two kinds insert different
             // placeholder keywords built from the mapping name.
-            var csvMappings = Options.Instance?.CSVMappings?.Items;
+            var csvMappings = CysaVik.Options.Instance?.CSVMappings?.Items;
             if (csvMappings != null && csvMappings.Count > 0)
             {
                 foreach (var m in csvMappings)
@@ -345,7 +345,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
                 }
             }
 
-            var simpleMappings = Options.Instance?.SimpleMappings?.Items;
+            var simpleMappings = CysaVik.Options.Instance?.SimpleMappings?.Items;
             if (simpleMappings != null && simpleMappings.Count > 0)
             {
                 // The separator appears only when both kinds of mapping are present.

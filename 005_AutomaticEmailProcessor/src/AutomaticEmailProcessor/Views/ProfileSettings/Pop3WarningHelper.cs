@@ -25,7 +25,7 @@ public static class Pop3WarningHelper
         {
             // Unknown account ids yield null and are skipped rather than ending the search.
             var account = emailAccounts.GetById(monitoredAccount.EmailAccountId);
-            if (account?.ProviderType == EmailProviderType.POP3)
+            if (account?.ProviderType == EmailProviderType.Pop3)
                 return true;
         }
 

@@ -324,7 +324,7 @@ public static class DialogScreenshots
         {
             var criteria = new FilterCriteria
             {
-                Property  = FilterProperty.From_Subject,
+                Property  = FilterProperty.Subject,
                 Operator  = FilterOperator.Contains,
                 TextValue = language == "de" ? "Rechnung" : "invoice",
                 Active    = true
@@ -338,12 +338,12 @@ public static class DialogScreenshots
             // into the next.
             var criteria = new FilterCriteria
             {
-                Property     = FilterProperty.ReceivedDateTime,
-                Operator     = FilterOperator.HourIs,
+                Property     = FilterProperty.Date,
+                Operator     = FilterOperator.NewerThan,
                 DateSettings = new FilterDateSettings
                 {
                     Value      = 30,
-                    Period     = FilterDateSettings.DatePeriod.Minutes
+                    Period     = FilterDateSettings.DatePeriod.Days
                 },
                 Active = true
             };
@@ -354,8 +354,8 @@ public static class DialogScreenshots
         {
             var criteria = new FilterCriteria
             {
-                Property     = FilterProperty.Size,
-                Operator     = FilterOperator.IsLessThan,
+                Property     = FilterProperty.AttachmentSize,
+                Operator     = FilterOperator.LessThan,
                 SizeSettings = new FilterSizeSettings
                 {
                     Value1 = 10,
@@ -372,8 +372,8 @@ public static class DialogScreenshots
         {
             var criteria = new FilterCriteria
             {
-                Property       = FilterProperty.ImportanceLevel,
-                Operator       = FilterOperator.Is,
+                Property       = FilterProperty.Importance,
+                Operator       = FilterOperator.Equals,
                 NumberSettings = new FilterNumberSettings { Value1 = 2 },
                 Active         = true
             };

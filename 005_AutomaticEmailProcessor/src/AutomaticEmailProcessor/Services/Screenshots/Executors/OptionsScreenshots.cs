@@ -1,6 +1,7 @@
 using AutomaticEmailProcessor.ViewModels;
 using AutomaticEmailProcessor.Views;
 using AutomaticEmailProcessor.Services.Screenshots;
+using Avalonia.Controls;
 using CysaVik;
 using System.Linq;
 using System.Threading.Tasks;

@@ -101,8 +101,7 @@ public static class ProfileSettingsScreenshots
                         // Profile settings tabs are gated by window height. When the panel does not fit,
                         // the editor grows and the tab strip scrolls away. Force a fixed height for this
                         // child window so capture uses the same tab layout as the full workbench window.
-                        await mgr.CaptureControlScreenshotAsync(mainGrid, def.GetRelativePath(),
-                            addPadding: true, minHeight: 224);
+                        await mgr.CaptureControlScreenshotAsync(mainGrid, def.GetRelativePath());
                     }
                     else
                     {

@@ -1,0 +1,44 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Headless;
+using Avalonia.Threading;
+using AutomaticEmailProcessor;
+using AutomaticEmailProcessor.ViewModels;
+using AutomaticEmailProcessor.Views;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Starts the GUI's App on Avalonia's headless platform with a desktop lifetime, as
+    /// Program.Main does on a display, and checks that the start-up builds and shows the main
+    /// window with its view model.
+    /// </summary>
+    public class GuiTests
+    {
+        [Fact]
+        public void AppStartsWithMainWindow()
+        {
+            // A fresh, empty app-data folder: the start-up loads options, profiles and accounts
+            // from there and runs in the demo period (no licence key).
+            string home = Path.Combine(Path.GetTempPath(), "aep-guitest-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+
+            var lifetime = new ClassicDesktopStyleApplicationLifetime { ShutdownMode = ShutdownMode.OnExplicitShutdown };
+            AppBuilder.Configure<App>()
+                .UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = true })
+                .SetupWithLifetime(lifetime);
+
+            var mainWindow = Assert.IsType<MainWindow>(lifetime.MainWindow);
+            Assert.IsType<MainWindowViewModel>(mainWindow.DataContext);
+
+            mainWindow.Show();
+            Dispatcher.UIThread.RunJobs();
+
+            Assert.True(mainWindow.IsVisible);
+            Assert.Contains(mainWindow, lifetime.Windows);
+        }
+    }
+}

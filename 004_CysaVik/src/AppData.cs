@@ -44,7 +44,10 @@ namespace CysaVik
 
         public static string GetAppDataDirectory()
         {
-            string directory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppNamePlusVersion);
+            // The screenshot mode points the program at a sandbox folder through AEP_APPDATA_PATH.
+            string directory = Environment.GetEnvironmentVariable("AEP_APPDATA_PATH");
+            if (string.IsNullOrEmpty(directory))
+                directory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppNamePlusVersion);
             Directory.CreateDirectory(directory);
             return directory;
         }

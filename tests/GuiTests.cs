@@ -39,6 +39,9 @@ namespace Tests
 
             Assert.True(mainWindow.IsVisible);
             Assert.Contains(mainWindow, lifetime.Windows);
+
+            // The exit path: ends the processor that the start-up launched.
+            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
         }
     }
 }

@@ -4,25 +4,10 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Each test sees its own app-data folder: application data is moved to a temp folder through
-    /// XDG_CONFIG_HOME (read by Mono on each call) and put back afterwards.
+    /// Each test sees its own app-data folder (<see cref="AppDataTest"/>).
     /// </summary>
-    public class CoreTests : IDisposable
+    public class CoreTests : AppDataTest
     {
-        private readonly string mOldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-
-        public CoreTests()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "CoreTests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mOldConfigHome);
-        }
-
         [Fact]
         public void AppDataPathsLieInTheVersionFolderOfApplicationData()
         {
@@ -40,10 +25,7 @@ namespace Tests
         [Fact]
         public void EmailInfoRoundTripsThroughTheDatabase()
         {
-            var infos = EmailInfos.Instance;
-            infos.EnsureInitialized();
-            // The database of this test's app-data folder (the instance may have opened another).
-            infos.ReloadFromDisk();
+            var infos = TestSupport.OpenEmailInfos();
             Assert.True(infos.PersistenceAvailable);
 
             var accountId = Guid.NewGuid();
@@ -115,8 +97,7 @@ namespace Tests
         [Fact]
         public void FinalPathFollowsTheFileExistsAction()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "CoreTests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
+            string folder = Folder;
             string path = Path.Combine(folder, "a.pdf");
             File.WriteAllText(path, "x");
 

@@ -11,85 +11,17 @@ namespace Tests
     /// save tasks that write PDFs (the mail as PDF with its attachments, attachments converted to
     /// PDF). Each test sees its own app-data folder.
     /// </summary>
-    public class DocumentTests : IDisposable
+    public class DocumentTests : AppDataTest
     {
-        private readonly string mOldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly string mFolder;
-
-        public DocumentTests()
-        {
-            mFolder = Path.Combine(Path.GetTempPath(), "DocumentTests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(mFolder);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(mFolder, "config"));
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mOldConfigHome);
-        }
-
         private static Profile MakeProfile(int id, Guid accountId, params TaskSettings[] tasks)
         {
-            var profile = new Profile();
-            profile.General.Id = id;
-            profile.General.Name = "DocumentTest " + id;
-            profile.General.Active = true;
-            profile.MonitoredAccounts = new List<MonitoredAccount>
-            {
-                new MonitoredAccount { EmailAccountId = accountId, Folders = new List<MonitoredFolder> { new MonitoredFolder("INBOX") } }
-            };
-            foreach (var task in tasks)
-            {
-                task.Active = true;
-                profile.Tasks.List.Add(task);
-            }
-            return profile;
+            return TestSupport.MakeProfile(id, "DocumentTest " + id, accountId, "INBOX", tasks);
         }
 
+        /// <summary>A mail of today (the report lists today's mails).</summary>
         private static (DiscoveredEmail Discovered, EmailMessage Mail) MakeMail(Guid accountId, string subject, params EmailAttachment[] attachments)
         {
-            var mail = new EmailMessage
-            {
-                UniqueId = "7",
-                MessageId = "<" + Guid.NewGuid().ToString("N") + "@example.org>",
-                Subject = subject,
-                TextBody = "Guten Tag,\r\nanbei die Rechnung.",
-                Sender = new EmailAddress("Lieferant", "lieferant@example.org"),
-                To = new List<EmailAddress> { new EmailAddress("Buchhaltung", "buchhaltung@example.org") },
-                SentDate = DateTime.Now.AddMinutes(-2),
-                ReceivedDate = DateTime.Now.AddMinutes(-1),
-                FolderPath = "INBOX",
-                Attachments = attachments.ToList()
-            };
-            var discovered = new DiscoveredEmail
-            {
-                EmailAccountId = accountId,
-                EmailAccountDisplayName = "Test",
-                FolderPath = "INBOX",
-                MessageInfo = new EmailMessageInfo
-                {
-                    UniqueId = mail.UniqueId,
-                    MessageId = mail.MessageId,
-                    Subject = mail.Subject,
-                    ReceivedDate = mail.ReceivedDate,
-                    Sender = mail.Sender
-                }
-            };
-            return (discovered, mail);
-        }
-
-        private static EmailProcessingResult Process(Profile profile, DiscoveredEmail discovered, EmailMessage mail, EmailInfos emailInfos = null)
-        {
-            var processor = new EmailProcessor(emailInfos);
-            return processor.ProcessEmailAsync(discovered, null, mail, new List<Profile> { profile }, new EmailAccounts(),
-                PasswordManager.GetEncryptionPassPhrase()).GetAwaiter().GetResult();
-        }
-
-        /// <summary>The text of a PDF, without blanks.</summary>
-        private static string PdfText(string pdf)
-        {
-            using (var document = UglyToad.PdfPig.PdfDocument.Open(pdf))
-                return string.Concat(document.GetPages().SelectMany(p => p.Letters).Select(l => l.Value)).Replace(" ", "");
+            return TestSupport.MakeMail(accountId, subject, DateTime.Now.AddMinutes(-2), attachments);
         }
 
         private static byte[] MakeXlsx(params string[][] rows)
@@ -164,18 +96,17 @@ namespace Tests
         [Fact]
         public void ExcelReportOfTheRunnerListsTheProcessedMail()
         {
-            string target = Path.Combine(mFolder, "Anhaenge");
+            string target = Path.Combine(Folder, "Anhaenge");
             Directory.CreateDirectory(target);
             var accountId = Guid.NewGuid();
             var profile = MakeProfile(31, accountId, new TaskSettingsSaveAttachments { DestinationFolder = target });
             var (discovered, mail) = MakeMail(accountId, "Bericht Rechnung 4711",
                 new EmailAttachment("rechnung-4711.txt", System.Text.Encoding.UTF8.GetBytes("Rechnung")) { ContentType = "text/plain" });
-            EmailInfos.Instance.EnsureInitialized();
-            EmailInfos.Instance.ReloadFromDisk();
-            EmailProcessingResult result = Process(profile, discovered, mail, EmailInfos.Instance);
+            EmailInfos infos = TestSupport.OpenEmailInfos();
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail, infos);
             // As the runner records a processed mail (RequestManager.OnEmailProcessed).
-            EmailInfos.Instance.AddOrUpdate(EmailInfoFactory.CreateFromProcessingResult(result, EmailInfos.Instance.GetNewId()));
-            string reports = Path.Combine(mFolder, "Berichte");
+            infos.AddOrUpdate(EmailInfoFactory.CreateFromProcessingResult(result, infos.GetNewId()));
+            string reports = Path.Combine(Folder, "Berichte");
 
             ReportGenerator.Instance.GenerateReport(new ReportSettings
             {
@@ -208,7 +139,7 @@ namespace Tests
             const string cii = "<rsm:CrossIndustryInvoice xmlns:rsm=\"urn:un:unece:uncefact:data:standard:CrossIndustryInvoice:100\" xmlns:ram=\"urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:100\" xmlns:udt=\"urn:un:unece:uncefact:data:standard:UnqualifiedDataType:100\">"
                 + "<rsm:ExchangedDocument><ram:ID>RE-4712</ram:ID><ram:IssueDateTime><udt:DateTimeString format=\"102\">20260301</udt:DateTimeString></ram:IssueDateTime></rsm:ExchangedDocument></rsm:CrossIndustryInvoice>";
             var accountId = Guid.NewGuid();
-            var profile = MakeProfile(32, accountId, new TaskSettingsSaveAttachments { DestinationFolder = mFolder });
+            var profile = MakeProfile(32, accountId, new TaskSettingsSaveAttachments { DestinationFolder = Folder });
             profile.Filter.Criteria.Add(new FilterCriteria
             {
                 Property = FilterProperty.EInvoiceType,
@@ -223,16 +154,16 @@ namespace Tests
             var plainPdf = MakeMail(accountId, "Nur PDF", Attachment("brief.pdf", MakePdfWithFile("notiz.xml", Utf8("<notiz>Hallo</notiz>"))));
             var otherXml = MakeMail(accountId, "Nur XML", Attachment("bestellung.xml", Utf8("<Bestellung><ID>B-1</ID></Bestellung>")));
 
-            Assert.True(Process(profile, xRechnung.Discovered, xRechnung.Mail).WasProcessedByAnyProfile);
-            Assert.True(Process(profile, zugferd.Discovered, zugferd.Mail).WasProcessedByAnyProfile);
-            Assert.False(Process(profile, plainPdf.Discovered, plainPdf.Mail).WasProcessedByAnyProfile);
-            Assert.False(Process(profile, otherXml.Discovered, otherXml.Mail).WasProcessedByAnyProfile);
+            Assert.True(TestSupport.Process(profile, xRechnung.Discovered, xRechnung.Mail).WasProcessedByAnyProfile);
+            Assert.True(TestSupport.Process(profile, zugferd.Discovered, zugferd.Mail).WasProcessedByAnyProfile);
+            Assert.False(TestSupport.Process(profile, plainPdf.Discovered, plainPdf.Mail).WasProcessedByAnyProfile);
+            Assert.False(TestSupport.Process(profile, otherXml.Discovered, otherXml.Mail).WasProcessedByAnyProfile);
         }
 
         [Fact]
         public void SaveEmailTaskWritesThePdfWithTheAttachmentsAppendedAndEmbedded()
         {
-            string target = Path.Combine(mFolder, "Mails");
+            string target = Path.Combine(Folder, "Mails");
             Directory.CreateDirectory(target);
             var accountId = Guid.NewGuid();
             var settings = new TaskSettingsSaveEmail { DestinationFolder = target, FileNamePattern = "[Subject]", FileFormat = TaskSettingsSaveEmail.EmailFileFormat.PDF };
@@ -245,14 +176,14 @@ namespace Tests
                 new EmailAttachment("lieferschein.pdf", MakePdf("Lieferschein815")) { ContentType = "application/pdf" },
                 new EmailAttachment("scan.png", MakePng()) { ContentType = "image/png" });
 
-            EmailProcessingResult result = Process(profile, discovered, mail);
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
             var saved = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataSaveEmail>().Single();
             Assert.True(saved.ProcessStatus == TaskProcessStatus.Success, saved.ErrorMessage);
             string pdf = Directory.GetFiles(target, "*.pdf").Single();
-            Assert.Contains("anbeidieRechnung", PdfText(pdf));
-            Assert.Contains("Lieferschein815", PdfText(pdf));
+            Assert.Contains("anbeidieRechnung", TestSupport.PdfText(pdf));
+            Assert.Contains("Lieferschein815", TestSupport.PdfText(pdf));
             using (var document = UglyToad.PdfPig.PdfDocument.Open(pdf))
             {
                 // the mail, the PDF attachment, the image converted to a page
@@ -267,7 +198,7 @@ namespace Tests
         [Fact]
         public void SaveAttachmentsTaskConvertsOfficeAttachmentsToPdf()
         {
-            string target = Path.Combine(mFolder, "Konvertiert");
+            string target = Path.Combine(Folder, "Konvertiert");
             Directory.CreateDirectory(target);
             var accountId = Guid.NewGuid();
             var profile = MakeProfile(34, accountId, new TaskSettingsSaveAttachments
@@ -279,12 +210,12 @@ namespace Tests
                 new EmailAttachment("preisliste.xlsx", MakeXlsx(new[] { "Artikel", "Preis" }, new[] { "Schraube", "0,12" })),
                 new EmailAttachment("anschreiben.rtf", System.Text.Encoding.ASCII.GetBytes(@"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0 Sehr geehrte Damen und Herren\par}")));
 
-            EmailProcessingResult result = Process(profile, discovered, mail);
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
             Assert.Equal(new[] { "anschreiben.pdf", "preisliste.pdf" }, Directory.GetFiles(target).Select(Path.GetFileName).Where(n => !n.Contains(":")).OrderBy(n => n));
-            Assert.Contains("Schraube", PdfText(Path.Combine(target, "preisliste.pdf")));
-            Assert.Contains("SehrgeehrteDamen", PdfText(Path.Combine(target, "anschreiben.pdf")));
+            Assert.Contains("Schraube", TestSupport.PdfText(Path.Combine(target, "preisliste.pdf")));
+            Assert.Contains("SehrgeehrteDamen", TestSupport.PdfText(Path.Combine(target, "anschreiben.pdf")));
         }
     }
 }

@@ -1,8 +1,6 @@
 using CysaVik;
 using MailKit;
-using MailKit.Net.Imap;
 using MailKit.Search;
-using MailKit.Security;
 using MimeKit;
 using Xunit;
 
@@ -14,89 +12,22 @@ namespace Tests
     /// provider connected to the local server for the mail operations (tests/mailserver/start.sh:
     /// 127.0.0.1:10143, test@localhost / secret). Each test sees its own app-data folder.
     /// </summary>
-    public class EngineTests : IDisposable
+    public class EngineTests : AppDataTest
     {
-        private const string ImapHost = "127.0.0.1";
-        private const int ImapPort = 10143;
-        private const string ImapUser = "test@localhost";
-        private const string ImapPassword = "secret";
-
-        private readonly string mOldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly string mFolder;
-
-        public EngineTests()
-        {
-            mFolder = Path.Combine(Path.GetTempPath(), "EngineTests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(mFolder);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(mFolder, "config"));
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", mOldConfigHome);
-        }
-
         private static Profile MakeProfile(int id, Guid accountId, string folder, params TaskSettings[] tasks)
         {
-            var profile = new Profile();
-            profile.General.Id = id;
-            profile.General.Name = "EngineTest " + id;
-            profile.General.Active = true;
-            profile.MonitoredAccounts = new List<MonitoredAccount>
-            {
-                new MonitoredAccount { EmailAccountId = accountId, Folders = new List<MonitoredFolder> { new MonitoredFolder(folder) } }
-            };
-            foreach (var task in tasks)
-            {
-                task.Active = true;
-                profile.Tasks.List.Add(task);
-            }
-            return profile;
+            return TestSupport.MakeProfile(id, "EngineTest " + id, accountId, folder, tasks);
         }
 
         private static (DiscoveredEmail Discovered, EmailMessage Mail) MakeMail(Guid accountId, string subject, params EmailAttachment[] attachments)
         {
-            var mail = new EmailMessage
-            {
-                UniqueId = "7",
-                MessageId = "<" + Guid.NewGuid().ToString("N") + "@example.org>",
-                Subject = subject,
-                TextBody = "Guten Tag,\r\nanbei die Rechnung.",
-                Sender = new EmailAddress("Lieferant", "lieferant@example.org"),
-                To = new List<EmailAddress> { new EmailAddress("Buchhaltung", "buchhaltung@example.org") },
-                SentDate = new DateTime(2026, 3, 1, 9, 0, 0),
-                ReceivedDate = new DateTime(2026, 3, 1, 9, 1, 0),
-                FolderPath = "INBOX",
-                Attachments = attachments.ToList()
-            };
-            var discovered = new DiscoveredEmail
-            {
-                EmailAccountId = accountId,
-                EmailAccountDisplayName = "Test",
-                FolderPath = "INBOX",
-                MessageInfo = new EmailMessageInfo
-                {
-                    UniqueId = mail.UniqueId,
-                    MessageId = mail.MessageId,
-                    Subject = mail.Subject,
-                    ReceivedDate = mail.ReceivedDate,
-                    Sender = mail.Sender
-                }
-            };
-            return (discovered, mail);
-        }
-
-        private static EmailProcessingResult Process(Profile profile, DiscoveredEmail discovered, EmailMessage mail)
-        {
-            var processor = new EmailProcessor(null);
-            return processor.ProcessEmailAsync(discovered, null, mail, new List<Profile> { profile }, new EmailAccounts(),
-                PasswordManager.GetEncryptionPassPhrase()).GetAwaiter().GetResult();
+            return TestSupport.MakeMail(accountId, subject, new DateTime(2026, 3, 1, 9, 0, 0), attachments);
         }
 
         [Fact]
         public void SaveAttachmentsTaskWritesTheAttachmentThroughTheProcessor()
         {
-            string target = Path.Combine(mFolder, "Anhaenge");
+            string target = Path.Combine(Folder, "Anhaenge");
             Directory.CreateDirectory(target);
             var accountId = Guid.NewGuid();
             var profile = MakeProfile(1, accountId, "INBOX", new TaskSettingsSaveAttachments { DestinationFolder = target });
@@ -104,7 +35,7 @@ namespace Tests
             var (discovered, mail) = MakeMail(accountId, "Rechnung 4711",
                 new EmailAttachment("rechnung-4711.txt", content) { ContentType = "text/plain" });
 
-            EmailProcessingResult result = Process(profile, discovered, mail);
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
             string written = Path.Combine(target, "rechnung-4711.txt");
@@ -115,14 +46,13 @@ namespace Tests
         [Fact]
         public void SaveEmailTaskWritesTheMailAsEmlThroughTheProcessor()
         {
-            string target = Path.Combine(mFolder, "Mails");
+            string target = Path.Combine(Folder, "Mails");
             Directory.CreateDirectory(target);
             var accountId = Guid.NewGuid();
-            var profile = MakeProfile(2, accountId, "INBOX",
-                new TaskSettingsSaveEmail { DestinationFolder = target, FileNamePattern = "[Subject]", FileFormat = TaskSettingsSaveEmail.EmailFileFormat.EML });
+            var profile = MakeProfile(2, accountId, "INBOX", TestSupport.SaveEmailAsEmlTask(target));
             var (discovered, mail) = MakeMail(accountId, "Lieferschein 815");
 
-            EmailProcessingResult result = Process(profile, discovered, mail);
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
             string eml = Directory.GetFiles(target, "*.eml").Single();
@@ -132,58 +62,6 @@ namespace Tests
         }
 
         // ---- engine runs against the local IMAP server ----
-
-        private static ImapClient ConnectToServer()
-        {
-            var client = new ImapClient();
-            client.Connect(ImapHost, ImapPort, SecureSocketOptions.None);
-            client.Authenticate(ImapUser, ImapPassword);
-            return client;
-        }
-
-        /// <summary>Delivers a mail into the server's inbox and returns its subject.</summary>
-        private static string DeliverMail(string subjectPrefix, string dispositionNotificationTo = null, string from = "lieferant@example.org", string attachmentName = null)
-        {
-            string subject = subjectPrefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var message = new MimeMessage();
-            message.From.Add(new MailboxAddress("Lieferant", from));
-            message.To.Add(new MailboxAddress("Test", ImapUser));
-            message.Subject = subject;
-            message.Date = DateTimeOffset.Now;
-            message.Body = new TextPart("plain") { Text = "Bitte bearbeiten." };
-            if (attachmentName != null)
-            {
-                var body = new BodyBuilder { TextBody = "Bitte bearbeiten." };
-                body.Attachments.Add(attachmentName, System.Text.Encoding.UTF8.GetBytes("Rechnung"), new ContentType("text", "plain"));
-                message.Body = body.ToMessageBody();
-            }
-            if (dispositionNotificationTo != null)
-                message.Headers.Add("Disposition-Notification-To", dispositionNotificationTo);
-            using (var client = ConnectToServer())
-            {
-                client.Inbox.Append(message, MessageFlags.None);
-                client.Disconnect(true);
-            }
-            return subject;
-        }
-
-        private static EmailAccounts MakeServerAccount(out EmailAccountSettings account)
-        {
-            account = new EmailAccountSettings
-            {
-                DisplayName = "Test IMAP",
-                ProviderType = EmailProviderType.Imap,
-                IncomingServer = ImapHost,
-                IncomingPort = ImapPort,
-                IncomingSecurity = SecurityMode.None,
-                Username = ImapUser,
-                EncryptedPassword = AESEncryption.Encrypt(ImapPassword, PasswordManager.GetEncryptionPassPhrase()),
-                UseImapIdle = false
-            };
-            var accounts = new EmailAccounts();
-            accounts.Add(account);
-            return accounts;
-        }
 
         /// <summary>
         /// What the engine does for one mail of its run: connect the account's provider, fetch the
@@ -225,22 +103,15 @@ namespace Tests
         [Fact]
         public void MarkAsReadTaskSetsTheSeenFlagOnTheServer()
         {
-            string subject = DeliverMail("MarkAsRead");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("MarkAsRead");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(3, account.Id, "INBOX", new TaskSettingsMarkAsRead());
 
             EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
 
             Assert.True(result.WasProcessedByAnyProfile);
-            using (var client = ConnectToServer())
-            {
-                client.Inbox.Open(FolderAccess.ReadOnly);
-                var uids = client.Inbox.Search(SearchQuery.SubjectContains(subject));
-                Assert.Single(uids);
-                var summary = client.Inbox.Fetch(uids, MessageSummaryItems.Flags).Single();
-                Assert.True(summary.Flags.Value.HasFlag(MessageFlags.Seen));
-                client.Disconnect(true);
-            }
+            Assert.Single(FindOnServer("INBOX", subject, out MessageFlags flags));
+            Assert.True(flags.HasFlag(MessageFlags.Seen));
         }
 
         [Fact]
@@ -248,29 +119,22 @@ namespace Tests
         {
             string folderName = "Erledigt";
             EnsureServerFolder(folderName);
-            string subject = DeliverMail("Move");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("Move");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(4, account.Id, "INBOX",
                 new TaskSettingsMoveEmail { EmailAccountId = account.Id, BaseFolder = folderName });
 
             EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile, out EmailMessage mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
-            using (var client = ConnectToServer())
-            {
-                client.Inbox.Open(FolderAccess.ReadOnly);
-                Assert.Empty(client.Inbox.Search(SearchQuery.SubjectContains(subject)));
-                var target = client.GetFolder(folderName);
-                target.Open(FolderAccess.ReadOnly);
-                // Later tasks address the moved mail by the UID the move returned.
-                Assert.Equal(target.Search(SearchQuery.SubjectContains(subject)).Single().Id.ToString(), mail.UniqueId);
-                client.Disconnect(true);
-            }
+            Assert.Empty(FindOnServer("INBOX", subject, out _));
+            // Later tasks address the moved mail by the UID the move returned.
+            Assert.Equal(FindOnServer(folderName, subject, out _).Single().Id.ToString(), mail.UniqueId);
         }
 
         private static void EnsureServerFolder(string folderName)
         {
-            using (var client = ConnectToServer())
+            using (var client = TestSupport.ConnectImap())
             {
                 var personal = client.GetFolder(client.PersonalNamespaces[0]);
                 if (!personal.GetSubfolders().Any(f => f.Name == folderName))
@@ -281,7 +145,7 @@ namespace Tests
 
         private static IList<UniqueId> FindOnServer(string folderName, string subject, out MessageFlags flags)
         {
-            using (var client = ConnectToServer())
+            using (var client = TestSupport.ConnectImap())
             {
                 IMailFolder folder = folderName == "INBOX" ? client.Inbox : client.GetFolder(folderName);
                 folder.Open(FolderAccess.ReadOnly);
@@ -292,11 +156,23 @@ namespace Tests
             }
         }
 
+        /// <summary>The one mail of the server's inbox with the subject.</summary>
+        private static MimeMessage LoadFromInbox(string subject)
+        {
+            using (var client = TestSupport.ConnectImap())
+            {
+                client.Inbox.Open(FolderAccess.ReadOnly);
+                MimeMessage message = client.Inbox.GetMessage(client.Inbox.Search(SearchQuery.SubjectContains(subject)).Single());
+                client.Disconnect(true);
+                return message;
+            }
+        }
+
         [Fact]
         public void FlagEmailTaskSetsTheFlaggedFlagOnTheServer()
         {
-            string subject = DeliverMail("Flag");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("Flag");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(5, account.Id, "INBOX", new TaskSettingsFlagEmail { SetFlag = true });
 
             EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
@@ -310,8 +186,8 @@ namespace Tests
         public void DeleteEmailTaskMovesTheMailToTheTrashOnTheServer()
         {
             EnsureServerFolder("Papierkorb");
-            string subject = DeliverMail("Delete");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("Delete");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(6, account.Id, "INBOX", new TaskSettingsDeleteEmail { TrashFolder = "Papierkorb" });
 
             EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
@@ -326,8 +202,8 @@ namespace Tests
         {
             string folderName = "Kopien";
             EnsureServerFolder(folderName);
-            string subject = DeliverMail("Copy");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("Copy");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(7, account.Id, "INBOX",
                 new TaskSettingsCopyEmail { EmailAccountId = account.Id, BaseFolder = folderName, FlagCopy = true });
 
@@ -344,8 +220,8 @@ namespace Tests
         [Fact]
         public void AddSubjectPrefixTaskChangesTheSubjectOnTheServer()
         {
-            string subject = DeliverMail("Prefix");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("Prefix");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(8, account.Id, "INBOX", new TaskSettingsAddSubjectPrefix { Prefix = "[Erledigt] " });
 
             EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
@@ -357,17 +233,13 @@ namespace Tests
         [Fact]
         public void ForwardTaskSendsTheMailThroughTheSmtpServer()
         {
-            string subject = DeliverMail("Forward");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
-            account.OutgoingServer = ImapHost;
-            account.OutgoingPort = 10025;
-            account.OutgoingSecurity = SecurityMode.None;
-            account.UseIncomingCredentialsForOutgoing = false;
-            account.OutgoingFromAddress = ImapUser;
+            string subject = TestSupport.DeliverMail("Forward");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
+            TestSupport.UseSmtpServer(account);
             var profile = MakeProfile(9, account.Id, "INBOX", new TaskSettingsForward
             {
                 EmailAccountId = account.Id,
-                Recipients = new List<string> { ImapUser },
+                Recipients = new List<string> { TestSupport.User },
                 SubjectPrefix = "WG: "
             });
 
@@ -375,12 +247,7 @@ namespace Tests
 
             Assert.True(result.WasProcessedByAnyProfile);
             // The SMTP server delivers into the same inbox.
-            IList<UniqueId> forwarded = new List<UniqueId>();
-            for (int i = 0; i < 20 && forwarded.Count == 0; i++)
-            {
-                forwarded = FindOnServer("INBOX", "WG: " + subject, out _);
-                if (forwarded.Count == 0) Thread.Sleep(250);
-            }
+            IList<UniqueId> forwarded = Poll(() => FindOnServer("INBOX", "WG: " + subject, out _), f => f.Count > 0);
             Assert.Single(forwarded);
         }
 
@@ -388,13 +255,9 @@ namespace Tests
         public void ReplyTaskSendsTheReplyToTheSenderThroughTheSmtpServer()
         {
             // The mail comes from this inbox's address, so the reply lands in it.
-            string subject = DeliverMail("Reply", null, ImapUser);
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
-            account.OutgoingServer = ImapHost;
-            account.OutgoingPort = 10025;
-            account.OutgoingSecurity = SecurityMode.None;
-            account.UseIncomingCredentialsForOutgoing = false;
-            account.OutgoingFromAddress = ImapUser;
+            string subject = TestSupport.DeliverMail("Reply", from: TestSupport.User);
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
+            TestSupport.UseSmtpServer(account);
             var reply = new TaskSettingsReply();
             reply.ReplyIfAttachmentIsMissing.Active = true;
             reply.ReplyIfAttachmentIsMissing.ReplyText = "Bitte senden Sie den Anhang.";
@@ -405,22 +268,17 @@ namespace Tests
             Assert.True(result.WasProcessedByAnyProfile);
             Assert.DoesNotContain(result.ProfileResults.SelectMany(r => r.TaskResults), t => t.ProcessStatus == TaskProcessStatus.Error);
             // The original and the reply (its subject carries the original's).
-            IList<UniqueId> found = new List<UniqueId>();
-            for (int i = 0; i < 20 && found.Count < 2; i++)
-            {
-                found = FindOnServer("INBOX", subject, out _);
-                if (found.Count < 2) Thread.Sleep(250);
-            }
+            IList<UniqueId> found = Poll(() => FindOnServer("INBOX", subject, out _), f => f.Count >= 2);
             Assert.Equal(2, found.Count);
         }
 
         [Fact]
         public void SaveAttachmentsWithReplacementPutsALinkInPlaceOfTheAttachmentOnTheServer()
         {
-            string target = Path.Combine(mFolder, "Ersetzt");
+            string target = Path.Combine(Folder, "Ersetzt");
             Directory.CreateDirectory(target);
-            string subject = DeliverMail("Replace", null, "lieferant@example.org", "rechnung.txt");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("Replace", attachmentName: "rechnung.txt");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(17, account.Id, "INBOX",
                 new TaskSettingsSaveAttachments { DestinationFolder = target, ReplaceExtractedAttachments = true });
 
@@ -428,20 +286,14 @@ namespace Tests
 
             Assert.True(result.WasProcessedByAnyProfile);
             Assert.Contains(result.ProfileResults.SelectMany(r => r.TaskResults), t => t is TaskDataReplaceAttachments && t.ProcessStatus == TaskProcessStatus.Success);
-            using (var client = ConnectToServer())
-            {
-                client.Inbox.Open(FolderAccess.ReadOnly);
-                MimeMessage replaced = client.Inbox.GetMessage(client.Inbox.Search(SearchQuery.SubjectContains(subject)).Single());
-                string link = replaced.Attachments.OfType<MimePart>().Single().FileName;
-                Assert.Equal("rechnung.txt" + AttachmentReplacementManager.cAttachmentLinkExtension, link);
-                client.Disconnect(true);
-            }
+            string link = LoadFromInbox(subject).Attachments.OfType<MimePart>().Single().FileName;
+            Assert.Equal("rechnung.txt" + AttachmentReplacementManager.cAttachmentLinkExtension, link);
         }
 
         [Fact]
         public void SaveAttachmentsWithPostponedReplacementSchedulesTheReplacement()
         {
-            string target = Path.Combine(mFolder, "Spaeter");
+            string target = Path.Combine(Folder, "Spaeter");
             Directory.CreateDirectory(target);
             var accountId = Guid.NewGuid();
             var profile = MakeProfile(20, accountId, "INBOX",
@@ -449,7 +301,7 @@ namespace Tests
             var (discovered, mail) = MakeMail(accountId, "Ersetzen in drei Tagen",
                 new EmailAttachment("lieferschein.txt", System.Text.Encoding.UTF8.GetBytes("Lieferschein")) { ContentType = "text/plain" });
 
-            EmailProcessingResult result = Process(profile, discovered, mail);
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
             // Read back from the store the way the profile settings page lists it.
@@ -463,37 +315,21 @@ namespace Tests
         [Fact]
         public void PostponedReplacementIsDoneByTheHousekeepingOfTheEngineOnceDue()
         {
-            string target = Path.Combine(mFolder, "Faellig");
+            string target = Path.Combine(Folder, "Faellig");
             Directory.CreateDirectory(target);
-            string subject = DeliverMail("Postponed", null, "lieferant@example.org", "lieferschein.txt");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("Postponed", attachmentName: "lieferschein.txt");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(21, account.Id, "INBOX",
                 new TaskSettingsSaveAttachments { DestinationFolder = target, ReplaceExtractedAttachments = true, ReplacementPostponementDays = 3 });
             var profiles = new List<Profile> { profile };
             ProcessServerMail(subject, accounts, account, profile);
-            string passphrase = PasswordManager.GetEncryptionPassPhrase();
-            EmailInfos.Instance.EnsureInitialized();
-            EmailInfos.Instance.ReloadFromDisk();
-            // Built as the runner builds it (RequestManager.CreateEngine), with its clock four days on.
-            var engine = new EmailProcessingEngine(
-                new EmailWatcher(EmailInfos.Instance, () => accounts, passphrase, type => EmailProviderFactory.CreateProvider(type)),
-                new EmailProcessor(EmailInfos.Instance), () => accounts, passphrase,
-                type => EmailProviderFactory.CreateProvider(type),
-                getProcessingOptions: () => new OptionsProcessing(),
-                getBusinessHours: () => new OptionsBusinessHours(),
-                getActiveProfiles: () => profiles,
-                getAllProfiles: () => profiles,
-                getNow: () => DateTime.Now.AddDays(4));
+            // The engine's clock four days on.
+            EmailProcessingEngine engine = TestSupport.NewEngine(accounts, profiles, () => DateTime.Now.AddDays(4));
 
             engine.RunHousekeepingAsync(CancellationToken.None).GetAwaiter().GetResult();
 
-            using (var client = ConnectToServer())
-            {
-                client.Inbox.Open(FolderAccess.ReadOnly);
-                MimeMessage replaced = client.Inbox.GetMessage(client.Inbox.Search(SearchQuery.SubjectContains(subject)).Single());
-                Assert.Equal("lieferschein.txt" + AttachmentReplacementManager.cAttachmentLinkExtension, replaced.Attachments.OfType<MimePart>().Single().FileName);
-                client.Disconnect(true);
-            }
+            MimeMessage replaced = LoadFromInbox(subject);
+            Assert.Equal("lieferschein.txt" + AttachmentReplacementManager.cAttachmentLinkExtension, replaced.Attachments.OfType<MimePart>().Single().FileName);
             var storage = new ScheduledAttachmentReplacements();
             storage.Initialize();
             Assert.DoesNotContain(storage.GetAll(), e => e.ProfileId == 21);
@@ -502,29 +338,12 @@ namespace Tests
         [Fact]
         public void ReprocessRunOfTheEngineRunsTheTasksOfTheRequestedMail()
         {
-            string subject = DeliverMail("Reprocess");
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
+            string subject = TestSupport.DeliverMail("Reprocess");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
             var profile = MakeProfile(10, account.Id, "INBOX", new TaskSettingsMarkAsRead());
             var profiles = new List<Profile> { profile };
-            string passphrase = PasswordManager.GetEncryptionPassPhrase();
-            EmailInfos.Instance.EnsureInitialized();
-            EmailInfos.Instance.ReloadFromDisk();
-            // Built as the runner builds it (RequestManager.CreateEngine).
-            var engine = new EmailProcessingEngine(
-                new EmailWatcher(EmailInfos.Instance, () => accounts, passphrase, type => EmailProviderFactory.CreateProvider(type)),
-                new EmailProcessor(EmailInfos.Instance), () => accounts, passphrase,
-                type => EmailProviderFactory.CreateProvider(type),
-                getProcessingOptions: () => new OptionsProcessing(),
-                getBusinessHours: () => new OptionsBusinessHours(),
-                getActiveProfiles: () => profiles,
-                getAllProfiles: () => profiles);
-            string uid;
-            using (var client = ConnectToServer())
-            {
-                client.Inbox.Open(FolderAccess.ReadOnly);
-                uid = client.Inbox.Search(SearchQuery.SubjectContains(subject)).Single().Id.ToString();
-                client.Disconnect(true);
-            }
+            EmailProcessingEngine engine = TestSupport.NewEngine(accounts, profiles);
+            string uid = FindOnServer("INBOX", subject, out _).Single().Id.ToString();
             var request = new ReprocessRequest { EmailAccountId = account.Id, FolderPath = "INBOX", UniqueId = uid, Subject = subject };
 
             ReprocessRunResult run = engine.RunReprocessAsync(new List<ReprocessRequest> { request }, CancellationToken.None).GetAwaiter().GetResult();
@@ -539,29 +358,14 @@ namespace Tests
         [Fact]
         public void FullRunOfTheEngineSavesANewMailOfTheInbox()
         {
-            string target = Path.Combine(mFolder, "Lauf");
+            string target = Path.Combine(Folder, "Lauf");
             Directory.CreateDirectory(target);
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
-            var profile = MakeProfile(15, account.Id, "INBOX",
-                new TaskSettingsSaveEmail { DestinationFolder = target, FileNamePattern = "[Subject]", FileFormat = TaskSettingsSaveEmail.EmailFileFormat.EML });
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(15, account.Id, "INBOX", TestSupport.SaveEmailAsEmlTask(target));
             var profiles = new List<Profile> { profile };
-            string passphrase = PasswordManager.GetEncryptionPassPhrase();
-            EmailInfos.Instance.EnsureInitialized();
-            EmailInfos.Instance.ReloadFromDisk();
-            // Built as the runner builds it (RequestManager.CreateEngine).
-            var engine = new EmailProcessingEngine(
-                new EmailWatcher(EmailInfos.Instance, () => accounts, passphrase, type => EmailProviderFactory.CreateProvider(type)),
-                new EmailProcessor(EmailInfos.Instance), () => accounts, passphrase,
-                type => EmailProviderFactory.CreateProvider(type),
-                getProcessingOptions: () => new OptionsProcessing(),
-                getBusinessHours: () => new OptionsBusinessHours(),
-                getActiveProfiles: () => profiles,
-                getAllProfiles: () => profiles);
-            // The first run of a folder only indexes the mails that are already there.
-            engine.ProcessEmailsAsync(ProcessingRunType.FullCheck, CancellationToken.None).GetAwaiter().GetResult();
-            string subject = DeliverMail("Lauf");
+            EmailProcessingEngine engine = TestSupport.NewEngine(accounts, profiles);
 
-            ProcessingRunResult run = engine.ProcessEmailsAsync(ProcessingRunType.FullCheck, CancellationToken.None).GetAwaiter().GetResult();
+            ProcessingRunResult run = TestSupport.RunOverNewInboxMail(engine, "Lauf", out string subject);
 
             Assert.Empty(run.AccountErrors);
             Assert.Equal(1, run.TotalEmailsMatched);
@@ -589,12 +393,11 @@ namespace Tests
             return null;
         }
 
-        /// <summary>The text of a printed PDF, without blanks (the printer places words glyph by glyph).</summary>
+        /// <summary>The text of a printed PDF, without blanks.</summary>
         private static string PrintedText(string pdf)
         {
             Assert.NotNull(pdf);
-            using (var document = UglyToad.PdfPig.PdfDocument.Open(pdf))
-                return string.Concat(document.GetPages().SelectMany(p => p.Letters).Select(l => l.Value)).Replace(" ", "");
+            return TestSupport.PdfText(pdf);
         }
 
         [Fact]
@@ -605,7 +408,7 @@ namespace Tests
             var profile = MakeProfile(18, accountId, "INBOX", new TaskSettingsPrintMessage());
             var (discovered, mail) = MakeMail(accountId, "Druck Nachricht");
 
-            EmailProcessingResult result = Process(profile, discovered, mail);
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
             var printed = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataPrintMessage>().Single();
@@ -622,7 +425,7 @@ namespace Tests
             var (discovered, mail) = MakeMail(accountId, "Druck Anhang",
                 new EmailAttachment("lieferschein.txt", System.Text.Encoding.UTF8.GetBytes("Lieferschein 815")) { ContentType = "text/plain" });
 
-            EmailProcessingResult result = Process(profile, discovered, mail);
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
             Assert.True(result.WasProcessedByAnyProfile);
             var printed = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataPrintAttachments>().Single();
@@ -637,11 +440,7 @@ namespace Tests
         /// </summary>
         private static System.Net.HttpListener StartWebServer(string answer, List<string> requestedPaths, out string baseUrl)
         {
-            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            baseUrl = "http://127.0.0.1:" + port + "/";
+            baseUrl = "http://127.0.0.1:" + TestSupport.FreePort() + "/";
             var listener = new System.Net.HttpListener();
             listener.Prefixes.Add(baseUrl);
             listener.Start();
@@ -667,7 +466,7 @@ namespace Tests
             var requested = new List<string>();
             using (var server = StartWebServer("Lieferschein-Inhalt", requested, out string baseUrl))
             {
-                string target = Path.Combine(mFolder, "Downloads");
+                string target = Path.Combine(Folder, "Downloads");
                 Directory.CreateDirectory(target);
                 var accountId = Guid.NewGuid();
                 var profile = MakeProfile(11, accountId, "INBOX",
@@ -675,7 +474,7 @@ namespace Tests
                 var (discovered, mail) = MakeMail(accountId, "Download");
                 mail.TextBody = "Ihr Lieferschein: " + baseUrl + "lieferschein-815.txt";
 
-                EmailProcessingResult result = Process(profile, discovered, mail);
+                EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
                 Assert.True(result.WasProcessedByAnyProfile);
                 Assert.Contains("/lieferschein-815.txt", requested);
@@ -695,7 +494,7 @@ namespace Tests
                 var (discovered, mail) = MakeMail(accountId, "Bitte bestätigen");
                 mail.TextBody = "Bitte bestätigen Sie: " + baseUrl + "confirm?id=4711";
 
-                EmailProcessingResult result = Process(profile, discovered, mail);
+                EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
 
                 Assert.True(result.WasProcessedByAnyProfile);
                 Assert.Contains("/confirm", requested);
@@ -706,13 +505,9 @@ namespace Tests
         [Fact]
         public void SendReadReceiptTaskSendsTheReceiptThroughTheSmtpServer()
         {
-            string subject = DeliverMail("Receipt", ImapUser);
-            EmailAccounts accounts = MakeServerAccount(out EmailAccountSettings account);
-            account.OutgoingServer = ImapHost;
-            account.OutgoingPort = 10025;
-            account.OutgoingSecurity = SecurityMode.None;
-            account.UseIncomingCredentialsForOutgoing = false;
-            account.OutgoingFromAddress = ImapUser;
+            string subject = TestSupport.DeliverMail("Receipt", dispositionNotificationTo: TestSupport.User);
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
+            TestSupport.UseSmtpServer(account);
             var profile = MakeProfile(14, account.Id, "INBOX", new TaskSettingsSendReadReceipt());
             int mailsBefore = CountInbox();
 
@@ -721,24 +516,36 @@ namespace Tests
             Assert.True(result.WasProcessedByAnyProfile);
             Assert.DoesNotContain(result.ProfileResults.SelectMany(r => r.TaskResults), t => t.ProcessStatus == TaskProcessStatus.Error);
             // The receipt goes to the requesting address, which is this inbox.
-            int mailsAfter = mailsBefore;
-            for (int i = 0; i < 20 && mailsAfter == mailsBefore; i++)
-            {
-                mailsAfter = CountInbox();
-                if (mailsAfter == mailsBefore) Thread.Sleep(250);
-            }
+            int mailsAfter = Poll(CountInbox, n => n != mailsBefore);
             Assert.Equal(mailsBefore + 1, mailsAfter);
         }
 
         private static int CountInbox()
         {
-            using (var client = ConnectToServer())
+            using (var client = TestSupport.ConnectImap())
             {
                 client.Inbox.Open(FolderAccess.ReadOnly);
                 int count = client.Inbox.Count;
                 client.Disconnect(true);
                 return count;
             }
+        }
+
+        /// <summary>
+        /// Reads the server up to 20 times, a quarter second apart, until <paramref name="done"/>
+        /// holds of what it read (mails sent through SMTP arrive a little later); returns the last read.
+        /// </summary>
+        private static T Poll<T>(Func<T> read, Func<T, bool> done)
+        {
+            T value = default;
+            for (int i = 0; i < 20; i++)
+            {
+                value = read();
+                if (done(value))
+                    break;
+                Thread.Sleep(250);
+            }
+            return value;
         }
     }
 }

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using AlvoVel;
 using CysaVik;
 using Xunit;
@@ -11,31 +9,17 @@ namespace Tests
     /// (log database reset) handled through RequestManager. Each test works in its own app-data
     /// folder (XDG_CONFIG_HOME under Mono).
     /// </summary>
-    public class RunnerTests : IDisposable
+    public class RunnerTests : AppDataTest
     {
-        private readonly string _previousConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly string _configHome = Path.Combine(Path.GetTempPath(), "runner-tests-" + Guid.NewGuid().ToString("N"));
-
         public RunnerTests()
         {
-            Directory.CreateDirectory(_configHome);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _configHome);
-            Profiles.InvalidateCache();
-            EmailAccounts.InvalidateCache();
             IPCData.ShutDownProcesses = false;
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _previousConfigHome);
-            Profiles.InvalidateCache();
-            EmailAccounts.InvalidateCache();
         }
 
         [Fact]
         public void RunOnceReachesOnlyTheAccountsOfTheNamedProfile()
         {
-            int closedPort = GetClosedPort();
+            int closedPort = TestSupport.FreePort();
             var accountA = NewImapAccount("Konto A", closedPort);
             var accountB = NewImapAccount("Konto B", closedPort);
             var accounts = new EmailAccounts();
@@ -44,8 +28,8 @@ namespace Tests
             accounts.Save();
 
             var profiles = new Profiles();
-            profiles.List.Add(NewProfile(1, "Profil A", accountA.Id));
-            profiles.List.Add(NewProfile(2, "Profil B", accountB.Id));
+            profiles.List.Add(TestSupport.MakeProfile(1, "Profil A", accountA.Id, "INBOX"));
+            profiles.List.Add(TestSupport.MakeProfile(2, "Profil B", accountB.Id, "INBOX"));
             profiles.Save();
 
             new RequestManager().RunOnce(new List<string> { "Profil B" });
@@ -58,40 +42,20 @@ namespace Tests
         [Fact]
         public void LogDbResetRequestOfTheGuiClearsTheLogDatabase()
         {
-            EmailInfos.Instance.EnsureInitialized();
-            // The database of this test's app-data folder (the instance may have opened another).
-            EmailInfos.Instance.ReloadFromDisk();
+            EmailInfos infos = TestSupport.OpenEmailInfos();
             string messageId = "<" + Guid.NewGuid().ToString("N") + "@runner.test>";
-            EmailInfos.Instance.AddOrUpdate(new EmailInfo { Id = EmailInfos.Instance.GetNewId(), MessageId = messageId, Subject = "Runner test" });
-            Assert.True(EmailInfos.Instance.TryGetEmailInfoByMessageId(messageId, out _));
+            infos.AddOrUpdate(new EmailInfo { Id = infos.GetNewId(), MessageId = messageId, Subject = "Runner test" });
+            Assert.True(infos.TryGetEmailInfoByMessageId(messageId, out _));
 
             // What the GUI (LogDbResetManager) sets
             IPCData.LogDbResetFinished = false;
             IPCData.RequestLogDbReset = true;
 
-            var requestManager = new RequestManager();
-            var runner = Task.Run(() => requestManager.RunAutonomous());
-            var until = DateTime.UtcNow.AddSeconds(60);
-            while (!IPCData.LogDbResetFinished && DateTime.UtcNow < until && !runner.IsCompleted)
-                Thread.Sleep(100);
-            bool finished = IPCData.LogDbResetFinished;
-
-            IPCData.ShutDownProcesses = true;
-            Assert.True(runner.Wait(TimeSpan.FromSeconds(60)));
-            IPCData.ShutDownProcesses = false;
+            bool finished = TestSupport.RunAutonomousUntil(() => IPCData.LogDbResetFinished, 60);
 
             Assert.True(finished);
             Assert.False(IPCData.RequestLogDbReset);
-            Assert.False(EmailInfos.Instance.TryGetEmailInfoByMessageId(messageId, out _));
-        }
-
-        private static int GetClosedPort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            Assert.False(infos.TryGetEmailInfoByMessageId(messageId, out _));
         }
 
         private static EmailAccountSettings NewImapAccount(string name, int port)
@@ -106,18 +70,6 @@ namespace Tests
                 Username = name,
                 EncryptedPassword = "x",
             };
-        }
-
-        private static Profile NewProfile(int id, string name, Guid accountId)
-        {
-            var profile = new Profile();
-            profile.General.Id = id;
-            profile.General.Name = name;
-            profile.General.Active = true;
-            var monitored = new MonitoredAccount { EmailAccountId = accountId };
-            monitored.Folders.Add(new MonitoredFolder("INBOX"));
-            profile.MonitoredAccounts.Add(monitored);
-            return profile;
         }
     }
 }

@@ -769,21 +769,43 @@ namespace CysaVik
         }
 
         // Opens the key for each access and closes it again: under Mono a key that stays open keeps
-        // its values cached, so the writes of another process would not be seen.
+        // its values cached, so the writes of another process would not be seen. Mono keeps a key
+        // in one file that each write rewrites whole, so the processes take turns through a lock
+        // file; otherwise one would overwrite a value the other has just written.
         private static object ReadRegistryValue(string keyName, string valueName, object defaultValue)
         {
             RegistryKey hive = keyName.StartsWith("HKEY_LOCAL_MACHINE") ? Registry.LocalMachine : Registry.CurrentUser;
+            using (OpenRegistryLock())
             using (RegistryKey key = hive.OpenSubKey(keyName.Substring(keyName.IndexOf('\\') + 1)))
                 return key == null ? null : key.GetValue(valueName, defaultValue);
         }
         private static void WriteRegistryValue(string keyName, string valueName, string value, RegistryValueKind kind)
         {
             RegistryKey hive = keyName.StartsWith("HKEY_LOCAL_MACHINE") ? Registry.LocalMachine : Registry.CurrentUser;
+            using (OpenRegistryLock())
             using (RegistryKey key = hive.CreateSubKey(keyName.Substring(keyName.IndexOf('\\') + 1)))
             {
                 key.SetValue(valueName, value, kind);
                 key.Flush();
             }
+        }
+        private static FileStream OpenRegistryLock()
+        {
+            string lockPath = Path.Combine(AppData.GetTempDirectory(), "IPCData.lock");
+            for (int i = 0; i < 100; i++)
+            {
+                try
+                {
+                    return new FileStream(lockPath, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose);
+                }
+                catch (IOException)
+                {
+                    Thread.Sleep(20);
+                }
+            }
+            // Left behind by a process that ended while holding it.
+            File.Delete(lockPath);
+            return null;
         }
         private static string GetValue(string valueName)
         {

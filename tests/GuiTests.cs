@@ -15,17 +15,13 @@ namespace Tests
     /// Program.Main does on a display, and checks that the start-up builds and shows the main
     /// window with its view model.
     /// </summary>
-    public class GuiTests
+    public class GuiTests : AppDataTest
     {
         [Fact]
         public void AppStartsWithMainWindow()
         {
-            // A fresh, empty app-data folder: the start-up loads options, profiles and accounts
-            // from there and runs in the demo period (no licence key).
-            string home = Path.Combine(Path.GetTempPath(), "aep-guitest-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-
+            // A fresh, empty app-data folder (AppDataTest): the start-up loads options, profiles
+            // and accounts from there and runs in the demo period (no licence key).
             var lifetime = new ClassicDesktopStyleApplicationLifetime { ShutdownMode = ShutdownMode.OnExplicitShutdown };
             AppBuilder.Configure<App>()
                 .UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = true })

@@ -6,7 +6,7 @@
 /// </summary>
 public static class dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd
 {
-    public static string dje_zDHGKQT3G_ejd(int id) => "#" + id;
+    public static string dje_zDHGKQT3G_ejd(int id) => StringDecryptor.Decrypt(id);
 }
 
 namespace CysaVik
@@ -30,32 +30,32 @@ namespace CysaVik
 /// </summary>
 public static class StringTable
 {
-    public static string Get(int id) => "#" + id;
+    public static string Get(int id) => StringDecryptor.Decrypt(id);
 }
 
 public static class EncryptedStrings
 {
-    public static string Get(int id) => "#" + id;
+    public static string Get(int id) => StringDecryptor.Decrypt(id);
 }
 
 public static class EncodedStrings
 {
-    public static string Get(int id) => "#" + id;
+    public static string Get(int id) => StringDecryptor.Decrypt(id);
 }
 
 public static class StringDecoder
 {
-    public static string Decode(int id) => "#" + id;
+    public static string Decode(int id) => StringDecryptor.Decrypt(id);
 }
 
 public static class ProtectedStrings
 {
-    public static string Get(int id) => "#" + id;
+    public static string Get(int id) => StringDecryptor.Decrypt(id);
 }
 
 public static class SharedStringM2
 {
-    public static string dje_zDHGKQT3G_ejd(int id) => "#" + id;
+    public static string dje_zDHGKQT3G_ejd(int id) => StringDecryptor.Decrypt(id);
 }
 
 namespace CysaVik
@@ -65,12 +65,12 @@ namespace CysaVik
     /// </summary>
     internal static class dje_zKLAAMP37K3567Q6CMLV6P4XVDUZAFFT29A_ejd
     {
-        internal static string dje_z3REK7M6R_ejd(int id) => "#" + id;
+        internal static string dje_z3REK7M6R_ejd(int id) => StringDecryptor.Decrypt(id);
     }
 
     internal static class dje_zYKPYS7HW7356CLPJT7CDCHT7SUL5LXQSSQ_ejd
     {
-        internal static string dje_zMH746X6T_ejd(int id) => "#" + id;
+        internal static string dje_zMH746X6T_ejd(int id) => StringDecryptor.Decrypt(id);
     }
 
     // Header parts of the resource classes that have no resource data in the tree: the resource

@@ -7,7 +7,7 @@
 /// </summary>
 public static class Tx
 {
-    public static string T(int id) => "#" + id;
+    public static string T(int id) => StringDecryptor.Decrypt(id);
 
     public static string ConstructorsErsetzung => nameof(ConstructorsErsetzung);
 }

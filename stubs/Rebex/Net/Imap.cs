@@ -447,37 +447,13 @@ namespace Rebex.Net
         }
 
         /// <summary>Moves messages between folders; failures the server reports come back in the result.</summary>
-        public async Task<ImapCopyResult> MoveMessageAsync(string sourceFolder, string destinationFolder, string[] uniqueIds, CancellationToken cancellationToken)
-        {
-            var result = new ImapCopyResult { DestinationPath = destinationFolder };
-            try
-            {
-                if (Folder != sourceFolder)
-                    await SelectFolderAsync(sourceFolder).ConfigureAwait(false);
-                var destination = await _client.GetFolderAsync(destinationFolder, cancellationToken).ConfigureAwait(false);
-                result.DestinationPath = destination.FullName;
-                await Selected.MoveToAsync(uniqueIds.Select(ToUid).ToList(), destination, cancellationToken).ConfigureAwait(false);
-                result.Success = true;
-            }
-            catch (FolderNotFoundException)
-            {
-                result.Status = 9;
-            }
-            catch (Exception ex) when (ex is ImapCommandException || ex.InnerException is ImapCommandException)
-            {
-                string text = (ex as ImapCommandException ?? (ImapCommandException)ex.InnerException!).ResponseText ?? ex.Message;
-                string upper = text.ToUpperInvariant();
-                result.Status = upper.Contains("NONEXISTENT") || upper.Contains("TRYCREATE") ? 9
-                    : upper.Contains("READ-ONLY") ? 11
-                    : upper.Contains("OVERQUOTA") || upper.Contains("QUOTA") ? 12
-                    : upper.Contains("NOPERM") ? 13
-                    : 0;
-            }
-            result.RecentStatus = result.Status;
-            return result;
-        }
+        public Task<ImapCopyResult> MoveMessageAsync(string sourceFolder, string destinationFolder, string[] uniqueIds, CancellationToken cancellationToken)
+            => TransferMessagesAsync(sourceFolder, destinationFolder, uniqueIds, move: true, cancellationToken);
 
-        public async Task<ImapCopyResult> CopyMessageAsync(string sourceFolder, string destinationFolder, string[] uniqueIds, CancellationToken cancellationToken)
+        public Task<ImapCopyResult> CopyMessageAsync(string sourceFolder, string destinationFolder, string[] uniqueIds, CancellationToken cancellationToken)
+            => TransferMessagesAsync(sourceFolder, destinationFolder, uniqueIds, move: false, cancellationToken);
+
+        private async Task<ImapCopyResult> TransferMessagesAsync(string sourceFolder, string destinationFolder, string[] uniqueIds, bool move, CancellationToken cancellationToken)
         {
             var result = new ImapCopyResult { DestinationPath = destinationFolder };
             try
@@ -486,7 +462,11 @@ namespace Rebex.Net
                     await SelectFolderAsync(sourceFolder).ConfigureAwait(false);
                 var destination = await _client.GetFolderAsync(destinationFolder, cancellationToken).ConfigureAwait(false);
                 result.DestinationPath = destination.FullName;
-                await Selected.CopyToAsync(uniqueIds.Select(ToUid).ToList(), destination, cancellationToken).ConfigureAwait(false);
+                var uids = uniqueIds.Select(ToUid).ToList();
+                if (move)
+                    await Selected.MoveToAsync(uids, destination, cancellationToken).ConfigureAwait(false);
+                else
+                    await Selected.CopyToAsync(uids, destination, cancellationToken).ConfigureAwait(false);
                 result.Success = true;
             }
             catch (FolderNotFoundException)

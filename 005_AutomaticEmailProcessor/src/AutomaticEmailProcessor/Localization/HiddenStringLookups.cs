@@ -1,5 +1,3 @@
-using System.Globalization;
-
 // Stand-ins for the lookups of hidden strings that UIStrings and a few views call. Their string
 // tables are not in the tree; a number gives neutral text made from the number itself ("#<id>").
 // Nothing is decoded.
@@ -10,7 +8,7 @@ namespace AutomaticEmailProcessor.Localization
     {
         public static string Decode(int id)
         {
-            return "#" + id.ToString(CultureInfo.InvariantCulture);
+            return StringDecryptor.Decrypt(id);
         }
     }
 
@@ -18,7 +16,7 @@ namespace AutomaticEmailProcessor.Localization
     {
         public static string Get(int id)
         {
-            return "#" + id.ToString(CultureInfo.InvariantCulture);
+            return StringDecryptor.Decrypt(id);
         }
     }
 }
@@ -29,7 +27,7 @@ namespace AutomaticEmailProcessor
     {
         public static string dje_zJGFVKM82_ejd(int id)
         {
-            return "#" + id.ToString(CultureInfo.InvariantCulture);
+            return StringDecryptor.Decrypt(id);
         }
     }
 }

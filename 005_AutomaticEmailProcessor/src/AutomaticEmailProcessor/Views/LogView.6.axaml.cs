@@ -9,11 +9,6 @@ namespace AutomaticEmailProcessor.Views;
 
 public partial class LogView : UserControl
 {
-	public LogView()
-	{
-		InitializeComponent();
-	}
-
 	/// <summary>
 	/// Baut die Darstellung eines einzelnen Log-Eintrags
 	/// </summary>

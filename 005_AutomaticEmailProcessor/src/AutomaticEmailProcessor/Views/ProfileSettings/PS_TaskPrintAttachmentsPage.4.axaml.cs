@@ -11,28 +11,6 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings;
 
 public partial class PS_TaskPrintAttachmentsPage : UserControl
 {
-  #region Constructor
-
-  public PS_TaskPrintAttachmentsPage()
-  {
-    InitializeComponent();
-
-    // The handler runs on every attach, so the password box text is pushed into the zip options
-    // each time the page is shown. A null box text is passed as an empty string. Nothing happens
-    // if the DataContext isn't print-attachment settings.
-    this.AttachedToVisualTree += (s2, e2) =>
-    {
-      // Update zip options password when attached
-      if (this.DataContext is TaskSettingsPrintAttachments a_tp)
-      {
-        a_tp.ZipOptions.SetPassword(this.ZipPasswordBox.Text ?? string.Empty);
-      }
-    };
-  }
-  #endregion Constructor
-
-  // -------------------------------------------------------------------------
-
   #region onclick methods
 
   private async void OnPrintToFileFolderBrowseClick(object sender, EventArgs e)

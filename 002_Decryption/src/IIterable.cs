@@ -6,7 +6,7 @@ internal interface IIterable
     IIterator GetIterator();
 }
 
-internal interface IIterator
+public interface IIterator
 {
     bool MoveNext();
     object GetCurrent();

@@ -10,3 +10,15 @@ public static class StringDecryptor
 		return "#" + id.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 }
+
+/// <summary>
+/// Stand-in for the hidden string table of the v1 licence check (Version1/LManager.cs), which is
+/// not in the tree: the same neutral text as StringDecryptor.Decrypt. Nothing is decoded.
+/// </summary>
+internal static class LicenseM
+{
+	internal static string GetString(int id)
+	{
+		return StringDecryptor.Decrypt(id);
+	}
+}

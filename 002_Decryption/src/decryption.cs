@@ -1,4 +1,4 @@
-internal interface IResettable {
+public interface IResettable {
     void Reset();
 }
 

@@ -12,18 +12,6 @@ interface IResettable
     void Reset();
 }
 
-interface ISequenceCursor<T> :
-    IIterator,
-    IResettable
-{
-
-    /// <summary>
-    /// Hides the object-returning Current so typed callers get T.
-    /// </summary>
-    new T Current();
-
-}
-
 interface IIterable
 {
     IIterator GetIterator();

@@ -22,7 +22,3 @@ internal interface ICursor2
 
 	void Reset();
 }
-internal interface IReleasable
-{
-	void Release();
-}

@@ -22,11 +22,11 @@ static class Program
 		try
 		{
 			// Setup error log
-			IXDEVOShared.ErrorLog.Instance.ApplicationName = IXDEVOShared.ErrorLog.ApplicationNames.BrateVia;
+			CysaVik.ErrorLog.Instance.ApplicationName = CysaVik.ErrorLog.ApplicationNames.BrateVia;
 
 
 			// Setup current culture
-			string language = IXDEVOShared.Options.Instance.General.Language.Equals("fra") ? "fr-FR" : "en-GB";
+			string language = CysaVik.Options.Instance.General.Language.Equals("fra") ? "fr-FR" : "en-GB";
 			System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(language);
 			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(language);
 
@@ -39,7 +39,7 @@ static class Program
 		{
 			// Exceptions caught here are only logged; no message is shown and Run returns
 			// normally.
-			IXDEVOShared.ErrorLog.Instance.Add(new IXDEVOShared.ErrorLogItem(ex, string.Empty));
+			CysaVik.ErrorLog.Instance.Add(new CysaVik.ErrorLogItem(ex, string.Empty));
 		}
 	}
 
@@ -47,14 +47,14 @@ static class Program
 	static void AppDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
 	{
 		// ExceptionObject may be a non-Exception object, in which case null is passed.
-		IXDEVOShared.ErrorLog.WriteErrorReport(e.ExceptionObject as Exception);
+		CysaVik.ErrorLog.WriteErrorReport(e.ExceptionObject as Exception);
 		MessageBox.Show(BrateVia.Properties.Resources.EXCEPTION_MAIN_MESSAGE, BrateVia.Properties.Resources.EXCEPTION_MAIN_CAPTION, MessageBoxButtons.OK);
 		Application.Exit();
 	}
 
 	static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
 	{
-		IXDEVOShared.ErrorLog.WriteErrorReport(e.Exception);
+		CysaVik.ErrorLog.WriteErrorReport(e.Exception);
 		// Cancel keeps the application running after the report is written.
 		if (MessageBox.Show(BrateVia.Properties.Resources.EXCEPTION_MAIN_MESSAGE, BrateVia.Properties.Resources.EXCEPTION_MAIN_CAPTION, MessageBoxButtons.OKCancel) == DialogResult.OK)
 		{

@@ -37,7 +37,12 @@ namespace CysaVik
             /// <summary>
             /// PostProcessor (= IXDEVOPostprocessing).
             /// </summary>
-            PostProcessor
+            PostProcessor,
+
+            /// <summary>
+            /// BrateVia, the link delegator (001_part).
+            /// </summary>
+            BrateVia
         }
 
         private const string cFileName = "ErrorLog_{0}.json";

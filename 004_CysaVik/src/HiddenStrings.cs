@@ -58,6 +58,34 @@ public static class SharedStringM2
     public static string dje_zDHGKQT3G_ejd(int id) => StringDecryptor.Decrypt(id);
 }
 
+public static class ResourceKeys
+{
+    public static string GetKey(int id) => StringDecryptor.Decrypt(id);
+    public static string dje_zZDL3L7PH_ejd(int id) => StringDecryptor.Decrypt(id);
+    public static string dje_zXR42BLK4_ejd(int id) => StringDecryptor.Decrypt(id);
+}
+
+public static class ResourceStringDecoder
+{
+    public static string GetString(int id) => StringDecryptor.Decrypt(id);
+}
+
+public static class StringResolver
+{
+    public static string LookupString(int id) => StringDecryptor.Decrypt(id);
+}
+
+// Culture fields of the string tables' header parts (null: the thread's UI culture).
+internal sealed partial class ResourceStrings
+{
+    internal static System.Globalization.CultureInfo dje_zU6RAM8QSJEY5332_ejd;
+}
+
+internal sealed partial class LocalizedStrings
+{
+    internal static System.Globalization.CultureInfo dje_z4ACCCBY3P4K4VEZ_ejd;
+}
+
 namespace CysaVik
 {
     /// <summary>

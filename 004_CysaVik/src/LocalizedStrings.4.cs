@@ -34,10 +34,9 @@ internal sealed partial class LocalizedStrings {
         // The manager is built only when none is cached, so the base name lookup and the
         // construction happen once rather than on every string fetch.
         if (object.ReferenceEquals(resourceManager, null)) {
-            // The base name comes from ResourceKeys rather than a literal, and it must match the
-            // embedded .resources name in this assembly. If it does not, construction still
-            // succeeds, but every later GetString throws MissingManifestResourceException.
-            global::System.Resources.ResourceManager manager = new global::System.Resources.ResourceManager(ResourceKeys.dje_zXR42BLK4_ejd(1622946273), typeof(LocalizedStrings).Assembly);
+            // No .resources data is in this assembly: the key-name manager gives each key's name
+            // as its text.
+            global::System.Resources.ResourceManager manager = new global::CysaVik.KeyNameResourceManager(ResourceKeys.dje_zXR42BLK4_ejd(1622946273), typeof(LocalizedStrings).Assembly);
             // The manager is stored only after it is fully constructed, so callers never see a
             // half-built field.
             resourceManager = manager;

@@ -5,64 +5,7 @@
 // class via a tool like ResGen or Visual Studio.
 // To add or remove a member, edit your .ResX file then rerun ResGen
 // with the /str option, or rebuild your VS project.
-[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-internal sealed class LocalizedStrings {
-    
-    /// <summary>
-    /// Shared by all accessors and built only once, on first use, by GetResourceManager; nothing
-    /// assigns it elsewhere, so it is never rebuilt after that.
-    /// </summary>
-    private static global::System.Resources.ResourceManager resourceManager;
-    
-    /// <summary>
-    /// Null means "no override"; ResourceManager.GetString then uses the calling thread's
-    /// CurrentUICulture, so the same accessor can return different languages on different threads.
-    /// </summary>
-    private static global::System.Globalization.CultureInfo resourceCulture;
-    
-    /// <summary>
-    /// Every member is static; this constructor exists only so the type can be instantiated, and an
-    /// instance holds no state of its own.
-    /// </summary>
-    internal LocalizedStrings() {
-    }
-    
-    /// <summary>
-    ///   Returns the cached ResourceManager instance used by this class.
-    /// </summary>
-    internal static global::System.Resources.ResourceManager GetResourceManager() {
-        // Lazily created on first call without a lock; two threads racing here may each build a
-        // ResourceManager, and the last assignment wins, which is harmless because both read the
-        // same embedded resources.
-        if (object.ReferenceEquals(resourceManager, null)) {
-            // The base name is decoded at run time and must match the embedded resource's root
-            // name in this assembly; if it does not, lookups throw
-            // MissingManifestResourceException on first use rather than here.
-            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringDecoder.Decode(-806069105), typeof(LocalizedStrings).Assembly);
-            resourceManager = temp;
-        }
-        return resourceManager;
-    }
-    
-    /// <summary>
-    ///   Overrides the current thread's CurrentUICulture property for all
-    ///   resource lookups using this strongly typed resource class.
-    /// </summary>
-    internal static global::System.Globalization.CultureInfo GetCulture() {
-        // Returns null until SetCulture is called with a culture; while it is null, lookups follow
-        // the calling thread's CurrentUICulture.
-        return resourceCulture;
-    }
-    
-    /// <summary>
-    /// Sets the culture for every later lookup through this class, across all threads, because the
-    /// field is static. Passing null restores lookup by the calling thread's CurrentUICulture.
-    /// </summary>
-    internal static void SetCulture(global::System.Globalization.CultureInfo culture) {
-        resourceCulture = culture;
-    }
-    
+internal sealed partial class LocalizedStrings {
     /// <summary>
     /// Each accessor decodes its resource key on every call and looks it up under resourceCulture;
     /// when no string exists under that key for the culture or any of its fallback parents,

@@ -28,10 +28,9 @@ internal sealed partial class ResourceStrings {
     /// </summary>
     internal static global::System.Resources.ResourceManager GetResourceManager() {
         if (resourceManager == null) {
-            // The base name comes from ResourceKeys rather than a literal, so it must match the
-            // embedded resource's base name exactly or every GetString call below fails to find
-            // the resource set.
-            resourceManager = new global::System.Resources.ResourceManager(ResourceKeys.dje_zZDL3L7PH_ejd(1836807535), typeof(ResourceStrings).Assembly);
+            // No .resources data is in this assembly: the key-name manager gives each key's name
+            // as its text.
+            resourceManager = new global::CysaVik.KeyNameResourceManager(ResourceKeys.dje_zZDL3L7PH_ejd(1836807535), typeof(ResourceStrings).Assembly);
         }
         return resourceManager;
     }

@@ -5,26 +5,7 @@
 // class via a tool like ResGen or Visual Studio.
 // To add or remove a member, edit your .ResX file then rerun ResGen
 // with the /str option, or rebuild your VS project.
-[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
 internal sealed partial class ResourceStrings {
-    
-    private static global::System.Resources.ResourceManager resourceManager;
-    
-    private static global::System.Globalization.CultureInfo resourceCulture;
-    
-    internal ResourceStrings() {
-    }
-    
-    /// <summary>
-    ///   Returns the cached ResourceManager instance used by this class.
-    /// </summary>
-    internal static global::System.Resources.ResourceManager GetResourceManager() {
-        if ((resourceManager == null)) {
-            resourceManager = new global::System.Resources.ResourceManager(StringDecoder.GetString(-361120615), typeof(ResourceStrings).Assembly);
-        }
-        return resourceManager;
-    }
     
     /// <summary>
     ///   Returns the culture that overrides the current thread's CurrentUICulture property for all
@@ -43,286 +24,286 @@ internal sealed partial class ResourceStrings {
     }
     
     internal static string GetText001() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119883), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119883), resourceCulture);
     }
     
     internal static string GetText002() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119899), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119899), resourceCulture);
     }
     
     internal static string GetText003() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119921), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119921), resourceCulture);
     }
     
     internal static string GetText004() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119976), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119976), resourceCulture);
     }
     
     internal static string GetText005() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119772), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119772), resourceCulture);
     }
     
     internal static string GetText006() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119787), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119787), resourceCulture);
     }
     
     internal static string GetText007() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119805), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119805), resourceCulture);
     }
     
     internal static string GetText008() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119837), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119837), resourceCulture);
     }
     
     internal static string GetText009() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361119858), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361119858), resourceCulture);
     }
     
     internal static string GetText010() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120133), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120133), resourceCulture);
     }
     
     internal static string GetText011() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120149), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120149), resourceCulture);
     }
     
     internal static string GetText012() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120161), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120161), resourceCulture);
     }
     
     internal static string GetText013() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120189), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120189), resourceCulture);
     }
     
     internal static string GetText014() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120218), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120218), resourceCulture);
     }
     
     internal static string GetText015() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120239), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120239), resourceCulture);
     }
     
     internal static string GetText016() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120008), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120008), resourceCulture);
     }
     
     internal static string GetText017() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120041), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120041), resourceCulture);
     }
     
     internal static string GetText018() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120071), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120071), resourceCulture);
     }
     
     internal static string GetText019() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120096), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120096), resourceCulture);
     }
     
     internal static string GetText020() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120114), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120114), resourceCulture);
     }
     
     internal static string GetText021() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121424), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121424), resourceCulture);
     }
     
     internal static string GetText022() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121452), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121452), resourceCulture);
     }
     
     internal static string GetText023() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121461), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121461), resourceCulture);
     }
     
     internal static string GetText024() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121513), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121513), resourceCulture);
     }
     
     internal static string GetText025() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121284), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121284), resourceCulture);
     }
     
     internal static string GetText026() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121308), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121308), resourceCulture);
     }
     
     internal static string GetText027() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121317), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121317), resourceCulture);
     }
     
     internal static string GetText028() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121335), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121335), resourceCulture);
     }
     
     internal static string GetText029() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121356), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121356), resourceCulture);
     }
     
     internal static string GetText030() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121374), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121374), resourceCulture);
     }
     
     internal static string GetText031() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121403), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121403), resourceCulture);
     }
     
     internal static string GetText032() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121679), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121679), resourceCulture);
     }
     
     internal static string GetText033() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121699), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121699), resourceCulture);
     }
     
     internal static string GetText034() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121720), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121720), resourceCulture);
     }
     
     internal static string GetText035() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121744), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121744), resourceCulture);
     }
     
     internal static string GetText036() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121780), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121780), resourceCulture);
     }
     
     internal static string GetText037() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121550), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121550), resourceCulture);
     }
     
     internal static string GetText038() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121568), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121568), resourceCulture);
     }
     
     internal static string GetText039() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121583), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121583), resourceCulture);
     }
     
     internal static string GetText040() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121601), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121601), resourceCulture);
     }
     
     internal static string GetText041() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121628), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121628), resourceCulture);
     }
     
     internal static string GetText042() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120911), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120911), resourceCulture);
     }
     
     internal static string GetText043() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120944), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120944), resourceCulture);
     }
     
     internal static string GetText044() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120995), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120995), resourceCulture);
     }
     
     internal static string GetText045() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120778), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120778), resourceCulture);
     }
     
     internal static string GetText046() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120796), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120796), resourceCulture);
     }
     
     internal static string GetText047() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120828), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120828), resourceCulture);
     }
     
     internal static string GetText048() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120861), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120861), resourceCulture);
     }
     
     internal static string GetText049() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361120893), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361120893), resourceCulture);
     }
     
     internal static string GetText050() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121186), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121186), resourceCulture);
     }
     
     internal static string GetText051() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121240), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121240), resourceCulture);
     }
     
     internal static string GetText052() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121277), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121277), resourceCulture);
     }
     
     internal static string GetText053() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121030), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121030), resourceCulture);
     }
     
     internal static string GetText054() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121052), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121052), resourceCulture);
     }
     
     internal static string GetText055() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121073), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121073), resourceCulture);
     }
     
     internal static string GetText056() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121108), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121108), resourceCulture);
     }
     
     internal static string GetText057() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361121137), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361121137), resourceCulture);
     }
     
     internal static string GetText058() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122435), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122435), resourceCulture);
     }
     
     internal static string GetText059() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122452), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122452), resourceCulture);
     }
     
     internal static string GetText060() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122481), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122481), resourceCulture);
     }
     
     internal static string GetText061() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122513), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122513), resourceCulture);
     }
     
     internal static string GetText062() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122551), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122551), resourceCulture);
     }
     
     internal static string GetText063() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122315), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122315), resourceCulture);
     }
     
     internal static string GetText064() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122325), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122325), resourceCulture);
     }
     
     internal static string GetText065() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122359), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122359), resourceCulture);
     }
     
     internal static string GetText066() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122374), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122374), resourceCulture);
     }
     
     internal static string GetText067() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122396), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122396), resourceCulture);
     }
     
     internal static string GetText068() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122411), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122411), resourceCulture);
     }
     
     internal static string GetText069() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122425), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122425), resourceCulture);
     }
     
     internal static string GetText070() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122700), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122700), resourceCulture);
     }
     
     internal static string GetText071() {
-        return GetResourceManager().GetString(StringDecoder.GetString(-361122720), resourceCulture);
+        return GetResourceManager().GetString(StringDecoder.Decode(-361122720), resourceCulture);
     }
 }

@@ -137,6 +137,14 @@ namespace CysaVik
             resourceMan ??= new KeyNameResourceManager(typeof(InvoiceResources).FullName, typeof(InvoiceResources).Assembly);
     }
 
+    internal sealed partial class dje_zDVPMSK5C5YQFB3ACTG5YS2Z5BXNA_ejd
+    {
+        private static System.Resources.ResourceManager resourceMan;
+        internal static System.Globalization.CultureInfo dje_zQ4RJ96KC63J9ZR2_ejd;
+        internal static System.Resources.ResourceManager dje_z3WP5PTTDAJFGY9A_ejd() =>
+            resourceMan ??= new KeyNameResourceManager(typeof(dje_zDVPMSK5C5YQFB3ACTG5YS2Z5BXNA_ejd).FullName, typeof(dje_zDVPMSK5C5YQFB3ACTG5YS2Z5BXNA_ejd).Assembly);
+    }
+
     internal sealed partial class dje_z5UTE2HMDPW2UK7P8TRY9J6N8UY9A_ejd
     {
         private static System.Resources.ResourceManager resourceMan;
@@ -154,5 +162,49 @@ namespace CysaVik.Localization
         internal static System.Globalization.CultureInfo dje_z2U8A86X7P4ZAMP2_ejd;
         internal static System.Resources.ResourceManager GetResourceManager() =>
             resourceMan ??= new KeyNameResourceManager(typeof(Resources).FullName, typeof(Resources).Assembly);
+    }
+}
+
+namespace CysaVik.Resources
+{
+    internal sealed partial class Resources
+    {
+        private static System.Resources.ResourceManager resourceMan;
+        internal static System.Globalization.CultureInfo dje_zJY7PPMB2YQHQVLA_ejd;
+        internal static System.Resources.ResourceManager dje_zCFWKWD34UVZPZTA_ejd() =>
+            resourceMan ??= new KeyNameResourceManager(typeof(Resources).FullName, typeof(Resources).Assembly);
+    }
+}
+
+namespace Codeproject.AnotherView.View_Resources
+{
+    internal sealed partial class Resources
+    {
+        private static System.Resources.ResourceManager resourceMan;
+        internal static System.Globalization.CultureInfo dje_zJY7PPMB2YQHQVLA_ejd;
+        internal static System.Resources.ResourceManager dje_zCFWKWD34UVZPZTA_ejd() =>
+            resourceMan ??= new CysaVik.KeyNameResourceManager(typeof(Resources).FullName, typeof(Resources).Assembly);
+    }
+}
+
+namespace zIXDEVOService
+{
+    internal sealed partial class dje_zDVPMSK5C5YQFB3ACTG5YS2Z5BXNA_ejd
+    {
+        private static System.Resources.ResourceManager resourceMan;
+        internal static System.Globalization.CultureInfo dje_zQ4RJ96KC63J9ZR2_ejd;
+        internal static System.Resources.ResourceManager dje_z3WP5PTTDAJFGY9A_ejd() =>
+            resourceMan ??= new CysaVik.KeyNameResourceManager(typeof(dje_zDVPMSK5C5YQFB3ACTG5YS2Z5BXNA_ejd).FullName, typeof(dje_zDVPMSK5C5YQFB3ACTG5YS2Z5BXNA_ejd).Assembly);
+    }
+}
+
+namespace zIXDEVOService.dje_z
+{
+    /// <summary>
+    /// Hidden-key lookup of the resource slice in zIXDEVOService; returns "#" + key.
+    /// </summary>
+    internal static class dje_zYKPYS7HW7356CLPJT7CDCHT7SUL5LXQSSQ_ejd
+    {
+        internal static string dje_zMH746X6T_ejd(int id) => StringDecryptor.Decrypt(id);
     }
 }

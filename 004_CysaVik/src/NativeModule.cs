@@ -7,7 +7,7 @@ internal sealed partial class NativeModule {
     /// <summary>
     /// Invoked once per recorded item during Release, while the library is still loaded.
     /// </summary>
-    public HandleOnlyIntCallback OnItem;
+    public NativeCallbacks.HandleOnlyIntCallback OnItem;
     /// <summary>
     /// Declared with an int return because the Win32 BOOL is four bytes. Only zero versus nonzero
     /// carries meaning.

@@ -92,6 +92,24 @@ namespace CysaVik
         public const string TRANSFER_DIR = "EmailInfosTransfer";
     }
 
+    /// <summary>
+    /// Table of the obfuscator's embedded assemblies ("target|name|name:..."); no such table is in the
+    /// tree, so the text is the key's name and names no assembly.
+    /// </summary>
+    internal static class ClassResources
+    {
+        internal static string OwnString => nameof(OwnString);
+    }
+
+    /// <summary>
+    /// Loader of the obfuscator's embedded assemblies; none is embedded, so it finds none and the
+    /// caller loads the assembly by name.
+    /// </summary>
+    internal static class ZZZ_Utils_GetSpecialTextOfllford41W0DutyDutyDutyReloaded
+    {
+        internal static System.Reflection.Assembly GetOutdatedLoadOfAssemblyWillBeNotUsed(string name) => null;
+    }
+
     internal static class SharedConstants
     {
         /// <summary>

@@ -26,7 +26,7 @@ namespace CysaVik {
         /// </summary>
         internal static global::System.Resources.ResourceManager GetResourceManager() {
             if (object.ReferenceEquals(resourceMan, null)) {
-                global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringDecryptor.Decrypt(2049785411), typeof(SharedResources).Assembly);
+                global::System.Resources.ResourceManager temp = new KeyNameResourceManager(StringDecryptor.Decrypt(2049785411), typeof(SharedResources).Assembly);
                 resourceMan = temp;
             }
             return resourceMan;

@@ -12,7 +12,7 @@ internal static extern int FreeLibrary(nint module);
 /// <summary>
 /// Release treats IntPtr.Zero in Handle as holding no library.
 /// </summary>
-public ItemCallback Notify;public nint Handle;private List<int> queuedValues;
+public NativeCallbacks.ItemCallback Notify;public nint Handle;private List<int> queuedValues;
 /// <summary>
 /// The value is only stored here. Notify receives it later, when Release runs, in insertion order.
 /// Duplicates are kept and reported once each.

@@ -45,13 +45,9 @@ namespace MyOrganisation.WinnersInvestPortal.Properties {
                 // and each store one, and the last store wins. Both look up the same base name in
                 // the same assembly, so either instance returns the same strings.
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    // The base name must match the manifest name of the embedded .resources file,
-                    // which is the project's default namespace plus the folder and file name of
-                    // the .resx. If the namespace or the .resx file is renamed without
-                    // regenerating this class, construction still succeeds, but the first
-                    // GetString call throws MissingManifestResourceException, because no neutral
-                    // resources can be found in this assembly.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("MyOrganisation.WinnersInvestPortal.Properties.Resources", typeof(Resources).Assembly);
+                    // No .resources data is in this assembly: the key-name manager gives each
+                    // key's name as its text.
+                    global::System.Resources.ResourceManager temp = new global::CysaVik.KeyNameResourceManager("MyOrganisation.WinnersInvestPortal.Properties.Resources", typeof(Resources).Assembly);
                     // The new manager is assigned to the field only after it is fully constructed.
                     // A concurrent reader therefore sees either null, and builds its own, or a
                     // complete instance, never a partly built one.

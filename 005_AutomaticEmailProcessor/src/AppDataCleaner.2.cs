@@ -3,7 +3,7 @@ using CysaVik;
 using System;
 using System.IO;
 
-public sealed class AppDataCleaner
+public sealed partial class AppDataCleaner
 {
 	public AppDataCleaner() {}
 	public static bool IsValidResetKey(string key)

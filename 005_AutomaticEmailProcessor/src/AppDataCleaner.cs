@@ -4,7 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
 
-public sealed class AppDataCleaner
+public sealed partial class AppDataCleaner
 {
     /// <summary>
     /// Returns true only when every step completes; any exception is logged, shown to the user and

@@ -51,7 +51,7 @@ public sealed class DpiScaledToolStrip : ToolStrip
         // would enlarge them again.
         if (!DesignMode && !areIconsRescaled)
         {
-            float dpiScale = DpiScalingHelper.GetScaleForWindow(Handle);
+            float dpiScale = DPIAwareness.GetScaleForWindow(Handle);
             // Scales up to 1.1 count as no change and still mark the work done. For example, a
             // scale of 1.5 turns a 16 pixel icon into 24 pixels.
             if (dpiScale > 1.1f)
@@ -101,7 +101,7 @@ public sealed class DpiScaledToolStrip : ToolStrip
                     {
                         // The new height is rounded by Convert.ToInt32; for example, 16 times 1.25
                         // gives 20.
-                        button.Image = DpiScalingHelper.ResizeImageToHeight(button.Image, Convert.ToInt32(button.Image.Height * dpiScale));
+                        button.Image = DPIAwareness.ResizeImageToHeight(button.Image, Convert.ToInt32(button.Image.Height * dpiScale));
                     }
                 }
                 foreach (ToolStripItem item in Items)
@@ -109,7 +109,7 @@ public sealed class DpiScaledToolStrip : ToolStrip
                     ToolStripDropDownButton dropDownButton = item as ToolStripDropDownButton;
                     if (dropDownButton != null)
                     {
-                        dropDownButton.Image = DpiScalingHelper.ResizeImageToHeight(dropDownButton.Image, Convert.ToInt32(dropDownButton.Image.Height * dpiScale));
+                        dropDownButton.Image = DPIAwareness.ResizeImageToHeight(dropDownButton.Image, Convert.ToInt32(dropDownButton.Image.Height * dpiScale));
                     }
                 }
                 foreach (ToolStripItem item in Items)
@@ -117,7 +117,7 @@ public sealed class DpiScaledToolStrip : ToolStrip
                     ToolStripSplitButton splitButton = item as ToolStripSplitButton;
                     if (splitButton != null)
                     {
-                        splitButton.Image = DpiScalingHelper.ResizeImageToHeight(splitButton.Image, Convert.ToInt32(splitButton.Image.Height * dpiScale));
+                        splitButton.Image = DPIAwareness.ResizeImageToHeight(splitButton.Image, Convert.ToInt32(splitButton.Image.Height * dpiScale));
                     }
                 }
                 areIconsRescaled = true;

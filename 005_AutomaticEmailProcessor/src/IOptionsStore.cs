@@ -2,12 +2,12 @@ using CysaVik;
 
 public interface IOptionsStore
 {
-    void Save(Options options);
+    void SaveOptions(Options options);
 
     /// <summary>
     /// Fills the caller's existing Options instance rather than returning a new one.
     /// </summary>
-    void Load(Options options);
+    void LoadOptions(Options options);
 
-    bool IsDefault();
+    bool ValidateMappings();
 }

@@ -195,15 +195,16 @@ public partial class EmailAccountEditViewModel : ViewModelBase
         else
             SelectedProviderIndex = 0;
 
+        // Each security index goes before its port: its change handler rewrites the port.
         IncomingServer = account.IncomingServer;
-        IncomingPort = account.IncomingPort;
         SelectedIncomingSecurityIndex = SecurityModeToIndex(account.IncomingSecurity);
+        IncomingPort = account.IncomingPort;
         Username = account.Username;
         Password = account.GetPassword(_passPhrase);
 
         OutgoingServer = account.OutgoingServer;
-        OutgoingPort = account.OutgoingPort;
         SelectedOutgoingSecurityIndex = SecurityModeToIndex(account.OutgoingSecurity);
+        OutgoingPort = account.OutgoingPort;
         UseIncomingCredentials = account.UseIncomingCredentialsForOutgoing;
         OutgoingUsername = account.OutgoingUsername;
         OutgoingPassword = account.GetOutgoingPassword(_passPhrase);

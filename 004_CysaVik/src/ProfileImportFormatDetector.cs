@@ -3,9 +3,9 @@ using Newtonsoft.Json.Linq;
 namespace CysaVik;
 
 /// <summary>
-/// Detection of the profile-import JSON format. Looks for either
-/// a bare JSON array at root or an object with a "profiles" array, then
-/// inspects the first row for version-specific keys.
+/// Detection of the profile-import JSON format. The program's own export bundle is V4;
+/// otherwise looks for either a bare JSON array at root or an object with a "profiles" array,
+/// then inspects the first row for version-specific keys.
 /// </summary>
 public static class ProfileImportFormatDetector
 {
@@ -36,6 +36,12 @@ public static class ProfileImportFormatDetector
         catch
         {
             return Format.Unknown;
+        }
+
+        // The export of this version (ProfileDependencyBundler) holds the profiles under "List".
+        if (ProfileDependencyBundler.TryParseBundle(json, out _))
+        {
+            return Format.V4;
         }
 
         JArray profilesArray;

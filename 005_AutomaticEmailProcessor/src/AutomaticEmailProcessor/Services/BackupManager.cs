@@ -958,7 +958,6 @@ namespace AutomaticEmailProcessor.Services
 
             var excludedFiles = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
             {
-                "profiles.json",
                 "AUTOMATICEMAILPROCESSORuser.config"
             };
 

@@ -207,6 +207,7 @@ public class Program
         }
 
         Mutex? mutex = null;
+        FileStream? instanceLock = null;
         bool createdNew = false;
         // Screenshot runs skip the mutex, so they can run next to a normal instance and never
         // block one.
@@ -215,6 +216,20 @@ public class Program
             // Passing true requests initial ownership; the handle must stay referenced until
             // shutdown, or the name could be released and a second instance could start.
             mutex = new Mutex(true, SingleInstanceMutexName, out createdNew);
+            // Under Mono a named mutex is not shared between processes: the instance also locks a
+            // file of the user's local app data (IPCData takes turns through a lock file too). The
+            // lock ends with the process.
+            try
+            {
+                string lockDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), AppData.AppNamePlusVersion);
+                Directory.CreateDirectory(lockDirectory);
+                instanceLock = new FileStream(Path.Combine(lockDirectory, "Instance.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                instanceLock.Lock(0, 1);
+            }
+            catch (IOException)
+            {
+                createdNew = false;
+            }
             if (!createdNew)
             {
                 // Another instance is already running — tell it to bring
@@ -245,6 +260,7 @@ public class Program
             // Closing in finally releases the name even if Avalonia throws, so the next start is
             // not refused.
             mutex?.Close();
+            instanceLock?.Close();
         }
         return exitCode;
     }

@@ -12,8 +12,8 @@ namespace Tests
 {
     /// <summary>
     /// Starts the GUI's App on Avalonia's headless platform with a desktop lifetime, as
-    /// Program.Main does on a display, and checks that the start-up builds and shows the main
-    /// window with its view model.
+    /// Program.Main does on a display (TestSupport.Gui), and checks that the start-up builds and
+    /// shows the main window with its view model.
     /// </summary>
     public class GuiTests : AppDataTest
     {
@@ -22,19 +22,18 @@ namespace Tests
         {
             // A fresh, empty app-data folder (AppDataTest): the start-up loads options, profiles
             // and accounts from there and runs in the demo period (no licence key).
-            var lifetime = new ClassicDesktopStyleApplicationLifetime { ShutdownMode = ShutdownMode.OnExplicitShutdown };
-            AppBuilder.Configure<App>()
-                .UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = true })
-                .SetupWithLifetime(lifetime);
+            TestSupport.Gui(lifetime =>
+            {
+                var mainWindow = Assert.IsType<MainWindow>(lifetime.MainWindow);
+                Assert.IsType<MainWindowViewModel>(mainWindow.DataContext);
 
-            var mainWindow = Assert.IsType<MainWindow>(lifetime.MainWindow);
-            Assert.IsType<MainWindowViewModel>(mainWindow.DataContext);
+                mainWindow.Show();
+                Dispatcher.UIThread.RunJobs();
 
-            mainWindow.Show();
-            Dispatcher.UIThread.RunJobs();
-
-            Assert.True(mainWindow.IsVisible);
-            Assert.Contains(mainWindow, lifetime.Windows);
+                Assert.True(mainWindow.IsVisible);
+                Assert.Contains(mainWindow, lifetime.Windows);
+                return mainWindow;
+            });
 
             // The exit path: ends the processor that the start-up launched.
             AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();

@@ -1,3 +1,4 @@
+using Avalonia.Headless;
 using AlvoVel;
 using CysaVik;
 using MailKit;
@@ -258,6 +259,44 @@ namespace Tests
                 Thread.Sleep(100);
             }
             return true;
+        }
+
+        // ---- the GUI ----
+
+        private static readonly Lazy<Avalonia.Controls.ApplicationLifetimes.ClassicDesktopStyleApplicationLifetime> sGui = new(() =>
+        {
+            // Avalonia is set up once per process, on a thread of its own that then runs the
+            // dispatcher; the tests hand their GUI work to that thread through Gui().
+            var ready = new TaskCompletionSource<Avalonia.Controls.ApplicationLifetimes.ClassicDesktopStyleApplicationLifetime>();
+            new Thread(() =>
+            {
+                var lifetime = new Avalonia.Controls.ApplicationLifetimes.ClassicDesktopStyleApplicationLifetime { ShutdownMode = Avalonia.Controls.ShutdownMode.OnExplicitShutdown };
+                try
+                {
+                    Avalonia.AppBuilder.Configure<AutomaticEmailProcessor.App>()
+                        .UseHeadless(new Avalonia.Headless.AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = true })
+                        .SetupWithLifetime(lifetime);
+                }
+                catch (Exception e)
+                {
+                    ready.SetException(e);
+                    return;
+                }
+                ready.SetResult(lifetime);
+                Avalonia.Threading.Dispatcher.UIThread.MainLoop(CancellationToken.None);
+            }) { IsBackground = true }.Start();
+            return ready.Task.GetAwaiter().GetResult();
+        });
+
+        /// <summary>
+        /// Starts the GUI's App on Avalonia's headless platform with a desktop lifetime, as
+        /// Program.Main does on a display (once, in the app-data folder of the first caller), then
+        /// runs <paramref name="work"/> on its UI thread.
+        /// </summary>
+        public static T Gui<T>(Func<Avalonia.Controls.ApplicationLifetimes.ClassicDesktopStyleApplicationLifetime, T> work)
+        {
+            var lifetime = sGui.Value;
+            return Avalonia.Threading.Dispatcher.UIThread.InvokeAsync(() => work(lifetime)).GetAwaiter().GetResult();
         }
 
         // ---- other ----

@@ -4,7 +4,7 @@ using System.IO;
 namespace CysaVik
 {
     /// <summary>
-    /// File attachment held in memory; a name ending in ".oooolink" marks a link whose Content is a
+    /// File attachment held in memory; a name ending in ".attlnk" marks a link whose Content is a
     /// UTF-8 path to the real file.
     /// </summary>
     public class EmailAttachment
@@ -82,9 +82,9 @@ namespace CysaVik
         {
             get
             {
-                // The suffix test ignores case, so ".OOOOLINK" also counts as a link.
+                // The suffix test ignores case, so ".ATTLNK" also counts as a link.
                 return FileName != null
-                    && FileName.EndsWith(".oooolink", StringComparison.OrdinalIgnoreCase);
+                    && FileName.EndsWith(AttachmentReplacementManager.cAttachmentLinkExtension, StringComparison.OrdinalIgnoreCase);
             }
         }
 
@@ -142,8 +142,7 @@ namespace CysaVik
 
             Content  = File.ReadAllBytes(resolvedPath);
             Size     = Content.Length;
-            // Removes exactly the 9 characters? No: it removes 7, which is the length taken off
-            // the end of FileName here.
+            // Removes the 7 characters of the link extension ".attlnk".
             FileName = FileName.Substring(0, FileName.Length - 7);
             return true;
         }

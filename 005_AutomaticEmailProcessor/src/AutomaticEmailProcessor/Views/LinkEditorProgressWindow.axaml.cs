@@ -74,7 +74,7 @@ namespace AutomaticEmailProcessor.Views
                 {
                     _isRunning = false;
                     ProgressBar.IsIndeterminate = false;
-                    ProgressBar.Value = 100;
+                    ProgressBar.Value = ProgressBar.Maximum;
 
                     if (result.WasCancelled)
                     {

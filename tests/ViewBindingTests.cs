@@ -55,6 +55,8 @@ namespace Tests
                 Options.Instance.FilterLists.Items.Add(new FilterList { Name = "Sperrliste" });
                 var filter = new FilterSetEditWindow();
                 filter.SetFilterSet(new FilterSet { Criteria = { new FilterCriteria { TextValue = "Rechnung" } } });
+                var import = new AutomaticEmailProcessor.Views.ProfileSettings.FilterImportWindow();
+                import.SetSources(new[] { new AutomaticEmailProcessor.Views.ProfileSettings.FilterImportSource { ProfileName = "Bindings" } }, null);
                 var browser = new FolderBrowserWindow();
                 browser.SetAccount(account);
                 var inactive = new InactiveProfilesWindow();
@@ -77,7 +79,7 @@ namespace Tests
                     browser,
                     filter,
                     inactive,
-                    new AutomaticEmailProcessor.Views.ProfileSettings.FilterImportWindow(),
+                    import,
                 };
                 foreach (var window in list)
                     window.Show();

@@ -1,9 +1,4 @@
-using Avalonia;
-using Avalonia.Controls;
-using Avalonia.Controls.ApplicationLifetimes;
-using Avalonia.Headless;
 using Avalonia.Threading;
-using AutomaticEmailProcessor;
 using AutomaticEmailProcessor.ViewModels;
 using AutomaticEmailProcessor.Views;
 using Xunit;

@@ -1,3 +1,4 @@
+using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Headless;
 using AlvoVel;
 using CysaVik;
@@ -263,18 +264,18 @@ namespace Tests
 
         // ---- the GUI ----
 
-        private static readonly Lazy<Avalonia.Controls.ApplicationLifetimes.ClassicDesktopStyleApplicationLifetime> sGui = new(() =>
+        private static readonly Lazy<ClassicDesktopStyleApplicationLifetime> sGui = new(() =>
         {
             // Avalonia is set up once per process, on a thread of its own that then runs the
             // dispatcher; the tests hand their GUI work to that thread through Gui().
-            var ready = new TaskCompletionSource<Avalonia.Controls.ApplicationLifetimes.ClassicDesktopStyleApplicationLifetime>();
+            var ready = new TaskCompletionSource<ClassicDesktopStyleApplicationLifetime>();
             new Thread(() =>
             {
-                var lifetime = new Avalonia.Controls.ApplicationLifetimes.ClassicDesktopStyleApplicationLifetime { ShutdownMode = Avalonia.Controls.ShutdownMode.OnExplicitShutdown };
+                var lifetime = new ClassicDesktopStyleApplicationLifetime { ShutdownMode = Avalonia.Controls.ShutdownMode.OnExplicitShutdown };
                 try
                 {
                     Avalonia.AppBuilder.Configure<AutomaticEmailProcessor.App>()
-                        .UseHeadless(new Avalonia.Headless.AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = true })
+                        .UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = true })
                         .SetupWithLifetime(lifetime);
                 }
                 catch (Exception e)
@@ -293,7 +294,7 @@ namespace Tests
         /// Program.Main does on a display (once, in the app-data folder of the first caller), then
         /// runs <paramref name="work"/> on its UI thread.
         /// </summary>
-        public static T Gui<T>(Func<Avalonia.Controls.ApplicationLifetimes.ClassicDesktopStyleApplicationLifetime, T> work)
+        public static T Gui<T>(Func<ClassicDesktopStyleApplicationLifetime, T> work)
         {
             var lifetime = sGui.Value;
             return Avalonia.Threading.Dispatcher.UIThread.InvokeAsync(() => work(lifetime)).GetAwaiter().GetResult();

@@ -83,29 +83,16 @@ namespace Tests
                 };
                 foreach (var window in list)
                     window.Show();
-                foreach (var category in options.Categories)
+                // Each page of the options and of the profile settings (one task of each type).
+                var pages = options.Categories.Select(c => (Action)(() => options.SelectedCategory = c))
+                    .Concat(settings.FixedCategories.Select(c => (Action)(() => settings.SelectCategory(c))))
+                    .Concat(settings.AvailableTaskTypes.Select(t => (Action)(() => settings.AddTaskCommand.Execute(t.TaskType))))
+                    .Concat(new Action[] { settings.SelectNotifications, settings.SelectPostProcessing, settings.SelectPostponements, settings.SelectPreview });
+                foreach (Action page in pages.ToList())
                 {
-                    options.SelectedCategory = category;
+                    page();
                     Dispatcher.UIThread.RunJobs();
                 }
-                foreach (var category in settings.FixedCategories)
-                {
-                    settings.SelectCategory(category);
-                    Dispatcher.UIThread.RunJobs();
-                }
-                foreach (var type in settings.AvailableTaskTypes)
-                {
-                    settings.AddTaskCommand.Execute(type.TaskType);
-                    Dispatcher.UIThread.RunJobs();
-                }
-                settings.SelectNotifications();
-                Dispatcher.UIThread.RunJobs();
-                settings.SelectPostProcessing();
-                Dispatcher.UIThread.RunJobs();
-                settings.SelectPostponements();
-                Dispatcher.UIThread.RunJobs();
-                settings.SelectPreview();
-                Dispatcher.UIThread.RunJobs();
                 return list;
             });
             // The folder trees fill once the server has listed the folders.

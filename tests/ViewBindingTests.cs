@@ -40,6 +40,8 @@ namespace Tests
             var profiles = new Profiles();
             profiles.List.Add(TestSupport.MakeProfile(1, "Bindings", account.Id, "INBOX"));
             profiles.Save();
+            var mapping = new CSVMapping { Name = "Kunden" };
+            var filterList = new FilterList { Name = "Sperrliste" };
 
             var windows = TestSupport.Gui(lifetime =>
             {
@@ -51,8 +53,8 @@ namespace Tests
                     ProcessedItems = { new ProcessedItem { ProfileId = 1 } },
                     ProfileIdsForDelayedProcessing = { 1 }
                 });
-                Options.Instance.CSVMappings.Items.Add(new CSVMapping { Name = "Kunden" });
-                Options.Instance.FilterLists.Items.Add(new FilterList { Name = "Sperrliste" });
+                Options.Instance.CSVMappings.Items.Add(mapping);
+                Options.Instance.FilterLists.Items.Add(filterList);
                 var filter = new FilterSetEditWindow();
                 filter.SetFilterSet(new FilterSet { Criteria = { new FilterCriteria { TextValue = "Rechnung" } } });
                 var import = new AutomaticEmailProcessor.Views.ProfileSettings.FilterImportWindow();
@@ -106,6 +108,10 @@ namespace Tests
                 Assert.Contains(windows.OfType<LinkEditorWindow>().Single().FindControl<TreeView>("FolderTree").GetVisualDescendants().OfType<TextBlock>(), t => t.Text == "INBOX");
                 foreach (var window in windows.Skip(1))
                     window.Close();
+                // The shared GUI session keeps its options and log; the rows go again.
+                Options.Instance.CSVMappings.Items.Remove(mapping);
+                Options.Instance.FilterLists.Items.Remove(filterList);
+                AutomaticEmailProcessor.Services.LocalEmailInfos.Instance.Remove(900001);
                 return 0;
             });
             AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();

@@ -78,6 +78,8 @@ namespace Tests
                     new EmailAccountsWindow { DataContext = new EmailAccountsViewModel() },
                     new MonitoredFolderEditWindow(account.Id, new MonitoredFolder(string.Empty)),
                     new TestMessageWindow(account),
+                    new AboutWindow { DataContext = new AboutViewModel() },
+                    new ReportSettingsWindow(new ReportSettings()),
                     browser,
                     filter,
                     inactive,

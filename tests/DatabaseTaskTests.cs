@@ -29,11 +29,12 @@ namespace Tests
             profiles.Save();
 
             // The first run of the folder only indexes the mails that are already there.
+            EmailInfos infos = TestSupport.OpenEmailInfos();
             new RequestManager().RunOnce(new List<string>());
             string subject = TestSupport.DeliverMail("Datenbank");
             new RequestManager().RunOnce(new List<string>());
 
-            EmailInfo info = TestSupport.OpenEmailInfos().GetEmailInfosEnumerated().Single(i => i.Subject == subject);
+            EmailInfo info = infos.GetEmailInfosEnumerated().Single(i => i.Subject == subject);
             TaskDataSaveToDatabase data = info.ProcessedItems.Single().DataListSaveToDatabase.Single();
             Assert.Equal(TaskProcessStatus.Error, data.ProcessStatus);
             Assert.Contains("server was not found or was not accessible", data.ErrorMessage);

@@ -77,7 +77,7 @@ namespace CysaVik
                 insertCols.RemoveAll(c => c.DataType == DBColumn.DataTypes.Blob && c.Value == null);
                 // Parameter names are matched to columns by index, so insertCols must not be
                 // reordered or filtered after this point.
-                var paramNames = SQLIdentifier.CreateOrdinalParameterNames(insertCols.Count, "p");                
+                var paramNames = SQLIdentifier.CreateOrdinalParameterNames(insertCols.Count, "@p");                
                 var tableName = SQLIdentifier.Escape(_sqlServerSettings.TableName);
                 var colList = insertCols.Select(c => c.Name).Select(SQLIdentifier.Escape).ToList();
                 var sql = "INSERT INTO " + tableName + " (" + Environment.NewLine +

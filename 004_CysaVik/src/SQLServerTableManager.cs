@@ -19,8 +19,9 @@ namespace CysaVik {
                 List<DBColumn> columns = sqlServerSettings.MessageDataTable.GetColumns();
                 List<string> columnDefinitions = columns.Select(column => DefineColumn(column)).ToList();
                 // The table name is escaped because it comes from settings and cannot be passed as
-                // a parameter.
-                string sql = $"CREATE TABLE {SQLIdentifier.Escape(sqlServerSettings.TableName)} (" + Environment.NewLine +
+                // a parameter. AEP_ColumnInfo, which the lookup rows go into, is created with the first table.
+                string sql = "IF OBJECT_ID(N'AEP_ColumnInfo') IS NULL CREATE TABLE [AEP_ColumnInfo] ([ColumnID] NVARCHAR(max), [Tablename] NVARCHAR(max), [ColumnName] NVARCHAR(max));" + Environment.NewLine +
+                    $"CREATE TABLE {SQLIdentifier.Escape(sqlServerSettings.TableName)} (" + Environment.NewLine +
                     $"    " + string.Join("," + Environment.NewLine, columnDefinitions) + 
                     ")";
 

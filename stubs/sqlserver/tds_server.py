@@ -9,14 +9,13 @@ ALTER TABLE ... ADD of several columns, IF ... ELSE, EXEC sp_executesql, OBJECT_
 INFORMATION_SCHEMA.TABLES/COLUMNS and master..sysdatabases.
 Usage: tds_server.py --data <folder> --user <name> --password <password> [--port 1433]
 """
-import argparse, datetime, decimal, os, re, socketserver, sqlite3, struct, threading
+import argparse, datetime, decimal, os, re, socketserver, sqlite3, struct, uuid
 
 COLLATION = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])   # SQL_Latin1_General_CP1_CI_AS
 SERVER = 'sqlserver-stand-in'
 FIXED = {0x30: 1, 0x32: 1, 0x34: 2, 0x38: 4, 0x7F: 8, 0x3B: 4, 0x3E: 8, 0x3A: 4, 0x3D: 8, 0x7A: 4, 0x3C: 8}
 BYTELEN = (0x26, 0x68, 0x6D, 0x6E, 0x6F, 0x24)      # INTN BITN FLTN MONEYN DATETIMN GUID
 USHORTLEN = (0xA5, 0xA7, 0xAD, 0xAF, 0xE7, 0xEF)    # varbinary varchar binary char nvarchar nchar
-NO_ROWS = -1
 options = None
 
 
@@ -77,7 +76,6 @@ def decode_fixed(kind, raw):
             return str(datetime.datetime(1900, 1, 1) + datetime.timedelta(days=days, minutes=minutes))
         return str(to_datetime(*struct.unpack('<iI', raw)))
     if kind == 0x24:
-        import uuid
         return str(uuid.UUID(bytes_le=raw)).upper()
     raise SqlError(8016, 'Parameter type 0x%02X is not supported.' % kind)
 
@@ -485,9 +483,10 @@ class Connection(socketserver.BaseRequestHandler):
                 self.session.db.close()
 
     def prelogin(self):
-        options_ = [(0, bytes([16, 0, 0x03, 0xE8, 0, 0])), (1, b'\x02'), (2, b'\x00'), (3, b''), (4, b'\x00')]
-        offset, head, data = 5 * len(options_) + 1, b'', b''
-        for kind, value in options_:
+        # VERSION 16.0.1000, ENCRYPTION not supported, INSTOPT, THREADID, MARS off
+        fields = [(0, bytes([16, 0, 0x03, 0xE8, 0, 0])), (1, b'\x02'), (2, b'\x00'), (3, b''), (4, b'\x00')]
+        offset, head, data = 5 * len(fields) + 1, b'', b''
+        for kind, value in fields:
             head += struct.pack('>BHH', kind, offset + len(data), len(value))
             data += value
         return head + b'\xFF' + data
@@ -534,7 +533,7 @@ class Connection(socketserver.BaseRequestHandler):
         try:
             for names, rows in work():
                 results.append((result_set(names, rows), len(rows), 0xC1) if names is not None else (b'', rows, 0xC3))
-        except (SqlError, sqlite3.Error) as e:
+        except Exception as e:
             e = e if isinstance(e, SqlError) else sql_error(e)
             results.append((message(e.number, e.text, e.cls), None, 0xC1, 0x02))
         out = b''

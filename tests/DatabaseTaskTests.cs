@@ -17,13 +17,13 @@ namespace Tests
         private const string SqlPassword = "Aep-Secret1";
         private readonly string mTable = "Mails_" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        private SQLServerSettings Configure(SQLServerSettings settings, string password = SqlPassword, string database = "AEP")
+        private SQLServerSettings Configure(SQLServerSettings settings)
         {
             settings.ServerInfo.ServerName = TestSupport.Host;
             settings.Authentification = SQLServerSettings.Authentifications.SQLServer;
             settings.UserName = SqlUser;
-            settings.EncryptedPassword = AESEncryption.Encrypt(password, PasswordManager.GetEncryptionPassPhrase());
-            settings.DatabaseName = database;
+            settings.EncryptedPassword = AESEncryption.Encrypt(SqlPassword, PasswordManager.GetEncryptionPassPhrase());
+            settings.DatabaseName = "AEP";
             settings.TableName = mTable;
             return settings;
         }

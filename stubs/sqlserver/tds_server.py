@@ -390,10 +390,7 @@ class Session:
                 "WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%%')" % quote(self.database))
 
     def run(self, sql, params):
-        try:
-            cursor = self.db.execute(sql, params)
-        except sqlite3.Error as e:
-            raise sql_error(e)
+        cursor = self.db.execute(sql, params)
         if cursor.description is None:
             return None, cursor.rowcount
         return [d[0] for d in cursor.description], cursor.fetchall()
@@ -532,14 +529,14 @@ class Connection(socketserver.BaseRequestHandler):
         results = []
         try:
             for names, rows in work():
-                results.append((result_set(names, rows), len(rows), 0xC1) if names is not None else (b'', rows, 0xC3))
+                results.append((result_set(names, rows), len(rows), 0xC1, 0) if names is not None else (b'', rows, 0xC3, 0))
         except Exception as e:
             e = e if isinstance(e, SqlError) else sql_error(e)
             results.append((message(e.number, e.text, e.cls), None, 0xC1, 0x02))
         out = b''
-        for n, (tokens, count, cmd, *error) in enumerate(results):
+        for n, (tokens, count, cmd, error) in enumerate(results):
             more = 0x01 if kind == 0xFF or n < len(results) - 1 else 0
-            out += tokens + done(more | (error[0] if error else 0), count, kind, cmd)
+            out += tokens + done(more | error, count, kind, cmd)
         return out or done(kind=kind)
 
     def rpc(self, p):

@@ -400,12 +400,24 @@ namespace Tests
             return TestSupport.PdfText(pdf);
         }
 
+        /// <summary>The colour mode CUPS holds for the job of a printed PDF (cups-pdf names it "...-job_&lt;id&gt;.pdf").</summary>
+        private static string PrintedColorModel(string pdf)
+        {
+            string jobId = System.Text.RegularExpressions.Regex.Match(Path.GetFileName(pdf), @"job_(\d+)").Groups[1].Value;
+            var ipptool = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ipptool", "-tv ipp://localhost/jobs/" + jobId + " get-job-attributes.test") { RedirectStandardOutput = true, UseShellExecute = false });
+            string attributes = ipptool.StandardOutput.ReadToEnd();
+            ipptool.WaitForExit();
+            return System.Text.RegularExpressions.Regex.Match(attributes, @"ColorModel \(\w+\) = (\S+)").Groups[1].Value;
+        }
+
         [Fact]
         public void PrintMessageTaskPrintsTheMailOnTheDefaultPrinter()
         {
             string[] before = Directory.GetFiles(PrintFolder, "*.pdf");
             var accountId = Guid.NewGuid();
-            var profile = MakeProfile(18, accountId, "INBOX", new TaskSettingsPrintMessage());
+            var task = new TaskSettingsPrintMessage();
+            task.MessagePrintSettings.Color = false;
+            var profile = MakeProfile(18, accountId, "INBOX", task);
             var (discovered, mail) = MakeMail(accountId, "Druck Nachricht");
 
             EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
@@ -413,7 +425,9 @@ namespace Tests
             Assert.True(result.WasProcessedByAnyProfile);
             var printed = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataPrintMessage>().Single();
             Assert.True(printed.ProcessStatus == TaskProcessStatus.Success, printed.ErrorMessage);
-            Assert.Contains("anbeidieRechnung", PrintedText(WaitForPrintedPdf(before)));
+            string pdf = WaitForPrintedPdf(before);
+            Assert.Contains("anbeidieRechnung", PrintedText(pdf));
+            Assert.Equal("Black", PrintedColorModel(pdf));
         }
 
         [Fact]
@@ -421,7 +435,9 @@ namespace Tests
         {
             string[] before = Directory.GetFiles(PrintFolder, "*.pdf");
             var accountId = Guid.NewGuid();
-            var profile = MakeProfile(19, accountId, "INBOX", new TaskSettingsPrintAttachments());
+            var task = new TaskSettingsPrintAttachments();
+            task.AttachmentPrintSettings.Color = false;
+            var profile = MakeProfile(19, accountId, "INBOX", task);
             var (discovered, mail) = MakeMail(accountId, "Druck Anhang",
                 new EmailAttachment("lieferschein.txt", System.Text.Encoding.UTF8.GetBytes("Lieferschein 815")) { ContentType = "text/plain" });
 
@@ -431,7 +447,9 @@ namespace Tests
             var printed = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataPrintAttachments>().Single();
             Assert.True(printed.ProcessStatus == TaskProcessStatus.Success, printed.ErrorMessage);
             Assert.Equal("lieferschein.txt", printed.FileName);
-            Assert.Contains("Lieferschein815", PrintedText(WaitForPrintedPdf(before)));
+            string pdf = WaitForPrintedPdf(before);
+            Assert.Contains("Lieferschein815", PrintedText(pdf));
+            Assert.Equal("Black", PrintedColorModel(pdf));
         }
 
         /// <summary>

@@ -146,6 +146,7 @@ public class TaskExecutorPrintAttachments : ITaskExecutor
             PrinterName = targetPrinter,
             Copies = printSettings.Copies,
             Collate = printSettings.Collate,
+            DefaultPageSettings = { Color = printSettings.Color },
         };
         // Off leaves the printer's own duplex setting untouched.
         if (printSettings.Duplex != PrintSettings.DuplexOptions.Default)

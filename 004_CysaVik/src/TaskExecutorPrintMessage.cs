@@ -51,6 +51,7 @@ public class TaskExecutorPrintMessage : ITaskExecutor
                     PrinterName = targetPrinter,
                     Copies = taskSettingsPrintMessage.MessagePrintSettings.Copies,
                     Collate = taskSettingsPrintMessage.MessagePrintSettings.Collate,
+                    DefaultPageSettings = { Color = taskSettingsPrintMessage.MessagePrintSettings.Color },
                 };
                 // Off leaves the printer's own duplex setting untouched.
                 if (taskSettingsPrintMessage.MessagePrintSettings.Duplex != PrintSettings.DuplexOptions.Default)

@@ -153,6 +153,7 @@ namespace DevExpress.Pdf
             using (var printDocument = new PrintDocument())
             {
                 printDocument.PrinterSettings = settings.Settings;
+                printDocument.DefaultPageSettings = settings.Settings.DefaultPageSettings;
                 printDocument.DocumentName = Document.DocumentInfo.Title ?? "PDF";
                 int pageNumber = 1;
                 printDocument.PrintPage += (sender, e) =>

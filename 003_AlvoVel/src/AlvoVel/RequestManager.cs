@@ -926,7 +926,7 @@ namespace AlvoVel
 						// This timer watches only CancelPostProcessing; a service shutdown does
 						// not cancel catch-up.
 						if ( IPCData.CancelPostProcessing )
-							cts.Cancel();
+							try { cts.Cancel(); } catch ( ObjectDisposedException ) {} //callback still pending after the token source was disposed
 					}, null, 0, 200 );
 
 					try
@@ -1002,7 +1002,7 @@ namespace AlvoVel
 						// Reprocess cancels only on service shutdown; no user cancel flag is
 						// polled.
 						if ( IPCData.ShutDownProcesses )
-							cts.Cancel();
+							try { cts.Cancel(); } catch ( ObjectDisposedException ) {} //callback still pending after the token source was disposed
 					}, null, 0, 200 );
 
 					try

@@ -397,19 +397,18 @@ public sealed class HiddenMonitorForm : Form
         {
             LinkEditor linkEditor = Options.Instance.Outlook.UseRedemption ? (LinkEditor)new LinkEditorRDO(_ipcData) : new LinkEditorO(_ipcData);
             linkEditor.Process();
-
-            // Status is set only on success. After an exception the state stays
-            // SaveChangedExternalLinks and the next tick runs it again.
-            if (!IsCmdLinkUpdateMode())
-            {
-                _ipcData.LastRegularCheckOrProcessing = DateTime.Now;
-                _ipcData.PostProcessingFinished = true;
-                _ipcData.ExecutionStatus = ExecutionStates.SaveChangedExternalLinksFinished;
-            }
         }
         catch (Exception ex)
         {
             ErrorLog.Instance.Add(new ErrorLogItem(ex));
+        }
+
+        // Status is set also after an exception, so the editor does not run again on every tick.
+        if (!IsCmdLinkUpdateMode())
+        {
+            _ipcData.LastRegularCheckOrProcessing = DateTime.Now;
+            _ipcData.PostProcessingFinished = true;
+            _ipcData.ExecutionStatus = ExecutionStates.SaveChangedExternalLinksFinished;
         }
     }
 
@@ -598,7 +597,7 @@ public sealed class HiddenMonitorForm : Form
     {
         if (CMDEvaluator.Instance.ValidationResult == ValidationResultCode.Valid)
         {
-            _watcher = new Watcher(_ipcData, IsCmdCheckMode());
+            _watcher = new Watcher(_ipcData, CMDEvaluator.Instance.Task == CommandTask.CheckAndProcess || CMDEvaluator.Instance.Task == CommandTask.CatchUp);
 
             if (CMDEvaluator.Instance.Task == CommandTask.CheckAndProcess)
             {

@@ -567,19 +567,18 @@ public sealed class OutlookWatcherForm : Form
 			{
 				new LinkEditorO(ipcData).Process();
 			}
-
-			// This sits inside the try. If the editor throws, LinkEditingDone is not reported and
-			// ExecutionStatus is left as it was.
-			if (!IsLinkEditorStartedExplicitly())
-			{
-				ipcData.LastRegularCheckOrProcessing = DateTime.Now;
-				ipcData.PostProcessingFinished = true;
-				ipcData.ExecutionStatus = IPCData.ExecutionStates.LinkEditingDone;
-			}
 		}
 		catch (Exception ex)
 		{
 			ErrorLog.Instance.Add(new ErrorLogItem(ex));
+		}
+
+		// This sits after the try, so LinkEditingDone is reported even when the editor throws.
+		if (!IsLinkEditorStartedExplicitly())
+		{
+			ipcData.LastRegularCheckOrProcessing = DateTime.Now;
+			ipcData.PostProcessingFinished = true;
+			ipcData.ExecutionStatus = IPCData.ExecutionStates.LinkEditingDone;
 		}
 	}
 
@@ -947,13 +946,12 @@ public sealed class OutlookWatcherForm : Form
 	{
 		if (CMDEvaluator.Instance.ValidationResult == CMDEvaluator.ValidationOutcome.Valid)
 		{
-			// ipcData is null here because SetupIpcChannel is not called on this path.
-			watcher = new Watcher(ipcData, IsCatchUpMode());
-
 			if (CMDEvaluator.Instance.Task == CMDEvaluator.CommandTask.CheckAndProcess)
 			{
 				catchUpMode = true;
 				watcherStartedExplicitly = true;
+				// ipcData is null here because SetupIpcChannel is not called on this path.
+				watcher = new Watcher(ipcData, IsCatchUpMode());
 				CheckForNewEmails();
 				OutlookHelper.Collect();
 				ProcessNewEmails();
@@ -966,6 +964,7 @@ public sealed class OutlookWatcherForm : Form
 			{
 				catchUpMode = true;
 				postProcessorStartedExplicitly = true;
+				watcher = new Watcher(ipcData, IsCatchUpMode());
 
 				if (CMDEvaluator.Instance.CreateCatchUpInfo())
 				{

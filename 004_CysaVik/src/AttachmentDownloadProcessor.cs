@@ -290,10 +290,9 @@ internal sealed class AttachmentDownloadProcessor : TaskProcessing
                 // through taskObjects may need a single-threaded apartment.
                 downloadThread.SetApartmentState(ApartmentState.STA);
                 downloadThread.Start();
-                // Waits at most 60000 ms (one minute). If the save thread is still running then,
-                // Join returns false and the code goes on as if no exception occurred, reporting
-                // the result while the thread may still be writing.
-                downloadThread.Join(60000);
+                // Waits until the save thread has finished, so the result is reported only after
+                // the thread has stopped writing.
+                downloadThread.Join();
                 // SaveFile catches its own exceptions, so a failure on the extra thread reaches
                 // this thread only through SaveException. It has to be turned into an Error status
                 // here, because nothing is thrown.
@@ -305,8 +304,17 @@ internal sealed class AttachmentDownloadProcessor : TaskProcessing
             }
             else
             {
-                FileWriterForDownloads.Save(complitionWorkChecker.Task,
-                    complitionWorkChecker.DownloadData);
+                try
+                {
+                    FileWriterForDownloads.Save(complitionWorkChecker.Task,
+                        complitionWorkChecker.DownloadData);
+                }
+                catch (Exception saveExc)
+                {
+                    ErrorLog.Instance.Add(new ErrorLogItem(saveExc, string.Empty));
+                    complitionWorkChecker.DownloadData.ProcessStatus = TaskData.TaskProcessStatus.Error;
+                    complitionWorkChecker.DownloadData.ErrorMessage = saveExc.Message;
+                }
             }
 
             // For a pseudo-saved zip archive, no result is reported here.

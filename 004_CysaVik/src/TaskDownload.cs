@@ -373,10 +373,9 @@ namespace CysaVik
                     // need.
                     thread.SetApartmentState(ApartmentState.STA);
                     thread.Start();
-                    // Waits at most 60 seconds; if the save is still running after that, the task
-                    // is reported with whatever status taskData holds, and an exception thrown
-                    // later is not reflected.
-                    thread.Join(60000);
+                    // Waits until the save has finished, so the task is reported only after the
+                    // thread has stopped writing taskData.
+                    thread.Join();
 
                     if (exception != null)
                     {

@@ -106,5 +106,20 @@ namespace Tests
             Assert.Equal(path, StorageManager.GetFinalPath(path, FileExistsAction.Overwrite, null));
             Assert.Equal(Path.Combine(folder, "b.pdf"), StorageManager.GetFinalPath(Path.Combine(folder, "b.pdf"), FileExistsAction.AddNumber, null));
         }
+        [Fact]
+        public void ImageWidthFilterKeepsAnImageWhoseSizeIsNotRead()
+        {
+            // A 16 x 16 PNG and a WebP photo; the width filter asks for more than 300 pixels.
+            byte[] png = new byte[33];
+            new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 16, 0, 0, 0, 16 }.CopyTo(png, 0);
+            byte[] webp = new byte[64];
+            System.Text.Encoding.ASCII.GetBytes("RIFF\0\0\0\0WEBPVP8 ").CopyTo(webp, 0);
+            var filter = new AttachmentFilterSettings();
+            filter.FilterImageWidth.Operator = NumberFilter.NumberOperator.GreaterThan;
+
+            var passed = AttachmentFilterHelper.ApplyFilter(new List<EmailAttachment> { new EmailAttachment("icon.png", png), new EmailAttachment("Foto.webp", webp) }, filter);
+
+            Assert.Equal("Foto.webp", Assert.Single(passed).FileName);
+        }
     }
 }

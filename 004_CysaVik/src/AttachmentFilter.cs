@@ -7,6 +7,7 @@ namespace CysaVik
   public static class AttachmentFilterHelper
   {
     private static readonly HashSet<string> ImageExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".tif", ".tiff", ".webp", ".svg", ".ico", ".heic" };
+    private static readonly HashSet<string> MeasurableImageExtensions = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
     public static bool IsImageExtension(string extension)
     {
       if (string.IsNullOrEmpty(extension))
@@ -56,9 +57,9 @@ namespace CysaVik
         }
         if ((filter.FilterImageWidth != null && filter.FilterImageWidth.GetIsActive()) || (filter.FilterImageHeight != null && filter.FilterImageHeight.GetIsActive()))
         {
-          // Width and height filters only apply to files with an image extension. Other files pass
-          // these checks whatever their content.
-          if (IsImageExtension(fileExtension))
+          // Width and height filters only apply to files with an image extension whose dimensions
+          // can be read. Other files pass these checks whatever their content.
+          if (IsImageExtension(fileExtension) && MeasurableImageExtensions.Contains(fileExtension))
           {
             var dimensions = GetImageDimensions(attachment);
             int width = dimensions.Width;

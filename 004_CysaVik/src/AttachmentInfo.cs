@@ -315,8 +315,8 @@ namespace CysaVik {
 
                 if (attachment.Type == OlAttachmentType.olByValue) {
                     var content = attachment.PropertyAccessor.GetProperty(Constants.Schema.Attachment.AttachmentHidden);
-                    if (content != null) {
-                        FileSizeActual = (int)content;
+                    if (content is int actualSize) {
+                        FileSizeActual = actualSize;
                     }
                 } // end of if
             } catch (Exception ex) {

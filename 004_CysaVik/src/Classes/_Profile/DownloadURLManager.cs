@@ -41,7 +41,7 @@ namespace CysaVik.Classes._Profile
                     // so image links are kept while empty anchors are skipped.
                     foreach (HtmlNode node in htmlNodes.Where(linkNode => linkNode != null && (!string.IsNullOrWhiteSpace(linkNode.InnerText) || (linkNode.InnerHtml ?? string.Empty).Contains("img"))))
                     {
-                        string url = node.GetAttributeValue("href", string.Empty);
+                        string url = HtmlEntity.DeEntitize(node.GetAttributeValue("href", string.Empty));
 
                         if (string.IsNullOrWhiteSpace(url) == false)
                             urls.Add(url);
@@ -109,9 +109,9 @@ namespace CysaVik.Classes._Profile
                     var contentDisposition = response.Headers["Content-Disposition"];
                     if (contentDisposition != null)
                     {
-                        // Only the text after the first '=' is taken, so a header without '='
-                        // throws and is reported through the catch block.
-                        fileName = contentDisposition.Split('=')[1].Trim('"');
+                        // A header without a file name leaves the name empty, which is reported
+                        // through the catch block.
+                        fileName = GetFileNameFromContentDisposition(contentDisposition);
                     }
                     else
                     {
@@ -174,6 +174,33 @@ namespace CysaVik.Classes._Profile
                 FileHelper.DeleteFile(tempPath);
                 return false;
             }
+        }
+
+        private static string GetFileNameFromContentDisposition(string contentDisposition)
+        {
+            string plainName = null;
+            foreach (var part in contentDisposition.Split(';'))
+            {
+                var index = part.IndexOf('=');
+                if (index < 0)
+                    continue;
+                var key = part.Substring(0, index).Trim();
+                var value = part.Substring(index + 1).Trim();
+                if (key.Equals("filename*", StringComparison.OrdinalIgnoreCase))
+                {
+                    var pieces = value.Split('\'');
+                    if (pieces.Length == 3)
+                    {
+                        var encoding = string.IsNullOrEmpty(pieces[0]) ? System.Text.Encoding.UTF8 : System.Text.Encoding.GetEncoding(pieces[0]);
+                        return HttpUtility.UrlDecode(pieces[2].Replace("+", "%2B"), encoding);
+                    }
+                }
+                else if (key.Equals("filename", StringComparison.OrdinalIgnoreCase))
+                {
+                    plainName = value.Trim('"');
+                }
+            }
+            return plainName ?? string.Empty;
         }
     }
 }

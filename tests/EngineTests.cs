@@ -521,6 +521,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ConfirmTaskCallsTheLinkOfAnHtmlMailWithItsAmpersandsDecoded()
+        {
+            var requested = new List<string>();
+            using (var server = StartWebServer("Bestätigt", requested, out string baseUrl))
+            {
+                var accountId = Guid.NewGuid();
+                var profile = MakeProfile(22, accountId, "INBOX", new TaskSettingsConfirm { UrlPrefix = baseUrl + "confirm" });
+                var (discovered, mail) = MakeMail(accountId, "Bitte bestätigen");
+                mail.HtmlBody = "<p>Bitte <a href=\"" + baseUrl + "confirm?id=4711&amp;key=abc\">bestätigen</a></p>";
+
+                EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
+
+                var confirm = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataConfirm>().Single();
+                Assert.Equal(baseUrl + "confirm?id=4711&key=abc", confirm.RequestedUrl);
+            }
+        }
+        [Fact]
         public void SendReadReceiptTaskSendsTheReceiptThroughTheSmtpServer()
         {
             string subject = TestSupport.DeliverMail("Receipt", dispositionNotificationTo: TestSupport.User);

@@ -69,7 +69,7 @@ namespace CysaVik
                 {
                     foreach (var n in anchorNodes)
                     {
-                        var href = n.GetAttributeValue("href", string.Empty);
+                        var href = HtmlEntity.DeEntitize(n.GetAttributeValue("href", string.Empty));
                         if (!string.IsNullOrWhiteSpace(href))
                         {
                             links.Add(href.Trim());

@@ -54,8 +54,9 @@ public class TaskExecutorDownload : ITaskExecutor
       string textBody = context.Email?.TextBody;
       string htmlBody = context.Email?.HtmlBody;
       // The text body wins whenever it has content, and the HTML body is searched only when it is
-      // blank. With neither body, the regex runs on an empty string and the result is NoMatch.
-      string body = !string.IsNullOrWhiteSpace(textBody) ? textBody : !string.IsNullOrWhiteSpace(htmlBody) ? htmlBody : string.Empty;
+      // blank, with its entities decoded so a link keeps its plain '&'. With neither body, the
+      // regex runs on an empty string and the result is NoMatch.
+      string body = !string.IsNullOrWhiteSpace(textBody) ? textBody : !string.IsNullOrWhiteSpace(htmlBody) ? System.Net.WebUtility.HtmlDecode(htmlBody) : string.Empty;
 
       List<string> urls = [.. _urlRegex.Matches(body).Cast<System.Text.RegularExpressions.Match>()
          .Select(m => m.Value.TrimEnd('.', ',', ')', ']'))

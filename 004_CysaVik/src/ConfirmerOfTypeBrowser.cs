@@ -131,7 +131,11 @@ namespace CysaVik
 
             lock (this.lockObject)
             {
-                this.isCompleted = true;
+                // Frames raise this event too; the wait ends only once the whole page is complete.
+                if (!(sender is WebBrowser completedBrowser) || completedBrowser.ReadyState == WebBrowserReadyState.Complete)
+                {
+                    this.isCompleted = true;
+                }
             }
         }
         #endregion

@@ -29,8 +29,10 @@ namespace CysaVik
             bool success = false;
 
             // GetTempFileName creates an empty file; the suffix makes a second, separate path, so
-            // the created file is left behind.
-            pathToDecryptedEmailRDO = Path.GetTempFileName() + "AtlasEmailProcessorDecryption.msg";
+            // the created file is removed.
+            string tempFileName = Path.GetTempFileName();
+            pathToDecryptedEmailRDO = tempFileName + "AtlasEmailProcessorDecryption.msg";
+            File.Delete(tempFileName);
 
             try
             {
@@ -62,6 +64,11 @@ namespace CysaVik
                     tempMailMessage.Save(pathToDecryptedEmailRDO, Rebex.Mail.MailFormat.OutlookMsg);
 
                     tempMailMessage = null;
+                }
+                else if (tempMailMessage.IsEncrypted)
+                {
+                    errorMsg = "The message is encrypted and cannot be decrypted.";
+                    return false;
                 }
                 else if (tempMailMessage.IsSigned)
                 {

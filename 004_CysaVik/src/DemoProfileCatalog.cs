@@ -322,7 +322,7 @@ public static class DemoProfileCatalog
     private static Profile sdje_AnhaengeSpeichernGuide(string sdje_lang)
     {
         var sdje_isDe = sdje_lang == "de";
-        var sdje_name = sdje_isDe ? "Anhänge speichern" : "Getting Started";
+        var sdje_name = sdje_isDe ? "Anhänge speichern" : "Save Attachments";
         var sdje_folder = sdje_isDe ? "DemoProfile\\Rechnungen\\" : "DemoProfile\\Invoices\\";
         var sdje_fileNamePattern = "[.%ReceivedTime.yyyy%-%.ReceivedTime.MM%-%.ReceivedTime.dd%]-[.Attachmentname%]";
         var sdje_attachmentNameFilter = "Rechnung";
@@ -626,10 +626,10 @@ public static class DemoProfileCatalog
         var sdje_name = sdje_isDe ? "Regulärer Ausdruck" : "Regular Expression";
         var sdje_folder = (sdje_isDe ? "DemoProfile\\CSV-Zuordnung\\" : "DemoProfile\\CSV-Mapping\\") + "Regex\\";
         var sdje_fileNamePattern = "[.%ReceivedTime.yyyy%-%.ReceivedTime.MM%-%.ReceivedTime.dd%]-[.Attachmentname%]";
-        var sdje_attachmentFilter = sdje_isDe ? "Rechnung" : "Important";
+        var sdje_attachmentFilter = sdje_isDe ? "Rechnung" : "Invoice";
         // The preview subject gives the editor a sample with an invoice number and a date to test
-        // expressions against. The filter below matches it through "Rechnung" in German. The
-        // English value "Important" does not occur in the English subject.
+        // expressions against. The filter below matches it through "Rechnung" in German and
+        // "Invoice" in English.
         var sdje_subject = sdje_isDe ? "Rechnung Nr. 2026-001 vom 18.01.2026" : "Invoice No. 2026-001 dated 01/18/2026";
 
         return new Profile

@@ -64,6 +64,7 @@ public class EmailInfos
     public const int cPersistenceRetrySeconds = 60;
     private bool mbInitializeAttempted;
     private bool mbSidecarAppendsEnabled;
+    private bool mbLastCompactSucceeded;
 
     public const string cFolderName = "EmailInfos_P";
 
@@ -165,9 +166,9 @@ public class EmailInfos
                 // deleted, so its keys are already in the sidecar when that file goes.
                 this.CompactSidecar();
 
-                // The legacy file is only deleted when it was parsed successfully; an unreadable
-                // file stays on disk for the next start.
-                if( bDeepClean )
+                // The legacy file is only deleted when it was parsed successfully and compaction
+                // succeeded; otherwise the file stays on disk for the next start.
+                if( bDeepClean && this.mbLastCompactSucceeded )
                 {
                     try
                     {
@@ -384,13 +385,25 @@ public class EmailInfos
             try
             {
                 // The old handle is disposed before the new one is opened on the same file; if the
-                // open fails, the disposed object stays in the field.
+                // open fails, the field stays null.
                 this.mDatabase?.Dispose();
+                this.mDatabase = null;
                 var lstrFolderPath = System.IO.Path.Combine( AppData.GetAppDataPath( "EmailInfos_P" ), "EmailInfos_P.db" );
                 this.mDatabase = new EmailInfosDatabase( lstrFolderPath );
                 // The ID counter is taken from the database as is, so it can go down when an older
                 // backup was restored.
                 this.mMaxId = this.mDatabase.GetMaxId();
+
+                this.mPendingIdByMessageId.Clear();
+                this.mIdByMessageId.Clear();
+                this.mIdByCompositeKey.Clear();
+                this.mIdBySentMessageId.Clear();
+                this.mFolderPathsByMessageId.Clear();
+                bool bSavedUnlocked = this.mbSidecarAppendsEnabled;
+                this.mbSidecarAppendsEnabled = false;
+                this.RebuildLookupsFromDatabase();
+                this.mbSidecarAppendsEnabled = bSavedUnlocked;
+                this.CompactSidecar();
             }
             catch( System.Exception exception )
             {
@@ -1714,6 +1727,7 @@ public class EmailInfos
                 // Only the appends counted in the snapshot are subtracted; appends made during the
                 // write still count toward the next compaction.
                 this.mAppendsSinceCompact = System.Math.Max( 0, this.mAppendsSinceCompact - lAppendsCount );
+                this.mbLastCompactSucceeded = true;
             }
         }
         catch( System.Exception exception )
@@ -1723,6 +1737,7 @@ public class EmailInfos
                 // Example: with the default 5000, the counter is set to 4500, so another
                 // compaction is tried after about 500 more appends instead of at once.
                 this.mAppendsSinceCompact = System.Math.Max( 0, this.AppendsBetweenCompacts - 500 );
+                this.mbLastCompactSucceeded = false;
             }
             ErrorLog.Instance.Add( new ErrorLogItem( exception, string.Empty ) );
             UINotificationItems.Instance.AddError( string.Format( SharedGlobalStrings.DateiKonnteNichtGespeichertWerden, exception.Message ),

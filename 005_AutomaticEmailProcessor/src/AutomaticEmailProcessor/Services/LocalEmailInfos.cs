@@ -495,6 +495,7 @@ namespace AutomaticEmailProcessor.Services
                 try
                 {
                     _db?.Dispose();
+                    _db = null;
                     string dbFilePath = Path.Combine(AppData.GetAppDataPath(cFolderName), cDbFileName);
                     _db = new EmailInfosDatabase(dbFilePath);
                     _lastAssignedId = _db.GetMaxId();

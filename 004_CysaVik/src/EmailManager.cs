@@ -72,7 +72,7 @@ namespace CysaVik
 
             // Copy Email
 
-            List<EmailInfo> copy1EmailInfos = new List<EmailInfo>();
+            List<EmailInfo> copy1EmailInfos = copyEmailInfos;
             // Profiles that copy before replacement run here, so the copy keeps the original
             // attachments. Profiles with CopyAfterReplacingAttachments copy later and get the
             // email with its attachments replaced.
@@ -246,7 +246,7 @@ namespace CysaVik
 
             // Copy Email
 
-            List<EmailInfo> copy1EmailInfos = new List<EmailInfo>();
+            List<EmailInfo> copy1EmailInfos = copyEmailInfos;
             operationObjectsList.Where(oop => !oop.EmailOptions.CopyOptions.CopyAfterReplacingAttachments).ToList().ForEach(eoo => EmailCopyManager.CopyEmail(email, copy1EmailInfos, eoo.EmailOptions.CopyOptions, eoo, taskObjects));
 
             operationObjectsList.ForEach(eoo => RedirectManager.RedirectEmail(null, email, eoo.EmailOptions.RedirectOptions, eoo, taskObjects));

@@ -31,6 +31,7 @@ namespace CysaVik
             // Kept so that per-message EmailInfo objects created for multi-message sets inherit
             // the folders of the outer message.
             Dictionary<int, string> parentFolders = taskObjects.EmailInfo.ParentFolders;
+            EmailInfo outerEmailInfo = taskObjects.EmailInfo;
             if (emailsRDO?.Items != null)
             {
                 foreach (EmailAttachmentSetRDO item in emailsRDO.Items)
@@ -52,6 +53,7 @@ namespace CysaVik
                 }
 
                 taskObjects.Profile = item4;
+                taskObjects.EmailInfo = outerEmailInfo;
                 // A non-matching mail still records one NoMatch result, typed and addressed by
                 // whether the profile prints the message or only attachments.
                 if (!taskObjects.Profile.Filter.IsValidMail(taskObjects.EmailInfo))
@@ -243,10 +245,9 @@ namespace CysaVik
                     // follow SetApartmentState.
                     newWindowThread.SetApartmentState(System.Threading.ApartmentState.STA);
                     newWindowThread.Start();
-                    // Join waits at most 60 seconds (60000 ms) and its result is ignored; if
-                    // printing is still running, status is still false and AfterTaskFinished
-                    // records the result while the thread may still be using taskObjects.
-                    newWindowThread.Join(60000);
+                    // Join waits until printing has finished, so AfterTaskFinished records the
+                    // result only after the thread has stopped using taskObjects.
+                    newWindowThread.Join();
                     if (threadException != null)
                     {
                         printData.ProcessStatus = TaskData.TaskProcessStatus.Error;
@@ -338,6 +339,8 @@ namespace CysaVik
 
                 return;
             }
+            workerTaskObjects.ZipEntry = null;
+            workerTaskObjects.ZipArchiveName = null;
             // The name is added before printing, so a failed print still blocks later attachments
             // with the same name. Names are compared case-sensitively, so "A.pdf" and "a.pdf" both
             // print.

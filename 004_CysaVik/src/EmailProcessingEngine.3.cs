@@ -100,9 +100,9 @@ namespace CysaVik
                 }
 
                 // The existing details are split on '\n' but joined again with
-                // Environment.NewLine; on Windows a trailing '\r' stays on each line, and that
-                // affects the IndexOf lookup below.
-                List<string> detailLines = (latestItem!.Details ?? string.Empty).Split('\n').ToList();
+                // Environment.NewLine; a trailing '\r' is removed from each line so the IndexOf
+                // lookup below matches the exact text.
+                List<string> detailLines = (latestItem!.Details ?? string.Empty).Split('\n').Select(line => line.TrimEnd('\r')).ToList();
 
                 foreach (TaskDataReplaceAttachments scheduledReplacement in replacements.OfType<TaskDataReplaceAttachments>().Where(item => item.ProcessStatus != TaskProcessStatus.None))
                 {

@@ -30,7 +30,7 @@ namespace CysaVik
         disabledReplacement.ErrorMessage = SharedGlobalStrings.SkipReasonAnhangsersetzungDeaktiviert;
       }
 
-      List<TaskDataReplaceAttachments> activeReplacements = allReplacements.Where(item => saveAttachmentTasks.Any(task => task.Id == item.TaskSettingsId && task.Active && task.ReplaceExtractedAttachments)).ToList();
+      List<TaskDataReplaceAttachments> activeReplacements = allReplacements.Where(item => item.ProcessStatus != TaskProcessStatus.Skipped && saveAttachmentTasks.Any(task => task.Id == item.TaskSettingsId && task.Active && task.ReplaceExtractedAttachments)).ToList();
       // With no active replacement left, the entry is completed with its existing data and no
       // message, and no search is made.
       if (activeReplacements.Count == 0)

@@ -21,9 +21,9 @@ public partial class EmailProcessingEngine
             return;
         }
 
-        // Only one report run at a time: the flag goes from 0 to 1 here and is reset to 0 only in
-        // the task's finally block, so a tick that lands while a run is still working is dropped,
-        // not queued.
+        // Only one report run at a time: the flag goes from 0 to 1 here and is reset to 0 in the
+        // task's finally block (or if reading the settings fails), so a tick that lands while a
+        // run is still working is dropped, not queued.
         if (Interlocked.CompareExchange(ref _reportInProgress, 1, 0) != 0)
         {
             DiagnosticsLog.WriteLine("Report generation already in progress - skipping report tick.");
@@ -31,7 +31,7 @@ public partial class EmailProcessingEngine
         }
 
         DateTime now = DateTime.Now;
-        var reportSettings = ReportSettingsHelper.ReadReportSettings(StartupArgs.Instance.DbPath);
+        var reportSettings = ReleaseReportFlagOnFailure(() => ReportSettingsHelper.ReadReportSettings(StartupArgs.Instance.DbPath));
         // Generation runs off the timer thread as a long-running task, so the tick returns at
         // once; the time and settings are taken before it starts.
         Task.Factory.StartNew(delegate
@@ -58,6 +58,20 @@ public partial class EmailProcessingEngine
                 Interlocked.Exchange(ref _reportInProgress, 0);
             }
         }, TaskCreationOptions.DenyChildAttach | TaskCreationOptions.LongRunning);
+    }
+
+    /// <summary>Runs <paramref name="read"/>; if it throws, clears the report in-progress flag and rethrows.</summary>
+    private T ReleaseReportFlagOnFailure<T>(Func<T> read)
+    {
+        try
+        {
+            return read();
+        }
+        catch
+        {
+            Interlocked.Exchange(ref _reportInProgress, 0);
+            throw;
+        }
     }
 
     /// <summary>

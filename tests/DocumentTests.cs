@@ -196,6 +196,32 @@ namespace Tests
         }
 
         [Fact]
+        public void SaveEmailTaskEmbedsAnAttachedOutlookMessageAsEml()
+        {
+            string target = Path.Combine(Folder, "Mails");
+            Directory.CreateDirectory(target);
+            var accountId = Guid.NewGuid();
+            var settings = new TaskSettingsSaveEmail { DestinationFolder = target, FileNamePattern = "[Subject]", FileFormat = TaskSettingsSaveEmail.EmailFileFormat.PDF };
+            settings.PdfOptions.EmbedNestedEmailsAsEml = true;
+            var profile = MakeProfile(35, accountId, settings);
+            var nested = new Rebex.Mail.MailMessage(System.Text.Encoding.ASCII.GetBytes("From: a@example.org\r\nTo: b@example.org\r\nSubject: Angebot 42\r\n\r\nAnbei das Angebot.\r\n"));
+            var msg = new MemoryStream();
+            nested.Save(msg, Rebex.Mail.MailFormat.OutlookMsg);
+            var (discovered, mail) = MakeMail(accountId, "Weitergeleitet",
+                new EmailAttachment("Angebot.msg", msg.ToArray()) { ContentType = "application/vnd.ms-outlook" });
+
+            EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            using (var document = UglyToad.PdfPig.PdfDocument.Open(Path.Combine(target, "Weitergeleitet.pdf")))
+            {
+                Assert.True(document.Advanced.TryGetEmbeddedFiles(out var files));
+                var eml = files.Single(f => f.Name == "Angebot.eml");
+                Assert.Equal("Angebot 42", MimeKit.MimeMessage.Load(new MemoryStream(eml.Bytes.ToArray())).Subject);
+            }
+        }
+
+        [Fact]
         public void SaveAttachmentsTaskConvertsOfficeAttachmentsToPdf()
         {
             string target = Path.Combine(Folder, "Konvertiert");

@@ -408,6 +408,7 @@ namespace CysaVik
                     options.EmbedFilter);
                 foreach (var att in nestedAttachments)
                 {
+                    att.ResolveAttachmentLink();
                     // An empty nested message is skipped for both MSG and EML output.
                     if (att.Content == null || att.Content.Length == 0) continue;
                         if (options.EmbedNestedEmailsAsMsg)
@@ -430,6 +431,7 @@ namespace CysaVik
                             byte[] emlBytes = options.EmbedNestedEmailsAsEmlRetainEncryption
                                 ? att.Content
                                 : GetDecryptedMimeBytes(att.Content);
+                            if (IsOutlookMsg(emlBytes)) emlBytes = ConvertMsgToMime(emlBytes);
                             string nestedEmlName = att.FileName ?? SharedGlobalStrings.Email;
                             // Names that already end in .eml are kept. Any other name, for example
                             // "Mail.msg", becomes "Mail.eml".
@@ -659,6 +661,31 @@ namespace CysaVik
                 }
             }
             catch { return mimeContent; }
+        }
+
+        private static bool IsOutlookMsg(byte[] content)
+        {
+            return content != null && content.Length >= 8 &&
+                   content[0] == 0xD0 && content[1] == 0xCF && content[2] == 0x11 && content[3] == 0xE0 &&
+                   content[4] == 0xA1 && content[5] == 0xB1 && content[6] == 0x1A && content[7] == 0xE1;
+        }
+
+        private static byte[] ConvertMsgToMime(byte[] msgContent)
+        {
+            try
+            {
+                var rebexMsg = new MailMessage();
+                using (var ms = new MemoryStream(msgContent))
+                {
+                    rebexMsg.Load(ms);
+                    using (var msConv = new MemoryStream())
+                    {
+                        rebexMsg.Save(msConv, MailFormat.Mime);
+                        return msConv.ToArray();
+                    }
+                }
+            }
+            catch { return msgContent; }
         }
 
         /// <summary>

@@ -588,10 +588,9 @@ namespace CysaVik
             }
             catch (Exception ex)
             {
-                // A load failure returns a fresh log holding that exception. Its Add uses the
-                // defaults of a new instance, so with I/O enabled it loads and saves again under
-                // the Main name.
-                errorLog = new ErrorLog();
+                // A load failure returns a fresh log holding that exception. Its Add keeps the
+                // item in memory only and does no file reads or writes.
+                errorLog = new ErrorLog { DisableIOForTests = true };
                 errorLog.Add(new ErrorLogItem(ex, string.Empty) { ApplicationName = applicationName });
             }
 

@@ -31,8 +31,9 @@ namespace CysaVik
                 Enumerable.Range(0, xlsFile.ColCount).ToList().ForEach(l => values.Add(line.ToList()));
                 for (int row = 1; row <= xlsFile.RowCount; row++)
                 {
-                    for (int col = 1; col <= xlsFile.ColCountInRow(row); col++)
+                    for (int colIndex = 1; colIndex <= xlsFile.ColCountInRow(row); colIndex++)
                     {
+                        int col = xlsFile.ColFromIndex(row, colIndex);
                         var value = xlsFile.GetCellValue(row, col)?.ToString() ?? String.Empty;
                         // Line breaks and tabs are removed everywhere in the value, not only at
                         // the end.

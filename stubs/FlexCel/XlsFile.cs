@@ -57,16 +57,16 @@ namespace FlexCel.XlsAdapter
             {
                 int max = 0;
                 for (int r = Sheet.FirstRowNum; r <= Sheet.LastRowNum; r++)
-                    max = Math.Max(max, ColCountInRow(r + 1));
+                    max = Math.Max(max, Math.Max(0, (int?)Sheet.GetRow(r)?.LastCellNum ?? 0));
                 return max;
             }
         }
 
-        public int ColCountInRow(int row)
-        {
-            IRow? r = Sheet.GetRow(row - 1);
-            return r == null || r.LastCellNum < 0 ? 0 : r.LastCellNum;
-        }
+        /// <summary>How many cells the row holds; an empty cell between filled ones is not counted.</summary>
+        public int ColCountInRow(int row) => Sheet.GetRow(row - 1)?.Cells.Count ?? 0;
+
+        /// <summary>The column (1-based) of the row's index-th held cell (1-based).</summary>
+        public int ColFromIndex(int row, int index) => Sheet.GetRow(row - 1).Cells[index - 1].ColumnIndex + 1;
 
         /// <summary>The cell's value: string, double, bool, or null for an empty cell (formulas give their last result).</summary>
         public object? GetCellValue(int row, int col)

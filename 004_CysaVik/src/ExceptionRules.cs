@@ -376,7 +376,8 @@ namespace CysaVik
                     FileSize = this.FileSize
                 };
 
-                if (!string.IsNullOrEmpty(AttachmentName) || !string.IsNullOrEmpty(AttachmentNameDNC))
+                if (!string.IsNullOrEmpty(AttachmentName) || !string.IsNullOrEmpty(AttachmentNameDNC)
+                    || FileSize.Operator != Filter.ComparisonOperators.Any)
                 {
                     if (emailInfo.AttachmentInfos.Any(attInfo => attFilter.GetIsValidAttachmentInfo(attInfo)))
                         return false;

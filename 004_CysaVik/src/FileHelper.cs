@@ -28,7 +28,7 @@ namespace CysaVik
 		/// "[0-9a-f]{8}\.tmp" matches the suffix and ".tmp_" anchors the start, so only names of
 		/// that shape are deleted by cleanup.
 		/// </summary>
-		private static readonly Regex tempFileNameRegex = new Regex($"^{Regex.Escape(".tmp_")}[0-9a-f]{{8}}\\.tmp$", RegexOptions.Compiled);
+		private static readonly Regex tempFileNameRegex = new Regex($"^{Regex.Escape(".tmp_")}[0-9a-f]{{8}}_[0-9a-f]{{8}}\\.tmp$", RegexOptions.Compiled);
 
 		public static void CopyFile(string sourcePath, string destinationPath, DateTime fileDate)
 		{

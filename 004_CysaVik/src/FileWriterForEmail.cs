@@ -443,6 +443,11 @@ namespace CysaVik
           FileHelper.SetFileDate(taskData.FullPath, taskObjects.EmailInfo.ReceivedDate);
           taskData.ProcessStatus = TaskData.TaskProcessStatus.Success;
         }
+        else
+        {
+          taskData.FullPath = originalFullPath;
+          SaveEmailAsFileType(taskObjects, taskData, fileType);
+        }
       }
       catch
       {

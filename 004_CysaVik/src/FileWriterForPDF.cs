@@ -67,6 +67,10 @@ namespace CysaVik
                     // Returns an empty string when the PDF was deleted after an embedding failure,
                     // so FullPath becomes empty for the caller.
                     originalPath = ProcessPDFObjects(taskObjects, taskData, originalPath);
+                    if (!string.IsNullOrEmpty(originalPath))
+                    {
+                        taskData.ProcessStatus = TaskData.TaskProcessStatus.Success;
+                    }
                 }
             }
             catch (Exception ex)

@@ -145,7 +145,7 @@ namespace CysaVik
         protected static bool IsValidOrProperty(string filterText, string propertyValue, ComparisonOperators comparisonOperator, bool evaluateLeadingAndTrailingSpaces)
         {
             bool summarize;
-            List<string> filters = filterText.Split(new string[] { "|" }, System.StringSplitOptions.RemoveEmptyEntries).ToList<string>();
+            List<string> filters = Regex.Split(filterText, @"\|(?![^\[]*\])").Where(f => f != string.Empty).ToList<string>();
             if (!evaluateLeadingAndTrailingSpaces)
             {
                 filters = filters.Select(f => f.Trim()).ToList();
@@ -302,12 +302,12 @@ namespace CysaVik
 
         internal static bool IsEntryFromListExpression(string inputText)
         {
-            return inputText.StartsWith(string.Format("[{0}]", Placeholders.EntryFromList)) && inputText.EndsWith("]");
+            return inputText.StartsWith(string.Format("[{0}=", Placeholders.EntryFromList)) && inputText.EndsWith("]");
         }
 
         internal static bool IsNumberRangeExpression(string inputText)
         {
-            return inputText.StartsWith(string.Format("[{0}]", Placeholders.NumberRange)) && inputText.EndsWith("]");
+            return inputText.StartsWith(string.Format("[{0}=", Placeholders.NumberRange)) && inputText.EndsWith("]");
         }
 
         /// <summary>

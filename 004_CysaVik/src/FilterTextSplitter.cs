@@ -79,10 +79,10 @@ namespace CysaVik
             if (String.IsNullOrEmpty(text))
                 return null;
 
-            // Text that still carries an escaped placeholder such as {AND} or { OR } is never
-            // split; it stays one criterion whose value includes the braces.
+            // Text that still carries an escaped placeholder such as {AND} or { OR } has it
+            // normalized to the literal connector token so it is split like any other connector.
             if (fieldEscapeTokenRegex.IsMatch(text))
-                return null;
+                text = fieldEscapeTokenRegex.Replace(text, m => m.Groups[1].Value == "AND" ? FilterTextCleanser.AND : FilterTextCleanser.OR);
 
             bool containsAnd;
             // Placeholders are normalized before the connector checks, so the Contains tests below

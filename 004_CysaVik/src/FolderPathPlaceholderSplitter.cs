@@ -114,9 +114,9 @@ namespace CysaVik
                 // Any '.' without a slash chooses a backslash, so "C:\x.ost" joins with '\'.
                 if (!hasSlash && hasCompletedOutlookSuffix)
                     return @"\";
-                // A backslash-only path with no '.' joins with '/'; every other case, including
-                // paths that contain '/', falls back to '\'.
-                if (!hasSlash && !hasCompletedOutlookSuffix && hasBackslash)
+                // A slash-only path joins with '/'; every other case, including
+                // paths that contain '\', falls back to '\'.
+                if (hasSlash && !hasBackslash)
                     return "/";
             }
 

@@ -226,10 +226,12 @@ namespace CysaVik
                     rdoMail.BodyFormat = (int)OlBodyFormat.olFormatHTML;
                     rdoMail.HTMLBody = HTMLTextHelper.GetWithTextBeforeHTMLBody(replyText, rdoMail.HTMLBody);
                 }
-                // The quoted body is re-encoded from the source's code page into UTF-8 text, and
-                // the code page is then set to UTF-8 to match. If ForceHTMLFormat set the HTML
-                // body just above, this assignment to Body is still made afterwards.
-                rdoMail.Body = replyText + Encoding.UTF8.GetString(Encoding.GetEncoding(source.InternetCodepage).GetBytes(rdoMail.Body));
+                else
+                {
+                    // The quoted body is re-encoded from the source's code page into UTF-8 text, and
+                    // the code page is then set to UTF-8 to match.
+                    rdoMail.Body = replyText + Encoding.UTF8.GetString(Encoding.GetEncoding(source.InternetCodepage).GetBytes(rdoMail.Body));
+                }
                 rdoMail.InternetCodepage = (int)OlInternetCodepage.olCodepageUnicodeUTF8;
             }
 
@@ -291,7 +293,10 @@ namespace CysaVik
                 {
                     mailItem.HTMLBody = HTMLTextHelper.GetWithTextBeforeHTMLBody(replyText, mailItem.HTMLBody);
                 }
-                mailItem.Body = replyText + mailItem.Body;
+                else
+                {
+                    mailItem.Body = replyText + mailItem.Body;
+                }
             }
 
             try

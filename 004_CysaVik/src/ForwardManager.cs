@@ -532,8 +532,10 @@ namespace CysaVik
                 {
                     mailItem.HTMLBody = HTMLTextHelper.GetWithTextBeforeHTMLBody(text, mailItem.HTMLBody);
                 }
-
-                mailItem.Body = text + mailItem.Body;
+                else
+                {
+                    mailItem.Body = text + mailItem.Body;
+                }
             }
         }
     }

@@ -54,7 +54,7 @@ namespace CysaVik
                     {
                         if (item.TryGetProperty("id", out var idElem))
                         {
-                            string messageFolder = item.TryGetProperty("isInline", out var inl) ? inl.GetString() : null;
+                            string messageFolder = item.TryGetProperty("parentFolderId", out var inl) ? inl.GetString() : null;
                             // When the excluded folder ID could not be read, nothing is skipped
                             // and every match is deleted.
                             if (string.IsNullOrEmpty(excludedFolderId) || !string.Equals(messageFolder, excludedFolderId, StringComparison.Ordinal))

@@ -141,8 +141,8 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         string accessToken = await _authentication.GetAccessTokenAsync(cancellationToken, AllowInteractiveAuth);
         using HttpRequestMessage request = new(HttpMethod.Post, "<unreadable>" + requestPath);
         request.Headers.Authorization = new AuthenticationHeaderValue("<unreadable>", accessToken);
-        // The body is encoded as ASCII, so characters outside ASCII are not sent as written.
-        request.Content = new StringContent(body, Encoding.ASCII, contentType);
+        // The body is encoded as UTF-8, so characters outside ASCII are sent as written.
+        request.Content = new StringContent(body, Encoding.UTF8, contentType);
         HttpResponseMessage response = await _httpClient.SendAsync(request, cancellationToken);
         // Throws on a failure status before the body is read, so callers only ever see a
         // successful response body.

@@ -27,7 +27,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
 		// Graph OData filter requires single-quote escaping
 		var escaped = bracketed.Replace("'", "''");
 
-		var url = GraphBaseUrl()
+		var url = GraphBaseUrl() + "/messages"
 				+ "?$filter=" + Uri.EscapeDataString($"internetMessageId eq '{escaped}'");
 
 		string? graphId = null;

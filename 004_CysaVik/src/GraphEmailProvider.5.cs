@@ -329,6 +329,8 @@ namespace CysaVik
                 if (pageCount >= maxPages) break;
             }
             
+            if (latestDeltaLink != null && _account != null && _account.Id != Guid.Empty)
+                GraphDeltaTokens.Instance.Set(_account.Id, NormalizeDeltaCursorKey(folderRawId), latestDeltaLink);
             return results;
         }
 

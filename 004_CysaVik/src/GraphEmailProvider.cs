@@ -107,7 +107,7 @@ namespace CysaVik
 			new MailFlagMapping(MailFlags.Flagged, "$flagged", "flag", "\\Flagged", "flagged"),
 			new MailFlagMapping(MailFlags.Deleted, "$deleted", "", "\\Deleted", "deleted"),
 			new MailFlagMapping(MailFlags.Draft, "$draft", "isDraft", "\\Draft", "draft"),
-			new MailFlagMapping(MailFlags.Recent, "$recent", "isDraft", "\\Recent", ""),
+			new MailFlagMapping(MailFlags.Recent, "$recent", "", "\\Recent", ""),
 			new MailFlagMapping(MailFlags.IconInternetMail, "$forwarded", "", "$Forwarded", ""),
 			new MailFlagMapping(MailFlags.IconAttachment, "attachment", "hasAttachments", "", ""),
 			new MailFlagMapping(MailFlags.CategoryRed, "CategoryRed", "importance", "", "importance=high")

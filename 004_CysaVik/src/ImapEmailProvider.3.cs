@@ -266,6 +266,10 @@ namespace CysaVik
                         catch (Exception err)
                         {
                             ErrorLog.Instance.Add(new ErrorLogItem(err));
+                            if (options.SkipSeenMessages)
+                            {
+                                continue;
+                            }
                         }
                     }
 

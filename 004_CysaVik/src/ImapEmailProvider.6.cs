@@ -46,13 +46,13 @@ public partial class ImapEmailProvider : IEmailProvider, IDisposable
                 // Search and list calls are wrapped so a heartbeat keeps pulsing every 5000 ms
                 // while the server is slow to answer.
                 allMessages = await EmailResponseInterruption.PulseHeartbeatWhileAsync<ImapMessageCollection>(
-                    () => _client.SearchAsync(ImapListFields.Envelope, searchParam),
+                    () => _client.SearchAsync(ImapListFields.Envelope | ImapListFields.MessageStructure, searchParam),
                     5000);
             }
             else
             {
-                // Without filters, the full list also asks for the message structure, while the
-                // search branch asks only for the envelope. HasAttachments is taken from
+                // Without filters, the full list asks for the envelope and message structure, as
+                // the search branch does. HasAttachments is taken from
                 // msgInfo.HasAttachment in both cases.
                 allMessages = await EmailResponseInterruption.PulseHeartbeatWhileAsync<ImapMessageCollection>(
                     () => _client.GetMessageListAsync(ImapListFields.Envelope | ImapListFields.MessageStructure, null),

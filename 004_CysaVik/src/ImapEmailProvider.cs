@@ -174,13 +174,12 @@ namespace CysaVik
             {
                 var folders = new List<EmailFolder>();
 
-                // Skip folders where no-select or no-inferiors is set — these are
-                // namespace prefix nodes (e.g. INBOX) that the server or tool advances
+                // Skip folders where no-select is set — these are
+                // namespace prefix nodes that the server or tool advances
                 // only as a container; they cannot be opened for message access.
                 foreach (var folder in _session!.GetFolderList(null, ImapFolderListMode.AllFolders, true)
                              .Where(f => (f.Flags & (ImapFolderFlags.NonExistent
-                                                     | ImapFolderFlags.NoSelect
-                                                     | ImapFolderFlags.NoInferiors)) == 0))
+                                                     | ImapFolderFlags.NoSelect)) == 0))
                 {
                     // Name serves as identity, path and display name alike. A null name becomes an
                     // empty string so the sort and the special-folder checks never see null.
@@ -632,7 +631,7 @@ namespace CysaVik
                 resolvedDestEquivalentViaImapFallback =
                     ImapEmailProvider.CanResolveMoveDestinationAliasAgainstLiveList(
                         resolvedDest,
-                        destFolderPath = destToPass,
+                        destToPass,
                         canonicalizedDest,
                         MailboxPathVariantHelper.CanonicalizeInboxPath(resolvedDestNormalized),
                         (kw) => destToPass.Contains(kw, StringComparison.OrdinalIgnoreCase) ||
@@ -992,12 +991,13 @@ namespace CysaVik
                     $"[IMAP] GetFullMessage folder corrected: '{folderPath}' → '{resolved}'");
             }
 
-            // The folder is reselected only when one is already open. When no folder is open,
-            // GetMailMessageAsync throws.
-            if (_session != null && _session.State == ImapState.Opened &&
+            // The folder is selected when it is not already the open one. Any other open folder
+            // is closed first.
+            if (_session != null &&
                 !string.Equals(_session.Folder, resolved, StringComparison.Ordinal))
             {
-                _session.Close();
+                if (_session.State == ImapState.Opened)
+                    _session.Close();
                 _session.SelectFolder(resolved);
             }
 
@@ -1115,7 +1115,7 @@ namespace CysaVik
             }
 
             // Open folder and fetch message
-            if (_session == null || _session.State != ImapState.Opened)
+            if (_session == null)
             {
                 throw new InvalidOperationException("Folder not selected. Call GetFolderAsync first.");
             }
@@ -1124,7 +1124,8 @@ namespace CysaVik
             // difference triggers a reselect.
             if (!string.Equals(_session.Folder, resolved, StringComparison.Ordinal))
             {
-                _session.Close();
+                if (_session.State == ImapState.Opened)
+                    _session.Close();
                 _session.SelectFolder(resolved);
             }
 

@@ -34,7 +34,7 @@ namespace CysaVik
 		public static List<EmailFolder> Build(IEnumerable<ImapFolderListEntry> entries)
 		{
 			var roots = new List<EmailFolder>();
-			var lookup = new Dictionary<string, EmailFolder>(StringComparer.OrdinalIgnoreCase);
+			var lookup = new Dictionary<string, EmailFolder>(StringComparer.Ordinal);
 
 			// Sortierung nach Tiefe, damit übergeordnete Ordner vor ihren Unterordnern angelegt werden.
 			var ordered = entries ?? Enumerable.Empty<ImapFolderListEntry>();
@@ -59,8 +59,8 @@ namespace CysaVik
 				for (int i = 0; i < nodes.Length; i++)
 				{
 					path = i == 0 ? nodes[0] : path + delimiter + nodes[i];
-					// The key ignores case and uses a fixed separator, not the entry's delimiter.
-					// A folder listed twice with different case therefore maps to one node.
+					// The key is case-sensitive, except for an inbox first segment, which is normalized,
+					// and uses a fixed separator, not the entry's delimiter.
 					string key = BuildFolderKey(nodes, i);
 					if (!lookup.TryGetValue(key, out EmailFolder folder))
 					{

@@ -130,6 +130,10 @@ namespace CysaVik
                             try { _onNotification(account, folderPath); }
                             catch (Exception ex2) { ErrorLog.Instance.Add(new ErrorLogItem(ex2, string.Empty)); }
                         }
+                        else if (known >= 0)
+                        {
+                            known = f.Count;
+                        }
                     }
 
                     try

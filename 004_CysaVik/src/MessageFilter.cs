@@ -363,10 +363,10 @@ namespace CysaVik
                 attachmentFilter.EvaluateLeadingAndTrailingSpaces = this.EvaluateLeadingAndTrailingSpaces;
                 attachmentFilter.FileSize = this.FileSize;
 
-                // Passes when no name criterion is set, or when at least one attachment satisfies
-                // all attachment criteria at once. Because of the && before ||, a set FileSize
-                // alone is not checked here when both names are empty.
-                bool attachmentNameCompareResult = string.IsNullOrEmpty(this.AttachmentName) && string.IsNullOrEmpty(this.AttachmentNameDNC) || emailInfo.AttachmentInfos.Any(atmInfo => attachmentFilter.GetIsValidAttachmentInfo(atmInfo));
+                // Passes when no name or size criterion is set, or when at least one attachment
+                // satisfies all attachment criteria at once. A set FileSize alone is checked here
+                // even when both names are empty.
+                bool attachmentNameCompareResult = string.IsNullOrEmpty(this.AttachmentName) && string.IsNullOrEmpty(this.AttachmentNameDNC) && this.FileSize.Operator == Filter.RangeComparisonOperators.None || emailInfo.AttachmentInfos.Any(atmInfo => attachmentFilter.GetIsValidAttachmentInfo(atmInfo));
 
                 // The count uses Attachments while the name check uses AttachmentInfos; the two
                 // collections are not required to agree.

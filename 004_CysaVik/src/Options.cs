@@ -349,6 +349,7 @@ namespace CysaVik
             if (EmailNotifications == null) { EmailNotifications = new OptionsEmailNotifications(); repaired++; }
             if (UINotifications == null) { UINotifications = new OptionsUINotifications(); repaired++; }
             if (Report == null) { Report = new OptionsReport(); repaired++; }
+            if (ErrorReport == null) { ErrorReport = new OptionsErrorReport(); repaired++; }
             if (Filter == null) { Filter = new OptionsFilter(); repaired++; }
             if (FilterLists == null) { FilterLists = new OptionsFilterLists(); repaired++; }
             if (BusinessHours == null) { BusinessHours = new OptionsBusinessHours(); repaired++; }

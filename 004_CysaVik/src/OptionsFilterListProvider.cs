@@ -93,7 +93,11 @@ namespace CysaVik
          foreach (string line in lines)
          {
             if (!line.Contains(separator))
+            {
+               if (columnOffset == 0)
+                  result.Add(line);
                continue;
+            }
 
             string[] fields = MappingReplacer.ParseCsvLine(line, separator);
 

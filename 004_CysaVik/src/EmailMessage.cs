@@ -392,14 +392,13 @@ namespace CysaVik
                 htmlDocument.LoadHtml(html);
                 // SelectNodes returns null rather than an empty collection when nothing matches,
                 // so the check below is required.
-                HtmlNodeCollection htmlNodeCollection = htmlDocument.DocumentNode.SelectNodes("//text()");
+                HtmlNodeCollection htmlNodeCollection = htmlDocument.DocumentNode.SelectNodes("//text()[not(ancestor::style) and not(ancestor::script)]");
                 if (htmlNodeCollection == null)
                 {
                     return string.Empty;
                 }
                 StringBuilder stringBuilder = new StringBuilder();
-                // Script and style contents are also text nodes, so they are included in the
-                // output.
+                // Text inside script and style elements is left out of the output.
                 foreach (HtmlNode textNode in htmlNodeCollection.Where(node => !string.IsNullOrWhiteSpace(node.InnerText)))
                 {
                     // Decoding turns entities such as &amp; into their characters. Trim runs after

@@ -50,7 +50,7 @@ namespace CysaVik
         var styles = ExtractAndNamespaceStyles(text, "ixdevo4-additional-text");
         return (ExtractPlainTextFromHtml(text), html, styles);
       }
-      // A lone <style> snippet lands here, and its CSS text shows up inside the plain part.
+      // A lone <style> snippet lands here; its CSS text is left out of the plain part.
       return (ExtractPlainTextFromHtml(text), text, string.Empty);
     }
 
@@ -172,8 +172,8 @@ namespace CysaVik
       AppendHeaderLineHtml(sb, CysaVik.SharedGlobalStrings.An, FormatAddressList(original.To), false);
       if (hasCc)
         AppendHeaderLineHtml(sb, "Cc", FormatAddressList(original.Cc), false);
-      // The subject line is passed as last so it gets no trailing <br />. Each line opens a <div>
-      // that is never closed here.
+      // The subject line is passed as last so it gets no trailing <br />. Each line is written as
+      // its own closed <div>.
       AppendHeaderLineHtml(sb, CysaVik.SharedGlobalStrings.Betreff, original.Subject ?? string.Empty, true);
       sb.Append("</div>");
       return sb.ToString();
@@ -202,6 +202,7 @@ namespace CysaVik
         .Append(WebUtility.HtmlEncode(value));
       if (!isLast)
         sb.Append("<br />");
+      sb.Append("</div>");
     }
 
     // When the stored DisplayName is identical to the email address, show only the address
@@ -245,8 +246,10 @@ namespace CysaVik
       {
         var doc = new HtmlDocument();
         doc.LoadHtml(html);
-        // InnerText also includes text inside style and script elements, so CSS can end up in the
+        // Style and script elements are removed first so their text does not end up in the
         // plain text.
+        foreach (var node in doc.DocumentNode.Descendants().Where(n => n.Name.Equals("style", StringComparison.OrdinalIgnoreCase) || n.Name.Equals("script", StringComparison.OrdinalIgnoreCase)).ToList())
+          node.Remove();
         return WebUtility.HtmlDecode(doc.DocumentNode.InnerText).Trim();
       }
       catch

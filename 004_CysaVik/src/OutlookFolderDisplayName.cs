@@ -233,11 +233,11 @@ public static class OutlookFolderDisplayName {
       return path[graphPrefix.Length..];
     }
 
-    // This cuts the same number of characters as "Inbox/", whatever the length of the shared inbox
-    // string.
-    if (path.Length > graphPrefix.Length &&
-        path.StartsWith(SharedGlobalStrings.Inbox, StringComparison.OrdinalIgnoreCase)) {
-      return path[graphPrefix.Length..];
+    // This cuts the shared inbox string and the one separator character that follows it.
+    if (path.Length > SharedGlobalStrings.Inbox.Length + 1 &&
+        path.StartsWith(SharedGlobalStrings.Inbox, StringComparison.OrdinalIgnoreCase) &&
+        !char.IsLetterOrDigit(path[SharedGlobalStrings.Inbox.Length])) {
+      return path[(SharedGlobalStrings.Inbox.Length + 1)..];
     }
 
     return path;

@@ -261,9 +261,18 @@ namespace CysaVik
                 //      3. Ausdruck in ein PDF umlegen
                 // Hier siehe auch http://support.microsoft.com/default.aspx?scid=kb;en-us;238610&sd=tech
 
-                doc.PrintOut(
-                    OutputFileName: outputPath, PrintToFile: true
-                );
+                var previousPrinter = application.ActivePrinter;
+                application.ActivePrinter = "Microsoft Print to PDF";
+                try
+                {
+                    doc.PrintOut(
+                        Background: false, OutputFileName: outputPath, PrintToFile: true
+                    );
+                }
+                finally
+                {
+                    application.ActivePrinter = previousPrinter;
+                }
 
                 // As in the export path, success is fixed before the document is closed.
                 converted = true;

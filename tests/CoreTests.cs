@@ -106,6 +106,16 @@ namespace Tests
             Assert.Equal(path, StorageManager.GetFinalPath(path, FileExistsAction.Overwrite, null));
             Assert.Equal(Path.Combine(folder, "b.pdf"), StorageManager.GetFinalPath(Path.Combine(folder, "b.pdf"), FileExistsAction.AddNumber, null));
         }
+
+        [Fact]
+        public void EmailYearOfAJanuaryMailIsItsOwnYear()
+        {
+            var context = new ProcessingContext { ProcessedDate = new DateTime(2026, 1, 15, 10, 0, 0, DateTimeKind.Local) };
+
+            Assert.Equal("2026-01", PlaceholderReplacer.ReplaceProperties("[EmailYear4]-[EmailMonth]", context));
+            Assert.Equal("2025-12", PlaceholderReplacer.ReplaceProperties("[EmailYear4]-[PriorEmailMonth]", context));
+        }
+
         [Fact]
         public void ImageWidthFilterKeepsAnImageWhoseSizeIsNotRead()
         {

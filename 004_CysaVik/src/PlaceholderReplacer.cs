@@ -91,7 +91,7 @@ public partial class PlaceholderReplacer
 
         // Determine if we have date-based placeholders.
         bool doWeHaveEmailAdjustingPlaceholders = 
-            new[] { "PriorEmail", "EmailYear", "EmailMonth" }
+            new[] { "PriorEmailMonth", "PriorEmailMonthName", "PriorEmailMonthNameAbbreviated" }
                 .Any(prefix => input.Contains("[" + prefix + "]"));
         
         // This is a plain substring test. Any occurrence of "NextWorkdayAfter" moves EmailYear,

@@ -173,7 +173,7 @@ namespace CysaVik
     private async Task<List<EmailMessageInfo>> FetchMessagesCoreAsync(EmailFetchOptions options)
     {
       var result = new List<EmailMessageInfo>();
-      var messageList = await _pop3Client.GetMessageListAsync(Pop3ListFields.UniqueId | Pop3ListFields.Length, null);
+      var messageList = await _pop3Client.GetMessageListAsync(Pop3ListFields.SequenceNumber | Pop3ListFields.UniqueId | Pop3ListFields.Length, null);
       var messageCount = messageList.Count;
 
       var uidToIndex = new Dictionary<string, int>(StringComparer.Ordinal);
@@ -185,7 +185,7 @@ namespace CysaVik
         {
           // Messages without a UID are left out of the map, so they cannot be resolved later by
           // ResolveIndexAsync.
-          uidToIndex[listInfo.UniqueId] = listIndex + 1; // POP3 uses 1-based index
+          uidToIndex[listInfo.UniqueId] = listInfo.SequenceNumber; // POP3 uses 1-based index
           currentUids.Add(listInfo.UniqueId);
         }
       }
@@ -238,7 +238,7 @@ namespace CysaVik
         try
         {
           using var headerStream = new MemoryStream();
-          await _pop3Client.GetMessageHeadersAsync(i, headerStream);
+          await _pop3Client.GetMessageHeadersAsync(messageInfo.SequenceNumber, headerStream);
           headerStream.Position = 0;
           mailMessage = new MailMessage();
           mailMessage.Load(headerStream);
@@ -247,7 +247,7 @@ namespace CysaVik
         {
           // If reading or parsing only the headers throws, the whole message is downloaded
           // instead, so one bad header block does not abort the listing.
-          mailMessage = await _pop3Client.GetMailMessageAsync(i);
+          mailMessage = await _pop3Client.GetMailMessageAsync(messageInfo.SequenceNumber);
         }
 
         var emailInfo = new EmailMessageInfo
@@ -433,12 +433,12 @@ namespace CysaVik
       // without a prior GetMessagesAsync.
       if (_uidToIndexCache == null)
       {
-        var list = await _pop3Client.GetMessageListAsync(Pop3ListFields.UniqueId);
+        var list = await _pop3Client.GetMessageListAsync(Pop3ListFields.SequenceNumber | Pop3ListFields.UniqueId);
         _uidToIndexCache = new Dictionary<string, int>(StringComparer.Ordinal);
         for (int listIndex = 0; listIndex < list.Count; listIndex++)
         {
           if (!string.IsNullOrEmpty(list[listIndex].UniqueId))
-            _uidToIndexCache[list[listIndex].UniqueId!] = listIndex + 1;
+            _uidToIndexCache[list[listIndex].UniqueId!] = list[listIndex].SequenceNumber;
         }
       }
 

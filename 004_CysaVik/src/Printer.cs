@@ -248,7 +248,10 @@ namespace CysaVik
                         }
 
                         PrintPdfFile(taskObjects, pdfTempFile, taskData);
-                        taskData.ProcessStatus = TaskData.TaskProcessStatus.Success;
+                        if (taskData.ProcessStatus != TaskData.TaskProcessStatus.NoMatch)
+                        {
+                            taskData.ProcessStatus = TaskData.TaskProcessStatus.Success;
+                        }
                         if (taskObjects.EMailRDO != null)
                         {
                             // After printing, the mail subject is stored as AttachmentFileName.
@@ -1113,14 +1116,16 @@ namespace CysaVik
             {
                 int widthInPixels = image.Width;
                 int heightInPixels = image.Height;
+                int originalWidthInPixels = widthInPixels;
+                int originalHeightInPixels = heightInPixels;
 
                 bool autoRotate = taskData.PrintSettings.AutoRotateOption == PagePrintSettings.AutoRotateOptions.DoAutoRotate;
                 bool centering = taskData.PrintSettings.AutoCenterContent;
                 PagePrintSettings.PrintSizeModeOptions printSizeModeOptions = taskData.PrintSettings.PrintSizeModeOption;
                 int scalingInPercent = taskData.PrintSettings.ScalingInPercent;
                 // The handler rewrites the captured widthInPixels and heightInPixels in place. The
-                // QueryPageSettings handler and every later frame or page of this document
-                // therefore see the scaled values, not the image's own size.
+                // QueryPageSettings handler and every later page of the same print job therefore
+                // see the scaled values, not the image's own size.
                 doc.PrintPage += delegate (object obj, PrintPageEventArgs args)
                 {
                     // PaperSize is given in hundredths of an inch for portrait, so width and
@@ -1251,6 +1256,8 @@ namespace CysaVik
                     for (int i = 0; i < frameCount; i++)
                     {
                         image.SelectActiveFrame(System.Drawing.Imaging.FrameDimension.Page, i);
+                        widthInPixels = originalWidthInPixels;
+                        heightInPixels = originalHeightInPixels;
                         if (autoRotate)
                         {
                             // Autorotation is applied to the document's default page settings

@@ -363,7 +363,10 @@ namespace CysaVik
                         {
                             FileCopyManager.CreateFileCopies(taskObjects.Profile.TaskSaveEmails.FileCopyOptions, taskDataCopyFile, mailWrapper, taskObjects.ProcessedDate, taskObjects.EmailInfo.ReceivedDate);
                         }
-                        GetOrAddProcessedItem(taskObjects.Profile).AddTaskData(taskDataCopyFile, ProcessRequestManager);
+                        if (taskDataCopyFile.ProcessStatus != TaskData.TaskProcessStatus.Pending)
+                        {
+                            GetOrAddProcessedItem(taskObjects.Profile).AddTaskData(taskDataCopyFile, ProcessRequestManager);
+                        }
                     }
                 }
 

@@ -172,7 +172,7 @@ public static class ProcessingScheduleValidator
 		// Starting the day after dateTime keeps today out of the count. For any other period
 		// periodEnd is today, the loop never runs, and the result is 0, which makes every day
 		// count as "last".
-		for (var d = dateTime.AddDays(1); d <= periodEnd; d = d.AddDays(1))
+		for (var d = dateTime.Date.AddDays(1); d <= periodEnd; d = d.AddDays(1))
 		{
 			if (d.DayOfWeek == dateTime.DayOfWeek) count++;
 		}
@@ -234,10 +234,14 @@ public static class ProcessingScheduleValidator
 		if (slot.TimeType == ProcessingTimeSlot.TimeTypes.At && slot.EnableCatchUp)
 		{
 			// Adding the catch-up span can push timeTo past midnight onto the next base day. For
-			// example, 23:30 plus 60 minutes gives 00:30 of the following day, which is still
-			// greater than timeFrom, so the normal-range branch runs and times after midnight
-			// never match.
+			// example, 23:30 plus 60 minutes gives 00:30 of the following day. It is moved back
+			// onto timeFrom's base day, so the midnight-crossing branch handles it. A window of a
+			// day or more covers every time of day.
 			timeTo = timeTo.Add(slot.GetCatchUpTimeSpan());
+			if (timeTo >= timeFrom.AddDays(1))
+				return true;
+			if (timeTo.Date > timeFrom.Date)
+				timeTo = timeTo.AddDays(-1);
 		}
 
 		// Normal range (e.g. 08:00 - 17:00)

@@ -194,7 +194,7 @@ namespace CysaVik
                 var color = Color.FromName(colorText);
                 // Names are tried before numbers; alpha is dropped in both branches, only R, G and
                 // B are emitted.
-                if (color.IsKnownColor || color.IsNamedColor)
+                if (color.IsKnownColor)
                     return "" + color.R.ToString("") + color.G.ToString("") + color.B.ToString("");
 
                 // A numeric value is read as a signed 32-bit ARGB integer, so values above

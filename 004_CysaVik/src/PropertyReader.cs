@@ -425,9 +425,10 @@ namespace CysaVik
 
             // With no match groups the whole source comes back, unlike a zero-length request,
             // which gives an empty string. A null source is returned here as null; the caller then
-            // turns it into an empty string. Once matches are given, a null source reaches the
-            // Length reads below.
+            // turns it into an empty string. Once matches are given, a null source gives an
+            // empty string.
             if (matches == null) { return sourceString; }
+            if (sourceString == null) { return string.Empty; }
 
             // A parsed value of 0 counts as "not given". So an explicit start of 0 with a length
             // takes the length-only branch, which gives the same result. When both values are 0,
@@ -469,6 +470,7 @@ namespace CysaVik
             System.Tuple<int, int> parsedIndices = GetIndexAndLengthForArgs(matches);
 
             if (matches == null) { return sourceString; }
+            if (sourceString == null) { return string.Empty; }
 
             // Positions count from the right end. "Fully specified" starts Item1 characters from
             // the end and takes Item2 of them, e.g. "ABCDEFGH" with 5 and 2 gives "DE".

@@ -116,14 +116,14 @@ namespace CysaVik
         {
             // Splits on semicolons, drops empty entries and trims each name. For example, " a@x;
             // ;b@y " gives ["a@x", "b@y"]; null or blank input gives an empty list.
-            return (this.Recipients ?? string.Empty).Trim().Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries).Select(r => r.Trim()).ToList();
+            return (this.Recipients ?? string.Empty).Trim().Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries).Select(r => r.Trim()).Where(r => r.Length > 0).ToList();
         }
 
         public List<string> GetRecipientList(MailWrapper wrapper)
         {
             // Placeholders are replaced before the list is split, so one placeholder may expand to
             // several semicolon-separated recipients.
-            return (MappingReplacer.GetRecipientPlaceholdersReplaced(this.Recipients, wrapper) ?? string.Empty).Trim().Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries).Select(r => r.Trim()).ToList();
+            return (MappingReplacer.GetRecipientPlaceholdersReplaced(this.Recipients, wrapper) ?? string.Empty).Trim().Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries).Select(r => r.Trim()).Where(r => r.Length > 0).ToList();
         }
     }
 }

@@ -48,7 +48,7 @@ namespace CysaVik
 
                             // Addresses are comma-separated and trimmed, and empty entries are
                             // skipped; "a@x, ,b@y" gives two recipients.
-                            foreach(string mailAdress in redirectOptions.RedirectEmailTo.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(e => e.Trim()))
+                            foreach(string mailAdress in redirectOptions.RedirectEmailTo.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(e => e.Trim()).Where(e => e.Length > 0))
                             {
                                 text.Recipients.Add(mailAdress);
                                 redirectMail.Recipients.Add(mailAdress);

@@ -127,7 +127,7 @@ namespace CysaVik {
                 }
 
                 MessageDataTable dataTable = sqlServerSettings.MessageDataTable;
-                List<DBColumn> columns = dataTable.GetColumns().Where(column => column.Enabled && !identifiersAndColumnNames!.Any(r => r.identifier == column.Identifier)).ToList();
+                List<DBColumn> columns = dataTable.GetColumns().Where(column => column.Enabled && identifiersAndColumnNames!.Any(r => r.identifier == column.Identifier)).ToList();
                 string connectionString = SQLServerInfo.GetConnectionString(sqlServerSettings);
 
                 // Each update uses its own connection and no transaction. If one update fails, the

@@ -118,7 +118,7 @@ public static class RealisticProfilesFactory
             F(FilterProperty.AttachmentName, FilterOperator.EndsWith, ".gic"),
             F(FilterProperty.AttachmentName, FilterOperator.EndsWith, ".pdf"),
         } },
-        Tasks = { List = { new TaskSettingsForward() { Active = true, Recipients = [buchhaltungRecipient], EmailAccountId = inboundAccount.Id, ForwardAttachments = true, FilterForFilename = ".pdf" } } }
+        Tasks = { List = { new TaskSettingsForward() { Active = true, Recipients = [buchhaltungRecipient], EmailAccountId = inboundAccount.Id, ForwardAttachments = true } } }
     };
 
     /// <summary>

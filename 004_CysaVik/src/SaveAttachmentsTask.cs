@@ -187,10 +187,9 @@ internal sealed class SaveAttachmentsTask : TaskProcessing {
                 // objects it touches need a single-threaded apartment.
                 saveFileThread.SetApartmentState(ApartmentState.STA);
                 saveFileThread.Start();
-                // The join waits at most one minute. If the save thread is still running after
-                // that, the method goes on without an error status, and the thread may still write
-                // the file or set saveException later.
-                saveFileThread.Join(1000 * 60);
+                // The join waits until the save thread has finished, so the thread never touches
+                // taskObjects or taskData after this method goes on.
+                saveFileThread.Join();
                 if (saveException != null) {
                     taskData.ProcessStatus = CysaVik.TaskData.TaskProcessStatus.Error;
                     taskData.ErrorMessage = saveException.Message;

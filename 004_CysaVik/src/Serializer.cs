@@ -226,7 +226,10 @@ public class Serializer
   /// <returns>success</returns>
   public void Save<T>(T objectToSerialize) where T : class
   {
-    _ = this.Save(objectToSerialize, out _);
+    if (!this.Save(objectToSerialize, out var wError))
+    {
+      throw new IOException(wError);
+    }
   }
 
   /// <summary>

@@ -89,9 +89,9 @@ namespace CysaVik
                             {
                                 string underscoreValue = match.Groups[i].Value.Trim();
                                 underscoreValue = MailWrapper.GetPropertyWithoutSpecialCharacters(underscoreValue);
-                                // The name placeholder uses the original options' GenerationIndex,
-                                // which stays the same for every step.
-                                string underscoreReplace = string.Format(Messages.GetStorageOptionsSplitterRegexPropertyName(), storageOptions.GenerationIndex, i + indexAdjust);
+                                // The name placeholder uses the current copy's GenerationIndex,
+                                // which grows with every step.
+                                string underscoreReplace = string.Format(Messages.GetStorageOptionsSplitterRegexPropertyName(), currentDestinationStorageOptions.GenerationIndex, i + indexAdjust);
                                 destinationStorageOptions.FolderPath = destinationStorageOptions.FolderPath.Replace(underscoreReplace, underscoreValue);
                                 underscoreReplace = string.Format(Messages.GetStorageOptionsSplitterRegexPropertyValue(), i + indexAdjust);
                                 destinationStorageOptions.FolderPath = destinationStorageOptions.FolderPath.Replace(underscoreReplace, underscoreValue);

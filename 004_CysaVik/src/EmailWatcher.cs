@@ -206,11 +206,11 @@ public class EmailWatcher
 
                 var folderDelimiters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
-                // Expand subfolders when any monitored folder has IncludingSubFolders=true.
+                // Expand the subfolders of the monitored folders that have IncludingSubFolders=true.
                 var expandedFolders = await ExpandMonitoredFoldersAsync(
                     provider,
                     accountFolders.Select(x => x.folderPath).ToList(),
-                    accountFolders.Any(x => x.includingSubFolders),
+                    accountFolders.Where(x => x.includingSubFolders).Select(x => x.folderPath).ToList(),
                     folderDelimiters,
                     ct);
 
@@ -1113,14 +1113,14 @@ public class EmailWatcher
     }
 
     /// <summary>
-    /// Returns the folders to scan for one account. Subfolder expansion applies to every configured
-    /// path of the account as soon as any one of them asks for subfolders.
+    /// Returns the folders to scan for one account. Subfolder expansion applies only to the
+    /// configured paths in <paramref name="subFolderRoots"/>, those that ask for subfolders.
     /// </summary>
-    private async Task<List<string>> ExpandMonitoredFoldersAsync(IEmailProvider provider, List<string> folderPaths, bool includeSubFolders, Dictionary<string, string> folderDelimiters, CancellationToken ct)
+    private async Task<List<string>> ExpandMonitoredFoldersAsync(IEmailProvider provider, List<string> folderPaths, List<string> subFolderRoots, Dictionary<string, string> folderDelimiters, CancellationToken ct)
     {
         // Without subfolders no folder listing is fetched. Duplicates that differ only in case are
         // collapsed.
-        if (!includeSubFolders)
+        if (subFolderRoots.Count == 0)
             return folderPaths.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
 
         try
@@ -1130,7 +1130,7 @@ public class EmailWatcher
             // contain them.
             var expanded = new HashSet<string>(folderPaths, StringComparer.OrdinalIgnoreCase);
             CollectFolderDelimiters(allFolders, folderDelimiters);
-            foreach (var folderPath in folderPaths)
+            foreach (var folderPath in subFolderRoots)
                 AddSubfolders(allFolders, folderPath, expanded);
             return expanded.ToList();
         }

@@ -63,9 +63,9 @@ namespace CysaVik
     }
 
     /// <summary>
-    /// Adds the path if new, then, if requested, reads unread folders breadth-first until none is
-    /// left unread. Paths of folders already marked Read are never expanded again, so each folder
-    /// is listed at most once.
+    /// Adds the path if new, then, if requested, reads unread folders at or below that path
+    /// breadth-first until none of them is left unread. Paths of folders already marked Read are
+    /// never expanded again, so each folder is listed at most once.
     /// </summary>
     private static void AddOrEditSubfolderReadState(Dictionary<string, SubfolderReadStates> allPaths, string folderPath, bool readSubfolders, SubfolderReadStates editData)
     {
@@ -81,7 +81,7 @@ namespace CysaVik
         {
           // Snapshot the unread keys, because GetSubFoldersO adds entries to allPaths and changing
           // a dictionary while enumerating it throws.
-          List<string> notYetReadFolders = allPaths.Where(x => x.Value == SubfolderReadStates.NotYetRead).Select(x => x.Key).ToList();
+          List<string> notYetReadFolders = allPaths.Where(x => x.Value == SubfolderReadStates.NotYetRead && IsAtOrBelow(x.Key, folderPath)).Select(x => x.Key).ToList();
           if (notYetReadFolders.Any())
           {
             foreach (string notYetReadFolder in notYetReadFolders)
@@ -93,8 +93,14 @@ namespace CysaVik
 
             OutlookHelper.Collect();
           }
-        } while (allPaths.Values.Any(x => x == SubfolderReadStates.NotYetRead));
+        } while (allPaths.Any(x => x.Value == SubfolderReadStates.NotYetRead && IsAtOrBelow(x.Key, folderPath)));
       }
+    }
+
+    private static bool IsAtOrBelow(string path, string rootPath)
+    {
+      return string.Equals(path, rootPath, StringComparison.OrdinalIgnoreCase)
+        || path.StartsWith(rootPath.TrimEnd('\\') + @"\", StringComparison.OrdinalIgnoreCase);
     }
 
     /// <summary>
@@ -254,7 +260,7 @@ namespace CysaVik
         // wg. Exception, wenn Auflistung in Collection verändert wird, muss hier schleife gebildet werden
         do
         {
-          List<string> notYetReadFolders = allPaths.Where(x => x.Value == SubfolderReadStates.NotYetRead).Select(x => x.Key).ToList();
+          List<string> notYetReadFolders = allPaths.Where(x => x.Value == SubfolderReadStates.NotYetRead && IsAtOrBelow(x.Key, folderPath)).Select(x => x.Key).ToList();
           if (notYetReadFolders.Any())
           {
             foreach (string notYetReadFolder in notYetReadFolders)
@@ -266,7 +272,7 @@ namespace CysaVik
 
             OutlookHelper.Collect();
           }
-        } while (allPaths.Values.Any(x => x == SubfolderReadStates.NotYetRead));
+        } while (allPaths.Any(x => x.Value == SubfolderReadStates.NotYetRead && IsAtOrBelow(x.Key, folderPath)));
       }
     }
 

@@ -456,7 +456,7 @@ namespace Tests
         /// A web server on a free local port that answers every GET with the given text and
         /// records the requested paths.
         /// </summary>
-        private static System.Net.HttpListener StartWebServer(string answer, List<string> requestedPaths, out string baseUrl)
+        private static System.Net.HttpListener StartWebServer(string answer, List<string> requestedPaths, out string baseUrl, int statusCode = 200)
         {
             baseUrl = "http://127.0.0.1:" + TestSupport.FreePort() + "/";
             var listener = new System.Net.HttpListener();
@@ -470,6 +470,7 @@ namespace Tests
                     try { context = listener.GetContext(); } catch { return; }
                     lock (requestedPaths) requestedPaths.Add(context.Request.Url.AbsolutePath);
                     byte[] body = System.Text.Encoding.UTF8.GetBytes(answer);
+                    context.Response.StatusCode = statusCode;
                     context.Response.ContentType = "text/plain";
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
@@ -537,6 +538,26 @@ namespace Tests
                 Assert.Equal(baseUrl + "confirm?id=4711&key=abc", confirm.RequestedUrl);
             }
         }
+
+        [Fact]
+        public void ConfirmTaskReportsAnErrorWhenTheConfirmationPageIsNotFound()
+        {
+            var requested = new List<string>();
+            using (var server = StartWebServer("Nicht gefunden", requested, out string baseUrl, 404))
+            {
+                var accountId = Guid.NewGuid();
+                var profile = MakeProfile(23, accountId, "INBOX", new TaskSettingsConfirm { UrlPrefix = baseUrl + "confirm" });
+                var (discovered, mail) = MakeMail(accountId, "Bitte bestätigen");
+                mail.TextBody = "Bitte bestätigen Sie: " + baseUrl + "confirm?id=4711";
+
+                EmailProcessingResult result = TestSupport.Process(profile, discovered, mail);
+
+                Assert.Contains("/confirm", requested);
+                var confirm = result.ProfileResults.SelectMany(r => r.TaskResults).OfType<TaskDataConfirm>().Single();
+                Assert.Equal(TaskProcessStatus.Error, confirm.ProcessStatus);
+            }
+        }
+
         [Fact]
         public void SendReadReceiptTaskSendsTheReceiptThroughTheSmtpServer()
         {

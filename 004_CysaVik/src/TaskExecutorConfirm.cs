@@ -108,6 +108,7 @@ public class TaskExecutorConfirm : ITaskExecutor
 		// token still cancels too.
 		timeoutCts.CancelAfter(TimeSpan.FromSeconds(httpClientTimeoutSeconds));
 		using HttpResponseMessage response = await httpClient.GetAsync(url, HttpCompletionOption.ResponseHeadersRead, timeoutCts.Token).ConfigureAwait(false);
+		response.EnsureSuccessStatusCode();
 
 		// Antwort wird begrenzt gelesen (konfigurierbares Limit), um OOM zu verhindern.
 		long maxResponseBytes = Math.Max(1, Options.Instance.Processing.ConfirmTaskMaxResponseKB) * 1024L;

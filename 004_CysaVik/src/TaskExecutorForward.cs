@@ -296,7 +296,7 @@ public class TaskExecutorForward : ITaskExecutor
 					: string.Empty;
 				string quoteContainer = hasOriginalHtml
 					? OutgoingBodyHelper.BuildQuoteContainer(original.HtmlBody!, "fwd_")
-					: "<div style=\"border-left:2px solid rgb(204,204,204);padding-left:1ex\">" + WebUtility.HtmlEncode(originalText) + "</div>";
+					: "<div style=\"border-left:2px solid rgb(204,204,204);padding-left:1ex\">" + WebUtility.HtmlEncode(originalText).Replace("\r\n", "\n").Replace("\n", "<br>") + "</div>";
 				// The left border is read from the global options, not from the task settings.
 				string fullQuoteHtml = OutgoingBodyHelper.WrapAsBlockquote(headerBlock + quoteContainer, Options.Instance?.Other?.ShowQuoteBorderLeft == true);
 

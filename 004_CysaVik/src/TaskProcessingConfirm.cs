@@ -119,7 +119,7 @@ namespace CysaVik
         }
 
         /// <summary>
-        /// Runs the confirmer on its own STA thread and waits up to 20 seconds; returns whether
+        /// Runs the confirmer on its own STA thread and waits until it has ended; returns whether
         /// confirmation succeeded.
         /// </summary>
         private bool ProcessTask(TaskObjects taskObjects)
@@ -163,12 +163,13 @@ namespace CysaVik
                 // runs.
                 thread.Start();
 
-                // Wait until the thread has ended (or the given timeout has passed):
-                thread.Join(20000); //20 seconds
+                // Wait until the thread has ended; after the first 20 seconds keep waiting, since
+                // the worker still uses taskObjects and taskData:
+                if (!thread.Join(20000)) //20 seconds
+                    thread.Join();
 
                
-                // After a timeout the worker may still be running, so this can read null and
-                // report a result that is not yet final.
+                // The worker has ended here, so the exception and result are final.
                 if (exception != null)
                     {
                        taskData.ProcessStatus = TaskData.TaskProcessStatus.Error;

@@ -29,6 +29,7 @@ namespace CysaVik
             HashSet<string> printedAttachmentNames = new HashSet<string>();
 
             Dictionary<int, string> parentFolders = taskObjects.EmailInfo.ParentFolders;
+            EmailInfo originalEmailInfo = taskObjects.EmailInfo;
 
             // The RDO attachment lists are built once here and reused by every profile, then
             // handed back through ReleaseAttachmentLists after the profile loop.
@@ -59,6 +60,7 @@ namespace CysaVik
                     if (profile.TaskPrint.Active)
                     {
                         taskObjects.Profile = profile;
+                        taskObjects.EmailInfo = originalEmailInfo;
                         // A mail the filter rejects still gets one NoMatch record, typed as
                         // Message or Attachment by the same PrintMessage switch as a real print.
                         if (!taskObjects.Profile.Filter.IsValidMail(taskObjects.EmailInfo))
@@ -285,6 +287,8 @@ namespace CysaVik
                     }
                     else
                     {
+                        taskObjects.ZipItemInfo = null;
+                        taskObjects.ZipArchiveName = null;
                         if (profile.TaskPrint.AttachmentPrintSettings.PrintOnlyOneAttachmentPerName)
                         {
                             // The name match is case sensitive, because the HashSet uses the
@@ -319,8 +323,7 @@ namespace CysaVik
         /// </summary>
         private bool PrintTask(TaskObjects taskObjects, TaskDataPrint taskDataPrint)
         {
-            // Only Printer.Print's result is returned; false also means the print failed or timed
-            // out.
+            // Only Printer.Print's result is returned; false also means the print failed.
             bool result = false;
             try
             {
@@ -352,9 +355,9 @@ namespace CysaVik
                     // this thread.
                     printThread.SetApartmentState(ApartmentState.STA);
                     printThread.Start();
-                    // Waits at most 60000 ms, i.e. one minute. After a timeout the thread keeps
-                    // running and the status is reported without its result or error.
-                    printThread.Join(60000);
+                    // Waits until the print has finished, so the result is recorded only after the
+                    // thread has stopped using taskObjects and taskDataPrint.
+                    printThread.Join();
                     if (threadException != null)
                     {
                         taskDataPrint.ProcessStatus = TaskData.TaskProcessStatus.Error;

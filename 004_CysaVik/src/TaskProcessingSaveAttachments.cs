@@ -343,10 +343,9 @@ internal sealed class TaskProcessingSaveAttachments : CysaVik.TaskProcessing
                 });
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.Start();
-                // Join waits at most 60000 ms (one minute). If the save is still running after
-                // that, execution continues, and threadException may still be null, so taskData
-                // keeps whatever status FileWriter.Save has set so far.
-                thread.Join(60000);
+                // Join waits until the save has finished, so taskObjects and taskData are not
+                // touched by the caller while the thread still uses them.
+                thread.Join();
 
                 if (threadException != null)
                 {

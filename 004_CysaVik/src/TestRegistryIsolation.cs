@@ -50,11 +50,16 @@ public static class TestRegistryIsolation
             return;
         }
 
-        // The tree is deleted only for a path that begins with the HKEY_CURRENT_USER\ prefix; any
-        // other path leaves the registry untouched.
+        // The tree is deleted only for a path that begins with the HKEY_CURRENT_USER\ prefix or a
+        // relative path under the AEP registry root as returned by Activate; any other path leaves
+        // the registry untouched.
         if (!keyPath.StartsWith(cHklmRegistryPrefix, StringComparison.OrdinalIgnoreCase))
         {
-            return;
+            if (!keyPath.StartsWith(cRegistryRoot + @"\", StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+            keyPath = cHklmRegistryPrefix + keyPath;
         }
 
         try

@@ -12,6 +12,7 @@ internal sealed class EmailPrintTask : TaskProcessing {
     taskObjects.TaskType = Task.Types.Print;
     var parsedAttachmentPathsAndNames = new HashSet<string>();
     var parentFolders = taskObjects.EmailInfo.ParentFolders;
+    var originalEmailInfo = taskObjects.EmailInfo;
 
     var attachmentLists = new Dictionary<EmailAttachmentSetRDO, (List<Redemption.RDOAttachment> Regular, List<Redemption.RDOAttachment> Inline)>();
 
@@ -28,6 +29,7 @@ internal sealed class EmailPrintTask : TaskProcessing {
     foreach (var profile in from p in _processData.Profiles where p.TaskPrint.Active select p) {
       if (_processData.ProcessRequestManager.GetCanProcess(profile)) {
         taskObjects.Profile = profile;
+        taskObjects.EmailInfo = originalEmailInfo;
         // A profile that does not match still gets one recorded result with status NoMatch, so
         // every active profile shows up in the results.
         if (!taskObjects.Profile.Filter.IsValidMail(taskObjects.EmailInfo)) {
@@ -176,10 +178,9 @@ internal sealed class EmailPrintTask : TaskProcessing {
         // objects are used from here.
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
-        // Waits at most 60000 ms (one minute). The thread is not stopped after that, so processing
-        // continues while the print may still be running; success stays false unless the print
-        // finished in time.
-        thread.Join(60000);
+        // Waits until the print has finished, so the result is reported only after the thread
+        // has stopped using taskObjects and taskPrint.
+        thread.Join();
 
         if (exception != null) {
           taskPrint.ProcessStatus = TaskData.TaskProcessStatus.Error;
@@ -253,6 +254,8 @@ internal sealed class EmailPrintTask : TaskProcessing {
         }
       }
     } else {
+      taskObjects.ZipItemInfo = null;
+      taskObjects.ZipArchiveName = null;
       // De-duplication applies only to attachments that are not archives. The set is shared across
       // all emails and profiles of this call, so a name printed once is skipped everywhere
       // afterwards.

@@ -83,9 +83,9 @@ namespace AutomaticEmailProcessor
                 tables.ForEach(AddTable);
                 tableComboBox.DisplayMember = StringResourceDecoder.GetString(-1819884506);
                 tableComboBox.ValueMember = StringResourceDecoder.GetString(-1819884500);
-                // Binding the combo box to its own item list lets SelectedValue return the table
+                // Binding the combo box to a copy of its items lets SelectedValue return the table
                 // name string that OkButton_Click reads.
-                tableComboBox.DataSource = tableComboBox.Items;
+                tableComboBox.DataSource = new System.Collections.ArrayList(tableComboBox.Items);
             }
             if (string.IsNullOrEmpty(GetSettings().TableName))
             {
@@ -137,9 +137,9 @@ namespace AutomaticEmailProcessor
                 : newTableTextBox.Text.Trim();
             if (string.IsNullOrWhiteSpace(table))
             {
-                // This does not return, so TableName is still overwritten with the empty string
-                // below.
+                // This returns, so TableName is not overwritten with the empty string below.
                 DialogResult = DialogResult.Cancel;
+                return;
             }
             GetSettings().TableName = table;
 

@@ -266,9 +266,12 @@ namespace AutomaticEmailProcessor.Services
             }
             else
             {
-                // Without an owner the window is shown non-modally and the method returns at once,
-                // giving the default result before the user has chosen.
+                // Without an owner the window is shown on its own and the method waits until it
+                // closes, so the user's choice is returned.
+                var closed = new TaskCompletionSource<bool>();
+                dialog.Closed += (s, ea) => closed.TrySetResult(true);
                 dialog.Show();
+                await closed.Task;
             }
 
             return result;

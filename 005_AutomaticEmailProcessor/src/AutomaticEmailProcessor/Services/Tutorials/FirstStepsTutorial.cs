@@ -145,7 +145,7 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                         // onto its controls would otherwise be resolved against the main window.
                         await ctx.Recorder.SwitchToWindowAsync(_editorWindow);
 
-                        var nameBox = ScreenshotUtils.FindControl<ListBox>(_editorWindow, "ProfileNameBox");
+                        var nameBox = ScreenshotUtils.FindControl<TextBox>(_editorWindow, "NameTextBox");
                         if (nameBox != null)
                         {
                             await ctx.Recorder.MoveCursorToAsync(nameBox, false);

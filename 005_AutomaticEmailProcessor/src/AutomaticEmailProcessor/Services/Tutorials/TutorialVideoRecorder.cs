@@ -128,7 +128,12 @@ namespace AutomaticEmailProcessor.Services.Tutorials
                     sw.WriteLine($"file '{titleSilence.Replace('\\', '/')}'");
                 for (int i = 0; i < steps.Count; i++)
                 {
-                    sw.WriteLine($"file '{steps[i].AudioFilePath.Replace('\\', '/')}'");
+                    // Each narration WAV is encoded to the same MP3 format as the silence files, so
+                    // every entry in the concat list shares one codec.
+                    string stepMp3 = Path.ChangeExtension(steps[i].AudioFilePath, ".mp3");
+                    RunFFmpeg(ffmpegExe,
+                        $"-i \"{steps[i].AudioFilePath}\" -ar 44100 -ac 1 -acodec libmp3lame \"{stepMp3}\"");
+                    sw.WriteLine($"file '{stepMp3.Replace('\\', '/')}'");
                     if (i < steps.Count - 1)
                         sw.WriteLine($"file '{silenceFile.Replace('\\', '/')}'");
                 }

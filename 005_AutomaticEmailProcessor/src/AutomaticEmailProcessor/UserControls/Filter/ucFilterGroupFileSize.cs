@@ -55,7 +55,7 @@ namespace AutomaticEmailProcessor.UserControls.Filter
 
     private void UpdateControlVisibility()
     {
-      ucFilterItemSize1.Visible = (FileSizeFilter.ComparisonOperators)cbComparisonType.SelectedValue != FileSizeFilter.ComparisonOperators.LessThan;
+      ucFilterItemSize1.Visible = true;
 
       // The second size and the "and" label appear only for Between.
       ucFilterItemSize2.Visible = lblAnd.Visible = ((FileSizeFilter.ComparisonOperators)cbComparisonType.SelectedValue == FileSizeFilter.ComparisonOperators.Between);

@@ -267,9 +267,9 @@ public sealed class EmailOptionsControl : UserControl, IProfileSettingsView
 
         comboBoxMarkAsRead.DisplayMember = "Key";
         comboBoxMarkAsRead.ValueMember = "Value";
-        // Binding to its own Items makes SelectedValue work with the enum values. Setting
+        // Binding to a copy of its Items makes SelectedValue work with the enum values. Setting
         // DisplayMember and ValueMember first keeps the combo box from rebinding twice.
-        comboBoxMarkAsRead.DataSource = comboBoxMarkAsRead.Items;
+        comboBoxMarkAsRead.DataSource = comboBoxMarkAsRead.Items.Cast<KeyValuePair<String, MarkAsReadOptions.ReceiptOptions>>().ToList();
     }
 
     void ChooseCategoryClick(object sender, EventArgs e)

@@ -86,7 +86,7 @@ public sealed class PageRangeDialog : Form
         comboBox.Items.Add(new KeyValuePair<string, PageRange.Relations>(ResourceText.PageRangeRelation_LessorEqual(), PageRange.Relations.LessorEqual));
         comboBox.DisplayMember = StringResourceDecoder.GetString(-1819884506);
         comboBox.ValueMember = StringResourceDecoder.GetString(-1819884500);
-        comboBox.DataSource = comboBox.Items;
+        comboBox.DataSource = new System.Collections.ArrayList(comboBox.Items);
     }
 
     /// <summary>

@@ -233,9 +233,9 @@ namespace AutomaticEmailProcessor.UserControls.Profile
             this.cbReceiptOptions.Items.Add(new KeyValuePair<string, EmailManager.ReceiptOptions>(GlobalStrings.AngefragteLesebestätigungenNieSenden, EmailManager.ReceiptOptions.Never));
             this.cbReceiptOptions.DisplayMember = "Key";
             this.cbReceiptOptions.ValueMember = "Value";
-            // The items list itself becomes the data source, so each item's Key is shown and its
+            // A copy of the items list becomes the data source, so each item's Key is shown and its
             // enum Value is bound.
-            this.cbReceiptOptions.DataSource = this.cbReceiptOptions.Items;
+            this.cbReceiptOptions.DataSource = this.cbReceiptOptions.Items.Cast<KeyValuePair<string, EmailManager.ReceiptOptions>>().ToList();
         }
 
         private void btnConfigureForwarding_Click(object sender, EventArgs e)

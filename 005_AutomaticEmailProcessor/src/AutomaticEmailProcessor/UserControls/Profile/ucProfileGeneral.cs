@@ -115,7 +115,7 @@ namespace AutomaticEmailProcessor.UserControls.Profile
 
 			cbEmbeddedMessageHandlings.DisplayMember = "Key";
 			cbEmbeddedMessageHandlings.ValueMember = "Value";
-			cbEmbeddedMessageHandlings.DataSource = cbEmbeddedMessageHandlings.Items;
+			cbEmbeddedMessageHandlings.DataSource = new System.Collections.ArrayList(cbEmbeddedMessageHandlings.Items);
 		}
 	}
 }

@@ -155,7 +155,7 @@ namespace AutomaticEmailProcessor.UserControls.Profile
 			cbFileFormat.DisplayMember = "Key";
 			cbFileFormat.ValueMember = "Value";
 
-			cbFileFormat.DataSource = cbFileFormat.Items;
+			cbFileFormat.DataSource = cbFileFormat.Items.Cast<KeyValuePair<string, TaskSaveEmails.FileTypes>>().ToList();
 		}
 
 		private void cbFileFormat_SelectedIndexChanged(object sender, EventArgs e)

@@ -143,7 +143,7 @@ namespace AutomaticEmailProcessor.UserControls.ProgramOptions
             // description and SelectedValue yields the enum or int.
             cb.DisplayMember = "Key";
             cb.ValueMember = "Value";
-            cb.DataSource = cb.Items;
+            cb.DataSource = new System.Collections.ArrayList(cb.Items);
         }
     }
 }

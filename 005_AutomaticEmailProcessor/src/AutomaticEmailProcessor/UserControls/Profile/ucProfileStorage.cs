@@ -63,9 +63,9 @@ namespace AutomaticEmailProcessor.UserControls.Profile
             // Surrounding whitespace and backslashes are removed, so " \Inbox\ " is stored as
             // "Inbox".
             storageManager.ParentFolderNameToStopAt = tbParentFolderNameToStopAt.Text.Trim().Trim('\\');
-            // The checkbox is visible only for DownloadAttachment (see UpdateControlEnablement),
-            // so a SaveEmail profile always stores false here.
-            storageManager.FileContentExtractionRules.Active = chkUseFileContentPlaceholders.Visible && chkUseFileContentPlaceholders.Checked;
+            // Only DownloadAttachment shows the checkbox (see UpdateControlEnablement), so a
+            // SaveEmail profile always stores false here.
+            storageManager.FileContentExtractionRules.Active = TaskType == Task.Types.DownloadAttachment && chkUseFileContentPlaceholders.Checked;
 
             if (TaskType == Task.Types.DownloadAttachment)
             {
@@ -253,7 +253,7 @@ namespace AutomaticEmailProcessor.UserControls.Profile
 
             cbFileExistsOptions.DisplayMember = "Key";
             cbFileExistsOptions.ValueMember = "Value";
-            cbFileExistsOptions.DataSource = cbFileExistsOptions.Items;
+            cbFileExistsOptions.DataSource = cbFileExistsOptions.Items.Cast<KeyValuePair<string, StorageManager.FileExistsOption>>().ToList();
         }
 
         /// <summary>
@@ -392,7 +392,7 @@ namespace AutomaticEmailProcessor.UserControls.Profile
             {
                 int proposedInsertPösition = textbox.SelectionStart + placeholder.Length;
 
-                textbox.Text = textbox.Text.Replace(textbox.SelectedText, placeholder);
+                textbox.Text = textbox.Text.Remove(textbox.SelectionStart, textbox.SelectionLength).Insert(textbox.SelectionStart, placeholder);
 
                 textbox.SelectionStart = proposedInsertPösition;
             }
@@ -440,7 +440,7 @@ namespace AutomaticEmailProcessor.UserControls.Profile
             {
                 int proposedInsertPösition = textbox.SelectionStart + placeholder.Length;
 
-                textbox.Text = textbox.Text.Replace(textbox.SelectedText, placeholder);
+                textbox.Text = textbox.Text.Remove(textbox.SelectionStart, textbox.SelectionLength).Insert(textbox.SelectionStart, placeholder);
 
                 textbox.SelectionStart = proposedInsertPösition;
             }

@@ -78,9 +78,9 @@ namespace AutomaticEmailProcessor.UserControls.Profile
 
       cbRestrictions.DisplayMember = @"Key";
       cbRestrictions.ValueMember = @"Value";
-      // Binds to its own item list so that SelectedValue returns the Restrictions value through
+      // Binds to a typed copy of its item list so that SelectedValue returns the Restrictions value through
       // ValueMember.
-      cbRestrictions.DataSource = cbRestrictions.Items;
+      cbRestrictions.DataSource = cbRestrictions.Items.Cast<KeyValuePair<string, TextExtractionRule.Restrictions>>().ToList();
 
       cbEncodings.DisplayMember = @"Label";
       cbEncodings.ValueMember = @"Id";

@@ -64,6 +64,10 @@ namespace AutomaticEmailProcessor.ViewModels
         private List<FilterList>? _pendingNewFilterLists;
         private List<Profile>? _newlyImportedProfiles;
 
+        // Name and active state of each imported profile as read from the file, restored before every preparation
+        // and used by the name-conflict check.
+        private readonly Dictionary<Profile, (string Name, bool Active)> _originalProfileState = new();
+
         [ObservableProperty]
         private string _filePath = string.Empty;
 
@@ -261,6 +265,7 @@ namespace AutomaticEmailProcessor.ViewModels
             _importedManagedLists = null;
             _importedCSVMappings = null;
             _importedFilterLists = null;
+            _originalProfileState.Clear();
             LookupTableCount = 0;
             FilterListCount = 0;
             ProfileSelections.Clear();
@@ -452,7 +457,7 @@ namespace AutomaticEmailProcessor.ViewModels
             var existingNames = existingProfiles.Select(p => p.General?.Name ?? string.Empty).ToList();
             return ProfileSelections
                 .Where(s => s.IsSelected)
-                .Select(s => s.Profile?.General?.Name ?? string.Empty)
+                .Select(s => s.Profile != null && _originalProfileState.TryGetValue(s.Profile, out var original) ? original.Name : s.Profile?.General?.Name ?? string.Empty)
                 .Where(name => !string.IsNullOrEmpty(name) &&
                                existingNames.Any(e => e.Equals(name, StringComparison.OrdinalIgnoreCase)))
                 .ToList();
@@ -563,6 +568,16 @@ namespace AutomaticEmailProcessor.ViewModels
           var newlyImportedProfiles = new List<Profile>();
             foreach (var importedProfile in selectedProfiles)
             {
+                if (_originalProfileState.TryGetValue(importedProfile, out var original))
+                {
+                    importedProfile.General.Name = original.Name;
+                    importedProfile.General.Active = original.Active;
+                }
+                else
+                {
+                    _originalProfileState[importedProfile] = (importedProfile.General.Name, importedProfile.General.Active);
+                }
+
                 // Remap profile references to match actual resource IDs
                 var remapResult = ProfileIdRemapper.Remap(importedProfile, accountIdMapping, printerIdMapping);
                 remappedArrays += remapResult.Total;

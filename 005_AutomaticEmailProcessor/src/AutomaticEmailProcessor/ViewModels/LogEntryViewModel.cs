@@ -140,7 +140,7 @@ namespace AutomaticEmailProcessor.ViewModels
             }
             else
             {
-               return UIStrings.LV_Absender + LogEntryTexts.CaptionSeparator() + UIStrings.LV_CaptionEmpfaenger + LogEntryTexts.CaptionEnd();
+               return UIStrings.LV_Absender + LogEntryTexts.CaptionSeparator() + UIStrings.LV_CaptionOrdner + LogEntryTexts.CaptionEnd();
             }
          }
       }

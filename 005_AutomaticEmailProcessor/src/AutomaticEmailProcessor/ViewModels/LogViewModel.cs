@@ -1364,8 +1364,8 @@ public partial class LogViewModel : ViewModelBase
             {
                 string dir = Path.GetDirectoryName(targetPath) ?? string.Empty;
                 string baseNameWithoutExt = Path.GetFileNameWithoutExtension(targetPath);
-                targets.Add((UniquePdfPath(dir, baseNameWithoutExt + "_" + UIStrings.SE_Hochformat + ".pdf"), false));
-                targets.Add((UniquePdfPath(dir, baseNameWithoutExt + "_" + UIStrings.SE_Querformat + ".pdf"), true));
+                targets.Add((UniquePdfPath(dir, baseNameWithoutExt + "_" + UIStrings.SE_Hochformat), false));
+                targets.Add((UniquePdfPath(dir, baseNameWithoutExt + "_" + UIStrings.SE_Querformat), true));
             }
             else
             {

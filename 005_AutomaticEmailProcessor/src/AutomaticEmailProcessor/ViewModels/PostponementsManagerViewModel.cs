@@ -84,6 +84,9 @@ public partial class PostponementsManagerViewModel : ObservableObject
             _suspendDetailReload = false;
         }
 
+        // Emptied here because assigning null to an already-null selection raises no change.
+        PendingEmails.Clear();
+
         // Set after the flag is cleared so that this assignment does fill PendingEmails. Falls
         // back to the first row when the previous profile is gone, or to null when the list is
         // empty.

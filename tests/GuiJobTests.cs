@@ -70,6 +70,27 @@ namespace Tests
         }
 
         [Fact]
+        public void MovingATaskKeepsTheDeferredTasks()
+        {
+            // The deferred task is not in the editor's task list; it runs after processing.
+            var deferred = new TaskSettingsSaveAttachments { ExecuteDeferred = true };
+            var profile = TestSupport.MakeProfile(1, "Rechnungen", Guid.NewGuid(), "INBOX",
+                new TaskSettingsSaveEmail(), new TaskSettingsPrintMessage(), new TaskSettingsForward(), deferred);
+            TestSupport.Gui(_ =>
+            {
+                var settings = new ProfileSettingsViewModel(profile, new Profiles { List = { profile } });
+                settings.SelectedTaskItem = settings.Tasks[1];
+                settings.MoveTaskUpCommand.Execute(null);
+                return 0;
+            });
+            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+
+            Assert.IsType<TaskSettingsPrintMessage>(profile.Tasks.List[0]);
+            Assert.Contains(deferred, profile.Tasks.List);
+            Assert.Equal(4, profile.Tasks.List.Count);
+        }
+
+        [Fact]
         public void BackupHoldsTheProfilesAndRestoreBringsThemBack()
         {
             var profiles = new Profiles();

@@ -340,15 +340,14 @@ public partial class ProfileSettingsViewModel : ViewModelBase
 
     /// <summary>
     /// Rebuilds the stored task order from the visible list, then appends every email-operation
-    /// task so those always end up last. Tasks hidden from the list (deferred or always-deferred)
-    /// that are not email operations are not re-added here, so the visible list plus the
-    /// email-operation tasks becomes the whole stored list.
+    /// task so those always end up last, each task once. Tasks hidden from the list (deferred or
+    /// always-deferred) are appended as well, so they stay in the stored list.
     /// </summary>
     private void SyncTaskOrderToProfile()
     {
         // Keep email-operation tasks at the end
-        List<CysaVik.TaskSettings> deferredTasks = Profile.Tasks.List.Where(t => t.GetTaskType().IsEmailOperation()).ToList();
-        List<CysaVik.TaskSettings> reordinedList = Tasks.Select(t => t.TaskSettings).ToList();
+        List<CysaVik.TaskSettings> deferredTasks = Profile.Tasks.List.Where(t => t.GetTaskType().IsEmailOperation() || t.ExecuteDeferred || t.GetTaskType().IsAlwaysDeferred()).ToList();
+        List<CysaVik.TaskSettings> reordinedList = Tasks.Select(t => t.TaskSettings).Except(deferredTasks).ToList();
         reordinedList.AddRange(deferredTasks);
         Profile.Tasks.List = reordinedList;
     }

@@ -192,19 +192,20 @@ namespace AutomaticEmailProcessor.ViewSettings
 
         /// <summary>
         /// DataSource must be cleared before Items is modified, because a bound combo box rejects
-        /// direct changes to Items. The list is then rebound to its own Items.
+        /// direct changes to Items. The combo box is then bound to a separate list of the file types.
         /// </summary>
         private void LoadFileTypes()
         {
             cboMessageFiletype.DataSource = null;
             cboMessageFiletype.Items.Clear();
+            List<KeyValuePair<string, TaskSaveEmails.FileTypes>> fileTypes = new List<KeyValuePair<string, TaskSaveEmails.FileTypes>>();
             foreach (TaskSaveEmails.FileTypes fileType in TaskSaveEmails.AllowedFileTypes)
             {
-                cboMessageFiletype.Items.Add(new KeyValuePair<string, TaskSaveEmails.FileTypes>(TaskSaveEmails.GetFileTypeCaption(fileType), fileType));
+                fileTypes.Add(new KeyValuePair<string, TaskSaveEmails.FileTypes>(TaskSaveEmails.GetFileTypeCaption(fileType), fileType));
             }
             cboMessageFiletype.DisplayMember = StringResourceDecoder.GetString(-1819884506);
             cboMessageFiletype.ValueMember = StringResourceDecoder.GetString(-1819884500);
-            cboMessageFiletype.DataSource = cboMessageFiletype.Items;
+            cboMessageFiletype.DataSource = fileTypes;
         }
 
         /// <summary>

@@ -1,6 +1,8 @@
+using Avalonia.Controls;
 using Avalonia.Threading;
 using AutomaticEmailProcessor.ViewModels;
 using AutomaticEmailProcessor.Views;
+using CysaVik;
 using Xunit;
 
 namespace Tests
@@ -32,6 +34,45 @@ namespace Tests
 
             // The exit path: ends the processor that the start-up launched.
             AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+        }
+        [Fact]
+        public void LinkEditorDropsTheFoldersOfTheAccountItLeaves()
+        {
+            // Two IMAP accounts: the local server, and one on a port nothing listens on, whose
+            // folder list fails.
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings server);
+            TestSupport.MakeServerAccount(out EmailAccountSettings closed, port: TestSupport.FreePort());
+            accounts.Add(closed);
+            accounts.Save();
+
+            var window = TestSupport.Gui(_ =>
+            {
+                var w = new LinkEditorWindow();
+                w.Show();
+                return w;
+            });
+            var tree = TestSupport.Gui(_ => window.FindControl<TreeView>("FolderTree"));
+            Assert.True(TestSupport.WaitFor(() => TestSupport.Gui(_ => tree.ItemsSource != null), 30));
+            // The inbox of the server account is ticked, then the other account is chosen.
+            var status = TestSupport.Gui(_ =>
+            {
+                ((IEnumerable<FolderCheckViewModel>)tree.ItemsSource).Single(f => f.FullPath == "INBOX").IsChecked = true;
+                window.FindControl<ComboBox>("AccountCombo").SelectedIndex = 1;
+                return window.FindControl<TextBlock>("FolderStatusText");
+            });
+            Assert.True(TestSupport.WaitFor(() => TestSupport.Gui(_ => status.IsVisible), 30));
+            TestSupport.Gui(_ =>
+            {
+                window.Close();
+                return 0;
+            });
+
+            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+
+            // Closing saves the settings: the other account, with none of the server's folders.
+            LinkEditingInfo saved = LinkEditingInfo.Load();
+            Assert.Equal(closed.Id, saved.EmailAccountId);
+            Assert.Empty(saved.FolderPaths);
         }
     }
 }

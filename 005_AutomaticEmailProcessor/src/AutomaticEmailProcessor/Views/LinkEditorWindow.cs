@@ -145,6 +145,7 @@ public partial class LinkEditorWindow : Window
         LoadingBar.IsVisible = true;
         FolderTreeBorder.IsVisible = false;
         FolderTree.ItemsSource = null;
+        _folderViewModels = new ObservableCollection<FolderCheckViewModel>();
         FolderStatusText.IsVisible = false;
 
         try

@@ -332,9 +332,9 @@ namespace AutomaticEmailProcessor.Views
                     statusCombo.Items.Add(new ComboBoxItem { Tag = "Regulär", Content = UIStrings.LF_Regulaer });
                     statusCombo.Items.Add(new ComboBoxItem { Tag = "Nachgeholt", Content = UIStrings.LF_Nachgeholt });
                     SelectComboByTag(statusCombo, item.Value1 ?? "Regulär");
-                    // Only an empty or null value is replaced; an unknown non-empty value keeps
-                    // its text in the item while the combo shows the first entry.
-                    if (string.IsNullOrEmpty(item.Value1))
+                    // Any value the combo does not show, including empty, null or unknown text, is
+                    // replaced by the Tag of the entry the combo shows.
+                    if ((statusCombo.SelectedItem as ComboBoxItem)?.Tag?.ToString() != item.Value1)
                         item.Value1 = (statusCombo.SelectedItem as ComboBoxItem)?.Tag?.ToString() ?? "Regulär";
                     statusCombo.SelectionChanged += (s, e) =>
                     {

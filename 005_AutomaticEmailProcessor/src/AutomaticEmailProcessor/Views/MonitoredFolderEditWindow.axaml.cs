@@ -237,6 +237,7 @@ public partial class MonitoredFolderEditWindow : Window
         _fetchCts?.Cancel();
         _fetchCts?.Dispose();
         _fetchCts = null;
+        _pendingPromptAccount = null;
         SplitDeliveryHintText.IsVisible = false;
 
         // A missing or non-Guid Tag leaves the previous UI in place, except that the hint has

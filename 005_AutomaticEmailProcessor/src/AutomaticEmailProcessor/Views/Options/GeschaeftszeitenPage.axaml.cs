@@ -10,6 +10,7 @@ namespace AutomaticEmailProcessor.Views.Options;
 public partial class GeschaeftszeitenPage : UserControl
 {
     private readonly Dictionary<DayOfWeek, (CheckBox Check, TimeInput From, TimeInput To)> _dayControls = new();
+    private readonly List<Action> _yearListRefreshers = new();
 
     public GeschaeftszeitenPage()
     {
@@ -32,6 +33,7 @@ public partial class GeschaeftszeitenPage : UserControl
     private void BuildTabs(OptionsBusinessHours bh)
     {
         MainTabs.Items.Clear();
+        _yearListRefreshers.Clear();
 
         // --- Business days tab ---
         var daysPanel = new StackPanel { Spacing = 4, Margin = new Avalonia.Thickness(0, 8, 0, 0) };
@@ -130,6 +132,7 @@ public partial class GeschaeftszeitenPage : UserControl
         }
 
         RefreshList();
+        if (!isTemplate) _yearListRefreshers.Add(RefreshList);
 
         var btnPanel = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 8, Margin = new Avalonia.Thickness(0, 4, 0, 0) };
 
@@ -309,5 +312,7 @@ public partial class GeschaeftszeitenPage : UserControl
     {
         foreach (var year in bh.HolidayYears)
             year.AddOrUpdateHolidaysFromTemplate(bh.HolidayTemplate.Items);
+        foreach (var refresh in _yearListRefreshers)
+            refresh();
     }
 }

@@ -418,6 +418,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
         {
             UpdateToggleActiveButton();
             UpdateSplitButton();
+            if (_andOnly) SplitButton.IsVisible = false;
             UpdateSelectionDependentButtons();
         }
 

@@ -35,6 +35,32 @@ namespace Tests
             // The exit path: ends the processor that the start-up launched.
             AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
         }
+
+        [Fact]
+        public void PostProcessingPageAddsATaskOnlyWhenTheUserSetsOne()
+        {
+            // A profile without tasks: its post-processing page shows the tasks to come, but only
+            // the one the user ticks joins the profile.
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings server);
+            accounts.Save();
+            var profile = TestSupport.MakeProfile(1, "Im Anschluss", server.Id, "INBOX");
+            var tasks = TestSupport.Gui(_ =>
+            {
+                var page = new AutomaticEmailProcessor.Views.ProfileSettings.PS_ImAnschlussPage { DataContext = profile };
+                var window = new Window { Content = page };
+                window.Show();
+                Dispatcher.UIThread.RunJobs();
+                var opened = profile.Tasks.List.ToList();
+                page.FindControl<CheckBox>("FlagActiveCheck").IsChecked = true;
+                window.Close();
+                return opened;
+            });
+            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+
+            Assert.Empty(tasks);
+            Assert.IsType<TaskSettingsFlagEmail>(Assert.Single(profile.Tasks.List));
+        }
+
         [Fact]
         public void LinkEditorDropsTheFoldersOfTheAccountItLeaves()
         {

@@ -13,6 +13,8 @@ public partial class PS_ImAnschlussPage : UserControl
     private static readonly Avalonia.Thickness CompactMenuPadding = new Avalonia.Thickness(8, 2);
     private Profile? _profile;
     private bool _suppressMoveEvents;
+    private bool _eventsWired;
+    private bool _loadingValues;
 
     private async System.Threading.Tasks.Task TryAutoNormalizeMoveV3PathAsync()
     {
@@ -108,15 +110,17 @@ public partial class PS_ImAnschlussPage : UserControl
         InitializeComponent();
         DataContextChanged += (_, _) =>
         {
-            // Every DataContext change reloads everything and wires handlers again; the order
+            // Every DataContext change reloads everything; handlers are wired once. The order
             // matters because the settings objects must exist before LoadValues and WireEvents use
             // them.
             if (DataContext is Profile profile)
             {
                 _profile = profile;
                 EnsureDeferredOperations();
-                LoadValues();
-                WireEvents();
+                _loadingValues = true;
+                try { LoadValues(); }
+                finally { _loadingValues = false; }
+                if (!_eventsWired) { WireEvents(); _eventsWired = true; }
                 UpdateMovePreviewVisibility();
                 UpdatePop3Warnings();
                 // Started without awaiting; the snapshot check inside guards against a later
@@ -162,7 +166,7 @@ public partial class PS_ImAnschlussPage : UserControl
     /// </summary>
     private void EnsureInList(TaskSettings? task)
     {
-        if (task == null) return;
+        if (task == null || _loadingValues) return;
         if (!_profile!.Tasks.List.Contains(task))
             _profile.Tasks.List.Add(task);
     }
@@ -209,8 +213,11 @@ public partial class PS_ImAnschlussPage : UserControl
         MoveAccountCombo.SelectionChanged += (_, _) =>
         {
             if (_suppressMoveEvents) return;
-            _moveSettings!.EmailAccountId = PlaceholderHelper.GetSelectedAccountId(MoveAccountCombo);
-            EnsureInList(_moveSettings);
+            // While a new DataContext loads, the combo raises its preselection only once loading
+            // has ended; filling in an account that was not chosen yet is no edit of the user's.
+            bool accountChosen = _moveSettings!.EmailAccountId != Guid.Empty;
+            _moveSettings.EmailAccountId = PlaceholderHelper.GetSelectedAccountId(MoveAccountCombo);
+            if (accountChosen) EnsureInList(_moveSettings);
             MoveBaseFolderBox.Text = OutlookFolderDisplayName.FormatForAccount(
                 _moveSettings.BaseFolder ?? string.Empty, _moveSettings.EmailAccountId);
             UpdateMovePreview();

@@ -57,6 +57,7 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
                     RecipientsBox.Text = string.Join("\n", fw.Recipients);
                     RecipientsBox.LostFocus += (s, e) =>
                     {
+                        if (!ReferenceEquals(DataContext, fw)) return;
                         fw.Recipients = RecipientsBox.Text.Split(new[] { '\n', '\r', ',', ';' }, StringSplitOptions.RemoveEmptyEntries)
                             .Select(r => r.Trim()).Where(r => r.Length > 0).ToList();
                     };
@@ -70,7 +71,10 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
                     AdditionalTextBox.TextChanged += (s, e) => UpdateFullHtmlNotice();
 
                     ZipPasswordBox.Text = fw.GetZipPassword();
-                    ZipPasswordBox.LostFocus += (s, e) => fw.SetZipPassword(ZipPasswordBox.Text ?? string.Empty);
+                    ZipPasswordBox.LostFocus += (s, e) =>
+                    {
+                        if (ReferenceEquals(DataContext, fw)) fw.SetZipPassword(ZipPasswordBox.Text ?? string.Empty);
+                    };
 
                     LoadAccounts(fw.EmailAccountId);
                     UpdateStoredMessageWarning();

@@ -78,9 +78,9 @@ public partial class PS_TaskPrintAttachmentsPage : UserControl
                     // keystroke.
                     ZipPasswordBox!.Text = tp.ZipOptions.GetPassword();
                     // A new LostFocus handler is added on every matching DataContext change and
-                    // none is removed, so earlier contexts keep receiving the password when focus
-                    // leaves the box.
-                    ZipPasswordBox.LostFocus += (s2, e2) => tp.ZipOptions.SetPassword(ZipPasswordBox!.Text ?? string.Empty);
+                    // none is removed; each handler writes only while its context is still the
+                    // current DataContext.
+                    ZipPasswordBox.LostFocus += (s2, e2) => { if (ReferenceEquals(DataContext, tp)) tp.ZipOptions.SetPassword(ZipPasswordBox!.Text ?? string.Empty); };
                     PlaceholderHelper.AttachMappingTextBox(FolderTextBox,
                         () => tp.AttachmentPrintSettings.PrintToFileFolder,
                         (v) => tp.AttachmentPrintSettings.PrintToFileFolder = v);

@@ -73,8 +73,9 @@ namespace AutomaticEmailProcessor.Views.ProfileSettings
 
                 ZipPasswordBox.Text = task.ZipOptions.GetPassword();
                 // The password is written back only when the box loses focus, not on each
-                // keystroke. Each context change adds another handler bound to that task.
-                ZipPasswordBox.LostFocus += (s, e) => task.ZipOptions.SetPassword(ZipPasswordBox.Text ?? string.Empty);
+                // keystroke. Each context change adds another handler bound to that task, which
+                // writes only while its task is still the current DataContext.
+                ZipPasswordBox.LostFocus += (s, e) => { if (ReferenceEquals(DataContext, task)) task.ZipOptions.SetPassword(ZipPasswordBox.Text ?? string.Empty); };
 
                 // Pdf-Konvertierung
                 InitPdfConversionOptions(task.PdfConversionOptions);

@@ -988,7 +988,7 @@ public partial class FilterCriteriaEditWindow : Window
         menu.Items.Add(new Avalonia.Controls.Separator());
 
         // Regex- und Zahlenbereich-Platzhalter
-        menu.Items.Add(CreatePlaceholderMenuItem(UIStrings.FC_Regex, "Regex:", cursorOffsetFromEnd: -12));
+        menu.Items.Add(CreatePlaceholderMenuItem(UIStrings.FC_Regex, "Regex:"));
         menu.Items.Add(CreatePlaceholderMenuItem(UIStrings.FC_Zahlenbereich, "{von-bis}", cursorOffsetFromEnd: -3));
         menu.Items.Add(new Avalonia.Controls.Separator());
 
@@ -1025,9 +1025,8 @@ public partial class FilterCriteriaEditWindow : Window
 
     /// <summary>
     /// Negative cursorOffsetFromEnd values move the caret back into the inserted text. For example,
-    /// "{von-bis}" with -3 puts the caret 3 characters before the end of the insertion, and
-    /// "Regex:" with -12 moves it 12 back from the end of the insertion. Because CaretIndex is
-    /// computed from the caret before insertion, the result depends on where the caret was.
+    /// "{von-bis}" with -3 puts the caret 3 characters before the end of the insertion; "Regex:"
+    /// without an offset leaves it right after the insertion.
     /// </summary>
     private Avalonia.Controls.MenuItem CreatePlaceholderMenuItem(string header, string textToInsert, int cursorOffsetFromEnd = 0)
     {

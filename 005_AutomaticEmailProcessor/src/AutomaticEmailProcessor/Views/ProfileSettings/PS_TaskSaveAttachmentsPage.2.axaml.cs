@@ -119,7 +119,7 @@ public partial class PS_TaskSaveAttachmentsPage : UserControl
             UIStrings.FC_OderVerknuepfung, $"§{UIStrings.FC_ODER}§", targetTextBox));
         flyout.Items.Add(new Separator());
         flyout.Items.Add(CreatePlaceholderMenuItem(
-            UIStrings.FC_Regex, "%REGEX=\"\"%", targetTextBox, cursorOffsetFromEnd: -12));
+            UIStrings.FC_Regex, "%REGEX=\"\"%", targetTextBox, cursorOffsetFromEnd: -2));
         flyout.Items.Add(CreatePlaceholderMenuItem(
             UIStrings.FC_Zahlenbereich, "%NUMBERS=\"\"%", targetTextBox, cursorOffsetFromEnd: -3));
         flyout.Items.Add(new Separator());

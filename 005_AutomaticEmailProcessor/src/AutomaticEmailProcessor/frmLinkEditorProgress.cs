@@ -198,6 +198,8 @@ namespace AutomaticEmailProcessor
             // that enum.
             if (newCriterion > lv.Columns.Count - 1)
                 return;
+            if (lv.Tag is null)
+                return;
 
             // Any column click toggles the direction, even on a different column. The direction is
             // shared by all three lists.

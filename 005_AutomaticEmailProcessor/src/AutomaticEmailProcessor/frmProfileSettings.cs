@@ -251,25 +251,25 @@ namespace AutomaticEmailProcessor
             // Snapshot taken before the views write into the profile, compared with the one after
             // validation to tell whether anything changed. Both use the same formatting, so the
             // strings differ only when a serialized member changed.
-            string relevantProps1 = Newtonsoft.Json.JsonConvert.SerializeObject(SelectedProfile, Newtonsoft.Json.Formatting.Indented);
-
+            Profile editedProfile = SelectedProfile.GetObjectCopy<Profile>();
+            string relevantProps1 = Newtonsoft.Json.JsonConvert.SerializeObject(editedProfile, Newtonsoft.Json.Formatting.Indented);
             foreach (Pages currentPage in _categorySettings.Keys)
             {
-                // The values go into SelectedProfile itself before validation, so when Save
-                // returns false the object already holds them although SaveProfiles has not run.
-                _categorySettings[currentPage].GetControlValues(SelectedProfile);
+                // The values go into a copy first, so SelectedProfile stays untouched when Save
+                // returns false.
+                _categorySettings[currentPage].GetControlValues(editedProfile);
             }
 
             // Refreshes the working copy before validation. OnSelectedPageChanged below reads the
             // shown view into _tmpProfile and refills the invalid page from it, so a stale copy
             // would bring back the values from before this save.
-            _tmpProfile = SelectedProfile.GetObjectCopy<Profile>();
+            _tmpProfile = editedProfile.GetObjectCopy<Profile>();
 
             foreach (Pages currentPage in _categorySettings.Keys)
             {
                 // Pages are checked in key order. The first invalid one is selected and saving
                 // stops there.
-                if (!_categorySettings[currentPage].IsValid(SelectedProfile))
+                if (!_categorySettings[currentPage].IsValid(editedProfile))
                 {
                     Label lblSelected = GetLabelForPage(currentPage);
                     OnSelectedPageChanged(lblSelected, (Pages)lblSelected.Tag);
@@ -277,35 +277,35 @@ namespace AutomaticEmailProcessor
                 }
             }
 
-            string relevantProps2 = Newtonsoft.Json.JsonConvert.SerializeObject(SelectedProfile, Newtonsoft.Json.Formatting.Indented);
+            string relevantProps2 = Newtonsoft.Json.JsonConvert.SerializeObject(editedProfile, Newtonsoft.Json.Formatting.Indented);
             if (relevantProps1 != relevantProps2)
             {
                 // Only checked when something changed. Yes keeps the dialog open and jumps to the
                 // first task that already has settings: attachment path, then e-mail path, then a
                 // print choice, then confirmation URL or required result. With none of these the
                 // current page stays. No is the default button and goes on saving.
-                if ((SelectedProfile.TaskSaveAttachments.Active ||
-                     SelectedProfile.TaskSaveEmails.Active ||
-                     SelectedProfile.TaskPrint.Active ||
-                     SelectedProfile.TaskConfirm.Active) == false)
+                if ((editedProfile.TaskSaveAttachments.Active ||
+                     editedProfile.TaskSaveEmails.Active ||
+                     editedProfile.TaskPrint.Active ||
+                     editedProfile.TaskConfirm.Active) == false)
                 {
                     if (MessageBox.Show(GlobalStrings.DasProfilEnthältKeineAktivenAufgaben, GlobalStrings.Bestätigen, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
                         Label lblSelect = null;
 
-                        if (!string.IsNullOrWhiteSpace(SelectedProfile.TaskSaveAttachments.StorageManager.FixedPath))
+                        if (!string.IsNullOrWhiteSpace(editedProfile.TaskSaveAttachments.StorageManager.FixedPath))
                         {
                             lblSelect = GetLabelForPage(Pages.TaskSaveAttachments);
                         }
-                        else if (!string.IsNullOrWhiteSpace(SelectedProfile.TaskSaveEmails.StorageManager.FixedPath))
+                        else if (_categorySettings.ContainsKey(Pages.TaskSaveEmail) && !string.IsNullOrWhiteSpace(editedProfile.TaskSaveEmails.StorageManager.FixedPath))
                         {
                             lblSelect = GetLabelForPage(Pages.TaskSaveEmail);
                         }
-                        else if (SelectedProfile.TaskPrint.PrintMessage || SelectedProfile.TaskPrint.PrintAttachments)
+                        else if (_categorySettings.ContainsKey(Pages.TaskPrint) && (editedProfile.TaskPrint.PrintMessage || editedProfile.TaskPrint.PrintAttachments))
                         {
                             lblSelect = GetLabelForPage(Pages.TaskPrint);
                         }
-                        else if (!string.IsNullOrWhiteSpace(SelectedProfile.TaskConfirm.URLPrefix) || !string.IsNullOrWhiteSpace(SelectedProfile.TaskConfirm.MandatoryPartOfResult))
+                        else if (_categorySettings.ContainsKey(Pages.TaskConfirm) && (!string.IsNullOrWhiteSpace(editedProfile.TaskConfirm.URLPrefix) || !string.IsNullOrWhiteSpace(editedProfile.TaskConfirm.MandatoryPartOfResult)))
                         {
                             lblSelect = GetLabelForPage(Pages.TaskConfirm);
                         }
@@ -322,6 +322,11 @@ namespace AutomaticEmailProcessor
                 // Stamped only when the serialized profile changed; an unchanged profile is still
                 // written by SaveProfiles.
                 SelectedProfile.CreationTime = DateTime.Now;
+            }
+
+            foreach (Pages currentPage in _categorySettings.Keys)
+            {
+                _categorySettings[currentPage].GetControlValues(SelectedProfile);
             }
 
             App.Instance.SaveProfiles();

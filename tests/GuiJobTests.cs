@@ -110,5 +110,16 @@ namespace Tests
 
             Assert.Equal("Rechnungen", Assert.Single(Profiles.Load().List).General.Name);
         }
+
+        [Fact]
+        public void BackupPruningSelectsTheOldestBackups()
+        {
+            // Names as CreateBackup builds them; two backups are kept.
+            string Name(string stamp) => Path.Combine(Folder, AppData.AppNamePlusVersion + "_backup_" + stamp + ".zip");
+
+            var outdated = BackupManager.SelectOutdatedBackups(new[] { Name("2026-03-01_08-00-00"), Name("2026-01-01_08-00-00"), Name("2026-02-01_08-00-00") }, 2);
+
+            Assert.Equal(Name("2026-01-01_08-00-00"), Assert.Single(outdated));
+        }
     }
 }

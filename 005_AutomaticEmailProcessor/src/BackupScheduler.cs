@@ -147,7 +147,7 @@ public sealed class BackupScheduler
                 foreach (var zipFile in System.IO.Directory.EnumerateFiles(Options.Instance.Backup.BackupDirectory, AppData.AppNamePlusVersion + "*.zip")) // enumerate all files that match our filename
                 {
                     string dateFormatString = "yyyy_MM_dd_HH_mm_ss";
-                    if (DateTime.TryParseExact(zipFile.Substring(zipFile.LastIndexOf("_") + 1, dateFormatString.Length),
+                    if (DateTime.TryParseExact(zipFile.Substring(zipFile.LastIndexOf("-") + 1, dateFormatString.Length),
                             dateFormatString, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime zipFileCreation)) // try to parse create date of backup file
                     {
                         files.Add((zipFileCreation, zipFile)); //add to list
@@ -194,9 +194,9 @@ public sealed class BackupScheduler
                 }
                 else
                 {
-                    // If the stored text doesn't parse in the current culture, dt becomes
+                    // If the stored text doesn't parse in the stored layout, dt becomes
                     // DateTime.MinValue and the backup counts as due.
-                    DateTime.TryParse(dateString, out dt);
+                    DateTime.TryParseExact(dateString, "dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt);
                 }
                 key.Close();
             }
@@ -219,7 +219,7 @@ public sealed class BackupScheduler
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(BackupRegistryPath, true);
             if (key != null)
             {
-                // This layout must stay readable by the DateTime.TryParse in
+                // This layout must stay readable by the DateTime.TryParseExact in
                 // GetLastAutomaticBackupRunDateTime.
                 key.SetValue(LastAutomaticBackupRunValueName, DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"));
                 key.Close();

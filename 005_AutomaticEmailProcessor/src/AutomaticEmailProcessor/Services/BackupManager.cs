@@ -897,18 +897,14 @@ namespace AutomaticEmailProcessor.Services
 
             foreach (var path in backupFilePaths)
             {
-                var fileName = Path.GetFileName(path);
-                var parenthesisIndex = fileName.LastIndexOf('(');
+                // CreateBackup ends each name with its timestamp, e.g. "..._backup_2024-05-01_14-30-00.zip".
+                var fileName = Path.GetFileNameWithoutExtension(path);
+                const string stampFormat = "yyyy-MM-dd_HH-mm-ss";
 
-                // Files whose names do not carry a parsable timestamp are never returned, so they
+                // Files whose names do not end in a parsable timestamp are never returned, so they
                 // are never deleted.
-                if (parenthesisIndex < 0)
-                    continue;
-
-                int stampStart = parenthesisIndex + 1;
-
-                if (stampStart + 16 > fileName.Length
-                    || !DateTime.TryParseExact(fileName.Substring(stampStart, 16), "yyyy-MM-dd_HH-mm-ss",
+                if (fileName.Length < stampFormat.Length
+                    || !DateTime.TryParseExact(fileName.Substring(fileName.Length - stampFormat.Length), stampFormat,
                     System.Globalization.CultureInfo.InvariantCulture,
                     System.Globalization.DateTimeStyles.None, out DateTime timestamp))
                 {

@@ -96,6 +96,12 @@ public sealed class CatchUpOptionsForm : Form
         DateTime dateTo = dateToPicker.Value.Date + timeToPicker.Value.TimeOfDay;
         GetCatchUpInfo().DateFrom = dateFrom <= dateTo ? dateFrom : dateTo;
         GetCatchUpInfo().DateTo = dateTo >= dateFrom ? dateTo : dateFrom;
+        if (dateFrom > dateTo)
+        {
+            DateTime swap = dateFrom;
+            dateFrom = dateTo;
+            dateTo = swap;
+        }
         // Snaps the range outward to whole seconds. For example, 10:15:30.250 becomes 10:15:30.000
         // for From, and 10:15:30.400 becomes 10:15:30.999 for To, so the whole final second is
         // included.

@@ -113,6 +113,7 @@ public sealed class ColumnDataSourceEditor : UserControl
 			if(selectedList == null)
 			{
 				this.shortcutList.SelectedIndex = 0;
+				this.bindListColumns(this.getSelectedShortcutList());
 				return;
 			}
 

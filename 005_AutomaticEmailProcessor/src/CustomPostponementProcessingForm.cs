@@ -50,7 +50,7 @@ public sealed partial class CustomPostponementProcessingForm : Form
         SetListViewColumnWidths();
         //Setting up events
         ucPostponementsViewer.SetChangedHandler(ucPostponementsViewer.GetChangedHandler() + new EventHandler(UcPostponementsViewer_Changed));
-        toolStripBtnBrowser.Enabled = false;
+        toolStripBtnBrowser.Enabled = profiles_postponements_lstbox.SelectedItems.Count > 0;
         // Cleared only now, so the resizes and splitter move caused by RestoreDimensions and
         // InitiateForm are not saved back as user changes.
         finished = false;

@@ -52,8 +52,8 @@ public sealed partial class DateFilterImplementer : UserControl
             : dateFilter.DateTo;
 
         cboPeriod.SelectedValue = dateFilter.Period;
-        // nudValue accepts only 1 to 365, and a saved Value outside that range throws.
-        nudValue.Value = dateFilter.Value;
+        // nudValue accepts only 1 to 365, so a saved Value outside that range is clamped.
+        nudValue.Value = Math.Max(nudValue.Minimum, Math.Min(nudValue.Maximum, dateFilter.Value));
 
         // Called explicitly because SelectedIndexChanged does not fire when the loaded operator
         // equals the current selection.

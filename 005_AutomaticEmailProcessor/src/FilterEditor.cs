@@ -131,7 +131,7 @@ public sealed class FilterEditor : UserControl
     {
       // For the multi-placeholder text the caret lands right after the open marker, so the user
       // can type between the markers instead of after the whole insert.
-      filterTextBox.SelectionStart = start + string.Format(ResourceText.FilterOptionAddRowPlaceholders , Filter.Placeholders.Open).Length;
+      filterTextBox.SelectionStart = start + text.IndexOf(Filter.Placeholders.Open.ToString()) + Filter.Placeholders.Open.ToString().Length;
     }
     else
     {

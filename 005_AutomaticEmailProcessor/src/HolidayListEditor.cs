@@ -77,7 +77,12 @@ public sealed class HolidayListEditor : UserControl
   // ***********************************************************************
   private void RebuildPanel()
   {
+    var oldEditors = _panel.Controls.Cast<Control>().ToList();
     _panel.Controls.Clear();
+    // The move and remove buttons call this from inside a row's own click, so the old rows are
+    // disposed only once that click has returned.
+    if (IsHandleCreated) BeginInvoke(new Action(() => oldEditors.ForEach(oldEditor => oldEditor.Dispose())));
+    else oldEditors.ForEach(oldEditor => oldEditor.Dispose());
     // Works on a copy so that reversing for display leaves the caller's list order unchanged.
     var items = new List<Holiday>(_holidays.Items);
     // Each row docked Top is placed above the rows added before it, so adding from last to first

@@ -44,6 +44,7 @@ public sealed class ImageToggleButton : ToolStripButton
     protected override void OnCheckedChanged(EventArgs theEventArgs)
     {
         SetCorrectImage();
+        base.OnCheckedChanged(theEventArgs);
     }
 
     /// <summary>

@@ -151,9 +151,9 @@ public sealed partial class IpcProcessMonitor
         }
         else
         {
-            // ClosingOutlookStarted and Disabled are not kept here; the state falls back to
-            // PostProcessingReady.
-            retval = IPCData.ExecutionStates.PostProcessingReady;
+            // ClosingOutlookStarted and Disabled are kept here until a later command changes
+            // them.
+            retval = GetIpcData().ExecutionStatus;
         }
 
         return retval;

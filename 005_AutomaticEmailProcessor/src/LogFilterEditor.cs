@@ -40,13 +40,14 @@ public sealed class LogFilterEditor : UserControl, ILogFilterRegistry
 
     private void LoadComboItems()
     {
+        var units = new List<KeyValuePair<string, LogFilterItem.TimeUnits>>();
         foreach (LogFilterItem.TimeUnits l in Enum.GetValues(typeof(LogFilterItem.TimeUnits)))
-            mTimeUnitsCombo.Items.Add(new KeyValuePair<string, LogFilterItem.TimeUnits>(LogFilterItem.GetTimeUnitCaption(l), l));
+            units.Add(new KeyValuePair<string, LogFilterItem.TimeUnits>(LogFilterItem.GetTimeUnitCaption(l), l));
         mTimeUnitsCombo.DisplayMember = "Key";
         mTimeUnitsCombo.ValueMember = "Value";
-        // Binding the combo to its own Items makes SelectedValue return the enum value, which
+        // Binding the combo to the list of pairs makes SelectedValue return the enum value, which
         // AddFilter stores as its name.
-        mTimeUnitsCombo.DataSource = mTimeUnitsCombo.Items;
+        mTimeUnitsCombo.DataSource = units;
     }
 
     public void AddFilter(LogFilterItem item)

@@ -68,6 +68,18 @@ public sealed partial class MainForm : Form
                 enterKeyHandled = true;
             }
         }
+        else if (e.KeyCode == Keys.Space)
+        {
+            if (profileListView.SelectedItems.Count == 1)
+            {
+                isFilterChanging = true;
+            }
+            else
+            {
+                //avoid deselecting everything if more than one item is selected
+                e.Handled = true;
+            }
+        }
     }
 
     /// <summary>
@@ -137,19 +149,6 @@ public sealed partial class MainForm : Form
     {
         // Cleared on key release so holding Enter opens the editor only once per press.
         enterKeyHandled = false;
-
-        if (e.KeyCode == Keys.Space)
-        {
-            if (profileListView.SelectedItems.Count == 1)
-            {
-                isFilterChanging = true;
-            }
-            else
-            {
-                //avoid deselecting everything if more than one item is selected
-                e.Handled = true;
-            }
-        }
     }
 
     private void ProfileSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)

@@ -145,11 +145,23 @@ public sealed partial class MainForm : Form
                             continue;
                         }
 
-                        // Existing files are overwritten; an entry for a directory not yet present
-                        // makes ExtractToFile throw, which aborts the restore and shows the error.
+                        // Existing files are overwritten; directory entries and missing parent
+                        // folders are created before extraction.
+                        if (string.IsNullOrEmpty(entry.Name))
+                        {
+                            Directory.CreateDirectory(targetPath);
+                            continue;
+                        }
+
+                        Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
                         entry.ExtractToFile(targetPath, true);
                     }
                 }
+            }
+            catch
+            {
+                IpcProcessMonitor.Instance.SetPaused(false);
+                throw;
             }
             finally
             {

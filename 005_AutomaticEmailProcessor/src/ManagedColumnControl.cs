@@ -74,9 +74,9 @@ public sealed class ManagedColumnControl : UserControl {
         if (dataSourceComboBox.DataSource == null)
             BindDataSources(dataSources);
 
-        // An unknown or empty source id leaves the current selection in place rather than throwing
-        // on a missing value.
-        if (column.DataSourceId != Guid.Empty &&
+        // An unknown source id leaves the current selection in place rather than throwing
+        // on a missing value. An empty source id selects the "none" item.
+        if (column.DataSourceId == Guid.Empty ||
             dataSources.Items.Any(source => source.Id == column.DataSourceId)) {
             dataSourceComboBox.SelectedValue = column.DataSourceId;
         }

@@ -93,9 +93,8 @@ public sealed class ManagedListEditor : UserControl
         textBox_separator.Text = source.Separator.Trim();
         flowLayoutPanelManageColumns.Controls.Clear();
         List<ManagedColumn> columns;
-        // A list with fewer than two columns is replaced by two default columns. Its stored
-        // columns and their rows are not loaded.
-        if (source.Columns.Count < 2)
+        // A list with no columns is replaced by two default columns.
+        if (source.Columns.Count == 0)
         {
             columns = new List<ManagedColumn>
             {
@@ -612,6 +611,7 @@ public sealed class ManagedListEditor : UserControl
         }
         else
         {
+            currentCell.ReadOnly = false;
             dataGridViewMain.CurrentCell = targetCell;
         }
         dataGridViewMain_SelectCurrentCell();
@@ -799,7 +799,7 @@ public sealed class ManagedListEditor : UserControl
 
     private void textBoxExcelPath_TextChanged(object sender, EventArgs e)
     {
-        if (!suspendLayoutEvents)
+        if (!suspendLayoutEvents && File.Exists(textBoxExcelPath.Text))
         {
             ReadExcelFileData();
         }

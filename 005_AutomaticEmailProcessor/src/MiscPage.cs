@@ -65,7 +65,7 @@ public sealed partial class MiscPage : System.Windows.Forms.UserControl, IOption
         ReplaceVariablesCheckBox.Checked = options.Other.ReplaceUsernamePlaceholders;
         variablesTextBox.Text = options.Other.UsernamePlaceholdersToReplace;
 
-        linkDelegationTaskComboBox.SelectedValue = CysaVik.Options.Instance.Other.LinkDelegationTask;
+        linkDelegationTaskComboBox.SelectedValue = options.Other.LinkDelegationTask;
 
         ShowTaskInactiveMEssageCheckBox.Checked = options.Other.ShowMessage_ProfileWithoutActiveTasks;
 
@@ -97,9 +97,9 @@ public sealed partial class MiscPage : System.Windows.Forms.UserControl, IOption
         // SelectedValue returns the Tasks enum (Value).
         linkDelegationTaskComboBox.DisplayMember = "Key";
         linkDelegationTaskComboBox.ValueMember = "Value";
-        // Binding to the box's own Items collection gives access to ValueMember and SelectedValue
-        // without keeping a separate list.
-        linkDelegationTaskComboBox.DataSource = linkDelegationTaskComboBox.Items;
+        // Binding to a copy of the box's own Items collection gives access to ValueMember and
+        // SelectedValue; binding clears Items first, so the collection itself cannot be the source.
+        linkDelegationTaskComboBox.DataSource = new System.Collections.ArrayList(linkDelegationTaskComboBox.Items);
         populated = true;
     }
 }

@@ -247,8 +247,8 @@ public sealed class LinkEditingForm : Form {
     }
     private void LoadFolderList() {
         foldersListView.Items.Clear();
-        // Blank or whitespace-only folder entries are not shown, so any such entry would break the
-        // index match that removing a folder relies on.
+        // Blank or whitespace-only folder entries are not shown; Tag keeps the stored entry, by
+        // which removing a folder finds it.
         foreach (string item in folders.Where(folder => !string.IsNullOrWhiteSpace(folder))) {
             foldersListView.Items.Add(new ListViewItem(CysaVik.SubFolderHelper.ReplaceEntitiesWithSlashes(item)) {
                 Tag = item
@@ -259,10 +259,10 @@ public sealed class LinkEditingForm : Form {
         removeFolderButton.Enabled = false;
     }
     private void RemoveFolderButtonClick(object sender, EventArgs e) {
-        // This treats the list view index as the index in folders, so both must hold the same
-        // entries in the same order. It must run before the item is removed from the view, because
-        // after that SelectedItems[0] would be a different item or none.
-        folders.RemoveAt(foldersListView.SelectedItems[0].Index);
+        // The folder is removed from folders by the item's Tag, since blank entries are not
+        // shown and indexes need not match. It must run before the item is removed from the view,
+        // because after that SelectedItems[0] would be a different item or none.
+        folders.Remove((string)foldersListView.SelectedItems[0].Tag);
         foldersListView.Items.Remove(foldersListView.SelectedItems[0]);
         removeFolderButton.Enabled = foldersListView.SelectedItems.Count > 0;
     }

@@ -114,11 +114,11 @@ public sealed class MonitoredFoldersView : UserControl, IProfileSettingsView
     /// </summary>
     private void removeButton_Click(object sender, EventArgs e)
     {
-        // The profile list and the ListView are assumed to share the same order, so the selected
-        // index removes the matching folder; RefreshFolderList skipping blank entries would break
-        // that match. Removing from the profile must happen before the item leaves the list,
+        // The selected item's Tag holds the stored folder string, so the matching folder is
+        // removed by value; RefreshFolderList skips blank entries, so indexes need not match.
+        // Removing from the profile must happen before the item leaves the list,
         // because SelectedItems[0] changes once it is removed.
-        profile.MonitoredFolders.Folders.RemoveAt(foldersList.SelectedItems[0].Index);
+        profile.MonitoredFolders.Folders.Remove((string)foldersList.SelectedItems[0].Tag);
         foldersList.Items.Remove(foldersList.SelectedItems[0]);
     }
 

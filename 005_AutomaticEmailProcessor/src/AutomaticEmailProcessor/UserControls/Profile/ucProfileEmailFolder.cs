@@ -112,9 +112,9 @@ namespace AutomaticEmailProcessor.UserControls.Profile
 
 		private void btnRemoveFolder_Click(object sender, EventArgs e)
 		{
-			// The list view's index is used as the list position, so each row must sit at the same
-			// index as its entry in CheckedFoldersList.
-			_profile.FolderManager.CheckedFoldersList.RemoveAt(lvFolders.SelectedItems[0].Index);
+			// The row's Tag holds the stored path, so the entry is removed from CheckedFoldersList
+			// by value; blank entries are not shown, so indexes need not match.
+			_profile.FolderManager.CheckedFoldersList.Remove((string)lvFolders.SelectedItems[0].Tag);
 			lvFolders.Items.Remove(lvFolders.SelectedItems[0]);
 		}
 

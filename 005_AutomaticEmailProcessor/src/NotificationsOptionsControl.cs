@@ -131,6 +131,6 @@ public sealed partial class NotificationsOptionsControl : UserControl, IOptionsS
     void CustomAccountRadioButton_CheckedChanged(object sender, EventArgs e)
     {
         // Runs on either radio button change, since unchecking Custom raises this event too.
-        sendTestMessageButton.Enabled = gmailAccountRadioButton.Checked;
+        sendTestMessageButton.Enabled = customAccountRadioButton.Checked;
     }
 }

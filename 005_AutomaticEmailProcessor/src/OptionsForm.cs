@@ -186,11 +186,9 @@ public sealed partial class OptionsForm : Form {
 
         var invalidSection = SettingsSection.General;
         // All pages are validated even after a failure. invalidSection ends up as the last failing
-        // page in dictionary order, and pages that pass are already saved to Options.Instance.
+        // page in dictionary order, and nothing is saved to Options.Instance unless all checks pass.
         foreach (var type in sections.Keys) {
-            if (sections[type].ValidateMappings())
-                sections[type].SaveOptions(Options.Instance);
-            else {
+            if (!sections[type].ValidateMappings()) {
                 invalidSection = type;
                 success = false;
             }
@@ -199,8 +197,9 @@ public sealed partial class OptionsForm : Form {
         // The cross-check only runs when every page is valid, because it reads the mappings that
         // the CSV page has just saved.
         if (success) {
-            var managedLists = Options.Instance.ManagedLists.Items;
-            foreach (var mapping in Options.Instance.CSVMappings.Items) {
+            foreach (var type in sections.Keys) sections[type].SaveOptions(options);
+            var managedLists = options.ManagedLists.Items;
+            foreach (var mapping in options.CSVMappings.Items) {
                 foreach (var filterMapping in mapping.FilterMappings) {
                     // The list lookup depends only on the mapping, yet it runs for each filter
                     // mapping. A mapping with no filter mappings is never checked.
@@ -226,6 +225,7 @@ public sealed partial class OptionsForm : Form {
         }
 
         if (success) {
+            foreach (var type in sections.Keys) sections[type].SaveOptions(Options.Instance);
             Options.Instance.Save();
             // The add-ins are re-registered only after a successful save, and only when the
             // working folder on the General page has changed.

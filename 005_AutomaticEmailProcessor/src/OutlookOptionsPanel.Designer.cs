@@ -34,9 +34,9 @@ public sealed class OutlookOptionsPanel : UserControl, IOptionsStore {
     public void LoadOptions(CysaVik.Options options) {
         redemptionRadioButton.Checked = options.Outlook.UseRedemption;
         objectModelRadioButton.Checked = !options.Outlook.UseRedemption;
-        autoModusCheckBox.Checked = CysaVik.Options.Instance.Outlook.UseAutoModus;
-        intervalNumericUpDown.Value = CysaVik.Options.Instance.Outlook.AutoModusSendReceiveInterval;
-        intervalPanel.Enabled = CysaVik.Options.Instance.Outlook.UseAutoModus;
+        autoModusCheckBox.Checked = options.Outlook.UseAutoModus;
+        intervalNumericUpDown.Value = options.Outlook.AutoModusSendReceiveInterval;
+        intervalPanel.Enabled = options.Outlook.UseAutoModus;
     }
 
     public bool ValidateMappings() {

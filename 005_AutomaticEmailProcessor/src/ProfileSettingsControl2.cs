@@ -103,10 +103,10 @@ public sealed class ProfileSettingsControl2 : UserControl, CysaVik.IProfileSetti
 		storageOptions.ProcessStatusIfDestinationFolderNotExists = (CysaVik.TaskData.TaskProcessStatus)m_ProcessStatusLnk.Tag;
 		storageOptions.ExistsOption = (CysaVik.StorageOptions.FileExistsOption)m_ExistsOptionCbx.SelectedValue;
 		storageOptions.ParentFolderNameToStopAt = m_ParentFolderNameTxt.Text.Trim().Trim('\\');
-		// This is only true when the checkbox is visible, which UpdateVisibility allows only for
-		// SaveAttachments. For the other task types, a checked box that stays hidden still stores
+		// This is only true for SaveAttachments, the only task type for which UpdateVisibility
+		// shows the checkbox. For the other task types, a checked box that stays hidden still stores
 		// false.
-		storageOptions.FileContentExtractionRules.Active = m_ExtractionRulesChk.Visible && m_ExtractionRulesChk.Checked;
+		storageOptions.FileContentExtractionRules.Active = this.GetTaskType() == CysaVik.Task.Types.SaveAttachments && m_ExtractionRulesChk.Checked;
 
 		if (this.GetTaskType() == CysaVik.Task.Types.SaveAttachments) {
 			// The rule list is not held in any control. It lives in m_Profile and is edited there
@@ -306,9 +306,9 @@ public sealed class ProfileSettingsControl2 : UserControl, CysaVik.IProfileSetti
 		m_ExistsOptionCbx.Items.Add(new System.Collections.Generic.KeyValuePair<string, CysaVik.StorageOptions.FileExistsOption>(ResourceText.AddTimestampSuffixOptionText(), CysaVik.StorageOptions.FileExistsOption.AddTimestampSuffix));
 		m_ExistsOptionCbx.DisplayMember = StringResourceDecoder.GetString(-1819884506);
 		m_ExistsOptionCbx.ValueMember = StringResourceDecoder.GetString(-1819884500);
-		// The combo box binds to its own Items. ValueMember picks the enum part of each
+		// The combo box binds to a copy of its Items. ValueMember picks the enum part of each
 		// KeyValuePair, so SelectedValue yields a FileExistsOption.
-		m_ExistsOptionCbx.DataSource = m_ExistsOptionCbx.Items;
+		m_ExistsOptionCbx.DataSource = m_ExistsOptionCbx.Items.Cast<object>().ToList();
 
         m_ConverterCbx.DisplayMember = StringResourceDecoder.GetString(-1819877829);
         m_ConverterCbx.ValueMember = StringResourceDecoder.GetString(-1819883158);

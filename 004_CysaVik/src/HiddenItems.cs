@@ -7,7 +7,7 @@ using System.Linq;
 namespace CysaVik
 {
 	/// <summary>
-	/// Set of item GUIDs the user chose to hide, persisted as JSON under HKEY-relative path per app
+	/// Set of item GUIDs the user chose to hide, persisted as JSON under the current user's key per app
 	/// name and version, so each version keeps its own list.
 	/// </summary>
 	public class HiddenItems
@@ -15,7 +15,7 @@ namespace CysaVik
 		public static readonly HiddenItems Instance = new HiddenItems();
 
 		private HashSet<Guid> items = new HashSet<Guid>();
-		private string registryKeyPath = @"Software\DocsPal\" + AppData.AppNamePlusVersion;
+		private string registryKeyPath = @"HKEY_CURRENT_USER\Software\DocsPal\" + AppData.AppNamePlusVersion;
 
 		public HiddenItems()
 		{

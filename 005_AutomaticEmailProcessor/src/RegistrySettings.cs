@@ -9,7 +9,7 @@ using System;
 public sealed class RegistrySettings
 {
   private bool enabled = false;
-  private string registryKey = string.Concat("Software\\Zenmevio\\", AppData.AppNamePlusVersion);
+  private string registryKey = string.Concat("HKEY_CURRENT_USER\\Software\\Zenmevio\\", AppData.AppNamePlusVersion);
 
   public RegistrySettings()
   {

@@ -74,7 +74,7 @@ public sealed partial class ReportOptionsControl : UserControl, IOptionsStore
         // returns.
         comboBox.DisplayMember = "Key";
         comboBox.ValueMember = "Value";
-        comboBox.DataSource = comboBox.Items;
+        comboBox.DataSource = items;
     }
 
     private void PopulateOptions()

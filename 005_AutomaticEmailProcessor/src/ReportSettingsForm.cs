@@ -22,15 +22,16 @@ public sealed partial class ReportSettingsForm : Form
 
 	private void FillPeriodComboBox()
 	{
+		var periods = new List<KeyValuePair<string, ReportGenerator.Periods>>();
 		foreach (ReportGenerator.Periods period in new[] { ReportGenerator.Periods.Daily, ReportGenerator.Periods.Weekly, ReportGenerator.Periods.LastXdays, ReportGenerator.Periods.FreeChoice, ReportGenerator.Periods.Monthly })
 		{
-			cbxPeriod.Items.Add(new KeyValuePair<string, ReportGenerator.Periods>(ReportGenerator.GetDescription(period), period));
+			periods.Add(new KeyValuePair<string, ReportGenerator.Periods>(ReportGenerator.GetDescription(period), period));
 		}
 		cbxPeriod.DisplayMember = "Key";
 		cbxPeriod.ValueMember = "Value";
-		// The combo box is bound to its own item list so that SelectedValue returns the Periods
+		// The combo box is bound to the period list so that SelectedValue returns the Periods
 		// value through ValueMember.
-		cbxPeriod.DataSource = cbxPeriod.Items;
+		cbxPeriod.DataSource = periods;
 	}
 
 	private void SetStartValues()

@@ -64,6 +64,8 @@ public sealed class RuleEditorForm : Form
         _rbMailbox.Checked = linkEditingInfo.FolderSource.Source == FolderSource.Sources.Mailbox;
         _rbFolders.Checked = linkEditingInfo.FolderSource.Source == FolderSource.Sources.Folders;
         _chkIncludeSubFolders.Checked = linkEditingInfo.FolderSource.IncludeSubFolders;
+        _allFolders = linkEditingInfo.FolderSource.Folders.ToList();
+        RefreshFolders();
 
         #endregion
 
@@ -105,10 +107,9 @@ public sealed class RuleEditorForm : Form
         #region Period
 
         _chkLimitPeriod.Checked = linkEditingInfo.Period.LimitPeriod;
-        // Both dates always start at today, whatever period was stored, so a limited period covers
-        // one day until changed.
-        _dtpDateFrom.Value = DateTime.Now;
-        _dtpDateTo.Value = DateTime.Now;
+        // Both dates start at the stored period.
+        _dtpDateFrom.Value = linkEditingInfo.Period.DateFrom;
+        _dtpDateTo.Value = linkEditingInfo.Period.DateTo;
 
         #endregion
 
@@ -300,10 +301,10 @@ public sealed class RuleEditorForm : Form
     /// </summary>
     private void _buRemoveSelectedDataFolder_Click(object sender, EventArgs e)
     {
-        // Uses the list view index as an index into _allFolders. This only lines up while every
-        // entry in _allFolders is shown in the same order, and RefreshFolders skips blank entries.
-        // The index is read before the item is removed.
-        _allFolders.RemoveAt(_lvMyFolders.SelectedItems[0].Index);
+        // The item's Tag holds the raw path, so the folder is removed from _allFolders by value;
+        // RefreshFolders skips blank entries, so indexes need not match.
+        // The path is read before the item is removed.
+        _allFolders.Remove((string)_lvMyFolders.SelectedItems[0].Tag);
         _lvMyFolders.Items.Remove(_lvMyFolders.SelectedItems[0]);
         // Removing the item usually leaves nothing selected, so this normally disables the button.
         _buRemoveSelectedDataFolder.Enabled = _lvMyFolders.SelectedItems.Count > 0;

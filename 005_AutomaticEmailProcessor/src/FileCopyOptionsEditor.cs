@@ -137,9 +137,9 @@ public sealed partial class FileCopyOptionsEditor : UserControl
     _fileExistsOptions.Items.Add(new KeyValuePair<string, StorageOptions.FileExistsOption>(ResourceText.FileCopyEditor_Append_existing_File(), StorageOptions.FileExistsOption.Append));
     _fileExistsOptions.DisplayMember = "Key";
     _fileExistsOptions.ValueMember = "Value";
-    // Binding to the Items list lets SelectedValue get and set the enum through ValueMember. The
-    // insertion order above sets the display order.
-    _fileExistsOptions.DataSource = _fileExistsOptions.Items;
+    // Binding to a copy of the Items list lets SelectedValue get and set the enum through
+    // ValueMember. The insertion order above sets the display order.
+    _fileExistsOptions.DataSource = _fileExistsOptions.Items.Cast<object>().ToList();
   }
 
   private void _saveCopiesTo_CheckedChanged(object sender, EventArgs e)

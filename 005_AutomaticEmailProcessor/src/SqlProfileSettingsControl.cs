@@ -230,8 +230,8 @@ public sealed partial class SqlProfileSettingsControl : UserControl, IProfileSet
         cboEntryExists.Items.Add(new KeyValuePair<string, TaskSaveToDB.EntryExistsOptions>(ResourceText.TrySaveNewResource(), TaskSaveToDB.EntryExistsOptions.TrySaveNew));
         cboEntryExists.DisplayMember = "Key";
         cboEntryExists.ValueMember = "Value";
-        // The combo binds to its own Items, so both options must be added before DataSource is
-        // set.
-        cboEntryExists.DataSource = cboEntryExists.Items;
+        // The combo binds to a copy of its Items, so both options must be added before DataSource
+        // is set.
+        cboEntryExists.DataSource = new System.Collections.ArrayList(cboEntryExists.Items);
     }
 }

@@ -146,9 +146,9 @@ public sealed class TextExtractionRuleControl : UserControl, ITextExtractionSink
         ComboBox_Restrictions.Items.Add(new KeyValuePair<string, Restrictions>(ResourceText.UseRegularExpression(), Restrictions.Regex));
         ComboBox_Restrictions.DisplayMember = "Key";
         ComboBox_Restrictions.ValueMember = "Value";
-        // Binding to its own Items list lets SelectedValue take and return the Restrictions enum
+        // Binding to a copy of the Items list lets SelectedValue take and return the Restrictions enum
         // directly, which ApplyRule and SaveRule depend on.
-        ComboBox_Restrictions.DataSource = ComboBox_Restrictions.Items;
+        ComboBox_Restrictions.DataSource = ComboBox_Restrictions.Items.Cast<object>().ToList();
     }
 
     private void InitialView_Encodings()

@@ -229,7 +229,7 @@ public sealed class UserControlSaveOptions : UserControl, CysaVik.IProfileSettin
         // This is a plain substring test, so a parameter containing any of these task names
         // anywhere counts, for example "SaveEmailsLog".
         bool isScriptTypeSet = (textBoxProgramParameter.Text.Contains("Download") || textBoxProgramParameter.Text.Contains("SaveAttachments") || textBoxProgramParameter.Text.Contains("SaveEmails"));
-        if (checkBoxSaveOnce.Checked && isScriptTypeSet) {
+        if (checkBoxHideWindow.Checked && isScriptTypeSet) {
             MessageBox.Show(ResourceText.SaveOptionsValidHideWindowAndScriptTriggerNotPossible1(), ResourceText.NotConfiguredCaption(), MessageBoxButtons.OK, MessageBoxIcon.Information);
             return false;
         }

@@ -64,13 +64,13 @@ public class TaskExecutorSaveToDatabase : ITaskExecutor
 			string messageId = context.Email?.MessageId ?? string.Empty;
 			SQLServerEntryWriter writer = new SQLServerEntryWriter( settings, messageId );
 
-			(bool exists, bool hasException, string msg) = await writer.TryGetEntryAlreadyExistsAsync( ct ).ConfigureAwait( false );
+			(bool checkSucceeded, bool entryExists, string msg) = await writer.TryGetEntryAlreadyExistsAsync( ct ).ConfigureAwait( false );
 
 			bool overwrite = false;
 
-			if( exists )
+			if( checkSucceeded )
 			{
-				if( hasException )
+				if( entryExists )
 				{
 					if( task.EntryExistsOption == TaskSettingsSaveToDatabase.EntryExistsOptions.Cancel )
 					{

@@ -15,8 +15,8 @@ public static class AdminAccessService
     public static bool ShouldPromptForOptionsWindow()
     {
         if (_unlockedThisSession) return false;
-        // This check reads the default password file path, while EnsureUnlockedAsync reads the
-        // path derived from the central profile file, so the two can consult different files.
+        // GetPath is the path derived from the central profile file of the options, the same file
+        // that EnsureUnlockedAsync reads.
         return AdminPasswordFile.Load(AdminPasswordFile.GetPath())?.ProtectOptions == true;
     }
 

@@ -173,7 +173,7 @@ namespace AutomaticEmailProcessor.Views
                 Aep3ParallelCheck.Run();
             }
 
-            // The v3 import prompt runs from the OnOpened override (MainWindow.3), before the
+            // The v3 import prompt runs from the OnOpened override (MainWindow.StartupChecks), before the
             // deferred license check.
         }
 

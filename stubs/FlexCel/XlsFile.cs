@@ -57,7 +57,7 @@ namespace FlexCel.XlsAdapter
             {
                 int max = 0;
                 for (int r = Sheet.FirstRowNum; r <= Sheet.LastRowNum; r++)
-                    max = Math.Max(max, Math.Max(0, (int?)Sheet.GetRow(r)?.LastCellNum ?? 0));
+                    max = Math.Max(max, Sheet.GetRow(r)?.LastCellNum ?? 0);
                 return max;
             }
         }

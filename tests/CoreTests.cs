@@ -131,5 +131,19 @@ namespace Tests
 
             Assert.Equal("Foto.webp", Assert.Single(passed).FileName);
         }
+
+        [Fact]
+        public void OrLogicLeavesTheConnectorsThatAndLogicGroupsBy()
+        {
+            var filter = new FilterSet { Logic = FilterSet.LogicMode.Or };
+            filter.Criteria.Add(new FilterCriteria { Property = FilterProperty.Subject, Operator = FilterOperator.Contains, TextValue = "Rechnung", Active = true });
+            filter.Criteria.Add(new FilterCriteria { Property = FilterProperty.Subject, Operator = FilterOperator.Contains, TextValue = "4711", Active = true, Connector = FilterLogicConnector.And });
+            var mail = new EmailMessage { Subject = "Rechnung 0815" };
+            var evaluator = new FilterEvaluator();
+
+            Assert.True(evaluator.Evaluate(filter, mail));
+            filter.Logic = FilterSet.LogicMode.And;
+            Assert.False(evaluator.Evaluate(filter, mail));
+        }
     }
 }

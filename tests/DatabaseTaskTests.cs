@@ -84,6 +84,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ATableWhoseNameHoldsASpaceIsCreatedWrittenAndSearched()
+        {
+            SQLServerSettings settings = Configure(new SQLServerSettings());
+            settings.TableName = "Eingang " + mTable;
+            Assert.True(SQLServerTableManager.TryCreateNewTable(settings, out string error), error);
+            settings.MessageDataTable.MessageId.Value = "<4711@example.org>";
+            settings.MessageDataTable.Subject.Value = "Rechnung";
+            var writer = new SQLServerEntryWriter(settings, "<4711@example.org>");
+
+            Assert.Equal((true, string.Empty), writer.TryWriteEntryAsync(false).Result);
+            Assert.Equal((true, true, string.Empty), writer.TryGetEntryAlreadyExistsAsync().Result);
+        }
+
+        [Fact]
         public void TheDatabasePagesListDatabasesAndTablesAndTheConnectionTestReportsARefusedLogin()
         {
             SQLServerSettings settings = Configure(new SQLServerSettings());

@@ -231,6 +231,30 @@ namespace Tests
         }
 
         [Fact]
+        public void ReplacingAMailWithoutAFolderPathKeepsItInTheSelectedFolder()
+        {
+            // The folder that reading the mail selected is the one it is replaced in.
+            string subject = TestSupport.DeliverMail("Ablage");
+            TestSupport.MakeServerAccount(out EmailAccountSettings account);
+            IEmailProvider provider = EmailProviderFactory.CreateProvider(EmailProviderType.Imap);
+            try
+            {
+                provider.ConnectAsync(account).GetAwaiter().GetResult();
+                EmailMessageInfo info = provider.GetMessagesAsync("INBOX", new EmailFetchOptions()).GetAwaiter().GetResult()
+                    .Single(m => m.Subject == subject);
+                EmailMessage mail = provider.GetFullMessageAsync("INBOX", info.UniqueId).GetAwaiter().GetResult();
+                mail.Subject = "[Erledigt] " + subject;
+                provider.ReplaceMessageAsync(string.Empty, info.UniqueId, mail).GetAwaiter().GetResult();
+            }
+            finally
+            {
+                provider.DisconnectAsync().GetAwaiter().GetResult();
+            }
+
+            Assert.Single(FindOnServer("INBOX", "[Erledigt] " + subject, out _));
+        }
+
+        [Fact]
         public void ForwardTaskSendsTheMailThroughTheSmtpServer()
         {
             string subject = TestSupport.DeliverMail("Forward");

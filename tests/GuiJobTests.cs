@@ -1,6 +1,7 @@
 using System.IO.Compression;
 using System.Reflection;
 using AutomaticEmailProcessor.Services;
+using AutomaticEmailProcessor.Services.Tutorials;
 using AutomaticEmailProcessor.ViewModels;
 using CysaVik;
 using Newtonsoft.Json;
@@ -14,6 +15,14 @@ namespace Tests
     /// </summary>
     public class GuiJobTests : AppDataTest
     {
+        [Fact]
+        public void AnEnglishTutorialIsNarratedWithItsOwnVoice()
+        {
+            Environment.SetEnvironmentVariable("AEP_TUTORIAL_VOICE", null);
+
+            Assert.NotEqual(TutorialLanguageConfig.GetVoiceName(TutorialLanguage.German), TutorialLanguageConfig.GetVoiceName(TutorialLanguage.English));
+        }
+
         [Fact]
         public void AccountDialogValuesReachEmailAccountsJsonAndComeBack()
         {

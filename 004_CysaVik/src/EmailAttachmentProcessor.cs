@@ -61,13 +61,14 @@ internal sealed class EmailAttachmentProcessor : TaskProcessing
                 task.InlineAttachments = inlineAttachments;
 
                 ProcessProfiles(attachmentSetRdo.EmailIsEmbedded, task);
+                // Runs once per set, after the profile pass, so the lists handed to the task stay
+                // filled for the whole pass; the task's lists are the same objects, so they are
+                // released before they are emptied.
+                attachmentSetRdo.ReleaseAttachmentLists(regularAttachments, inlineAttachments);
                 // The lists are emptied only after every profile has run, because ProcessProfiles
                 // and the database writer read them from the task.
                 task.RegularAttachments.Clear();
                 task.InlineAttachments.Clear();
-                // Runs once per set, after the profile pass, so the lists handed to the task stay
-                // filled for the whole pass.
-                attachmentSetRdo.ReleaseAttachmentLists(regularAttachments, inlineAttachments);
             }
         }
 

@@ -170,13 +170,19 @@ namespace CysaVik
 
             EmailMessage message = null;
 
-            if (!string.IsNullOrEmpty(messageId))
+            // An entry matched by unique ID is fetched by it from the discovery folder.
+            if (!string.IsNullOrEmpty(messageId) || !string.IsNullOrEmpty(discoveredEmail.MessageInfo.UniqueId))
             {
                 try
                 {
-                    message = await provider.FindMessageByMessageIdAsync(
-                        messageId,
-                        cancellationToken);
+                    message = !string.IsNullOrEmpty(messageId)
+                        ? await provider.FindMessageByMessageIdAsync(
+                            messageId,
+                            cancellationToken)
+                        : await provider.GetFullMessageAsync(
+                            discoveredEmail.FolderPath,
+                            discoveredEmail.MessageInfo.UniqueId,
+                            cancellationToken);
                 }
                 catch (OperationCanceledException)
                 {

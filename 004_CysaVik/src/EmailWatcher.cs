@@ -259,6 +259,9 @@ public class EmailWatcher
                         };
 
                         var messages = await provider.GetMessagesAsync(folderPath, fetchOptions, ct);
+                        // Read right after the listing, since later provider calls for counts or
+                        // date ranges may change it.
+                        var listingIncomplete = provider.LastFetchWasIncomplete;
 
                         // Record that the folder is reachable after a successful listing, for each
                         // path the server returned (all aliases of this folder), not just the configured one.
@@ -312,10 +315,6 @@ public class EmailWatcher
                             }
                             catch { }
                         }
-
-                        // Read right after the listing, since later provider calls for counts or
-                        // date ranges may change it.
-                        var listingIncomplete = provider.LastFetchWasIncomplete;
 
                         if (isNewFolder)
                         {

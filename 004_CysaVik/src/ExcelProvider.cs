@@ -21,6 +21,14 @@ namespace CysaVik
             {
                 bool isRunning = false;
                 Microsoft.Office.Interop.Excel.Application excel = null;
+                // The process list is read before any instance is started here.
+                var processIds = new System.Collections.Generic.List<int>();
+                try
+                {
+                    processIds = AppData.GetProcessIds("excel");
+                    wasRunning = processIds.Any();
+                }
+                catch (Exception e) { ErrorLog.Instance.Add(new ErrorLogItem(e, String.Empty)); }
                 try
                 {
                     excel = Marshal.GetActiveObject("Excel.Application") as Microsoft.Office.Interop.Excel.Application;
@@ -37,13 +45,6 @@ namespace CysaVik
                     }
                 }
                 catch (Exception) { }
-                var processIds = new System.Collections.Generic.List<int>();
-                try
-                {
-                    processIds = AppData.GetProcessIds("excel");
-                    wasRunning = processIds.Any();
-                }
-                catch (Exception e) { ErrorLog.Instance.Add(new ErrorLogItem(e, String.Empty)); }
                 var excelApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                 excelApp.Visible = false;
                 excelApplication = excelApp;

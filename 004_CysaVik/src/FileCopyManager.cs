@@ -26,8 +26,8 @@ namespace CysaVik
             List<string> lstErrorDir = new List<string>();
             try
             {
-                // Placeholders in copyOptions.Destinations are replaced in place, so the options
-                // list itself holds the resolved paths afterwards.
+                // Placeholders are replaced in a copy, so copyOptions.Destinations keeps them for
+                // the next mail.
                 taskData.DestinationDirectories = GetFileCopyDestinations(copyOptions.Destinations, wrapper);
                 // Reset so the status only reflects this run; if every destination is skipped it
                 // stays None.
@@ -189,14 +189,13 @@ namespace CysaVik
         }
 
         /// <summary>
-        /// Modifies the passed list in place before mapping tag values.
+        /// Replaces placeholders in a copy of the passed list before mapping tag values.
         /// </summary>
         public static List<string> GetFileCopyDestinations(List<string> destinations, MailWrapper wrapper)
         {
+            destinations = new List<string>(destinations);
             for (int i = 0; i < destinations.Count; i++)
             {
-                // Each entry is overwritten, so a second call sees already-replaced text instead
-                // of the original placeholders.
                 destinations[i] = PlaceholderReplacer.GetEmailPropertiesReplaced(destinations[i], wrapper, true, true);
             }
 
@@ -214,16 +213,15 @@ namespace CysaVik
             if (!copyOptions.ExceptionRules.IsValidMail(mailInfo))
                 return new List<string>();
 
-            //replace %PLACEHOLDER% first
-            for (int i = 0; i < copyOptions.Destinations.Count; i++)
+            //replace %PLACEHOLDER% first, in a copy, so previewing leaves the configured list as it is
+            List<string> destinations = new List<string>(copyOptions.Destinations);
+            for (int i = 0; i < destinations.Count; i++)
             {
-                // This writes into copyOptions.Destinations, so previewing also changes the
-                // configured list.
-                copyOptions.Destinations[i] = PlaceholderReplacer.GetEmailPropertiesReplaced(copyOptions.Destinations[i], wrapper, true, true);
+                destinations[i] = PlaceholderReplacer.GetEmailPropertiesReplaced(destinations[i], wrapper, true, true);
             }
            
             //replace <$TAG$> values
-            List<string> results = MappingReplacer.GetFileCopyDestinations(copyOptions.Destinations, wrapper);
+            List<string> results = MappingReplacer.GetFileCopyDestinations(destinations, wrapper);
 
             // Only ReportAsError is checked here; the other policies create or skip folders during
             // the copy.

@@ -67,19 +67,11 @@ namespace CysaVik
 
 			List<List<FilterCriteria>> list2;
 
-			if (filterSet.Logic == FilterSet.LogicMode.Or)
-			{
-				for (int i = 1; i < list.Count; i++)
-				{
-					// In Or mode, every active criterion after the first has its Connector
-					// overwritten to Or on the shared criterion objects. Each criterion then
-					// becomes its own group, and the change stays on the objects after this call
-					// returns.
-					list[i].Connector = FilterLogicConnector.Or;
-				}
-			}
-
-			list2 = SplitIntoAndGroups(list);
+			// In Or mode every active criterion is its own group; the connectors the user set on
+			// the criteria are left as they are for And mode.
+			list2 = filterSet.Logic == FilterSet.LogicMode.Or
+				? list.Select(criterion => new List<FilterCriteria> { criterion }).ToList()
+				: SplitIntoAndGroups(list);
 
 			foreach (List<FilterCriteria> group in list2)
 			{
@@ -129,15 +121,9 @@ namespace CysaVik
 				return report;
 			}
 
-			if (filterSet.Logic == FilterSet.LogicMode.Or)
-			{
-				for (int i = 1; i < list.Count; i++)
-				{
-					list[i].Connector = FilterLogicConnector.Or;
-				}
-			}
-
-			List<List<FilterCriteria>> list2 = SplitIntoAndGroups(list);
+			List<List<FilterCriteria>> list2 = filterSet.Logic == FilterSet.LogicMode.Or
+				? list.Select(criterion => new List<FilterCriteria> { criterion }).ToList()
+				: SplitIntoAndGroups(list);
 			int num = 0;
 
 			foreach (List<FilterCriteria> group in list2)

@@ -246,10 +246,9 @@ namespace CysaVik
             // A null segment throws here, since only the empty case is handled.
             if (segment.Length == 0)
                 return string.Empty;
-            // Each char is escaped on its own. Unreserved ASCII stays unchanged and "ß" becomes
-            // "%C3%9F".
-            return string.Join(string.Empty, segment.Select(c =>
-                Uri.EscapeDataString(c.ToString())));
+            // Unreserved ASCII stays unchanged and "ß" becomes "%C3%9F"; a character outside the
+            // Basic Multilingual Plane is escaped whole, from both halves of its surrogate pair.
+            return Uri.EscapeDataString(segment);
         }
     }
 }

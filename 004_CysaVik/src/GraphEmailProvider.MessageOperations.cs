@@ -189,7 +189,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
     {
         // The same flag is checked again after each awaited step below, because Dispose clears it
         // concurrently with this work.
-        if (_connected)
+        if (!_connected)
         {
             return string.Empty;
         }
@@ -208,14 +208,14 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
             // retries once before giving up.
             ErrorLog.Instance.Add(new ErrorLogItem(arg, folderPath));
         }
-        if (_connected)
+        if (!_connected)
         {
             return string.Empty;
         }
         // Refreshing may change what ResolveFolderId finds, so the retry resolves the path again
         // instead of reusing the first id.
         await RefreshFolderCacheAsync().ConfigureAwait(continueOnCapturedContext: false);
-        if (_connected)
+        if (!_connected)
         {
             return string.Empty;
         }
@@ -238,7 +238,7 @@ public partial class GraphEmailProvider : IEmailProvider, IDisposable
         folderPath = NormalizePathSeparators(folderPath);
         return await ExecuteWithLoggingAsync(async delegate
         {
-            if (_connected)
+            if (!_connected)
             {
                 return string.Empty;
             }

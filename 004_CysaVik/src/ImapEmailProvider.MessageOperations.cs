@@ -264,9 +264,9 @@ namespace CysaVik
             // not only the one just marked, so other pending deletions go with it.
             await _session.PurgeAsync().ConfigureAwait(false);
             // The message is stored again with the original flags, so read, answered and flagged
-            // state carry over. The server assigns a new unique ID, and the caller must use the
-            // returned value from now on.
-            var newUniqueId = await _session!.StoreMessageAsync(folderPath, memoryStream, originalFlags, null, DateTime.Now).ConfigureAwait(false);
+            // state carry over, into the folder selected above under its server name. The server
+            // assigns a new unique ID, and the caller must use the returned value from now on.
+            var newUniqueId = await _session!.StoreMessageAsync(_session.Folder, memoryStream, originalFlags, null, DateTime.Now).ConfigureAwait(false);
             // When the server reports no unique ID, an empty string is returned instead of null.
             return newUniqueId ?? string.Empty;
         }

@@ -18,6 +18,14 @@ namespace CysaVik {
 			try {
 				bool flag = false;
 				Application application = null;
+				// The process list is read before any instance is started here.
+				List<int> processIds = new List<int>();
+				try {
+					processIds = AppData.GetProcessIds(dje_zKLAAMP37K3567Q6CMLV6P4XVDUZAFFT29A_ejd.dje_z3REK7M6R_ejd(2049788519));
+					wasRunning = processIds.Any();
+				} catch (Exception ex) {
+					ErrorLog.Instance.Add(new ErrorLogItem(ex, string.Empty));
+				}
 				try {
 					// Throws when no instance is registered; that case is handled by creating one
 					// below.
@@ -32,13 +40,6 @@ namespace CysaVik {
 						application = (Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid(dje_zKLAAMP37K3567Q6CMLV6P4XVDUZAFFT29A_ejd.dje_z3REK7M6R_ejd(2049788496))));
 					}
 				} catch (Exception) {
-				}
-				List<int> processIds = new List<int>();
-				try {
-					processIds = AppData.GetProcessIds(dje_zKLAAMP37K3567Q6CMLV6P4XVDUZAFFT29A_ejd.dje_z3REK7M6R_ejd(2049788519));
-					wasRunning = processIds.Any();
-				} catch (Exception ex) {
-					ErrorLog.Instance.Add(new ErrorLogItem(ex, string.Empty));
 				}
 				// A second instance is created for the caller; the helper instance started above
 				// is then quit, leaving any pre-existing instance alone.

@@ -104,15 +104,15 @@ namespace CysaVik
 	}
 
 	/// <summary>
-	/// Small helpers for building dynamic SQL: safe quoting for identifier-ish strings and stable ordinal parameter names.
+	/// Small helpers for building dynamic SQL: safe quoting for identifiers and stable ordinal parameter names.
 	/// </summary>
 	public static class SQLIdentifier
 	{
-		/// <summary>Doubles single quotes for SQL string literals; returns empty string if null.</summary>
+		/// <summary>Quotes a table or column name in brackets, doubling any closing bracket; returns empty string if null.</summary>
 		public static string Escape(string identifier)
 		{
-			// Only quotes are doubled; the result is meant to go inside a quoted literal.
-			return identifier?.Replace("'", "''") ?? string.Empty;
+			// A quoted name stays one name, whatever spaces, semicolons or SQL text it holds.
+			return identifier == null ? string.Empty : "[" + identifier.Replace("]", "]]") + "]";
 		}
 
 		/// <summary>Produces numbered parameter names (prefix followed by 0, 1, …) in a list for parameterized queries in loops.</summary>

@@ -54,11 +54,11 @@ namespace CysaVik
 					to.RegularAttachments = regularAttachments;
 					to.InlineAttachments = inlineAttachments;
 					LoopThroughProfiles(item.EmailIsEmbedded, to);
-					// The lists are cleared and released after every item so attachments of one
+					// The lists are released and then cleared after every item so attachments of one
 					// e-mail never leak into the next profile run.
+					item.ReleaseAttachmentLists(regularAttachments, inlineAttachments);
 					to.RegularAttachments.Clear();
 					to.InlineAttachments.Clear();
-					item.ReleaseAttachmentLists(regularAttachments, inlineAttachments);
 					
 				}
 			}

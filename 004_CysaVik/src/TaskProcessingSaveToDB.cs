@@ -44,11 +44,11 @@ namespace CysaVik {
 
                     ProcessProfiles(attachmentSetRDO.EmailIsEmbedded);
 
-                    // The lists are emptied and released after every set, so references from one
+                    // The lists are released and emptied after every set, so references from one
                     // set never carry into the next.
+                    attachmentSetRDO.ReleaseAttachmentLists(regularAttachments, inlineAttachments);
                     taskObjects.RegularAttachments.Clear();
                     taskObjects.InlineAttachments.Clear();
-                    attachmentSetRDO.ReleaseAttachmentLists(regularAttachments, inlineAttachments);
                 }
             }
 

@@ -73,11 +73,11 @@ namespace CysaVik
 
                     RunWithOptionalEmbeddingsTaskAndProcessData(emailAttachmentSet.EmailIsEmbedded, ref objExtend);
 
-                    // The lists are emptied before being handed back to the set, so no reference
-                    // to them stays on the shared task objects for the next email.
+                    // The lists are handed back to the set and then emptied, so no reference to
+                    // them stays on the shared task objects for the next email.
+                    emailAttachmentSet.ReleaseAttachmentLists(regularAttachmentLists, inlineAttachmentLists);
                     objExtend.taskObjects.RegularAttachments.Clear();
                     objExtend.taskObjects.InlineAttachments.Clear();
-                    emailAttachmentSet.ReleaseAttachmentLists(regularAttachmentLists, inlineAttachmentLists);
                 }
             }
             #endregion

@@ -81,8 +81,8 @@ public class ZipExtractor
                 // Pre-flight against the declared uncompressed size so we
                 // never inflate data we already know would blow the budget.
                 var declaredSize = oItem.Length;
-                // A declared size of 0 or less skips this pre-check; such entries are caught only
-                // after inflation by the check below.
+                // A declared size of 0 or less skips this pre-check; such entries are caught while
+                // inflating, by the budgeted stream below.
                 if (declaredSize > 0 && totalExtractedBytes + declaredSize > maxUncompressedBytes)
                 {
                     // => aborts the overall extraction to be safe from being a zip bomb / extract-file storm
@@ -90,17 +90,23 @@ public class ZipExtractor
                     return new List<ZipExtractedFile>();
                 }
 
-                using (MemoryStream fileStream = new MemoryStream())
+                using (MemoryStream fileStream = new BudgetedMemoryStream(maxUncompressedBytes - totalExtractedBytes))
                 {
                     try
                     {
-                        // The entry inflates fully into memory before its real size is counted, so
-                        // one entry can briefly exceed the remaining budget.
+                        // The stream refuses bytes beyond the remaining budget, so an entry stops
+                        // inflating as soon as it would exceed it.
                         archive.ExtractFile(oItem.Path, fileStream);
                     }
                     catch (Exception ex) when (LooksLikeZipPasswordError(ex.Message))
                     {
                         throw new InvalidOperationException(SharedGlobalStrings.ZipKennwortFalschOderBeschaedigt);
+                    }
+                    catch (BudgetExceededException)
+                    {
+                        // => aborts the overall extraction to be safe from being a zip bomb / extract-file storm
+                        ErrorLog.Instance.Add(new ErrorLogItem {ExceptionMessage = $"Zip extraction aborted: total uncompressed output exceeded {maxUncompressedBytes} bytes." });
+                        return new List<ZipExtractedFile>();
                     }
                     var fileContent = fileStream.ToArray();
 
@@ -173,5 +179,33 @@ public class ZipExtractor
         }
 
         return true;
+    }
+
+    /// <summary>Thrown by <see cref="BudgetedMemoryStream"/> when a write would pass its budget.</summary>
+    private class BudgetExceededException : Exception
+    {
+    }
+
+    /// <summary>A memory stream that takes no more than the given number of bytes.</summary>
+    private class BudgetedMemoryStream : MemoryStream
+    {
+        private readonly long _budget;
+
+        public BudgetedMemoryStream(long budget)
+        {
+            _budget = budget;
+        }
+
+        public override void Write(byte[] buffer, int offset, int count)
+        {
+            if (Position + count > _budget) throw new BudgetExceededException();
+            base.Write(buffer, offset, count);
+        }
+
+        public override void WriteByte(byte value)
+        {
+            if (Position + 1 > _budget) throw new BudgetExceededException();
+            base.WriteByte(value);
+        }
     }
 }

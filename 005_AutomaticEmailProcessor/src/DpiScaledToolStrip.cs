@@ -97,7 +97,8 @@ public sealed class DpiScaledToolStrip : ToolStrip
                 foreach (ToolStripItem item in Items)
                 {
                     ToolStripButton button = item as ToolStripButton;
-                    if (button != null)
+                    // A text-only button has no image to resize.
+                    if (button != null && button.Image != null)
                     {
                         // The new height is rounded by Convert.ToInt32; for example, 16 times 1.25
                         // gives 20.
@@ -107,7 +108,7 @@ public sealed class DpiScaledToolStrip : ToolStrip
                 foreach (ToolStripItem item in Items)
                 {
                     ToolStripDropDownButton dropDownButton = item as ToolStripDropDownButton;
-                    if (dropDownButton != null)
+                    if (dropDownButton != null && dropDownButton.Image != null)
                     {
                         dropDownButton.Image = DPIAwareness.ResizeImageToHeight(dropDownButton.Image, Convert.ToInt32(dropDownButton.Image.Height * dpiScale));
                     }
@@ -115,7 +116,7 @@ public sealed class DpiScaledToolStrip : ToolStrip
                 foreach (ToolStripItem item in Items)
                 {
                     ToolStripSplitButton splitButton = item as ToolStripSplitButton;
-                    if (splitButton != null)
+                    if (splitButton != null && splitButton.Image != null)
                     {
                         splitButton.Image = DPIAwareness.ResizeImageToHeight(splitButton.Image, Convert.ToInt32(splitButton.Image.Height * dpiScale));
                     }

@@ -404,13 +404,6 @@ public sealed partial class MainForm : Form
         if (MessageBox.Show(ResourceText.DoYouWantToDeleteProfiles(), ResourceText.ConfirmDelete(), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
             return;
 
-        // Every item is selected first, so DeleteSelectedProfiles removes all profiles after the
-        // single confirmation.
-        profileListView.Items
-            .Cast<ListViewItem>()
-            .ToList()
-            .ForEach(lvi => lvi.Selected = true);
-
         DeleteSelectedProfiles();
     }
 

@@ -130,9 +130,9 @@ public sealed class MappingMenuHelper
         {
             if (num != -1 && num2 < num)
             {
-                // A closing marker before the next opening one leaves the insertion point at that
-                // opening marker, not just past the closing one.
-                selectionStart = num;
+                // A closing marker before the next opening one: the text goes just past the
+                // closing marker, before any text that follows it.
+                selectionStart = num2 + 1;
             }
             else if (num == -1)
             {

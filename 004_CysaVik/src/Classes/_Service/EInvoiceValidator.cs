@@ -169,10 +169,10 @@ namespace CysaVik.Classes._Service
                 updatedXmlContent = Regex.Replace(updatedXmlContent, @"</" + nsToRemove.Key + @":", @"</" + nsToRemove.Value + @":");
             }
 
-            // Elements written with the "ns0" prefix are renamed to "ram" before the root pattern
-            // below runs; that pattern only matches a root tag that starts with
-            // "<ram:CrossIndustryInvoice".
-            updatedXmlContent = Regex.Replace(updatedXmlContent, @"<ns0:", @"<ram:");
+            // Elements written with the "ns0" prefix, opening and closing tags alike, are renamed
+            // to "ram" before the root pattern below runs; that pattern only matches a root tag
+            // that starts with "<ram:CrossIndustryInvoice".
+            updatedXmlContent = Regex.Replace(updatedXmlContent, @"<(/?)ns0:", @"<$1ram:");
             var newNamespaceDeclaration = string.Join(" ", uniqueNamespaces.Select(nsMatch => $"xmlns:{nsMatch.Value}=\"{nsMatch.Key}\""));
             var rootPattern = new Regex(@"(<ram:CrossIndustryInvoice.*?)(>)");
             // The count of 1 limits the rewrite to the first opening tag that matches, so the
@@ -331,12 +331,10 @@ namespace CysaVik.Classes._Service
                 {
                     return m.Value;
                 }
-                // Closing tags with a prefix outside both lists are returned starting with "<"
-                // rather than "</".
-                return $"<{prefix}:";
+                return $"</{prefix}:";
             });
 
-            updatedXmlContent = Regex.Replace(updatedXmlContent, @"<ns0:", @"<ram:");
+            updatedXmlContent = Regex.Replace(updatedXmlContent, @"<(/?)ns0:", @"<$1ram:");
 
             // This uses the mapping set passed in by the caller, not the prefixes collected from
             // the document.

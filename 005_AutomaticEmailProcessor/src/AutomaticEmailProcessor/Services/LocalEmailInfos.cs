@@ -406,11 +406,11 @@ namespace AutomaticEmailProcessor.Services
                     int maxId = _db.GetMaxId();
                     if (maxId > _lastAssignedId) { _lastAssignedId = maxId; }
                 }
-            }
 
-            // The increment is atomic but runs outside the lock, so two callers still get distinct
-            // ids.
-            return Interlocked.Increment(ref _lastAssignedId);
+                // The increment runs under the lock that guards every other write of the counter,
+                // so an id raised or reloaded meanwhile is never handed out again.
+                return Interlocked.Increment(ref _lastAssignedId);
+            }
         }
 
         // Deletes or strips entries older than the configured retention period, or older than

@@ -93,13 +93,10 @@ namespace AutomaticEmailProcessor.Views
 
             if (!App.IsStartedElevated)
             {
-                // Serialization runs on a pool thread, so closing the window does not wait for it;
-                // it reads ProfileManager.ProfilesList directly rather than the view model, and
-                // nothing here waits for the write to finish before the process may exit.
-                ThreadPool.QueueUserWorkItem(_ =>
-                {
-                    ProfileSerializer.Serialize(ProfileManager.ProfilesList);
-                });
+                // Serialization runs before the window's close returns, so the process cannot exit
+                // in the middle of the write; it reads ProfileManager.ProfilesList directly rather
+                // than the view model.
+                ProfileSerializer.Serialize(ProfileManager.ProfilesList);
             }
         }
 

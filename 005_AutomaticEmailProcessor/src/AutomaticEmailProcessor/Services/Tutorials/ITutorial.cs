@@ -72,6 +72,7 @@ public static class AEPTranslationKeys
     /// <summary>Environment variable that overrides the narration voice.</summary>
     public const string Tut_VoiceEnvVar = "AEP_TUTORIAL_VOICE";
     public const string Tut_DefaultGermanVoice = nameof(Tut_DefaultGermanVoice);
+    public const string Tut_DefaultEnglishVoice = nameof(Tut_DefaultEnglishVoice);
     public const string Tut_HandbookName = nameof(Tut_HandbookName);
     public const string Tut_OutroCardFreigabeNachricht = nameof(Tut_OutroCardFreigabeNachricht);
     public const string Tut_OutroCardFreigabeNachright = nameof(Tut_OutroCardFreigabeNachright);

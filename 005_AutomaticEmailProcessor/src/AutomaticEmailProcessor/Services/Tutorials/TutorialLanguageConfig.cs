@@ -14,7 +14,7 @@ public static class TutorialLanguageConfig
         string env = Environment.GetEnvironmentVariable(AEPTranslationKeys.Tut_VoiceEnvVar);
         // A non-blank environment value overrides the default voice for every language.
         if (!string.IsNullOrWhiteSpace(env)) return env;
-        return AEPTranslationKeys.Tut_DefaultGermanVoice;
+        return lang == TutorialLanguage.English ? AEPTranslationKeys.Tut_DefaultEnglishVoice : AEPTranslationKeys.Tut_DefaultGermanVoice;
     }
 
     /// <summary>

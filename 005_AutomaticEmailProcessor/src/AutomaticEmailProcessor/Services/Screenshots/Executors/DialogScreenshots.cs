@@ -454,7 +454,7 @@ public static class DialogScreenshots
                 {
                     await ScreenshotUtils.InvokeAndWaitAsync(() =>
                     {
-                        editVm.SelectedProviderIndex = 2;
+                        editVm.SelectedProviderIndex = 0;
                         editVm.Username = "demo";
                     }, 800);
                     var definition = ScreenshotCatalog.All.FirstOrDefault(d =>

@@ -92,7 +92,7 @@ namespace Tests
                 settings.MoveTaskUpCommand.Execute(null);
                 return 0;
             });
-            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+            TestSupport.EndGuiProcessor();
 
             Assert.IsType<TaskSettingsPrintMessage>(profile.Tasks.List[0]);
             Assert.Contains(deferred, profile.Tasks.List);

@@ -33,7 +33,7 @@ namespace Tests
             });
 
             // The exit path: ends the processor that the start-up launched.
-            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+            TestSupport.EndGuiProcessor();
         }
 
         [Fact]
@@ -55,7 +55,7 @@ namespace Tests
                 window.Close();
                 return opened;
             });
-            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+            TestSupport.EndGuiProcessor();
 
             Assert.Empty(tasks);
             Assert.IsType<TaskSettingsFlagEmail>(Assert.Single(profile.Tasks.List));
@@ -93,7 +93,7 @@ namespace Tests
                 return 0;
             });
 
-            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+            TestSupport.EndGuiProcessor();
 
             // Closing saves the settings: the other account, with none of the server's folders.
             LinkEditingInfo saved = LinkEditingInfo.Load();

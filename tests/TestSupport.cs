@@ -300,6 +300,19 @@ namespace Tests
             return Avalonia.Threading.Dispatcher.UIThread.InvokeAsync(() => work(lifetime)).GetAwaiter().GetResult();
         }
 
+        /// <summary>
+        /// The GUI's exit path, and then the end of the runner for good: ShutdownAndTerminateProcessor
+        /// runs once per process, and each main window that a later test opens starts the GUI's
+        /// watchdog again, whose relaunched runner would take the IPC requests of RunnerTests.
+        /// </summary>
+        public static void EndGuiProcessor()
+        {
+            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+            AutomaticEmailProcessor.Services.AppManager.Instance.Stop();
+            AutomaticEmailProcessor.Services.AppManager.Instance.TerminateProcesses();
+            IPCData.ShutDownProcesses = false;
+        }
+
         // ---- other ----
 
         /// <summary>A local port that nothing listens on (at the time of the call).</summary>

@@ -116,7 +116,7 @@ namespace Tests
                 AutomaticEmailProcessor.Services.LocalEmailInfos.Instance.Remove(900001);
                 return 0;
             });
-            AutomaticEmailProcessor.Services.AppManager.Instance.ShutdownAndTerminateProcessor();
+            TestSupport.EndGuiProcessor();
 
             Assert.True(mErrors.Count == 0, string.Join(Environment.NewLine, mErrors));
         }

@@ -44,6 +44,26 @@ namespace Tests
         }
 
         [Fact]
+        public void SaveAttachmentsTaskUnpacksAZipArchive()
+        {
+            string target = Path.Combine(Folder, "Entpackt");
+            Directory.CreateDirectory(target);
+            var accountId = Guid.NewGuid();
+            var task = new TaskSettingsSaveAttachments { DestinationFolder = target };
+            task.ZipOptions.UnpackZipArchives = true;
+            var zip = new MemoryStream();
+            using (var archive = new System.IO.Compression.ZipArchive(zip, System.IO.Compression.ZipArchiveMode.Create, true))
+            using (var writer = new StreamWriter(archive.CreateEntry("lieferschein.txt").Open()))
+                writer.Write("Lieferschein 815");
+            var (discovered, mail) = MakeMail(accountId, "Lieferschein 815", new EmailAttachment("lieferung.zip", zip.ToArray()) { ContentType = "application/zip" });
+
+            EmailProcessingResult result = TestSupport.Process(MakeProfile(24, accountId, "INBOX", task), discovered, mail);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            Assert.Equal("Lieferschein 815", File.ReadAllText(Path.Combine(target, "lieferschein.txt")));
+        }
+
+        [Fact]
         public void SaveEmailTaskWritesTheMailAsEmlThroughTheProcessor()
         {
             string target = Path.Combine(Folder, "Mails");

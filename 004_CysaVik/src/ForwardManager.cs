@@ -92,6 +92,12 @@ namespace CysaVik
 
                                         var outsourcedFilePath = File.ReadAllText(tempFilePath, Encoding.UTF8);
                                         var outsourcedFileExtension = Path.GetExtension(outsourcedFilePath);
+                                        // The path is checked as every attachment link's path is.
+                                        string safetyError = PathSafetyValidator.Validate(outsourcedFilePath);
+                                        if (safetyError != null)
+                                        {
+                                            throw new Exception("File could not be attached: " + safetyError);
+                                        }
                                         if (!File.Exists(outsourcedFilePath))
                                         {
                                             throw new Exception("File could not be attached, file does not exist: " + outsourcedFilePath);
@@ -314,6 +320,12 @@ namespace CysaVik
 
                                         var outsourcedFilePath = File.ReadAllText(tempFilePath, Encoding.UTF8);
                                         var outsourcedFileExtension = Path.GetExtension(outsourcedFilePath);
+                                        // The path is checked as every attachment link's path is.
+                                        string safetyError = PathSafetyValidator.Validate(outsourcedFilePath);
+                                        if (safetyError != null)
+                                        {
+                                            throw new Exception("File could not be attached: " + safetyError);
+                                        }
                                         if (!File.Exists(outsourcedFilePath))
                                         {
                                             throw new Exception("File could not be attached, file does not exist: " + outsourcedFilePath);

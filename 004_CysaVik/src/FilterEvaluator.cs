@@ -67,11 +67,7 @@ namespace CysaVik
 
 			List<List<FilterCriteria>> list2;
 
-			// In Or mode every active criterion is its own group; the connectors the user set on
-			// the criteria are left as they are for And mode.
-			list2 = filterSet.Logic == FilterSet.LogicMode.Or
-				? list.Select(criterion => new List<FilterCriteria> { criterion }).ToList()
-				: SplitIntoAndGroups(list);
+			list2 = GetGroups(filterSet, list);
 
 			foreach (List<FilterCriteria> group in list2)
 			{
@@ -121,9 +117,7 @@ namespace CysaVik
 				return report;
 			}
 
-			List<List<FilterCriteria>> list2 = filterSet.Logic == FilterSet.LogicMode.Or
-				? list.Select(criterion => new List<FilterCriteria> { criterion }).ToList()
-				: SplitIntoAndGroups(list);
+			List<List<FilterCriteria>> list2 = GetGroups(filterSet, list);
 			int num = 0;
 
 			foreach (List<FilterCriteria> group in list2)
@@ -164,6 +158,17 @@ namespace CysaVik
 		/// <summary>
 		/// Splits a flat list of criteria into AND-groups based on OR connectors.
 		/// </summary>
+		/// <summary>
+		/// In Or mode every active criterion is its own group; the connectors the user set on the
+		/// criteria are left as they are for And mode.
+		/// </summary>
+		private static List<List<FilterCriteria>> GetGroups(FilterSet filterSet, List<FilterCriteria> criteria)
+		{
+			return filterSet.Logic == FilterSet.LogicMode.Or
+				? criteria.Select(criterion => new List<FilterCriteria> { criterion }).ToList()
+				: SplitIntoAndGroups(criteria);
+		}
+
 		public static List<List<FilterCriteria>> SplitIntoAndGroups(List<FilterCriteria> criteria)
 		{
 			List<List<FilterCriteria>> result = [];

@@ -213,15 +213,8 @@ namespace CysaVik
             if (!copyOptions.ExceptionRules.IsValidMail(mailInfo))
                 return new List<string>();
 
-            //replace %PLACEHOLDER% first, in a copy, so previewing leaves the configured list as it is
-            List<string> destinations = new List<string>(copyOptions.Destinations);
-            for (int i = 0; i < destinations.Count; i++)
-            {
-                destinations[i] = PlaceholderReplacer.GetEmailPropertiesReplaced(destinations[i], wrapper, true, true);
-            }
-           
-            //replace <$TAG$> values
-            List<string> results = MappingReplacer.GetFileCopyDestinations(destinations, wrapper);
+            //replace %PLACEHOLDER% and <$TAG$> values, in a copy, so previewing leaves the configured list as it is
+            List<string> results = GetFileCopyDestinations(copyOptions.Destinations, wrapper);
 
             // Only ReportAsError is checked here; the other policies create or skip folders during
             // the copy.

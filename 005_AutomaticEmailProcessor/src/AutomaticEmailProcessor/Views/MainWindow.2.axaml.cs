@@ -11,7 +11,6 @@ using AutomaticEmailProcessor.Services;
 using AutomaticEmailProcessor.ViewModels;
 using System;
 using System.IO;
-using System.Threading;
 using EmailProcessor;
 using Avalonia.Controls;
 using Avalonia.Platform.Storage;

@@ -238,6 +238,29 @@ namespace Tests
         }
 
         [Fact]
+        public void DecryptedCopyIsAppendedToTheFolderTheTaskCreatedForADottedPath()
+        {
+            // The copy is appended under the server name the folder was created with.
+            string folderName = "Kopien.Entschluesselt";
+            string subject = TestSupport.DeliverMail("DecryptCopy");
+            EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
+            var profile = MakeProfile(25, account.Id, "INBOX",
+                new TaskSettingsCopyEmail { EmailAccountId = account.Id, BaseFolder = folderName, DecryptCopy = true });
+
+            EmailProcessingResult result = ProcessServerMail(subject, accounts, account, profile);
+
+            Assert.True(result.WasProcessedByAnyProfile);
+            string created;
+            using (var client = TestSupport.ConnectImap())
+            {
+                created = client.GetFolders(client.PersonalNamespaces[0]).Select(f => f.FullName)
+                    .Single(n => n.StartsWith("Kopien") && n.EndsWith("Entschluesselt"));
+                client.Disconnect(true);
+            }
+            Assert.Single(FindOnServer(created, subject, out _));
+        }
+
+        [Fact]
         public void AddSubjectPrefixTaskChangesTheSubjectOnTheServer()
         {
             string subject = TestSupport.DeliverMail("Prefix");

@@ -76,6 +76,43 @@ namespace Tests
         }
 
         [Fact]
+        public void CatchUpThatStopsAtItsMatchLimitLeavesTheWatermarkOfTheProfile()
+        {
+            string serverFolder = "Nachholen" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string target = Path.Combine(Folder, "Grenze");
+            Directory.CreateDirectory(target);
+            try
+            {
+                TestSupport.DeliverMail("Grenze", serverFolder);
+                TestSupport.DeliverMail("Grenze", serverFolder);
+                EmailAccounts accounts = TestSupport.MakeServerAccount(out EmailAccountSettings account);
+                Profile profile = TestSupport.MakeProfile(36, "RunTest 36", account.Id, serverFolder, TestSupport.SaveEmailAsEmlTask(target));
+                EmailProcessingEngine engine = TestSupport.NewEngine(accounts, new List<Profile> { profile }, isCatchUp: true);
+
+                ProcessingRunResult limited = engine.ProcessAllProfilesCatchUpAsync(
+                    new CatchUpInfo { ProfileIDs = new List<int> { 36 }, MaxEmailsToProcess = 1 }, CancellationToken.None).GetAwaiter().GetResult();
+
+                Assert.Equal(1, limited.TotalEmailsMatched);
+                Assert.Equal(DateTime.MinValue, profile.Status.LastCaughtUpTime);
+
+                // A run that reaches every mail stamps it.
+                ProcessingRunResult full = engine.ProcessAllProfilesCatchUpAsync(
+                    new CatchUpInfo { ProfileIDs = new List<int> { 36 } }, CancellationToken.None).GetAwaiter().GetResult();
+
+                Assert.Empty(full.AccountErrors);
+                Assert.NotEqual(DateTime.MinValue, profile.Status.LastCaughtUpTime);
+            }
+            finally
+            {
+                using (var client = TestSupport.ConnectImap())
+                {
+                    client.GetFolder(serverFolder).Delete();
+                    client.Disconnect(true);
+                }
+            }
+        }
+
+        [Fact]
         public void RunnerInItsOwnProcessHandlesARequestOfTheGuiAndStopsOnQuit()
         {
             WaitUntilNoProcessorRuns();

@@ -204,13 +204,14 @@ namespace Tests
 
         // ---- engine and runner ----
 
-        /// <summary>The engine built as the runner builds it (RequestManager.CreateEngine), with its clock when given.</summary>
-        public static EmailProcessingEngine NewEngine(EmailAccounts accounts, List<Profile> profiles, Func<DateTime> getNow = null)
+        /// <summary>The engine built as the runner builds it (RequestManager.CreateEngine, for a catch-up run when isCatchUp), with its clock when given.</summary>
+        public static EmailProcessingEngine NewEngine(EmailAccounts accounts, List<Profile> profiles, Func<DateTime> getNow = null, bool isCatchUp = false)
         {
             string passphrase = PasswordManager.GetEncryptionPassPhrase();
             EmailInfos emailInfos = OpenEmailInfos();
             return new EmailProcessingEngine(
-                new EmailWatcher(emailInfos, () => accounts, passphrase, type => EmailProviderFactory.CreateProvider(type)),
+                new EmailWatcher(emailInfos, () => accounts, passphrase, type => EmailProviderFactory.CreateProvider(type))
+                    { SkipFirstTimeIndexing = isCatchUp, SkipDuplicateCheck = isCatchUp },
                 new EmailProcessor(emailInfos), () => accounts, passphrase,
                 type => EmailProviderFactory.CreateProvider(type),
                 getProcessingOptions: () => new OptionsProcessing(),

@@ -121,6 +121,9 @@ namespace CysaVik
             // Grouping by account lets each account be connected once and reused for all of its
             // messages.
             var byAccount = discoveredEmails.GroupBy(d => d.EmailAccountId).ToList();
+            // Set when cancellation or the match limit ends the run before every message was
+            // reached, so no watermark is stamped for messages that were never processed.
+            bool stoppedEarly = false;
 
 
 
@@ -132,7 +135,10 @@ namespace CysaVik
                     // negative value means no limit. The same check runs inside the per-message
                     // loop.
                     if (cancellationToken.IsCancellationRequested || (options.MaxEmailsToProcess > 0 && result.TotalEmailsMatched >= options.MaxEmailsToProcess))
+                    {
+                        stoppedEarly = true;
                         break;
+                    }
 
                     var emailAccount = emailFetcher.GetById(group.Key);
                     if (emailAccount == null)
@@ -172,7 +178,10 @@ namespace CysaVik
                         foreach (var discovered in group)
                         {
                             if (cancellationToken.IsCancellationRequested || (options.MaxEmailsToProcess > 0 && result.TotalEmailsMatched >= options.MaxEmailsToProcess))
+                            {
+                                stoppedEarly = true;
                                 break;
+                            }
 
                             OnStatusChanged?.Invoke(string.Format(SharedGlobalStrings.VerarbeitungVonEmail, discovered.MessageInfo.Subject, emailAccount.GetMailboxLabel()));
 
@@ -366,7 +375,8 @@ namespace CysaVik
             OnStatusChanged?.Invoke(BuildRunCompletedStatus(result));
 
             // An error on any account, including discovery errors and accounts in cooldown, blocks
-            // the watermark for every profile that uses that account.
+            // the watermark for every profile that uses that account; a run that stopped early
+            // blocks it for every profile.
             HashSet<Guid> accountsWithErrors = new HashSet<Guid>(result.AccountErrors.Select(e => e.AccountId));
             foreach (int profileID in options.ProfileIDs)
             {
@@ -374,7 +384,7 @@ namespace CysaVik
                 Profile profile = allProfiles.FirstOrDefault(p => p.General.Id == profileID);
                 if (profile != null)
                 {
-                    if (ShouldStampCatchUp(profile, accountsWithErrors))
+                    if (!stoppedEarly && ShouldStampCatchUp(profile, accountsWithErrors))
                     {
                         profile.Status.LastCaughtUpTime = _getNow();
                         // The caught-up range is only overwritten for period-limited runs. An
@@ -387,7 +397,7 @@ namespace CysaVik
                     }
                     else
                     {
-                        DiagnosticsLog.WriteLine("Catch-up watermark NOT advanced for profile '" + profile.General.Name + "' - one or more of its accounts had a connection/item error.");
+                        DiagnosticsLog.WriteLine("Catch-up watermark NOT advanced for profile '" + profile.General.Name + "' - one or more of its accounts had a connection/item error, or the run stopped early.");
                     }
                 }
             }

@@ -453,8 +453,8 @@ namespace CysaVik
                                 // into profilesWithPendingWork above.
                                 var profile = profilesWithPendingWork.First(p => p.General.Id == item.ProfileId);
                                 // For the main-account setting, the first configured account is
-                                // used. account.Id is read without a null check, while the display
-                                // name falls back to empty.
+                                // used. Without one, the id falls back to the item's own account
+                                // and the display name to empty.
                                 var account = profile.Inbox.UseMainEmailAccount ? _getEmailAccounts()?.EmailAccountList?.FirstOrDefault() : _getEmailAccounts()?.GetById(profile.Inbox.EmailAccountId);
                                 return new DiscoveredEmail
                                 {
@@ -466,7 +466,7 @@ namespace CysaVik
                                         ReceivedDate = item.ReceivedDate,
                                         Sender = new EmailAddress(item.SenderName ?? string.Empty, item.SenderAddress ?? string.Empty)
                                     },
-                                    EmailAccountId = profile.Inbox.UseMainEmailAccount ? account.Id : item.EmailAccountId,
+                                    EmailAccountId = profile.Inbox.UseMainEmailAccount ? account?.Id ?? item.EmailAccountId : item.EmailAccountId,
                                     EmailAccountDisplayName = profile.Inbox.UseMainEmailAccount ? (account?.DisplayName ?? string.Empty) : item.EmailAccountDisplayName,
                                     FolderPath = item.FolderPath ?? string.Empty,
                                     FileSource = item.FileSource ?? string.Empty,

@@ -365,7 +365,12 @@ namespace CysaVik
                     return false;
                 }
 
-
+                // einvoice filter
+                if (EInvoiceType.GetIsActive()
+                    && EInvoiceType.GetIsValidMessage(emailInfo.AttachmentInfos))
+                {
+                    return false;
+                }
 
                 // attachment info filters
                 AttachmentFilter attFilter = new AttachmentFilter()

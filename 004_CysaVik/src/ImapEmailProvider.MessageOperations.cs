@@ -19,8 +19,10 @@ namespace CysaVik
             var imapFlags = ToImapFlags(flags);
             using var stream = new MemoryStream(mimeBytes);
             // Storing names the target folder explicitly, so no folder selection is needed here.
-            // The stored date is local time.
-            var uniqueId = await _session!.StoreMessageAsync(folderPath, stream, imapFlags, null, DateTime.Now).ConfigureAwait(false);
+            // The path gets the normalization of EnsureFolderExistsAsync, so it names the folder
+            // created there. The stored date is local time.
+            var delimiter = GetHierarchyDelimiter();
+            var uniqueId = await _session!.StoreMessageAsync(folderPath.Replace("/", delimiter).Replace(".", delimiter), stream, imapFlags, null, DateTime.Now).ConfigureAwait(false);
             // When the server returns no unique ID, a fixed string from the resource table is
             // returned instead of null.
             return uniqueId ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458828021);

@@ -93,8 +93,8 @@ public sealed class EmailCache
         catch (Exception ex)
         {
             exception = ex;
-            // Errors are logged only on the retry pass; a first failure may instead trigger the
-            // reset below.
+            // Errors are logged at once on the retry pass; a first failure is logged below unless
+            // it triggers the reset.
             if (DeleteFailedLoad)
             {
                 ErrorLog.Instance.Add(new ErrorLogItem(ex, string.Empty));
@@ -111,6 +111,10 @@ public sealed class EmailCache
             DeleteFailedLoad = true;
 
             LoadEmailCache();
+        }
+        else if (exception != null && !DeleteFailedLoad)
+        {
+            ErrorLog.Instance.Add(new ErrorLogItem(exception, string.Empty));
         }
     }
 
@@ -234,9 +238,12 @@ public sealed class EmailCache
     {
         try
         {
-            if (DelayedProfiles.ContainsKey(emailId))
+            lock (objLock)
             {
-                return DelayedProfiles[emailId].Count;
+                if (DelayedProfiles.ContainsKey(emailId))
+                {
+                    return DelayedProfiles[emailId].Count;
+                }
             }
         }
         catch (Exception ex)
@@ -252,7 +259,10 @@ public sealed class EmailCache
         try
         {
             // Returns an empty list when no email is delayed for the profile or the lookup fails.
-            return DelayedProfiles.Where(x => x.Value.Contains(profileId)).ToList().Select(x => x.Key).ToList();
+            lock (objLock)
+            {
+                return DelayedProfiles.Where(x => x.Value.Contains(profileId)).ToList().Select(x => x.Key).ToList();
+            }
         }
         catch (Exception ex)
         {
@@ -269,11 +279,14 @@ public sealed class EmailCache
     {
         try
         {
-            foreach (int emailId in emailIds)
+            lock (objLock)
             {
-                if (DelayedProfiles.ContainsKey(emailId))
+                foreach (int emailId in emailIds)
                 {
-                    DelayedProfiles[emailId].Remove(profileId);
+                    if (DelayedProfiles.ContainsKey(emailId))
+                    {
+                        DelayedProfiles[emailId].Remove(profileId);
+                    }
                 }
             }
         }

@@ -47,9 +47,9 @@ namespace CysaVik.Classes._Service
             // The bytes are read as UTF-8 and written back as UTF-8, so content in any other
             // encoding may come back changed.
             string sText = Encoding.UTF8.GetString(fileContent);
-            // The "qdt" declaration with the UBL URI is replaced by a "ram" declaration with the
-            // UN/CEFACT URI before the namespace fix runs.
-            sText = sText.Replace("xmlns:qdt=\"urn:oasis:names:specification:ubl:schema:xsd:QualifiedDatatypes-2\"", "xmlns:ram=\"urn:un:unece:uncefact:data:standard:QualifiedDataType:124\"");
+            // The "qdt" declaration with the UBL URI gets the UN/CEFACT URI before the namespace fix
+            // runs; the prefix stays, so the qdt elements keep their declaration.
+            sText = sText.Replace("xmlns:qdt=\"urn:oasis:names:specification:ubl:schema:xsd:QualifiedDatatypes-2\"", "xmlns:qdt=\"urn:un:unece:uncefact:data:standard:QualifiedDataType:124\"");
             // These replacements match exact element text, including the amounts. Any other value
             // or formatting is left unchanged.
             sText = sText.Replace("<ram:BasisAmount currencyID=\"EUR\">143.7600</ram:BasisAmount>", "<ram:BasisAmount currencyID=\"EUR\">143.76</ram:BasisAmount>")
@@ -82,8 +82,8 @@ namespace CysaVik.Classes._Service
             var namespaceMappings = new Dictionary<string, string>
             {
                 { "urn:un:unece:uncefact:data:standard:QualifiedDataType:124", "qdt" },
-                { "urn:un:unece:uncefact:data:standard:CrossIndustryInvoice:100", "rsm:CrossIndustryInvoice/100" },
-                { "urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:16", "rsm:ReusableAggregateBusinessInformationEntity/16" },
+                { "urn:un:unece:uncefact:data:standard:CrossIndustryInvoice:100", "rsm" },
+                { "urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:16", "ram" },
                 { "urn:un:unece:uncefact:data:standard:UnqualifiedDataType:100", "udt" }
             };
 
@@ -99,12 +99,12 @@ namespace CysaVik.Classes._Service
             var namespaceMappings2 = new Dictionary<string, string>
             {
                 { "urn:oasis:names:specification:ubl:schema:xsd:QualifiedDatatypes-2", "qdt" },
-                { "urn:un:unece:uncefact:data:standard:QualifiedDataType:100", "rsm:CrossIndustryInvoice/100" },
-                { "urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:16", "rsm:ReusableAggregateBusinessInformationEntity/16" },
+                { "urn:un:unece:uncefact:data:standard:QualifiedDataType:100", "rsm" },
+                { "urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:16", "ram" },
                 { "oasis:names:specification:ubl:schema:xsd:UnqualifiedDataTypes-2", "udt" }
             };
 
-            var namespacePattern2 = new Regex(@"(xmlns:[^=]+)=""([^""]+)""");
+            var namespacePattern2 = new Regex(@"xmlns:([^=]+)=""([^""]+)""");
             var uniqueNamespaces = new Dictionary<string, string>();
             var namespacesToRemove = new Dictionary<string, string>();
 
@@ -169,12 +169,12 @@ namespace CysaVik.Classes._Service
                 updatedXmlContent = Regex.Replace(updatedXmlContent, @"</" + nsToRemove.Key + @":", @"</" + nsToRemove.Value + @":");
             }
 
-            // Elements written with the "ns0" prefix, opening and closing tags alike, are renamed
-            // to "ram" before the root pattern below runs; that pattern only matches a root tag
-            // that starts with "<ram:CrossIndustryInvoice".
+            // Elements still written with the "ns0" prefix, opening and closing tags alike, are
+            // renamed to "ram" before the root pattern below runs; that pattern matches the root
+            // tag under the prefix it now has.
             updatedXmlContent = Regex.Replace(updatedXmlContent, @"<(/?)ns0:", @"<$1ram:");
             var newNamespaceDeclaration = string.Join(" ", uniqueNamespaces.Select(nsMatch => $"xmlns:{nsMatch.Value}=\"{nsMatch.Key}\""));
-            var rootPattern = new Regex(@"(<ram:CrossIndustryInvoice.*?)(>)");
+            var rootPattern = new Regex(@"(<\w+:CrossIndustryInvoice.*?)(>)");
             // The count of 1 limits the rewrite to the first opening tag that matches, so the
             // declarations are added once.
             updatedXmlContent = rootPattern.Replace(updatedXmlContent, m =>
@@ -299,8 +299,8 @@ namespace CysaVik.Classes._Service
             var mappings = new[] { "qdt", "rsm:CrossIndustryInvoice/100", "rsm:ReusableAggregateBusinessInformationEntity/16", "udt" };
             var mappingsReplace = new[] { "ram", "rsm:CrossInsdustryInvoice/100" };
             // This removes the first of two adjacent xmlns attributes together with its
-            // surrounding whitespace.
-            updatedXmlContent = Regex.Replace(updatedXmlContent, @"\s*(\s*xmlns:(\w+))\s*=""[^""]*""\s*(\s*xmlns:(\w+))", string.Empty);
+            // surrounding whitespace; the second keeps its name.
+            updatedXmlContent = Regex.Replace(updatedXmlContent, @"\s*(\s*xmlns:(\w+))\s*=""[^""]*""\s*(\s*xmlns:(\w+))", " $3");
             foreach (var prefix in mappings)
             {
                 updatedXmlContent = Regex.Replace(updatedXmlContent, @"<" + prefix + @":", @"<" + prefix + @":");

@@ -21,8 +21,7 @@ namespace CysaVik
             // Storing names the target folder explicitly, so no folder selection is needed here.
             // The path gets the normalization of EnsureFolderExistsAsync, so it names the folder
             // created there. The stored date is local time.
-            var delimiter = GetHierarchyDelimiter();
-            var uniqueId = await _session!.StoreMessageAsync(folderPath.Replace("/", delimiter).Replace(".", delimiter), stream, imapFlags, null, DateTime.Now).ConfigureAwait(false);
+            var uniqueId = await _session!.StoreMessageAsync(ToServerFolderPath(folderPath), stream, imapFlags, null, DateTime.Now).ConfigureAwait(false);
             // When the server returns no unique ID, a fixed string from the resource table is
             // returned instead of null.
             return uniqueId ?? dje_zBPSPDQPTJY6C5UQRLT2PTXSFKQFUSAFD6W_ejd.dje_zDHGKQT3G_ejd(458828021);
@@ -48,10 +47,7 @@ namespace CysaVik
                 return;
             }
             var client = _session!;
-            var delimiter = GetHierarchyDelimiter();
-            // Both "/" and "." are rewritten to the server delimiter, so a dot inside a folder
-            // name also splits it. With delimiter "/", "A/b.c" becomes "A/b/c".
-            var normalized = folderPath.Replace("/", delimiter).Replace(".", delimiter);
+            var normalized = ToServerFolderPath(folderPath);
             try
             {
                 // Creating a folder that already exists is treated as success. Any other IMAP
@@ -83,11 +79,18 @@ namespace CysaVik
             {
                 return;
             }
-            var delimiter = GetHierarchyDelimiter();
             // This uses the same normalization as EnsureFolderExistsAsync, so created and selected
             // paths resolve to the same server name.
-            var serverPath = folderPath.Replace("/", delimiter).Replace(".", delimiter);
+            var serverPath = ToServerFolderPath(folderPath);
             await _session!.SelectFolderAsync(serverPath).ConfigureAwait(false);
+        }
+
+        private string ToServerFolderPath(string folderPath)
+        {
+            var delimiter = GetHierarchyDelimiter();
+            // Both "/" and "." are rewritten to the server delimiter, so a dot inside a folder
+            // name also splits it. With delimiter "/", "A/b.c" becomes "A/b/c".
+            return folderPath.Replace("/", delimiter).Replace(".", delimiter);
         }
 
         private string GetHierarchyDelimiter()

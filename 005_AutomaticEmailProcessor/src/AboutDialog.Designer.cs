@@ -172,7 +172,7 @@ public sealed partial class AboutDialog
         // 
         // pictureBoxIcon
         // 
-        this.pictureBoxIcon.Image = global::ImageResources.ImageResource04();
+        this.pictureBoxIcon.Image = global::ImageResources.Image04();
         resources.ApplyResources(this.pictureBoxIcon, "pictureBoxIcon");
         this.pictureBoxIcon.Name = "pictureBoxIcon";
         this.pictureBoxIcon.TabStop = false;

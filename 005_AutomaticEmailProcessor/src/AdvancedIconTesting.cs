@@ -524,7 +524,7 @@ public sealed class MappingsPanel : UserControl, IOptionsStore
         // addMappingButton
         // 
         resources.ApplyResources(addMappingButton, "addMappingButton");
-        addMappingButton.Image = ImageResources.ImageResource01();
+        addMappingButton.Image = ImageResources.Image01();
         addMappingButton.Name = "addMappingButton";
         addMappingButton.Click += new System.EventHandler(addMapping_Click);
         // 

@@ -445,7 +445,7 @@ public sealed class ColumnDataSourceEditor : UserControl
 		// shortcutQueryToolStrip_runButton
 		// 
 		resources.ApplyResources(this.shortcutQueryToolStrip_runButton, "shortcutQueryToolStrip_runButton");
-		this.shortcutQueryToolStrip_runButton.Image = (System.Drawing.Image)ImageResources.ImageResource35();
+		this.shortcutQueryToolStrip_runButton.Image = (System.Drawing.Image)ImageResources.Image35();
 		this.shortcutQueryToolStrip_runButton.Name = "shortcutQueryToolStrip_runButton";
 		this.shortcutQueryToolStrip_runButton.Click += new System.EventHandler(this.shortcutQueryToolStrip_runButton_Click);
 		// 

@@ -204,14 +204,14 @@ public sealed class CsvMappingOptionsControl : UserControl, IOptionsStore
         // bAdd
         // 
         resources.ApplyResources(this.bAdd, "bAdd");
-        this.bAdd.Image = ImageResources.ImageResource01();
+        this.bAdd.Image = ImageResources.Image01();
         this.bAdd.Name = "bAdd";
         this.bAdd.Click += new System.EventHandler(this.bAdd_Click);
         // 
         // bOptions
         // 
         resources.ApplyResources(this.bOptions, "bOptions");
-        this.bOptions.Image = ImageResources.ImageResource31();
+        this.bOptions.Image = ImageResources.Image31();
         this.bOptions.Name = "bOptions";
         this.bOptions.Click += new System.EventHandler(this.bOptions_Click);
         // 

@@ -76,7 +76,7 @@ partial class CustomPostponementProcessingForm
         // 
         // toolStripBtnBrowser
         // 
-        this.toolStripBtnBrowser.Image = ImageResources.ImageResource35();
+        this.toolStripBtnBrowser.Image = ImageResources.Image35();
         resources.ApplyResources(this.toolStripBtnBrowser, "toolStripBtnBrowser");
         this.toolStripBtnBrowser.Name = "toolStripBtnBrowser";
         this.toolStripBtnBrowser.Click += new System.EventHandler(this.ToolStripBtnBrowser_Click);

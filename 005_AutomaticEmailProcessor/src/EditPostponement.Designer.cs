@@ -97,21 +97,21 @@ partial class EditPostponement : System.Windows.Forms.UserControl, CysaVik.IProf
         // 
         // btnRemovePostponement
         // 
-        this.btnRemovePostponement.Image = (System.Drawing.Image)ImageResources.ImageResource35();
+        this.btnRemovePostponement.Image = (System.Drawing.Image)ImageResources.Image35();
         resources.ApplyResources(this.btnRemovePostponement, "btnRemovePostponement");
         this.btnRemovePostponement.Name = "btnRemovePostponement";
         this.btnRemovePostponement.Click += new System.EventHandler(this.btnRemovePostponement_Click);
         // 
         // toolStripButton2
         // 
-        this.toolStripButton2.Image = (System.Drawing.Image)ImageResources.ImageResource32();
+        this.toolStripButton2.Image = (System.Drawing.Image)ImageResources.Image32();
         resources.ApplyResources(this.toolStripButton2, "toolStripButton2");
         this.toolStripButton2.Name = "toolStripButton2";
         this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
         // 
         // tsbRule
         // 
-        this.tsbRule.Image = (System.Drawing.Image)ImageResources.ImageResource53();
+        this.tsbRule.Image = (System.Drawing.Image)ImageResources.Image53();
         resources.ApplyResources(this.tsbRule, "tsbRule");
         this.tsbRule.Name = "tsbRule";
         this.tsbRule.Click += new System.EventHandler(this.tsbRule_Click);

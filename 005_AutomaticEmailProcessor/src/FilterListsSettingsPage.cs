@@ -184,7 +184,7 @@ public sealed class FilterListsSettingsPage : UserControl, IOptionsStore
         // 
         // btnAddThumb
         // 
-        addButton.Image = ImageResources.ImageResource01();
+        addButton.Image = ImageResources.Image01();
         resources.ApplyResources(addButton, "btnAddThumb");
         addButton.Name = "btnAddThumb";
         addButton.Click += AddButton_Click;

@@ -284,7 +284,7 @@ public sealed class HolidayEditor: UserControl
         this.tableLayoutPanel.Controls.Add(this.secondButton, 5, 0);
         this.tableLayoutPanel.Name = StringResourceDecoder.GetString(-1819884464);
         resources.ApplyResources(this.firstButton, StringResourceDecoder.GetString(-1819899424));
-        this.firstButton.Image = ImageResources.ImageResource09();
+        this.firstButton.Image = ImageResources.Image09();
         this.firstButton.Name = StringResourceDecoder.GetString(-1819899424);
         this.firstButton.UseVisualStyleBackColor = true;
         this.firstButton.Click += new System.EventHandler(this.FirstButtonClick);
@@ -303,12 +303,12 @@ public sealed class HolidayEditor: UserControl
         this.dateTimePicker.Name = StringResourceDecoder.GetString(-1819899642);
         this.dateTimePicker.ValueChanged += new System.EventHandler(this.DateTimePickerHolidaySettingsChanged);
         resources.ApplyResources(this.thirdButton, StringResourceDecoder.GetString(-1819899640));
-        this.thirdButton.Image = ImageResources.ImageResource17();
+        this.thirdButton.Image = ImageResources.Image17();
         this.thirdButton.Name = StringResourceDecoder.GetString(-1819899640);
         this.thirdButton.UseVisualStyleBackColor = true;
         this.thirdButton.Click += new System.EventHandler(this.ThirdButtonClick);
         resources.ApplyResources(this.secondButton, StringResourceDecoder.GetString(-1819899592));
-        this.secondButton.Image = ImageResources.ImageResource06();
+        this.secondButton.Image = ImageResources.Image06();
         this.secondButton.Name = StringResourceDecoder.GetString(-1819899592);
         this.secondButton.UseVisualStyleBackColor = true;
         this.secondButton.Click += new System.EventHandler(this.SecondButtonClick);

@@ -197,7 +197,7 @@ public sealed class HolidayListEditor : UserControl
     _toolStrip.Text = "_toolStrip";
 
     // _btnAdd
-    _btnAdd.Image = (System.Drawing.Image)ImageResources.ImageResource01();
+    _btnAdd.Image = (System.Drawing.Image)ImageResources.Image01();
     _btnAdd.ImageScaling = ToolStripItemImageScaling.None;
     _btnAdd.ImageTransparentColor = Color.Magenta;
     _btnAdd.Name = "_btnAdd";

@@ -11,8 +11,8 @@ public sealed class ImageToggleButton : ToolStripButton
     private bool m_sizeCalculated;
 
     private System.ComponentModel.IContainer components;
-    private Image imageDefault = ImageResources.ImageResource11();
-    private Image imageHot = ImageResources.ImageResource12();
+    private Image imageDefault = ImageResources.Image11();
+    private Image imageHot = ImageResources.Image12();
     private Color m_borderColor = Color.White;
 
     #endregion
@@ -59,15 +59,15 @@ public sealed class ImageToggleButton : ToolStripButton
         if (!DesignMode && !m_sizeCalculated)
         {
             // Get the DPI scale of the button's parent container
-            float dpi = Utilities.GetScaleForWindow(this.Parent.Handle);
+            float dpi = DPIAwareness.GetScaleForWindow(this.Parent.Handle);
 
             // Scales of 1.1 or less keep the source images; above that, a scale of 1.5 turns a 16
             // px high image into 24 px.
             if (dpi > 1.1f)
             {
                 // The images are scaled by the image scaling factor based on the new device DPI
-                m_imageDefault = Utilities.ResizeImageToHeight(imageDefault, Convert.ToInt32(imageDefault.Height * dpi));
-                m_imageHot = Utilities.ResizeImageToHeight(imageHot, Convert.ToInt32(imageHot.Height * dpi));
+                m_imageDefault = DPIAwareness.ResizeImageToHeight(imageDefault, Convert.ToInt32(imageDefault.Height * dpi));
+                m_imageHot = DPIAwareness.ResizeImageToHeight(imageHot, Convert.ToInt32(imageHot.Height * dpi));
                 m_sizeCalculated = true;
             }
             else

@@ -192,7 +192,7 @@ public sealed class LicenseActivationForm : Form
         // 
         // pictureBox1
         // 
-        this.pictureBox1.Image = (System.Drawing.Image)ImageResources.ImageResource05();
+        this.pictureBox1.Image = (System.Drawing.Image)ImageResources.Image05();
         resources.ApplyResources(this.pictureBox1, StringResourceDecoder.GetString(-1819877663));
         this.pictureBox1.Name = StringResourceDecoder.GetString(-1819877663);
         this.pictureBox1.TabStop = false;

@@ -162,7 +162,7 @@ public sealed class LicenseActivationPanel : UserControl, ILicensePanel
         // 
         // openFolderButton
         // 
-        this.openFolderButton.Image = global::ImageResources.ImageResource22();
+        this.openFolderButton.Image = global::ImageResources.Image22();
         resources.ApplyResources(this.openFolderButton, StringResourceDecoder.GetString(-1819879371));
         this.openFolderButton.Name = StringResourceDecoder.GetString(-1819879371);
         this.openFolderButton.UseVisualStyleBackColor = true;
@@ -170,7 +170,7 @@ public sealed class LicenseActivationPanel : UserControl, ILicensePanel
         // 
         // reloadLicenseButton
         // 
-        this.reloadLicenseButton.Image = global::ImageResources.ImageResource30();
+        this.reloadLicenseButton.Image = global::ImageResources.Image30();
         resources.ApplyResources(this.reloadLicenseButton, StringResourceDecoder.GetString(-1819879384));
         this.reloadLicenseButton.Name = StringResourceDecoder.GetString(-1819879384);
         this.reloadLicenseButton.UseVisualStyleBackColor = true;

@@ -322,7 +322,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         this.SelectDuplicatesMenuItem,
         this.OpenDuplicatesMenuItem});
         resources.ApplyResources(this.copySplitButton, StringResourceDecoder.GetString(-1819890373));
-        this.copySplitButton.Image = ImageResources.ImageResource19();
+        this.copySplitButton.Image = ImageResources.Image19();
         this.copySplitButton.Margin = new System.Windows.Forms.Padding(0, 1, 5, 2);
         this.copySplitButton.Name = StringResourceDecoder.GetString(-1819890373);
         this.copySplitButton.ButtonClick += new System.EventHandler(this.OnCopySplitButtonClick);
@@ -346,21 +346,21 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         // copyProfileButton
         // 
         resources.ApplyResources(this.copyProfileButton, StringResourceDecoder.GetString(-1819890537));
-        this.copyProfileButton.Image = ImageResources.ImageResource30();
+        this.copyProfileButton.Image = ImageResources.Image30();
         this.copyProfileButton.Name = StringResourceDecoder.GetString(-1819890537);
         this.copyProfileButton.Click += new System.EventHandler(this.OnCopyProfileClick);
         // 
         // openFolderButton
         // 
         resources.ApplyResources(this.openFolderButton, StringResourceDecoder.GetString(-1819890556));
-        this.openFolderButton.Image = ImageResources.ImageResource11();
+        this.openFolderButton.Image = ImageResources.Image11();
         this.openFolderButton.Name = StringResourceDecoder.GetString(-1819890556);
         this.openFolderButton.Click += new System.EventHandler(this.OnOpenFolderClick);
         // 
         // deleteProfileButton
         // 
         resources.ApplyResources(this.deleteProfileButton, StringResourceDecoder.GetString(-1819890510));
-        this.deleteProfileButton.Image = ImageResources.ImageResource12();
+        this.deleteProfileButton.Image = ImageResources.Image12();
         this.deleteProfileButton.Name = StringResourceDecoder.GetString(-1819890510);
         this.deleteProfileButton.Click += new System.EventHandler(this.OnDeleteProfileClick);
         // 
@@ -551,7 +551,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         // 
         // searchButton
         // 
-        this.searchButton.Image = ImageResources.ImageResource14();
+        this.searchButton.Image = ImageResources.Image14();
         resources.ApplyResources(this.searchButton, StringResourceDecoder.GetString(-1819889102));
         this.searchButton.Name = StringResourceDecoder.GetString(-1819889102);
         this.searchButton.Click += new System.EventHandler(this.OnOptionsClick2);
@@ -619,7 +619,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         // lastModifiedLabel
         // 
         this.lastModifiedLabel.ForeColor = System.Drawing.Color.DimGray;
-        this.lastModifiedLabel.Image = ImageResources.ImageResource26();
+        this.lastModifiedLabel.Image = ImageResources.Image26();
         resources.ApplyResources(this.lastModifiedLabel, StringResourceDecoder.GetString(-1819889391));
         this.lastModifiedLabel.Margin = new System.Windows.Forms.Padding(20, 3, 0, 2);
         this.lastModifiedLabel.Name = StringResourceDecoder.GetString(-1819889391);
@@ -629,7 +629,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         // 
         this.StatusLabel.ActiveLinkColor = System.Drawing.Color.Navy;
         this.StatusLabel.ForeColor = System.Drawing.Color.DimGray;
-        this.StatusLabel.Image = ImageResources.ImageResource25();
+        this.StatusLabel.Image = ImageResources.Image25();
         resources.ApplyResources(this.StatusLabel, StringResourceDecoder.GetString(-1819889400));
         this.StatusLabel.IsLink = true;
         this.StatusLabel.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
@@ -669,7 +669,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         // 
         // contextRenameMenuItem
         // 
-        this.contextRenameMenuItem.Image = ImageResources.ImageResource17();
+        this.contextRenameMenuItem.Image = ImageResources.Image17();
         this.contextRenameMenuItem.Name = StringResourceDecoder.GetString(-1819889297);
         resources.ApplyResources(this.contextRenameMenuItem, StringResourceDecoder.GetString(-1819889297));
         this.contextRenameMenuItem.Click += new System.EventHandler(this.OnCancelClick);
@@ -699,7 +699,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         this.sortByNameMenuItem,
         this.toolbarSeparatorOne,
         this.exportMenuItem});
-        this.toolsDropDownButton.Image = ImageResources.ImageResource33();
+        this.toolsDropDownButton.Image = ImageResources.Image33();
         resources.ApplyResources(this.toolsDropDownButton, StringResourceDecoder.GetString(-1819889485));
         this.toolsDropDownButton.Margin = new System.Windows.Forms.Padding(3, 1, 0, 2);
         this.toolsDropDownButton.Name = StringResourceDecoder.GetString(-1819889485);

@@ -263,7 +263,7 @@ public sealed class ManagedColumnControl : UserControl {
         // upButton
         // 
         resources.ApplyResources(upButton, StringResourceDecoder.GetString(-1819897331));
-        upButton.Image = ImageResources.ImageResource07();
+        upButton.Image = ImageResources.Image07();
         upButton.Name = StringResourceDecoder.GetString(-1819897331);
         toolTip.SetToolTip(upButton, resources.GetString(StringResourceDecoder.GetString(-1819897285)));
         upButton.UseVisualStyleBackColor = true;
@@ -272,7 +272,7 @@ public sealed class ManagedColumnControl : UserControl {
         // downButton
         // 
         resources.ApplyResources(downButton, StringResourceDecoder.GetString(-1819897263));
-        downButton.Image = ImageResources.ImageResource08();
+        downButton.Image = ImageResources.Image08();
         downButton.Name = StringResourceDecoder.GetString(-1819897263);
         toolTip.SetToolTip(downButton, resources.GetString(StringResourceDecoder.GetString(-1819897268)));
         downButton.UseVisualStyleBackColor = true;

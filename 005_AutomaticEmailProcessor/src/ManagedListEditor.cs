@@ -946,7 +946,7 @@ public sealed class ManagedListEditor : UserControl
         // 
         resources.ApplyResources(toolStripButtonPreviousValue, StringResourceDecoder.GetString(-1819897536));
         toolStripButtonPreviousValue.DisplayStyle = ToolStripItemDisplayStyle.Image;
-        toolStripButtonPreviousValue.Image = ImageResources.ImageResource37();
+        toolStripButtonPreviousValue.Image = ImageResources.Image37();
         toolStripButtonPreviousValue.Name = StringResourceDecoder.GetString(-1819897536);
         toolStripButtonPreviousValue.Click += new EventHandler(toolStripButtonPreviousValue_Click);
         // 
@@ -954,7 +954,7 @@ public sealed class ManagedListEditor : UserControl
         // 
         resources.ApplyResources(toolStripButtonNextValue, StringResourceDecoder.GetString(-1819897473));
         toolStripButtonNextValue.DisplayStyle = ToolStripItemDisplayStyle.Image;
-        toolStripButtonNextValue.Image = ImageResources.ImageResource38();
+        toolStripButtonNextValue.Image = ImageResources.Image38();
         toolStripButtonNextValue.Name = StringResourceDecoder.GetString(-1819897473);
         toolStripButtonNextValue.Click += new EventHandler(toolStripButtonNextValue_Click);
         // 
@@ -983,7 +983,7 @@ public sealed class ManagedListEditor : UserControl
         // toolStripButtonOpenSelect
         // 
         resources.ApplyResources(toolStripButtonOpenSelect, StringResourceDecoder.GetString(-1819897680));
-        toolStripButtonOpenSelect.Image = ImageResources.ImageResource42();
+        toolStripButtonOpenSelect.Image = ImageResources.Image42();
         toolStripButtonOpenSelect.Name = StringResourceDecoder.GetString(-1819897680);
         toolStripButtonOpenSelect.Click += new EventHandler(buttonOpenSelect_Click);
         // 
@@ -997,21 +997,21 @@ public sealed class ManagedListEditor : UserControl
         // toolStripButtonInsertRow
         // 
         resources.ApplyResources(toolStripButtonInsertRow, StringResourceDecoder.GetString(-1819897683));
-        toolStripButtonInsertRow.Image = ImageResources.ImageResource49();
+        toolStripButtonInsertRow.Image = ImageResources.Image49();
         toolStripButtonInsertRow.Name = StringResourceDecoder.GetString(-1819897683);
         toolStripButtonInsertRow.Click += new EventHandler(toolStripButtonInsertRow_Click);
         // 
         // toolStripButtonInsertRowBelow
         // 
         resources.ApplyResources(toolStripButtonInsertRowBelow, StringResourceDecoder.GetString(-1819897662));
-        toolStripButtonInsertRowBelow.Image = ImageResources.ImageResource49();
+        toolStripButtonInsertRowBelow.Image = ImageResources.Image49();
         toolStripButtonInsertRowBelow.Name = StringResourceDecoder.GetString(-1819897662);
         toolStripButtonInsertRowBelow.Click += new EventHandler(toolStripButtonInsertRowBelow_Click);
         // 
         // toolStripButtonShortcutPaste
         // 
         resources.ApplyResources(toolStripButtonShortcutPaste, StringResourceDecoder.GetString(-1819897605));
-        toolStripButtonShortcutPaste.Image = ImageResources.ImageResource48();
+        toolStripButtonShortcutPaste.Image = ImageResources.Image48();
         toolStripButtonShortcutPaste.Name = StringResourceDecoder.GetString(-1819897605);
         toolStripButtonShortcutPaste.Click += new EventHandler(buttonShortcutPaste_Click);
         // 
@@ -1024,7 +1024,7 @@ public sealed class ManagedListEditor : UserControl
         // toolStripButtonDuplicateRow
         // 
         resources.ApplyResources(toolStripButtonDuplicateRow, StringResourceDecoder.GetString(-1819897839));
-        toolStripButtonDuplicateRow.Image = ImageResources.ImageResource51();
+        toolStripButtonDuplicateRow.Image = ImageResources.Image51();
         toolStripButtonDuplicateRow.Name = StringResourceDecoder.GetString(-1819897839);
         toolStripButtonDuplicateRow.Click += new EventHandler(toolStripButtonDuplicateRow_Click);
         // 
@@ -1051,7 +1051,7 @@ public sealed class ManagedListEditor : UserControl
         // 
         resources.ApplyResources(toolStripButtonRowUp, StringResourceDecoder.GetString(-1819897766));
         toolStripButtonRowUp.DisplayStyle = ToolStripItemDisplayStyle.Image;
-        toolStripButtonRowUp.Image = ImageResources.ImageResource09();
+        toolStripButtonRowUp.Image = ImageResources.Image09();
         toolStripButtonRowUp.Name = StringResourceDecoder.GetString(-1819897766);
         toolStripButtonRowUp.Click += new EventHandler(toolStripButtonRowUp_Click);
         // 
@@ -1059,7 +1059,7 @@ public sealed class ManagedListEditor : UserControl
         // 
         resources.ApplyResources(toolStripButtonRowDown, StringResourceDecoder.GetString(-1819897738));
         toolStripButtonRowDown.DisplayStyle = ToolStripItemDisplayStyle.Image;
-        toolStripButtonRowDown.Image = ImageResources.ImageResource06();
+        toolStripButtonRowDown.Image = ImageResources.Image06();
         toolStripButtonRowDown.Name = StringResourceDecoder.GetString(-1819897738);
         toolStripButtonRowDown.Click += new EventHandler(toolStripButtonRowDown_Click);
         // 

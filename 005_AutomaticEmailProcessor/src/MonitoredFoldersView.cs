@@ -218,7 +218,7 @@ public sealed class MonitoredFoldersView : UserControl, IProfileSettingsView
         // remB
         // 
         resources.ApplyResources(this.removeButton, "remB");
-        this.removeButton.Image = ImageResources.ImageResource17();
+        this.removeButton.Image = ImageResources.Image17();
         this.removeButton.Name = "remB";
         this.removeButton.UseVisualStyleBackColor = true;
         this.removeButton.Click += new System.EventHandler(this.removeButton_Click);
@@ -226,7 +226,7 @@ public sealed class MonitoredFoldersView : UserControl, IProfileSettingsView
         // addB
         // 
         resources.ApplyResources(this.addButton, "addB");
-        this.addButton.Image = ImageResources.ImageResource01();
+        this.addButton.Image = ImageResources.Image01();
         this.addButton.Name = "addB";
         this.addButton.UseVisualStyleBackColor = true;
         this.addButton.Click += new System.EventHandler(this.addButton_Click);

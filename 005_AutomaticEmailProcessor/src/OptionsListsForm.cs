@@ -300,11 +300,11 @@ public sealed class OptionsListsForm : Form
         toolStrip.Items.AddRange(new ToolStripItem[] { addToolStripButton, removeToolStripButton });
         resources.ApplyResources(toolStrip, StringResourceDecoder.GetString(-1819892748));
         toolStrip.Name = StringResourceDecoder.GetString(-1819892748);
-        addToolStripButton.Image = (System.Drawing.Image)ImageResources.ImageResource01();
+        addToolStripButton.Image = (System.Drawing.Image)ImageResources.Image01();
         resources.ApplyResources(addToolStripButton, StringResourceDecoder.GetString(-1819887915));
         addToolStripButton.Name = StringResourceDecoder.GetString(-1819887915);
         addToolStripButton.Click += AddToolStripButton_Click;
-        removeToolStripButton.Image = (System.Drawing.Image)ImageResources.ImageResource17();
+        removeToolStripButton.Image = (System.Drawing.Image)ImageResources.Image17();
         resources.ApplyResources(removeToolStripButton, StringResourceDecoder.GetString(-1819890514));
         removeToolStripButton.Name = StringResourceDecoder.GetString(-1819890514);
         removeToolStripButton.Click += RemoveToolStripButton_Click;

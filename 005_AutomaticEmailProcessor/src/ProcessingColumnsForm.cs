@@ -324,14 +324,14 @@ public sealed class ProcessingColumnsForm : Form
         // 
         // addButton
         // 
-        this.addButton.Image = ImageResources.ImageResource01();
+        this.addButton.Image = ImageResources.Image01();
         resources.ApplyResources(this.addButton, "addButton");
         this.addButton.Name = "addButton";
         this.addButton.Click += new System.EventHandler(this.OnAddButtonClick);
         // 
         // removeButton
         // 
-        this.removeButton.Image = ImageResources.ImageResource17();
+        this.removeButton.Image = ImageResources.Image17();
         resources.ApplyResources(this.removeButton, "removeButton");
         this.removeButton.Name = "removeButton";
         this.removeButton.Click += new System.EventHandler(this.OnRemoveButtonClick);

@@ -626,7 +626,7 @@ public sealed class RuleEditorForm : Form
         // _buRemoveSelectedDataFolder
         // 
         resources.ApplyResources(_buRemoveSelectedDataFolder, StringResourceDecoder.GetString(-1819890763));
-        _buRemoveSelectedDataFolder.Image = ImageResources.ImageResource17();
+        _buRemoveSelectedDataFolder.Image = ImageResources.Image17();
         _buRemoveSelectedDataFolder.Name = StringResourceDecoder.GetString(-1819890763);
         _buRemoveSelectedDataFolder.UseVisualStyleBackColor = true;
         _buRemoveSelectedDataFolder.Click += new EventHandler(_buRemoveSelectedDataFolder_Click);
@@ -634,7 +634,7 @@ public sealed class RuleEditorForm : Form
         // _buSelectDataFolder
         // 
         resources.ApplyResources(_buSelectDataFolder, StringResourceDecoder.GetString(-1819890769));
-        _buSelectDataFolder.Image = ImageResources.ImageResource01();
+        _buSelectDataFolder.Image = ImageResources.Image01();
         _buSelectDataFolder.Name = StringResourceDecoder.GetString(-1819890769);
         _buSelectDataFolder.UseVisualStyleBackColor = true;
         _buSelectDataFolder.Click += new EventHandler(_buSelectDataFolder_Click);

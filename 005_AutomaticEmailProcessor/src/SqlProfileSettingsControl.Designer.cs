@@ -210,7 +210,7 @@ partial class SqlProfileSettingsControl
         // cmdUpdateDBTableColumns
         // 
         resources.ApplyResources(this.cmdUpdateDBTableColumns, "cmdUpdateDBTableColumns");
-        this.cmdUpdateDBTableColumns.Image = (System.Drawing.Image)ImageResources.ImageResource15();
+        this.cmdUpdateDBTableColumns.Image = (System.Drawing.Image)ImageResources.Image15();
         this.cmdUpdateDBTableColumns.Name = "cmdUpdateDBTableColumns";
         this.cmdUpdateDBTableColumns.Click += new System.EventHandler(this.cmdUpdateDBTableColumns_Click);
         // 

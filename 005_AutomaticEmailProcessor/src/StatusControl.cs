@@ -28,12 +28,12 @@ public sealed class StatusControl : UserControl, IResettableFlag
         // InvalidCastException here.
         if (((LManager4)ProfileManager.Instance.GetLicenseManager()).Valid == false)
         {
-            picStatus.Image = ImageResources.ImageResource20();
+            picStatus.Image = ImageResources.Image20();
             lblStatus.Text = ResourceText.LicenseInvalid();
         }
         else
         {
-            picStatus.Image = ImageResources.ImageResource39();
+            picStatus.Image = ImageResources.Image39();
             lblStatus.Text = ResourceText.LicenseGood();
         }
     }
@@ -71,7 +71,7 @@ public sealed class StatusControl : UserControl, IResettableFlag
         //
         // picStatus
         //
-        this.picStatus.Image = ImageResources.ImageResource39();
+        this.picStatus.Image = ImageResources.Image39();
         resources.ApplyResources(this.picStatus, StringResourceDecoder.GetString(-1819877469));
         this.picStatus.Name = StringResourceDecoder.GetString(-1819877469);
         this.picStatus.TabStop = false;

@@ -215,14 +215,14 @@ public sealed class TextExtractionRuleListControl : UserControl
         // toolAdd
         // 
         resources.ApplyResources(toolAdd, "toolAdd");
-        toolAdd.Image = (System.Drawing.Image)ImageResources.ImageResource01();
+        toolAdd.Image = (System.Drawing.Image)ImageResources.Image01();
         toolAdd.Name = "toolAdd";
         toolAdd.Click += new System.EventHandler(toolAdd_Click);
         // 
         // toolRemove
         // 
         resources.ApplyResources(toolRemove, "toolRemove");
-        toolRemove.Image = (System.Drawing.Image)ImageResources.ImageResource17();
+        toolRemove.Image = (System.Drawing.Image)ImageResources.Image17();
         toolRemove.Name = "toolRemove";
         toolRemove.Click += new System.EventHandler(toolRemove_Click);
         // 
